@@ -1,0 +1,3 @@
+namespace PRIVETEC.Shared.Client.Store.Store.Merchant.TransactionCase.Actions;
+
+public record ResetTransactionStateAction();

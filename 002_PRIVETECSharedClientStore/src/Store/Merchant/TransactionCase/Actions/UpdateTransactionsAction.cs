@@ -1,0 +1,5 @@
+using PRIVETEC.Shared.Merchant.Transactions;
+
+namespace PRIVETEC.Shared.Client.Store.Store.Merchant.TransactionCase.Actions;
+
+public record UpdateTransactionsAction(List<ConvergeTransaction>? Transactions);

@@ -1,0 +1,5 @@
+using PRIVETEC.Shared.DTOs;
+
+namespace PRIVETEC.Shared.Client.Store.Store.Merchant.TransactionsReportCase.Actions;
+
+public record UpdateTransactionAction(BatchTransactionModel Transaction);

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC.Interfaces;
+using PRIVETEC.Shared.Client.Services;
+using PRIVETEC.Shared.Models;
+
+namespace PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC;
+
+/// <summary>
+/// Account calls for the signed-in user and for managing other users. Each call returns an
+/// HttpResult, so callers check success rather than catch exceptions.
+/// </summary>
+public class AccountService : ApiService, IAccountService
+{
+    public AccountService(HttpClient httpClient)
+        : base(httpClient) { }
+
+    public async Task<HttpResult<User>> Create(NewAccount newAccount) =>
+        await PostAsync<NewAccount, User>("Account/Create", newAccount);
+
+    public async Task<HttpResult<User>> Get(string userId) =>
+        await GetAsync<User>("Account/Get", $"userId={userId}");
+
+    public async Task<HttpResult<List<User>>> GetAll() =>
+        await GetAsync<List<User>>("Account/GetAll");
+
+    public async Task<HttpResult<User>> Update(User user) =>
+        await PostAsync<User, User>("Account/Update", user);
+
+    public async Task<HttpResult> Delete(string userId) =>
+        await DeleteAsync("Account/Get", $"userId={userId}");
+
+    public async Task<HttpResult> SendConfirmEmailLink() =>
+        await GetAsync("Account/SendConfirmEmailLink");
+
+    public async Task<HttpResult> ConfirmEmail(EmailConfirmationData confirmationData) =>
+        await PostAsync("Account/ConfirmEmail", confirmationData);
+
+    public async Task<HttpResult> SendPasswordResetLink(SendPasswordResetLinkData request) =>
+        await PostAsync("Account/SendResetPasswordLink", request);
+
+    public async Task<HttpResult> ResetPassword(ResetPasswordData resetPasswordData) =>
+        await PostAsync("Account/ResetPassword", resetPasswordData);
+
+    public async Task<HttpResult> UpdatePassword(NewPassword newPassword) =>
+        await PostAsync("Account/UpdatePassword", newPassword);
+
+    public async Task<HttpResult> SendUpdateEmailConfirmation(NewEmail newEmail) =>
+        await PostAsync("Account/SendUpdateEmailConfirmation", newEmail);
+
+    public async Task<HttpResult> UpdateEmail(NewEmailConfirmation newEmailConfirmation) =>
+        await PostAsync("Account/UpdateEmail", newEmailConfirmation);
+}

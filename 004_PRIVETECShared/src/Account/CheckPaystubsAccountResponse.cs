@@ -1,0 +1,6 @@
+namespace PRIVETEC.Shared.Account;
+
+/// <summary>
+/// Answer to CheckPaystubsAccountRequest.
+/// </summary>
+public record CheckPaystubsAccountResponse(bool PaystubsAccountExists);

@@ -1,0 +1,31 @@
+using PRIVETEC.Shared.Enums.Check;
+using System.Text.Json.Serialization;
+
+namespace PRIVETEC.Shared.DTOs.Check.Payroll;
+
+/// <summary>
+/// Post-tax deduction on a payroll item; Amount travels as a string.
+/// </summary>
+public class CheckPayrollItemDeduction
+{
+    /// <summary>
+    /// The deduction id is sent under post_tax_deduction.
+    /// </summary>
+    [JsonPropertyName("post_tax_deduction")]
+    public string? Id { get; set; }
+    public CheckDeductionType? Type { get; set; }
+    public bool Managed { get; set; }
+    public string? Description { get; set; }
+    [JsonIgnore]
+    public decimal? Amount { get; set; }
+    /// <summary>
+    /// Text such as "12.50" parses to 12.50m; text that fails to parse, or null, sets Amount to
+    /// null instead of throwing. Parsing and formatting follow the current culture.
+    /// </summary>
+    [JsonPropertyName("amount")]
+    public string? AmountJson
+    {
+        get { return Amount?.ToString(); }
+        set { Amount = decimal.TryParse(value, out decimal result) ? result : null; }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Text.Json.Serialization;
+using PRIVETEC.Shared.Addresses;
+using PRIVETEC.Shared.Enums;
+using FluentValidation.Results;
+
+namespace PRIVETEC.Shared.Merchant.Customers.Address;
+
+/// <summary>
+/// Create request for a customer address; the shared address validator covers address fields, not
+/// CustomerPId.
+/// </summary>
+public class CreateCustomerAddressRequest : IAddress, IHasValidator<AddressValidator>, IValidatable
+{
+    public Guid? CustomerPId { get; set; }
+    public string? Street1 { get; set; }
+    public string? Street2 { get; set; }
+    public string? City { get; set; }
+    public string? Zipcode { get; set; }
+    public USState? State { get; set; }
+    /// <summary>
+    /// Defaults to US when omitted from JSON; an explicit null replaces the default.
+    /// </summary>
+    public Country? Country { get; set; } = Country.US;
+    
+    [JsonIgnore]
+    public ValidationResult ValidationResult => Validator.Validate(this);
+    
+    [JsonIgnore]
+    public AddressValidator Validator { get; } = new();
+}

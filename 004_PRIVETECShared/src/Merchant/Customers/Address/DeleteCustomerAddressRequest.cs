@@ -1,0 +1,8 @@
+namespace PRIVETEC.Shared.Merchant.Customers.Address;
+
+/// <summary>
+/// Nullable IDs; nothing here checks them, so callers must handle null.
+/// </summary>
+public record DeleteCustomerAddressRequest(
+    Guid? CustomerPId,
+    Guid? CustomerAddressPId);

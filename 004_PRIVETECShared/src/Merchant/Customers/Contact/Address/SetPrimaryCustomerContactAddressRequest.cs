@@ -1,0 +1,8 @@
+namespace PRIVETEC.Shared.Merchant.Customers.Contact.Address;
+
+/// <summary>
+/// Nullable IDs; nothing here checks them, so callers must handle null.
+/// </summary>
+public record SetPrimaryCustomerContactAddressRequest(
+    Guid? ContactPId,
+    Guid? ContactAddressPId);

@@ -1,0 +1,7 @@
+namespace PRIVETEC.Shared.Merchant.Installment
+{
+    /// <summary>
+    /// Null leaves the plan to delete unspecified.
+    /// </summary>
+    public record DeleteInstallmentPaymentRequest(Guid? InstallmentPId);
+}

@@ -1,0 +1,9 @@
+namespace PRIVETEC.Shared.Requests.Base
+{
+    /// <summary>
+    /// Common base type for request models.
+    /// </summary>
+    public class Request
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using Fluxor;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
+using MudBlazor;
+using PRIVETEC.Shared.RazorLib.Installation;
+using PRIVETEC.Shared.RazorLib.NoActionPerformedOnEntity;
+using PRIVETEC.Shared.RazorLib.LoadingBars;
+using PRIVETEC.Shared.RazorLib.Messenger;
+using PRIVETEC.Shared.Client.Store.Store.Person;
+using PRIVETEC.Shared.Client.Store.Store.User.Actions;
+using PRIVETEC.Shared.RazorLib.Notification;
+using PRIVETEC.Shared.DTOs.InsurancePartners.Base;
+using PRIVETEC.Shared.Enums;
+using Microsoft.AspNetCore.Components.Web;
+using ActiveRouteSer = PRIVETEC.Shared.RazorLib.ActiveRoute.ActiveRouteService;
+using PRIVETEC.Shared.RazorLib.Dialogs;
+using AdminStoreActSubstate = PRIVETEC.Shared.Client.Store.Store.AdminStore.Actor.ActorSubStates.Admin;
+using MerchantStoreActSubstate = PRIVETEC.Shared.Client.Store.Store.User.Actor.ActorSubStates;
+using PRIVETEC.Shared.RazorLib.BrowserApi;
+using Microsoft.AspNetCore.Components.Routing;
+
+namespace PRIVETEC.BusinessPortal.RazorLib.Layouts.Base;

@@ -1,0 +1,28 @@
+using PRIVETEC.BusinessPortal.RazorLib.Layouts;
+using PRIVETEC.Shared.Enums;
+using PRIVETEC.Shared.RazorLib.Merchant.Reports.Chargeback;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+
+namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Reports;
+
+/// <summary>
+/// Chargeback report page; it is gated by the BatchReport role, the same role as the batch pages.
+/// </summary>
+[Route("/merchant/reports/chargebacks")]
+[Layout(typeof(MerchantLayout))]
+public class _ChargebacksReport : ComponentBase
+{
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
+    {
+        builder.OpenComponent<AuthorizationView<AuthRole>>(0);
+        builder.AddComponentParameter(1, "Role", AuthRole.BatchReport);
+        builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
+        {
+            content.OpenComponent<ChargebackReportDisplay>(3);
+            content.CloseComponent();
+        }));
+        builder.CloseComponent();
+    }
+}

@@ -1,0 +1,13 @@
+using PRIVETEC.BusinessPortal.RazorLib.Layouts;
+using Microsoft.AspNetCore.Components;
+
+namespace PRIVETEC.BusinessPortal.RazorLib.Merchant;
+
+/// <summary>
+/// Reserves the onboarding route in the merchant layout; the page renders no body of its own.
+/// </summary>
+[Route("/merchant/onboard")]
+[Layout(typeof(MerchantLayout))]
+public class _Onboard : ComponentBase
+{
+}

@@ -1,0 +1,15 @@
+using PRIVETEC.BusinessPortal.RazorLib.Layouts;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using PRIVETEC.Shared.RazorLib.Company;
+using Fluxor;
+using PRIVETEC.Shared.Client.Store.Store.Payroll.CompanyCase.Actions;
+using PRIVETEC.Shared.Enums;
+
+namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Company;
+
+[Layout(typeof(PayrollLayout))]
+[Route("/payroll/company")]
+public partial class _Company : ComponentBase
+{
+}

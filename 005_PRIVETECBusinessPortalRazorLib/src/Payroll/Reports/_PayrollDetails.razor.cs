@@ -1,0 +1,34 @@
+using PRIVETEC.Shared.DTOs.Garridex.Enums;
+using PRIVETEC.Shared.Enums;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
+using PRIVETEC.Shared.RazorLib.Timekeeping;
+using PRIVETEC.Shared.RazorLib.WorkersComp;
+using PRIVETEC.BusinessPortal.RazorLib.Layouts;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using PRIVETEC.Shared.RazorLib.PayrollReport.Reports;
+
+namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Reports;
+
+/// <summary>
+/// Gated by ViewReports like the other report subpages.
+/// </summary>
+[Layout(typeof(PayrollLayout))]
+[Route("/payroll/reports/payroll-details")]
+public class _PayrollDetails : ComponentBase
+{
+	/// <summary>
+	/// Sequence numbers must stay constant literals for Blazor diffing.
+	/// </summary>
+	protected override void BuildRenderTree(RenderTreeBuilder builder)
+	{
+		builder.OpenComponent<AuthorizationView<AuthRole>>(0);
+		builder.AddComponentParameter(1, "Role", AuthRole.ViewReports);
+		builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
+		{
+			content.OpenComponent<PayrollDetailsDisplay>(3);
+			content.CloseComponent();
+		}));
+		builder.CloseComponent();
+	}
+}

@@ -1,0 +1,42 @@
+using PRIVETEC.Shared.Client.Store.Store.Payroll.PayrollEntities.Actions;
+using PRIVETEC.Shared.Enums;
+using PRIVETEC.Shared.RazorLib.OnboardPayroll;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
+using PRIVETEC.Shared.RazorLib.Timekeeping;
+using Fluxor;
+using Fluxor.Blazor.Web.Components;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.AspNetCore.Components.Rendering;
+using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase.Actions;
+using MudBlazor;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+using PRIVETEC.Shared.RazorLib.Employee;
+using PRIVETEC.BusinessPortal.RazorLib.Layouts;
+using Microsoft.AspNetCore.Components.Forms;
+using PRIVETEC.Shared.RazorLib.BrowserApi;
+
+namespace PRIVETEC.BusinessPortal.RazorLib.Payroll;
+
+[Layout(typeof(PayrollLayout))]
+[Route("/payroll/onboard")]
+public partial class _Onboard : ComponentBase
+{
+	/// <summary>
+	/// Unlike the single-role pages, this passes a set of roles.
+	/// </summary>
+	protected override void BuildRenderTree(RenderTreeBuilder builder)
+	{
+		builder.OpenComponent<AuthorizationView<AuthRole>>(0);
+		builder.AddComponentParameter(1, "Roles", OnboardRoles);
+		// With RequiresAll true, the user must hold every role in OnboardRoles, not just any one
+		// of them.
+		builder.AddComponentParameter(2, "RequiresAll", true);
+		builder.AddComponentParameter(3, "AuthorizedContent", (RenderFragment)(content =>
+		{
+			content.OpenComponent<OnboardDisplay>(4);
+			content.CloseComponent();
+		}));
+		builder.CloseComponent();
+	}
+}

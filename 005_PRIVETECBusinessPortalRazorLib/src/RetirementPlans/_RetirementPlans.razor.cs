@@ -1,0 +1,43 @@
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+using PRIVETEC.Shared.DTOs.InsurancePartners.Base;
+using PRIVETEC.Shared.Enums;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
+using PRIVETEC.Shared.RazorLib.RetirementPlans;
+using PRIVETEC.Shared.RazorLib.WorkersComp;
+using Fluxor.Blazor.Web.Components;
+using Fluxor;
+using PRIVETEC.Shared.Store.Store.RetirementPlan.Actions;
+using PRIVETEC.Shared.Store.Store.RetirementPlan;
+using PRIVETEC.BusinessPortal.RazorLib.Layouts;
+using PRIVETEC.Shared.RazorLib.Payroll.Employee;
+using PRIVETEC.Shared.RazorLib.BrowserApi;
+using PRIVETEC.Shared.RazorLib.Dialogs;
+using MudBlazor;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+
+namespace PRIVETEC.BusinessPortal.RazorLib.RetirementPlans;
+
+/// <summary>
+/// Shares the ManageBenefits role and OtherProductLayout with the workers' compensation page.
+/// </summary>
+[Layout(typeof(OtherProductLayout))]
+[Route("/retirement-plans")]
+public class _RetirementPlans : ComponentBase
+{
+	/// <summary>
+	/// Sequence numbers must stay constant literals. Shifting them between renders defeats Blazor's
+	/// diffing.
+	/// </summary>
+	protected override void BuildRenderTree(RenderTreeBuilder builder)
+	{
+		builder.OpenComponent<AuthorizationView<AuthRole>>(0);
+		builder.AddComponentParameter(1, "Role", AuthRole.ManageBenefits);
+		builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
+		{
+			content.OpenComponent<RetirementPlansDisplay>(3);
+			content.CloseComponent();
+		}));
+		builder.CloseComponent();
+	}
+}

@@ -1,0 +1,8 @@
+using Microsoft.AspNetCore.Components;
+
+namespace PRIVETEC.Shared.RazorLib.Merchant.Customers;
+
+public partial class CustomersDisplay : ComponentBase
+{
+
+}

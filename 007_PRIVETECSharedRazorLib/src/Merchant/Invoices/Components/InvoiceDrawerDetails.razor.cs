@@ -1,0 +1,5 @@
+namespace PRIVETEC.Shared.RazorLib.Merchant.Invoices.Components;
+
+public partial class InvoiceDrawerDetails
+{
+}

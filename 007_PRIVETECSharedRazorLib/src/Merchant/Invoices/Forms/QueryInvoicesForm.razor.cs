@@ -1,0 +1,6 @@
+namespace PRIVETEC.Shared.RazorLib.Merchant.Invoices.Forms;
+
+public partial class QueryInvoicesForm : ComponentBase
+{
+    
+}

@@ -1,0 +1,5 @@
+namespace PRIVETEC.Shared.RazorLib.Merchant.Reports.Chargeback.Columns;
+
+public partial class ChargebackDateColumn : Microsoft.AspNetCore.Components.ComponentBase
+{
+}

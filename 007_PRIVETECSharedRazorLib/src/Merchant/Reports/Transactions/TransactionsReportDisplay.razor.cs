@@ -1,0 +1,7 @@
+using Microsoft.AspNetCore.Components;
+
+namespace PRIVETEC.Shared.RazorLib.Merchant.Reports.Transactions;
+
+public partial class TransactionsReportDisplay : ComponentBase
+{
+}

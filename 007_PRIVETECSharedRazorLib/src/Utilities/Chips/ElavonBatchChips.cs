@@ -1,0 +1,19 @@
+using MudBlazor;
+using PRIVETEC.Shared.Enums.Garridex;
+
+namespace PRIVETEC.Shared.RazorLib.Utilities.Chips;
+
+public static class ElavonBatchChips
+{
+    public static Color BatchTypeColor(BatchType type)
+    {
+        // Any batch type not listed, including new enum members, shows Default.
+        return type switch
+        {
+            BatchType.Deposit => Color.Info,
+            BatchType.Refund => Color.Warning,
+            BatchType.TipAdjust => Color.Success,
+            _ => Color.Default
+        };
+    }
+}

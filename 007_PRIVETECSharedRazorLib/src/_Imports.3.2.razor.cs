@@ -1,0 +1,2 @@
+global using Microsoft.AspNetCore.Components.Routing;
+global using PRIVETEC.Shared.RazorLib.Deduction.DataGrids;

@@ -1,0 +1,2 @@
+global using PRIVETEC.Shared.RazorLib.Controls;
+global using Microsoft.AspNetCore.Components;
