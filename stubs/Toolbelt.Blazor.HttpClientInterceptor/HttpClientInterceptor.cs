@@ -1,0 +1,78 @@
+// Stand-in for the Toolbelt.Blazor.HttpClientInterceptor package, which no registry here serves: an
+// HttpClient wrapped by EnableIntercept raises IHttpClientInterceptor.BeforeSendAsync before each request
+// it sends, so a handler can change the request (its headers) before it goes out.
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Toolbelt.Blazor
+{
+    public class HttpClientInterceptorEventArgs : EventArgs
+    {
+        public HttpClientInterceptorEventArgs(HttpRequestMessage request) => Request = request;
+
+        public HttpRequestMessage Request { get; }
+    }
+
+    public delegate Task HttpClientInterceptorEventHandler(object? sender, HttpClientInterceptorEventArgs e);
+
+    public interface IHttpClientInterceptor
+    {
+        event HttpClientInterceptorEventHandler? BeforeSendAsync;
+    }
+
+    public class HttpClientInterceptor : IHttpClientInterceptor
+    {
+        public event HttpClientInterceptorEventHandler? BeforeSendAsync;
+
+        internal async Task InvokeBeforeSendAsync(HttpRequestMessage request)
+        {
+            if (BeforeSendAsync is null) return;
+            foreach (HttpClientInterceptorEventHandler handler in BeforeSendAsync.GetInvocationList())
+                await handler(this, new HttpClientInterceptorEventArgs(request));
+        }
+    }
+
+    internal class InterceptingHandler : DelegatingHandler
+    {
+        private readonly HttpClientInterceptor _interceptor;
+        private readonly HttpMessageInvoker _inner;
+
+        public InterceptingHandler(HttpClientInterceptor interceptor, HttpMessageInvoker inner)
+        {
+            _interceptor = interceptor;
+            _inner = inner;
+        }
+
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            await _interceptor.InvokeBeforeSendAsync(request);
+            return await _inner.SendAsync(request, cancellationToken);
+        }
+    }
+}
+
+namespace Toolbelt.Blazor.Extensions.DependencyInjection
+{
+    public static class HttpClientInterceptorExtensions
+    {
+        public static IServiceCollection AddHttpClientInterceptor(this IServiceCollection services) =>
+            services.AddScoped<HttpClientInterceptor>()
+                .AddScoped<IHttpClientInterceptor>(sp => sp.GetRequiredService<HttpClientInterceptor>());
+
+        /// <summary>
+        /// A client over the given one that raises the scope's interceptor before each request; its
+        /// base address, headers and timeout are copied from the given client.
+        /// </summary>
+        public static HttpClient EnableIntercept(this HttpClient httpClient, IServiceProvider services)
+        {
+            var interceptor = services.GetRequiredService<HttpClientInterceptor>();
+            var client = new HttpClient(new InterceptingHandler(interceptor, httpClient), false)
+            {
+                BaseAddress = httpClient.BaseAddress,
+                Timeout = httpClient.Timeout
+            };
+            foreach (var header in httpClient.DefaultRequestHeaders)
+                client.DefaultRequestHeaders.TryAddWithoutValidation(header.Key, header.Value);
+            return client;
+        }
+    }
+}
