@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Contracts.Validation;
-using PRIVETEC.Shared.Contracts.Models;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Exceptions;
 using FluentValidation;

@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Contracts.Http;
 using PRIVETEC.Shared.Contracts.Validation;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Garridex;

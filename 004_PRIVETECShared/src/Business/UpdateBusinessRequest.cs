@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Contracts.Http;
 using PRIVETEC.Shared.Models.General;
 
 namespace PRIVETEC.Shared.Business;

@@ -1,6 +1,5 @@
 using PRIVETEC.Shared.Contracts.Database;
 using PRIVETEC.Shared.Contracts.Validation;
-using PRIVETEC.Shared.DTOs.Validators;
 using FluentValidation.Results;
 using System.Text.Json.Serialization;
 

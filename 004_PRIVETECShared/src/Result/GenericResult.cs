@@ -1,5 +1,3 @@
-using PRIVETEC.Shared.Data.ExceptionHandler;
-using PRIVETEC.Shared.Responses.PayrollItem;
 
 namespace PRIVETEC.Shared.Result;
 

@@ -97,7 +97,7 @@ namespace PRIVETEC.Shared.DTOs.PAPI
         /// Required only when OwnershipType is LimitedCompany; omitted from JSON when null.
         /// </summary>
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
-        [RequiredIf("OwnershipType", OwnershipType.LimitedCompany)]
+        [RequiredIf("OwnershipType", Enums.PAPI.OwnershipType.LimitedCompany)]
         public TaxClassType? TaxClassType { get; set; }
         
         [Required]

@@ -1,11 +1,9 @@
 using System.ComponentModel.DataAnnotations;
 using System.Text.Json.Serialization;
-using PRIVETEC.Shared.Contracts.Encryption;
 using PRIVETEC.Shared.Enums.PAPI;
 using PRIVETEC.Shared.JsonConverters;
 using PRIVETEC.Shared.Utilities;
 using PRIVETEC.Shared.Validators;
-using PRIVETEC.Shared.Encryption;
 
 using NodaTime;
 

@@ -1,6 +1,5 @@
 using PRIVETEC.Shared.Extensions;
 using PRIVETEC.Shared.Enums.Garridex;
-using PRIVETEC.Shared.Validation;
 using FluentValidation;
 using FluentValidation.Results;
 using System.Text.Json.Serialization;

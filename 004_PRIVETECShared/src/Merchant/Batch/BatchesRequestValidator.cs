@@ -1,5 +1,4 @@
 using FluentValidation;
-using PRIVETEC.Shared.Validation;
 
 namespace PRIVETEC.Shared.Merchant.Batch;
 

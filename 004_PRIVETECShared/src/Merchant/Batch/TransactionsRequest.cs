@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Extensions;
-using PRIVETEC.Shared.Validation;
 using FluentValidation;
 using FluentValidation.Results;
 using System.Text.Json.Serialization;

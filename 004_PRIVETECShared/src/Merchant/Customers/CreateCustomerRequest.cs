@@ -2,7 +2,6 @@ using PRIVETEC.Shared.Addresses;
 using PRIVETEC.Shared.Email;
 using PRIVETEC.Shared.Phone;
 using System.Text.Json.Serialization;
-using PRIVETEC.Shared.Interfaces;
 using FluentValidation;
 using FluentValidation.Results;
 

@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Merchant.Customers.Contact;
-using PRIVETEC.Shared.Interfaces;
 using System.Text.Json.Serialization;
 
 namespace PRIVETEC.Shared.Merchant.Customers;

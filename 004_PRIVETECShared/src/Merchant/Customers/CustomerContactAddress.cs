@@ -1,6 +1,5 @@
 using PRIVETEC.Shared.Addresses;
 using PRIVETEC.Shared.Enums;
-using PRIVETEC.Shared.Interfaces;
 using System.Text.Json.Serialization;
 using FluentValidation.Results;
 

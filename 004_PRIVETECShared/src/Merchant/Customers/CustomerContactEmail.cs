@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Email;
-using PRIVETEC.Shared.Interfaces;
 using System.Text.Json.Serialization;
 using FluentValidation.Results;
 

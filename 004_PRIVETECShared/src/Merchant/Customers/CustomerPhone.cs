@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Interfaces;
 using PRIVETEC.Shared.Phone;
 using System.Text.Json.Serialization;
 using FluentValidation.Results;

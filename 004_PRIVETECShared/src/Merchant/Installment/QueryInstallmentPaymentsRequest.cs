@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Queries;
 
 namespace PRIVETEC.Shared.Merchant.Installment;
 

@@ -3,7 +3,6 @@ using PRIVETEC.Shared.Enums.Converge;
 using PRIVETEC.Shared.Merchant.Cardholder;
 using PRIVETEC.Shared.Merchant.Recurring;
 using PRIVETEC.Shared.Merchant.Sale;
-using PRIVETEC.Shared.Interfaces;
 using PRIVETEC.Shared.Addresses;
 using System.Text.Json.Serialization;
 using FluentValidation;

@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using PRIVETEC.Shared.Elavon;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Converge;
 

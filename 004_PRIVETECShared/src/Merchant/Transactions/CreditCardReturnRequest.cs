@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Cards;
 
 namespace PRIVETEC.Shared.Merchant.Transactions;
 

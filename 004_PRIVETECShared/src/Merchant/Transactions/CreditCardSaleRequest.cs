@@ -1,9 +1,7 @@
 using System.Text.Json.Serialization;
 using PRIVETEC.Shared.Addresses;
-using PRIVETEC.Shared.Elavon;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Converge;
-using PRIVETEC.Shared.Merchant.Accounts;
 using PRIVETEC.Shared.Merchant.Cardholder;
 using PRIVETEC.Shared.Merchant.Lightbox;
 using PRIVETEC.Shared.Merchant.Sale;

@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Addresses;
-using PRIVETEC.Shared.Elavon;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Converge;
 using PRIVETEC.Shared.Merchant.Cardholder;

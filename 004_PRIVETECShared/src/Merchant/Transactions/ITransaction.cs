@@ -1,11 +1,8 @@
 using System.Text.Json.Serialization;
 using System.Xml.Serialization;
 using PRIVETEC.Shared.Addresses;
-using PRIVETEC.Shared.Cards;
-using PRIVETEC.Shared.Elavon;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Converge;
-using PRIVETEC.Shared.Merchant.Accounts;
 using PRIVETEC.Shared.Merchant.Cardholder;
 using PRIVETEC.Shared.Merchant.Lightbox;
 using PRIVETEC.Shared.Merchant.Sale;

@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using PRIVETEC.Shared.Cards;
 using PRIVETEC.Shared.Extensions;
 using PRIVETEC.Shared.Merchant.Cardholder;
 using PRIVETEC.Shared.Merchant.Sale;

@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.DTOs.Check.Company;
-using PRIVETEC.Shared.DTOs.Check.Earning;
 using PRIVETEC.Shared.DTOs.Check.Employee;
 using PRIVETEC.Shared.DTOs.Check.Payroll;
 using PRIVETEC.Shared.Payroll.Earnings;

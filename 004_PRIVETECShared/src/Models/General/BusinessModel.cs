@@ -4,7 +4,6 @@ using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Garridex;
 using PRIVETEC.Shared.Partner;
-using PRIVETEC.Shared.Users.Check;
 using System.ComponentModel.DataAnnotations;
 using System.Text.Json.Serialization;
 

@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.DTOs.Garridex.Payroll.PaySchedule;
 using FluentValidation;
 using System;
 using System.Collections.Generic;

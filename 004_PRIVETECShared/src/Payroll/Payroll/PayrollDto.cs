@@ -5,7 +5,6 @@ using PRIVETEC.Shared.DTOs.Garridex.Payroll;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Department;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Check;
-using PRIVETEC.Shared.External;
 using PRIVETEC.Shared.Payroll.Earning;
 using FluentValidation.Results;
  

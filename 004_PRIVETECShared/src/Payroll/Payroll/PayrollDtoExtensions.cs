@@ -3,18 +3,11 @@ using System.Linq;
 using System.Collections.Generic;
 using PRIVETEC.Shared.Addresses;
 using PRIVETEC.Shared.Enums.Check;
-using PRIVETEC.Shared.Enums.Payroll;
 using NodaTime;
 using PRIVETEC.Shared.Extensions;
-using PRIVETEC.Shared.Models.Payroll.Items;
 using PRIVETEC.Shared.Models.Payroll.Timekeeping;
-using PRIVETEC.Shared.Models.Workers.Departments;
-using PRIVETEC.Shared.Models.Workers.Employees;
-using PRIVETEC.Shared.Models.Workers.Workplaces;
 using PRIVETEC.Shared.Models.Payroll;
-using PRIVETEC.Shared.Attributes;
 using PRIVETEC.Shared.Payroll.Wage;
-using PRIVETEC.Shared.Lookups;
 using PRIVETEC.Shared.DTOs.Check.Payroll;
 
 namespace PRIVETEC.Shared.Payroll.Payroll;

@@ -1,5 +1,3 @@
-using PRIVETEC.Shared.Common;
-using PRIVETEC.Shared.Core.Data;
 using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Payroll.Wage;
 using FluentValidation.Results;

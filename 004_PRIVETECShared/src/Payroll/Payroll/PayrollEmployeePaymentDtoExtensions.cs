@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PRIVETEC.Shared.Responses.Check;
 using PRIVETEC.Shared.DTOs.Check.Payroll;
-using PRIVETEC.Shared.DTOs.Payroll;
 using PRIVETEC.Shared.Payroll.Earning;
 using PRIVETEC.Shared.Payroll.Earnings;
 using PRIVETEC.Shared.Payroll.Wage;

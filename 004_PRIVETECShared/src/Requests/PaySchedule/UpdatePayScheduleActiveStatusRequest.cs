@@ -1,4 +1,4 @@
-using PRIVETEC.Shared.DTOs.Check.Company.CheckPaySchedule;
+using PRIVETEC.Shared.DTOs.Check.Company;
 using System.Text.Json.Serialization;
 
 namespace PRIVETEC.Shared.Requests.PaySchedule;

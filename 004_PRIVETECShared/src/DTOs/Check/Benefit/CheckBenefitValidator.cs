@@ -42,6 +42,12 @@ public partial class CheckBenefitValidator : AbstractValidator<CheckBenefit>
     }
     
     /// <summary>
+    /// An HSA benefit needs its contribution limit; any other type passes.
+    /// </summary>
+    private static bool HsaLimitIsValid(CheckBenefit benefit) =>
+        benefit.BenefitType != Enums.Check.CheckBenefitType.HSA || benefit.HSAContributionLimit != null;
+    
+    /// <summary>
     /// Runs only the rules bound to the named property, so the whole-object rules never run from a
     /// form field.
     /// </summary>

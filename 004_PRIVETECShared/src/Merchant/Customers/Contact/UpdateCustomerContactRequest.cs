@@ -5,8 +5,6 @@ namespace PRIVETEC.Shared.Merchant.Customers.Contact;
 using Addresses;
 using global::NodaTime;
 using FluentValidation.Results;
-using GlobalDictionary.Countries;
-using GlobalDictionary.Countries.Cities;
 using Email;
 using Phone;
 using System.Text.Json.Serialization;

@@ -5,7 +5,6 @@ using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Models.Payroll.Timekeeping;
 using PRIVETEC.Shared.Payroll.Earnings;
 
-using static PRIVETEC.Shared.Payroll.Constants.Constants;
 
 // ReSharper disable InconsistentNaming
 

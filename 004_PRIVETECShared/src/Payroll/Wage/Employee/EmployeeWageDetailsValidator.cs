@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Validation;
 using FluentValidation;
 
 namespace PRIVETEC.Shared.Payroll.Wage.Employee

@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping.Employee;
-using PRIVETEC.Shared.Validation;
 using FluentValidation;
 
 namespace PRIVETEC.Shared.Requests.Garridex.Timekeeping

@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Addresses;
-using PRIVETEC.Shared.Attributes;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Workplace;
 using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Payroll.Wage.Employee;

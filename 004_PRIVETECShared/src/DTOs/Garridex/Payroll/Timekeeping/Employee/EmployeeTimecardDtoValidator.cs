@@ -28,16 +28,16 @@ public class EmployeeTimecardDtoValidator : AbstractValidator<EmployeeTimecardDt
             .Must(x => x.ClockOut.HasValue || x.ClockOutNote == null)
             .WithMessage(CLOCK_OUT_REQUIRED_WITH_NOTE);
 
-        // An Editable timecard with an unfinished break passes. Otherwise, every break that has a
+        // An InProgress timecard with an unfinished break passes. Otherwise, every break that has a
         // start must also have an end.
         RuleFor(x => x)
-            .Must(x => (x.TimecardBreaks.Any(b => !b.BreakEnd.HasValue) && x.Status == Enums.Garridex.Timekeeping.EmployeeTimecardStatus.Editable) || x.TimecardBreaks.All(b => b.BreakStart == null || b.BreakEnd.HasValue))
+            .Must(x => (x.TimecardBreaks.Any(b => !b.BreakEnd.HasValue) && x.Status == Enums.Garridex.Payroll.Timekeeping.TimecardStatus.InProgress) || x.TimecardBreaks.All(b => b.BreakStart == null || b.BreakEnd.HasValue))
             .WithMessage(CLOCK_OUT_REQUIRED);
 
-        // This uses the same Editable exception. Otherwise, a break with no start must still have
+        // This uses the same InProgress exception. Otherwise, a break with no start must still have
         // an end.
         RuleFor(x => x)
-            .Must(x => (x.TimecardBreaks.Any(b => !b.BreakEnd.HasValue) && x.Status == Enums.Garridex.Timekeeping.EmployeeTimecardStatus.Editable) || x.TimecardBreaks.All(b => b.BreakStart != null || b.BreakEnd.HasValue))
+            .Must(x => (x.TimecardBreaks.Any(b => !b.BreakEnd.HasValue) && x.Status == Enums.Garridex.Payroll.Timekeeping.TimecardStatus.InProgress) || x.TimecardBreaks.All(b => b.BreakStart != null || b.BreakEnd.HasValue))
             .WithMessage(BREAK_END_REQUIRED);
 
         // A null ClockOut makes both upper-bound comparisons false, so any break fails this rule
