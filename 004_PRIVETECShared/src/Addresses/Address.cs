@@ -73,7 +73,7 @@ public class Address : IAddress, PRIVETEC.Shared.Contracts.Validation.IValidatab
     /// <summary>
     /// Country
     /// </summary>
-    public Country? Country { get; set; } = Country.US;
+    public Country? Country { get; set; } = Enums.Country.US;
 
     /// <summary>
     /// Get the first line of the address (Street + Street2)

@@ -101,7 +101,7 @@ namespace PRIVETEC.Shared.DTOs.PAPI
             AuthorizationFee = 0m;
             // American Express gets tiers built with the flag set to true; every other card type
             // passes false.
-            PricingTiers = new PricingTiers(cardType == CardType.AMERICAN_EXPRESS);
+            PricingTiers = new PricingTiers(cardType == Enums.PAPI.CardType.AMERICAN_EXPRESS);
         }
 
         [Required] public CardType? CardType { get; set; }

@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 namespace PRIVETEC.Shared.Enums.Check;
 
 /// <summary>
-/// Any status string outside these six fails to deserialize.
+/// Any status string outside these seven fails to deserialize.
 /// </summary>
 [JsonConverter(typeof(JsonStringEnumMemberConverter))]
 public enum CheckPayrollStatus
@@ -21,4 +21,6 @@ public enum CheckPayrollStatus
   PartiallyPaid,
   [EnumMember(Value = "failed")]
   Failed,
+  [EnumMember(Value = "void")]
+  Void,
 }

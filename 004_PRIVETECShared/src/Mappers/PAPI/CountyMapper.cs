@@ -18,7 +18,7 @@ public static class CountyMapper
         // member.
         return country switch
         {
-            Enums.PAPI.ElavonCountry.US => Enums.Country.US,
+            Enums.PAPI.ElavonCountry.UnitedStates => Enums.Country.US,
             _ => throw new InvalidEnumArgumentException($"{country} is not a valid country"),
         };
     }

@@ -107,7 +107,7 @@ namespace PRIVETEC.Shared.Merchant.Installment
         /// <summary>
         /// The country of the cardholder's billing address.
         /// </summary>
-        public Country? Country { get; set; } = Country.US;
+        public Country? Country { get; set; } = Enums.Country.US;
 
         /// <summary>
         /// Must be 1 or more to pass InstallmentPaymentValidator. Null fails as well.

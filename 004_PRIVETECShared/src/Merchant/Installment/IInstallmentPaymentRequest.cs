@@ -3,7 +3,7 @@ using PRIVETEC.Shared.Models;
 
 namespace PRIVETEC.Shared.Merchant.Installment;
 
-public interface IInstallmentPaymentRequest : IRecurringPaymentRequest, IValidatable {
+public interface IInstallmentPaymentRequest : IRecurringPaymentRequest, IInstallmentPayment, IValidatable {
     /// <summary>
     /// Nullable, so a request may omit the count. This type puts no range on it.
     /// </summary>

@@ -31,7 +31,7 @@ public class GenerateConvergeTokenRequest
         // use date as invoice number since we need it fast and it needs to be unique
         InvoiceNumber = DateTime.UtcNow.ToString("yyyyMMddHHmmssfff");
         // Defaults to US, so the Country Required check passes unless a caller clears it.
-        Country = Country.US;
+        Country = Enums.Country.US;
 
         // use 0 when Amount is not used
         Amount = 0M;

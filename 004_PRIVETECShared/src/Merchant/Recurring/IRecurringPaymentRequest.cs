@@ -1,5 +1,6 @@
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Converge;
+using PRIVETEC.Shared.Merchant.Sale;
 using PRIVETEC.Shared.Models;
 
 namespace PRIVETEC.Shared.Merchant.Recurring;
@@ -8,7 +9,7 @@ namespace PRIVETEC.Shared.Merchant.Recurring;
 /// Everything except IsEndOfMonth and SkipPayment is nullable, so a partial request is
 /// representable. This contract does not decide which fields are required.
 /// </summary>
-public interface IRecurringPaymentRequest : IValidatable {
+public interface IRecurringPaymentRequest : IRecurringPayment, ISaleRequest, IValidatable {
     Guid?                  TerminalPId        { get; set; }
     Guid?                  CustomerPId        { get; set; }
     string?                InvoiceNumber      { get; set; }

@@ -338,7 +338,7 @@ public static class PayrollEmployeePaymentDtoExtensions
         if (employeePayment.NonHourlyRegular > decimal.Zero)
             earnings.Add(BuildEarningItem(
                 employeePayment.Workplace,
-                CheckEarningType.NonHourly,
+                CheckEarningType.NonHourlyRegular,
                 employeePayment.PayRate,
                 employeePayment.NonHourlyRegular,
                 null));
@@ -362,7 +362,7 @@ public static class PayrollEmployeePaymentDtoExtensions
         if (employeePayment.CashTips > decimal.Zero)
             earnings.Add(BuildEarningItem(
                 employeePayment.Workplace,
-                CheckEarningType.TipsCash,
+                CheckEarningType.CashTips,
                 employeePayment.PayRate,
                 employeePayment.CashTips,
                 null));
@@ -370,7 +370,7 @@ public static class PayrollEmployeePaymentDtoExtensions
         if (employeePayment.PaycheckTips > decimal.Zero)
             earnings.Add(BuildEarningItem(
                 employeePayment.Workplace,
-                CheckEarningType.TipsDirectDeposit,
+                CheckEarningType.PaycheckTips,
                 employeePayment.PayRate,
                 employeePayment.PaycheckTips,
                 null));
@@ -394,7 +394,7 @@ public static class PayrollEmployeePaymentDtoExtensions
         if (employeePayment.OtherImputed > decimal.Zero)
             earnings.Add(BuildEarningItem(
                 employeePayment.Workplace,
-                CheckEarningType.ImputedOther,
+                CheckEarningType.OtherImputed,
                 employeePayment.PayRate,
                 employeePayment.OtherImputed,
                 null));
@@ -402,7 +402,7 @@ public static class PayrollEmployeePaymentDtoExtensions
         if (employeePayment.ShareholderBenefits > decimal.Zero)
             earnings.Add(BuildEarningItem(
                 employeePayment.Workplace,
-                CheckEarningType.HealthInsurance2PercentShareholder,
+                CheckEarningType.ShareholderBenefits,
                 employeePayment.PayRate,
                 employeePayment.ShareholderBenefits,
                 null));
@@ -410,7 +410,7 @@ public static class PayrollEmployeePaymentDtoExtensions
         if (employeePayment.ShareholderHsa > decimal.Zero)
             earnings.Add(BuildEarningItem(
                 employeePayment.Workplace,
-                CheckEarningType.HealthSavingsAccount,
+                CheckEarningType.ShareholderHsa,
                 employeePayment.PayRate,
                 employeePayment.ShareholderHsa,
                 null));

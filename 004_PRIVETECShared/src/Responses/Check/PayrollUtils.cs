@@ -66,7 +66,7 @@ public static class PayrollUtils
             var employee = employees.FirstOrDefault(x => x.Id == payrollItem.EmployeeId);
             // Once the payroll leaves Unapproved, items for inactive employees are kept, so
             // approved runs still show everyone who was paid.
-            if (payroll.Status != CheckPayrollStatus.Unapproved ||
+            if (payroll.Status != CheckPayrollStatus.Draft ||
                 employee.Active)
                 employeePayments.Add(new CheckEmployeePayment(payroll, payrollItem, employee,
                     earningCodes, workplaces));
@@ -74,7 +74,7 @@ public static class PayrollUtils
 
         // Only Unapproved payrolls gain blank rows; approved or paid runs show just what they
         // already hold.
-        if (payroll.Status == CheckPayrollStatus.Unapproved)
+        if (payroll.Status == CheckPayrollStatus.Draft)
             foreach (var employee in employees.Where(x =>
                          employeePayments.All(y => x.Id != y.Employee.Id) && x.Active))
             {
@@ -135,7 +135,7 @@ public static class PayrollUtils
             paymentPairs.Add(new CheckContractorPaymentItemPair(contractor, payment));
         }
 
-        if (payroll.Status == CheckPayrollStatus.Unapproved)
+        if (payroll.Status == CheckPayrollStatus.Draft)
             foreach (var contractor in contractors.Where(x =>
                          paymentPairs.All(y => x.Id != y.Contractor.Id)))
             {

@@ -38,7 +38,7 @@ public static class WageCalculator
             or CheckEarningType.Sick;
     }
 
-    public static bool IsEarningTypeHourly(CheckEarningType? earningsType)
+    public static bool IsEarningTypeHourly(this CheckEarningType? earningsType)
     {
         return earningsType is CheckEarningType.Hourly or CheckEarningType.Overtime
             or CheckEarningType.DoubleOvertime

@@ -21,7 +21,7 @@ public class UpdateCustomerAddressRequest : IAddress, IHasValidator<AddressValid
     /// <summary>
     /// Defaults to US when omitted from JSON; an explicit null replaces it.
     /// </summary>
-    public Country? Country { get; set; } = Country.US;
+    public Country? Country { get; set; } = Enums.Country.US;
 
     [JsonIgnore]
     public ValidationResult ValidationResult => Validator.Validate(this);

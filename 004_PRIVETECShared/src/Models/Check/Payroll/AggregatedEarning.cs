@@ -107,6 +107,13 @@ public class AggregatedEarning
     /// </summary>
     [JsonIgnore]
     public bool ShowPayRateError => (RegularHours > 0 || OvertimeHours > 0 || DoubleOvertimeHours > 0 || PaidHolidayHours > 0 || PTOHours > 0 || SickHours > 0) && PayRate is null;
+    /// <summary>
+    /// A salaried earning with a workplace and rate but no regular hours, as PayrollEmployeePaymentDto
+    /// flags it; null and zero hours count alike.
+    /// </summary>
+    [JsonIgnore]
+    public bool ShowSalaryError => Workplace != null && RegularHours is null or 0 && PayRate is not null &&
+                                   IsSalaryRate;
 
     #region Earnings
     // REGULAR

@@ -257,7 +257,8 @@ public class EmployeePayment
 	                EarningCodes,
 	                PayFrequency,
 	                workplace,
-	                group.Key.PayRate
+	                group.Key.PayRate,
+	                IsRegularPayroll
 	            )
 	        );
 	    }

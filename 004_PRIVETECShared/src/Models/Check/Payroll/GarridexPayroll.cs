@@ -77,7 +77,7 @@ public class GarridexPayroll
 
             // Only draft runs drop inactive or unmatched employees; other statuses keep every
             // item, even with a null employee.
-            if (CheckPayroll.Status == PayrollStatus.Draft)
+            if (CheckPayroll.Status == CheckPayrollStatus.Draft)
             {
                 if (employee?.Active != true)
                 {
@@ -93,7 +93,7 @@ public class GarridexPayroll
 
         // Drafts gain a blank payment with one empty earning for each active employee not already
         // paid, so every active employee can be edited.
-        if (CheckPayroll.Status == PayrollStatus.Draft)
+        if (CheckPayroll.Status == CheckPayrollStatus.Draft)
         {
             var missingEmployees = Employees.Where(e => EmployeePayments.All(ep => e.PublicId != ep.Employee.PublicId) && e.Active);
             foreach (var employee in missingEmployees)
@@ -121,7 +121,7 @@ public class GarridexPayroll
             // then add blank payments for active ones left out.
             var contractor = Contractors.FirstOrDefault(x => x.CheckContractorId == payment.ContractorId);
             
-            if (CheckPayroll.Status == PayrollStatus.Draft)
+            if (CheckPayroll.Status == CheckPayrollStatus.Draft)
             {
                 if (contractor?.Active != true)
                 {
@@ -133,7 +133,7 @@ public class GarridexPayroll
             ContractorPayments.Add(contractorPayment);
         }
 
-        if (CheckPayroll.Status == PayrollStatus.Draft)
+        if (CheckPayroll.Status == CheckPayrollStatus.Draft)
         {
             var missingContractors = Contractors.Where(c => ContractorPayments.All(cp => c.PublicId != cp.Contractor.PublicId) && c.Active);
             foreach (var contractor in missingContractors)

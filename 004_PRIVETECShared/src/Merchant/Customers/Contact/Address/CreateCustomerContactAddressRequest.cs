@@ -20,7 +20,7 @@ public class CreateCustomerContactAddressRequest : IAddress, IHasValidator<Addre
     /// <summary>
     /// Defaults to US when the JSON omits Country; an explicit null still overrides this default.
     /// </summary>
-    public Country? Country { get; set; } = Country.US;
+    public Country? Country { get; set; } = Enums.Country.US;
     
     /// <summary>
     /// Validated on each access, so edits after binding are reflected.

@@ -21,7 +21,7 @@ public class UpdateCustomerContactAddressRequest : IAddress, IHasValidator<Addre
     /// <summary>
     /// Defaults to US when omitted from JSON; an explicit null replaces the default.
     /// </summary>
-    public Country? Country { get; set; } = Country.US;
+    public Country? Country { get; set; } = Enums.Country.US;
     
     [JsonIgnore]
     public ValidationResult ValidationResult => Validator.Validate(this);
