@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.ObjectValues;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
 using System.Text.Json;

@@ -1,5 +1,3 @@
-using PRIVETEC.Shared.Client.Configs;
-using PRIVETEC.Shared.Models.Auth;
 
 namespace PRIVETEC.Shared.Client.Navigation
 {

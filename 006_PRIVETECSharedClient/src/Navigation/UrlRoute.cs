@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Client.DTOs;
 using PRIVETEC.Shared.Models;
 
 namespace PRIVETEC.Shared.Client.Navigation

@@ -1,7 +1,6 @@
 using PRIVETEC.Shared.Client.Services;
 using PRIVETEC.Shared.Contracts.Payroll.Timekeeping;
 using PRIVETEC.Shared.Models;
-using PRIVETEC.Shared.Requests.Proxy;
 using PRIVETEC.Shared.Timekeeping;
 using Task = System.Threading.Tasks.Task;
 

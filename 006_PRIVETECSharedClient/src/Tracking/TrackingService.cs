@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Client.Services;
-using PRIVETEC.Shared.DTOs.Tracking;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Tracking;
 

@@ -66,7 +66,7 @@ namespace PRIVETEC.Shared.Client.Users
         {
             var response = await client.GetAsync($"{ControllerName.CorporationUser}/Delete?userId={userId}");
 
-            return await response.Read<HttpResult>();
+            return await response.Read();
         }
     }
 }

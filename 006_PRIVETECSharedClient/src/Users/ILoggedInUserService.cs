@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Constants.Routes;
 using PRIVETEC.Shared.HttpClients;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Users;

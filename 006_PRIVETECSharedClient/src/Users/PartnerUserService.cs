@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Constants.Routes;
 using PRIVETEC.Shared.HttpClients;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Partner;
@@ -67,7 +66,7 @@ namespace PRIVETEC.Shared.Client.Users
         {
             var response = await client.GetAsync($"{ControllerName.PartnerUser}/Delete?userId={userId}");
 
-            return await response.Read<HttpResult>();
+            return await response.Read();
         }
     }
 }

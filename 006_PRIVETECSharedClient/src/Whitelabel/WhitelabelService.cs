@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Client.Services;
-using PRIVETEC.Shared.DTOs.Whitelabel;
 using PRIVETEC.Shared.Models;
 using Whitelabel = PRIVETEC.Shared.Client.Whitelabel;
 
@@ -14,10 +13,10 @@ namespace PRIVETEC.Shared.Client.Whitelabel
         {
         }
 
-        public async Task<HttpResult<Partner.WhitelabelConfig>> GetWhitelabelConfig()
+        public async Task<HttpResult<Shared.Partner.WhitelabelConfig>> GetWhitelabelConfig()
         {
             // GET with no query string. The result goes through the shared HttpResult unwrapping.
-            return await GetAsync<Partner.WhitelabelConfig>("whitelabel/config");
+            return await GetAsync<Shared.Partner.WhitelabelConfig>("whitelabel/config");
         }
     }
 }

@@ -1,13 +1,10 @@
 using System.Net.Http.Json;
 
-using PRIVETEC.Shared.Client.Models;
 using PRIVETEC.Shared.Client.Services;
 using PRIVETEC.Shared.DTOs.Check.Paystub;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
-using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee.Memo;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Models.Check;
-using PRIVETEC.Shared.Models.Check.Enums;
 using PRIVETEC.Shared.Requests.Payroll.Employee;
 
 

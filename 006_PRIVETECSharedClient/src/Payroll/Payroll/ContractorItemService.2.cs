@@ -6,16 +6,6 @@ using System.Net.Http.Json;
 
 namespace PRIVETEC.Shared.Client.Payroll.Payroll
 {
-    /// <summary>
-    /// Contractor line items on a payroll: add, bulk update, remove.
-    /// </summary>
-    public interface IContractorItemService
-    {
-        Task<HttpResult<PayrollContractorItemDto>> Add(AddContractorItemRequest request);
-        Task<HttpResult<List<PayrollContractorItemDto>>> Update(UpdateContractorItemsRequest request);
-        Task<HttpResult> Remove(Guid contractorItemPId);
-    }
-
     public class ContractorItemService(
         [FromKeyedServices(ClientSettings.ApiClient)]
         HttpClient client) : IContractorItemService

@@ -6,6 +6,16 @@ using static PRIVETEC.Shared.Client.Payroll.Payroll.ContractorItemService;
 namespace PRIVETEC.Shared.Client.Payroll.Payroll
 {
     /// <summary>
+    /// Contractor line items on a payroll: add, bulk update, remove.
+    /// </summary>
+    public interface IContractorItemService
+    {
+        Task<HttpResult<PayrollContractorItemDto>> Add(AddContractorItemRequest request);
+        Task<HttpResult<List<PayrollContractorItemDto>>> Update(UpdateContractorItemsRequest request);
+        Task<HttpResult> Remove(Guid contractorItemPId);
+    }
+
+    /// <summary>
     /// Add, update and remove contractor items on a payroll.
     /// </summary>
     public class ContractorItemService : ApiService, IContractorItemService

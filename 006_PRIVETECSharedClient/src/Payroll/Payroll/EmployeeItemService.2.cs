@@ -6,16 +6,6 @@ using System.Net.Http.Json;
 
 namespace PRIVETEC.Shared.Client.Payroll.Payroll
 {
-    /// <summary>
-    /// Employee line items on a payroll. They follow the same pattern as the contractor items.
-    /// </summary>
-    public interface IEmployeeItemService
-    {
-        Task<HttpResult<PayrollEmployeeItemDto>> Add(AddEmployeeItemRequest request);
-        Task<HttpResult<List<PayrollEmployeeItemDto>>> Update(UpdateEmployeeItemsRequest request);
-        Task<HttpResult> Remove(Guid employeeItemPId);
-    }
-
     public class EmployeeItemService(
         [FromKeyedServices(ClientSettings.ApiClient)]
         HttpClient client) : IEmployeeItemService

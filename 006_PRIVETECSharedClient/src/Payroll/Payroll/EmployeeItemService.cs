@@ -6,6 +6,16 @@ using static PRIVETEC.Shared.Client.Payroll.Payroll.EmployeeItemService;
 namespace PRIVETEC.Shared.Client.Payroll.Payroll
 {
     /// <summary>
+    /// Employee line items on a payroll. They follow the same pattern as the contractor items.
+    /// </summary>
+    public interface IEmployeeItemService
+    {
+        Task<HttpResult<PayrollEmployeeItemDto>> Add(AddEmployeeItemRequest request);
+        Task<HttpResult<List<PayrollEmployeeItemDto>>> Update(UpdateEmployeeItemsRequest request);
+        Task<HttpResult> Remove(Guid employeeItemPId);
+    }
+
+    /// <summary>
     /// Add, update and remove employee items on a payroll.
     /// </summary>
     public class EmployeeItemService : ApiService, IEmployeeItemService

@@ -6,15 +6,6 @@ using System.Net.Http.Json;
 
 namespace PRIVETEC.Shared.Client.Payroll.Payroll
 {
-    /// <summary>
-    /// Employee payments on a payroll: add and remove.
-    /// </summary>
-    public interface IEmployeePaymentService
-    {
-        Task<HttpResult<PayrollEmployeePaymentDto>> Add(AddEmployeePaymentRequest request);
-        Task<HttpResult> Remove(Guid employeePaymentPId);
-    }
-
     public class EmployeePaymentService(
         [FromKeyedServices(ClientSettings.ApiClient)]
         HttpClient client) : IEmployeePaymentService

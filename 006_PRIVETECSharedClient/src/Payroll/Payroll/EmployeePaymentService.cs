@@ -6,6 +6,15 @@ using static PRIVETEC.Shared.Client.Payroll.Payroll.EmployeePaymentService;
 namespace PRIVETEC.Shared.Client.Payroll.Payroll
 {
     /// <summary>
+    /// Employee payments on a payroll: add and remove.
+    /// </summary>
+    public interface IEmployeePaymentService
+    {
+        Task<HttpResult<PayrollEmployeePaymentDto>> Add(AddEmployeePaymentRequest request);
+        Task<HttpResult> Remove(Guid employeePaymentPId);
+    }
+
+    /// <summary>
     /// Add and remove employee payments on a payroll.
     /// </summary>
     public class EmployeePaymentService : ApiService, IEmployeePaymentService

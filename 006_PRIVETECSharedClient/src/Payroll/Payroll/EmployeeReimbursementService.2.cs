@@ -6,15 +6,6 @@ using System.Net.Http.Json;
 
 namespace PRIVETEC.Shared.Client.Payroll.Payroll
 {
-    /// <summary>
-    /// Employee reimbursements on a payroll: add and remove.
-    /// </summary>
-    public interface IEmployeeReimbursementService
-    {
-        Task<HttpResult<PayrollEmployeeReimbursementDto>> Add(AddEmployeeReimbursementRequest request);
-        Task<HttpResult> Remove(Guid reimbursementPId);
-    }
-
     public class EmployeeReimbursementService(
         [FromKeyedServices(ClientSettings.ApiClient)]
         HttpClient client) : IEmployeeReimbursementService

@@ -6,6 +6,15 @@ using static PRIVETEC.Shared.Client.Payroll.Payroll.EmployeeReimbursementService
 namespace PRIVETEC.Shared.Client.Payroll.Payroll
 {
     /// <summary>
+    /// Employee reimbursements on a payroll: add and remove.
+    /// </summary>
+    public interface IEmployeeReimbursementService
+    {
+        Task<HttpResult<PayrollEmployeeReimbursementDto>> Add(AddEmployeeReimbursementRequest request);
+        Task<HttpResult> Remove(Guid reimbursementPId);
+    }
+
+    /// <summary>
     /// Add and remove employee reimbursements on a payroll.
     /// </summary>
     public class EmployeeReimbursementService : ApiService, IEmployeeReimbursementService

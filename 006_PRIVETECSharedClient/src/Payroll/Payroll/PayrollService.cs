@@ -142,7 +142,7 @@ namespace PRIVETEC.Shared.Client.Payroll.Payroll
         {
             var response = await client.GetAsync($"{ControllerName.Payroll}/Delete?payrollPId={payrollPId}");
 
-            return await response.Read<HttpResult>();
+            return await response.Read();
         }
     }
 }

@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Client.Services;
-using PRIVETEC.Shared.DTOs.Check.WorkersComp;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Models.Check;
 
