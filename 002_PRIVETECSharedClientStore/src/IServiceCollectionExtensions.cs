@@ -17,7 +17,6 @@ using PRIVETEC.Shared.Client.Store.Commands.Payroll.Questionnaire;
 using PRIVETEC.Shared.Client.Store.Commands.Payroll.Workplace;
 using PRIVETEC.Shared.Client.Store.Commands.Timekeeping;
 using PRIVETEC.Shared.Client.Store.Commands.Users;
-using PRIVETEC.Shared.Client.Store.Queries.Account;
 using PRIVETEC.Shared.Client.Store.Queries.Billing;
 using PRIVETEC.Shared.Client.Store.Queries.Business;
 using PRIVETEC.Shared.Client.Store.Queries.Corporation;
@@ -48,23 +47,22 @@ using Microsoft.Extensions.DependencyInjection;
 namespace PRIVETEC.Shared.Client.Store;
 
 /// <summary>
-/// Registers the shared client store (Fluxor features, reducers and effects) plus the command,
-/// query and selector services that components take from the container.
+/// Registers the command, query and selector services of the shared client store that components
+/// take from the container; its Fluxor features, reducers and effects come in through the host's
+/// AddFluxor scan of this assembly.
 /// </summary>
 public static class IServiceCollectionExtensions
 {
     /// <summary>
     /// Call once while building the host's service collection, before the container is built, so
-    /// Fluxor and every service below resolve.
+    /// every service below resolves; the host adds Fluxor with this assembly in its scan.
     /// </summary>
     public static void InjectSharedStoreServices(this IServiceCollection services)
     {
-        // The marker interface only pins down the store assembly; Fluxor scans that assembly, so
-        // features, reducers and effects placed in another assembly are not found by this scan.
-        var currentAssembly = typeof(ISharedClientStoreMarker).Assembly;
-        // Fluxor's store, dispatcher and state features are registered here, so the command and
-        // query types below can take them as constructor dependencies.
-        services.AddFluxor(options => options.ScanAssemblies(currentAssembly));
+        // Fluxor itself is not added here: the host makes its one AddFluxor call and scans this
+        // assembly (found through ISharedClientStoreMarker) beside its own, so the store's features,
+        // reducers and effects are registered once and the command and query types below can take
+        // the dispatcher and state features as constructor dependencies.
         
         // Commands are transient: each consumer gets a new instance, so none of these types may
         // keep per-user or per-page data in fields and expect it to be shared.

@@ -1,4 +1,5 @@
 using PRIVETEC.Shared.DTOs.Check.Deduction;
+using Fluxor;
 
 namespace PRIVETEC.Shared.Client.Store.Store.Payroll.ChildSupportDeductionCase;
 

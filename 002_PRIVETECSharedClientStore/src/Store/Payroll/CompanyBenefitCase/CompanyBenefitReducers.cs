@@ -1,5 +1,6 @@
 using PRIVETEC.Shared.Client.Store.Store.Payroll.CompanyBenefitCase.Actions;
 using PRIVETEC.Shared.Extensions;
+using Fluxor;
 
 namespace PRIVETEC.Shared.Client.Store.Store.Payroll.CompanyBenefitCase;
 

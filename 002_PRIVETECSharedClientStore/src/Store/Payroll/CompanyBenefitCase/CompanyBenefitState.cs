@@ -1,4 +1,5 @@
 using PRIVETEC.Shared.DTOs.Check.Benefit;
+using Fluxor;
 
 namespace PRIVETEC.Shared.Client.Store.Store.Payroll.CompanyBenefitCase;
 

@@ -1,4 +1,5 @@
 using PRIVETEC.Shared.Client.Store.Store.Payroll.CompanyCase.Actions;
+using Fluxor;
 
 namespace PRIVETEC.Shared.Client.Store.Store.Payroll.CompanyCase;
 

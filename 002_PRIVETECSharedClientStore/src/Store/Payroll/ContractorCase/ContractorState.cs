@@ -1,5 +1,6 @@
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Contractor;
 using PRIVETEC.Shared.Requests.Payroll.Contractor;
+using Fluxor;
 
 namespace PRIVETEC.Shared.Client.Store.Store.Payroll.ContractorCase;
 
