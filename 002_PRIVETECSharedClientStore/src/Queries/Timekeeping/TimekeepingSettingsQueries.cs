@@ -2,10 +2,8 @@ using PRIVETEC.Shared.Client.Handlers;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
 using PRIVETEC.Shared.Client.Store.Store.Timekeeping.TimekeepingSettingsCase.Actions;
 using PRIVETEC.Shared.Client.Timekeeping;
-using PRIVETEC.Shared.DTOs.Garridex.General;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping;
 using PRIVETEC.Shared.Models;
-using PRIVETEC.Shared.Payroll.Timekeeping;
 using Fluxor;
 
 namespace PRIVETEC.Shared.Client.Store.Queries.Timekeeping;

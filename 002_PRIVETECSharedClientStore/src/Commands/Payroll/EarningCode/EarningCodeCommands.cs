@@ -3,7 +3,6 @@ using PRIVETEC.Shared.Client.Payroll.EarningCode;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.EarningCodeCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.EarningCodeCase;
 using PRIVETEC.Shared.Contracts;
-using PRIVETEC.Shared.DTOs.Garridex.Payroll.Category;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
 using PRIVETEC.Shared.Exceptions;
 using PRIVETEC.Shared.Models;

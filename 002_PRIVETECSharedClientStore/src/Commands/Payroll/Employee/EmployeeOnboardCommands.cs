@@ -1,7 +1,6 @@
 using PRIVETEC.Shared.Client.Handlers;
 using PRIVETEC.Shared.Client.Payroll.Onboard;
 using PRIVETEC.Shared.Contracts;
-using PRIVETEC.Shared.DTOs.Garridex.Payroll.Onboard;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
 using PRIVETEC.Shared.Models;
 

@@ -8,7 +8,6 @@ using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase.Actions;
 using PRIVETEC.Shared.DTOs.Check.Benefit;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
-using PRIVETEC.Shared.Filters;
 using PRIVETEC.Shared.Models;
 
 namespace PRIVETEC.Shared.Client.Store.Queries.Payroll.Benefit;

@@ -1,6 +1,5 @@
 using PRIVETEC.Shared.Client.Handlers;
 using PRIVETEC.Shared.Client.Interop;
-using PRIVETEC.Shared.Client.Middlewares;
 using PRIVETEC.Shared.Client.Payroll.Payroll;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.PayrollCase;

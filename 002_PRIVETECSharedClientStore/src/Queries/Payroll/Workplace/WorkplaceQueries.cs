@@ -2,7 +2,6 @@ using PRIVETEC.Shared.Client.Handlers;
 using PRIVETEC.Shared.Client.Payroll.Workplace;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.WorkplaceCase.Actions;
-using PRIVETEC.Shared.DTOs.Garridex.General;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Workplace;
 using PRIVETEC.Shared.Models;
 using Fluxor;
