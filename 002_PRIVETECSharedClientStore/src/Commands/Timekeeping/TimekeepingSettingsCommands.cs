@@ -2,6 +2,7 @@ using PRIVETEC.Shared.Client.Handlers;
 using Fluxor;
 using PRIVETEC.Shared.Client.Timekeeping;
 using PRIVETEC.Shared.Contracts;
+using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping;
 using PRIVETEC.Shared.Client.Store.Store.Timekeeping.TimekeepingSettingsCase.Actions;
 

@@ -2,6 +2,7 @@ using PRIVETEC.Shared.Client.Handlers;
 using Fluxor;
 using PRIVETEC.Shared.Client.Payroll.Company;
 using PRIVETEC.Shared.Contracts;
+using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.DTOs;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.PayrollQuestionnaireCase.Actions;
 

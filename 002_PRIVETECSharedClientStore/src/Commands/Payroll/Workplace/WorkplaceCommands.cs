@@ -3,6 +3,7 @@ using PRIVETEC.Shared.Client.Store.Store.Payroll.WorkplaceCase;
 using Fluxor;
 using PRIVETEC.Shared.Client.Payroll.Workplace;
 using PRIVETEC.Shared.Contracts;
+using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Workplace;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.WorkplaceCase.Actions;
 
