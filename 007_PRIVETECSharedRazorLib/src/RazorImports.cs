@@ -2,8 +2,4 @@ global using Microsoft.AspNetCore.Components.Web;
 global using static Microsoft.AspNetCore.Components.Web.RenderMode;
 global using MudBlazor;
 global using Microsoft.AspNetCore.Components;
-global using PRIVETEC.Shared.RazorLib.Shared.Editors;
-global using PRIVETEC.Shared.RazorLib.Shared.Buttons;
 global using PRIVETEC.Shared.RazorLib.Shared.Components;
-global using PRIVETEC.Shared.RazorLib.Shared.Cards;
-global using PRIVETEC.Shared.RazorLib.Shared.LabelAndValueComponents;

@@ -1,11 +1,7 @@
-global using PRIVETEC.Shared.RazorLib.Account.Displays;
-global using PRIVETEC.Shared.RazorLib.People.Components;
 global using MudBlazor;
 global using PRIVETEC.Shared.Models;
 global using PRIVETEC.Shared.Contracts;
 global using PRIVETEC.Shared.Utilities;
-global using PRIVETEC.Shared.Models.Exceptions;
-global using PRIVETEC.Shared.Client.RazorComponentHelpers;
 global using FluentValidation;
 global using Microsoft.AspNetCore.Components;
 global using Microsoft.AspNetCore.Components.Forms;

@@ -10,14 +10,8 @@ global using Fluxor;
 global using Fluxor.Blazor.Web.Components;
 global using Microsoft.AspNetCore.Components.Authorization;
 global using Microsoft.Extensions.Logging;
-global using PRIVETEC.Shared.Client.Store.Store.General.AlertCase.Actions;
-global using PRIVETEC.Shared.Client.Store.Store.General.AlertCase.Enums;
-global using PRIVETEC.Shared.RazorLib.Shared.Components.Alerts;
-global using PRIVETEC.Shared.RazorLib.Shared.GarridexDataGrid;
-global using PRIVETEC.Shared.DTOs.Collections;
-global using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+//PENDING global using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
 global using PRIVETEC.Shared.Models;
-global using PRIVETEC.Shared.RazorLib.Shared.Extensions;
 
 namespace PRIVETEC.Shared.RazorLib.Employee;
 

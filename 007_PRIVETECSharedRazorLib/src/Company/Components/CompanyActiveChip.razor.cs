@@ -13,13 +13,13 @@ public class CompanyActiveChip : ComponentBase
     {
         // Sequence numbers are fixed literals so Blazor's diffing can match frames across renders;
         // keep them constant and increasing rather than computed.
-        builder.OpenComponent<MudChip>(0);
-        builder.AddComponentParameter(1, nameof(MudChip.Color), Company.Active ? Color.Success : Color.Default);
-        builder.AddComponentParameter(2, nameof(MudChip.Label), true);
-        builder.AddComponentParameter(3, nameof(MudChip.Size), Size.Small);
+        builder.OpenComponent<MudChip<string>>(0);
+        builder.AddComponentParameter(1, nameof(MudChip<string>.Color), Company.Active ? Color.Success : Color.Default);
+        builder.AddComponentParameter(2, nameof(MudChip<string>.Label), true);
+        builder.AddComponentParameter(3, nameof(MudChip<string>.Size), Size.Small);
         // The child content lambda reads Company on each render, so a changed Active flag updates
         // both color and text together.
-        builder.AddAttribute(4, nameof(MudChip.ChildContent), (RenderFragment)(content =>
+        builder.AddAttribute(4, nameof(MudChip<string>.ChildContent), (RenderFragment)(content =>
             content.AddContent(5, Company.Active ? "Active" : "Inactive")));
         builder.CloseComponent();
     }

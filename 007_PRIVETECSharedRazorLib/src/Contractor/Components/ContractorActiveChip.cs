@@ -39,7 +39,7 @@ public class ContractorActiveChip : ComponentBase
 		
 	protected override void BuildRenderTree(RenderTreeBuilder __builder)
 	{
-		__builder.OpenComponent<MudChip>(0);
+		__builder.OpenComponent<MudChip<string>>(0);
 		// The "??" binds before "?:", so a null Contractor is shown as inactive.
 		__builder.AddComponentParameter(1, "Color", Contractor?.Active ?? false ? Color.Success : Color.Default);
 		__builder.AddComponentParameter(2, "Label", true);

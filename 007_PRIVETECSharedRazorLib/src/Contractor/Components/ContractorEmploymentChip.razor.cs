@@ -18,7 +18,7 @@ public class ContractorEmploymentChip : ComponentBase
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenComponent<MudChip>(0);
+        builder.OpenComponent<MudChip<string>>(0);
         // A null Contractor is treated the same as an unset termination date, so it shows green
         // "Employed".
         builder.AddComponentParameter(1, "Color", Contractor?.TerminationDate is null ? Color.Success : Color.Default);

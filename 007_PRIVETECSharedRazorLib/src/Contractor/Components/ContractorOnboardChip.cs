@@ -41,7 +41,7 @@ public class ContractorOnboardChip : ComponentBase
             __builder.AddComponentParameter(1, "Placement", Placement ?? MudBlazor.Placement.Start);
             __builder.AddAttribute(2, "ChildContent", new RenderFragment(tooltipBuilder =>
             {
-                tooltipBuilder.OpenComponent<MudChip>(3);
+                tooltipBuilder.OpenComponent<MudChip<string>>(3);
                 tooltipBuilder.AddComponentParameter(4, "Class", "fw-bold");
                 tooltipBuilder.AddComponentParameter(5, "Variant", Variant.Filled);
                 tooltipBuilder.AddComponentParameter(6, "Size", Size.Small);
@@ -61,7 +61,7 @@ public class ContractorOnboardChip : ComponentBase
         {
             // This chip is the same as the one inside the tooltip but uses its own sequence range,
             // so switching branches replaces the frame instead of patching it.
-            __builder.OpenComponent<MudChip>(39);
+            __builder.OpenComponent<MudChip<string>>(39);
             __builder.AddComponentParameter(40, "Class", "fw-bold");
             __builder.AddComponentParameter(41, "Variant", Variant.Filled);
             __builder.AddComponentParameter(42, "Size", Size.Small);

@@ -29,7 +29,7 @@ public class DepartmentActiveChip: ComponentBase
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenComponent<MudChip>(0);
+        builder.OpenComponent<MudChip<string>>(0);
         builder.AddComponentParameter(1, "Color", Department?.Active ?? false ? Color.Success : Color.Default);
         builder.AddComponentParameter(2, "Label", true);
         builder.AddComponentParameter(3, "Size", Size.Small);

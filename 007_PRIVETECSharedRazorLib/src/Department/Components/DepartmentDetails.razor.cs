@@ -139,7 +139,7 @@ public class DepartmentDetails : ComponentBase
 			RenderCell<MudTd>(row, 2, cell => cell.AddContent(0, email(context)));
 			RenderCell<MudTd>(row, 4, cell =>
 			{
-				cell.OpenComponent<MudChip>(0);
+				cell.OpenComponent<MudChip<string>>(0);
 				// active is called twice per row, once for the colour and once for the label, so
 				// it should not have side effects.
 				cell.AddComponentParameter(1, "Color", active(context) ? Color.Success : Color.Default);

@@ -27,7 +27,7 @@ public class EmployeeEmploymentChip : ComponentBase
 	{
 		// Sequence numbers are fixed literals so the diff algorithm can match frames between
 		// renders; keep them constant and increasing.
-		builder.OpenComponent<MudChip>(0);
+		builder.OpenComponent<MudChip<string>>(0);
 		// A null Employee also counts as employed, because the null-conditional makes the test
 		// true instead of throwing.
 		builder.AddComponentParameter(1, "Color", Employee?.TerminationDate is null ? Color.Success : Color.Default);

@@ -56,7 +56,7 @@ public class EmployeeOnboardChip : ComponentBase
     /// </summary>
     private void RenderStatusChip(RenderTreeBuilder builder, int sequence)
     {
-        builder.OpenComponent<MudChip>(sequence);
+        builder.OpenComponent<MudChip<string>>(sequence);
         builder.AddComponentParameter(sequence + 1, "Class", "fw-bold");
         builder.AddComponentParameter(sequence + 2, "Variant", Variant.Filled);
         builder.AddComponentParameter(sequence + 3, "Size", Size.Small);

@@ -30,7 +30,7 @@ public class EmployeePaystubsAccountChip : ComponentBase
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenComponent<MudChip>(0);
+        builder.OpenComponent<MudChip<string>>(0);
         builder.AddComponentParameter(1, "Color", HasPaystubsUser ? Color.Success : Color.Warning);
         builder.AddComponentParameter(2, "Label", true);
         builder.AddComponentParameter(3, "Size", Size.Small);

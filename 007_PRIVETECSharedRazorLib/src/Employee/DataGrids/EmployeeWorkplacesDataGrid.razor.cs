@@ -261,7 +261,7 @@ public class EmployeeWorkplacesDataGrid : ComponentBase
         builder.AddComponentParameter(66, "CellTemplate",
             (RenderFragment<CellContext<WorkplaceDto>>)(context => cell =>
             {
-                cell.OpenComponent<MudChip>(67);
+                cell.OpenComponent<MudChip<string>>(67);
                 // Compared by PublicId against the employee's PrimaryWorkplacePId. Evaluated twice
                 // per cell, once for the colour and once for the label, so both always agree.
                 cell.AddComponentParameter(68, "Color", IsPrimary(context.Item) ? Color.Success : Color.Default);

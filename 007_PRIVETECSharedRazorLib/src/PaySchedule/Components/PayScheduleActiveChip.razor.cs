@@ -20,7 +20,7 @@ public class PayScheduleActiveChip : ComponentBase
         // marked as required.
         var active = PaySchedule?.Active ?? false;
 
-        builder.OpenComponent<MudChip>(0);
+        builder.OpenComponent<MudChip<string>>(0);
         builder.AddComponentParameter(1, "Color", active ? Color.Success : Color.Default);
         builder.AddComponentParameter(2, "Label", true);
         builder.AddComponentParameter(3, "Size", Size.Small);

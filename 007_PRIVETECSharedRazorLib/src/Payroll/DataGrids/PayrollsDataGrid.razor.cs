@@ -258,10 +258,10 @@ public class PayrollsDataGrid : FluxorComponent
         builder.AddComponentParameter(9, "Label", "Show Amendment Payrolls");
         builder.AddComponentParameter(10, "Color", Color.Info);
         builder.AddComponentParameter(11, "Size", Size.Medium);
-        builder.AddComponentParameter(12, "Checked", ShowAmendmentPayrolls);
+        builder.AddComponentParameter(12, "Value", ShowAmendmentPayrolls);
         // Goes through the property setter, so toggling dispatches an update of the shared
         // request.
-        builder.AddComponentParameter(13, "CheckedChanged", EventCallback.Factory.Create<bool>(this, value => { ShowAmendmentPayrolls = value; }));
+        builder.AddComponentParameter(13, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => { ShowAmendmentPayrolls = value; }));
         builder.CloseComponent();
 
         builder.OpenComponent<MudSpacer>(14);
@@ -430,7 +430,7 @@ public class PayrollsDataGrid : FluxorComponent
     {
         // Called inside a cell template, so the sequence numbers here are scoped to that cell's
         // fragment.
-        builder.OpenComponent<MudChip>(0);
+        builder.OpenComponent<MudChip<string>>(0);
         builder.AddComponentParameter(1, "Color", color);
         builder.AddComponentParameter(2, "Size", Size.Small);
         builder.AddComponentParameter(3, "Label", true);

@@ -240,8 +240,8 @@ public class GetAllPayrollsRequestForm : ComponentBase
         builder.AddComponentParameter(1, "Label", "Show Amendment Payrolls");
         builder.AddComponentParameter(2, "Color", Color.Info);
         builder.AddComponentParameter(3, "Size", Size.Medium);
-        builder.AddComponentParameter(4, "Checked", GetAllPayrollRequest.ShowAmendmentPayrolls);
-        builder.AddComponentParameter(5, "CheckedChanged",
+        builder.AddComponentParameter(4, "Value", GetAllPayrollRequest.ShowAmendmentPayrolls);
+        builder.AddComponentParameter(5, "ValueChanged",
             EventCallback.Factory.Create<bool>(this, value => GetAllPayrollRequest.ShowAmendmentPayrolls = value));
         builder.CloseComponent();
     }

@@ -209,7 +209,7 @@ public class EmployeeTimecardDetails : FluxorComponent
 
     private static RenderFragment StatusChip(bool active) => builder =>
     {
-        builder.OpenComponent<MudChip>(0);
+        builder.OpenComponent<MudChip<string>>(0);
         builder.AddComponentParameter(1, "Label", true);
         builder.AddComponentParameter(2, "Size", Size.Small);
         builder.AddComponentParameter(3, "Color", active ? Color.Success : Color.Default);

@@ -152,7 +152,7 @@ public class ViewEmployeeTimecardDrawer : FluxorComponent
         builder.OpenComponent<MudSpacer>(6);
         builder.CloseComponent();
 
-        builder.OpenComponent<MudChip>(7);
+        builder.OpenComponent<MudChip<string>>(7);
         builder.AddComponentParameter(8, "Label", true);
         builder.AddComponentParameter(9, "Size", Size.Small);
         // Status is null when no timecard is selected, and TimecardChips.Status receives that

@@ -65,7 +65,7 @@ public class CustomerContactPrimaryChip : ComponentBase
 
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
-        __builder.OpenComponent<MudChip>(0);
+        __builder.OpenComponent<MudChip<string>>(0);
         __builder.AddComponentParameter(1, "Label", (object)true);
         __builder.AddComponentParameter(2, "Size", (object)Size.Small);
         __builder.AddComponentParameter(3, "OnClick", (object)EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(SetPrimary)));

@@ -13,7 +13,7 @@ public class CustomerTypeChip : ComponentBase
 
 	protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
 	{
-		__builder.OpenComponent<global::MudBlazor.MudChip>(0);
+		__builder.OpenComponent<global::MudBlazor.MudChip<string>>(0);
 		__builder.AddComponentParameter(1, "Label", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(true));
 		__builder.AddComponentParameter(2, "Size", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Size>(global::MudBlazor.Size.Small));
 		__builder.AddComponentParameter(3, "Color", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Color>(this.GetColor));

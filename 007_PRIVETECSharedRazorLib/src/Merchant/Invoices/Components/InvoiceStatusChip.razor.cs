@@ -17,7 +17,7 @@ public class InvoiceStatusChip : ComponentBase
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        builder.OpenComponent<MudChip>(0);
+        builder.OpenComponent<MudChip<string>>(0);
         builder.AddComponentParameter(1, "Label", true);
         builder.AddComponentParameter(2, "Size", Size.Small);
         // Colour mapping lives in InvoiceChips so chips for the same status look alike across

@@ -37,7 +37,7 @@ public class StoredCardStatusChip : ComponentBase
 		builder.AddAttribute(1, "Text", TooltipText);
 		builder.AddAttribute(2, "ChildContent", (RenderFragment)(tooltip =>
 		{
-			tooltip.OpenComponent<MudChip>(3);
+			tooltip.OpenComponent<MudChip<string>>(3);
 			tooltip.AddAttribute(4, "Label", true);
 			tooltip.AddAttribute(5, "Size", Size.Small);
 			tooltip.AddAttribute(6, "Color", ChipColor);

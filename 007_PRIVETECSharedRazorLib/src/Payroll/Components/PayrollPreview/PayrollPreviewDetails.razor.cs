@@ -120,7 +120,7 @@ public class PayrollPreviewDetails : ComponentBase
 
         builder.OpenElement(56, "td");
         builder.AddAttribute(57, "class", "pl-0");
-        builder.OpenComponent<MudChip>(58);
+        builder.OpenComponent<MudChip<string>>(58);
         builder.AddComponentParameter(59, "Class", "ma-0");
         // The chip colour comes from PayrollChips, while the text comes from the enum's
         // Description. A new status value therefore needs handling in both places to look right.

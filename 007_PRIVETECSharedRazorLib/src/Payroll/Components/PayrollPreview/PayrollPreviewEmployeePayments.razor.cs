@@ -157,7 +157,7 @@ public class PayrollPreviewEmployeePayments : ComponentBase
         builder.AddComponentParameter(95, "Class", "pl-0");
         builder.AddAttribute(96, "ChildContent", (RenderFragment)(cell =>
         {
-            cell.OpenComponent<MudChip>(97);
+            cell.OpenComponent<MudChip<string>>(97);
             cell.AddComponentParameter(98, "Class", "ma-0");
             // PayrollChips maps the item's own status, not the payroll's, to the chip colour.
             cell.AddComponentParameter(99, "Color", PayrollChips.PayrollStatus(item.Status));

@@ -276,7 +276,7 @@ public class ElavonBatchSummaryTable : FluxorComponent
 
     private static void AddChip(RenderTreeBuilder builder, Color color, object content)
     {
-        builder.OpenComponent<MudChip>(0);
+        builder.OpenComponent<MudChip<string>>(0);
         builder.AddComponentParameter(1, "Class", "ma-0");
         builder.AddComponentParameter(2, "Color", color);
         builder.AddComponentParameter(3, "Size", Size.Small);

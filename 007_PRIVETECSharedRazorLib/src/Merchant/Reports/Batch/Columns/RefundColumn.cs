@@ -21,7 +21,7 @@ public class RefundColumn : ComponentBase
 		builder.AddComponentParameter(5, "Sortable", (bool?)true);
 		builder.AddAttribute(6, "CellTemplate", (RenderFragment<CellContext<BatchModel>>)(context => cell =>
 		{
-			cell.OpenComponent<MudChip>(7);
+			cell.OpenComponent<MudChip<string>>(7);
 			cell.AddComponentParameter(8, "Color", ChipColor(context.Item));
 			cell.AddComponentParameter(9, "Size", Size.Small);
 			cell.AddComponentParameter(10, "Label", true);

@@ -19,7 +19,7 @@ public class RefundColumn : ComponentBase
         __builder.AddComponentParameter(4, "ShowFilterIcon", (bool?)false);
         __builder.AddComponentParameter(5, "Sortable", (bool?)true);
         __builder.AddAttribute(6, "CellTemplate", (Microsoft.AspNetCore.Components.RenderFragment<MudBlazor.CellContext<PRIVETEC.Shared.DTOs.BatchTransactionModel>>)((context) => (__builder2) => {
-            __builder2.OpenComponent<MudBlazor.MudChip>(7);
+            __builder2.OpenComponent<MudBlazor.MudChip<string>>(7);
             // Color and text both derive from IsRefund, which keeps the chip consistent.
             __builder2.AddComponentParameter(8, "Color", ChipColor(context.Item));
             __builder2.AddComponentParameter(9, "Size", Size.Small);

@@ -1,11 +1,11 @@
-using Acme.Shared.Email;
-using Acme.Shared.Enums;
-using Acme.Shared.Merchant.Customers;
-using Acme.Shared.PhoneNumber;
-using Acme.Shared.Utilities.Search;
+using PRIVETEC.Shared.Email;
+using PRIVETEC.Shared.Enums;
+using PRIVETEC.Shared.Merchant.Customers;
+using PRIVETEC.Shared.PhoneNumber;
+using PRIVETEC.Shared.Utilities.Search;
 using Microsoft.AspNetCore.Components;
 
-namespace Acme.Shared.RazorLib.Merchant.Customers.Forms;
+namespace PRIVETEC.Shared.RazorLib.Merchant.Customers.Forms;
 
 public partial class CreateCustomerForm : ComponentBase
 {

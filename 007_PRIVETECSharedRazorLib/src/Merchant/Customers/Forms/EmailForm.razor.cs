@@ -1,9 +1,9 @@
-using Acme.Shared.Email;
+using PRIVETEC.Shared.Email;
 using FluentValidation.Results;
 using Microsoft.AspNetCore.Components;
 using MudBlazor;
 
-namespace Acme.Shared.RazorLib.Merchant.Customers.Forms;
+namespace PRIVETEC.Shared.RazorLib.Merchant.Customers.Forms;
 
 public partial class EmailForm : ComponentBase
 {
