@@ -71,7 +71,7 @@ public class ApiExceptionHandler : ExceptionHandler
         // Unknown enum values get the same text as Default but ignore CustomDefaultErrorMsg.
         return apiError switch
         {
-            ApiError.Default => CustomDefaultErrorMsg ?? GetDefaultErrorMsg(),
+            ApiError.DefaultError => CustomDefaultErrorMsg ?? GetDefaultErrorMsg(),
             ApiError.InvalidPassword => CustomInvalidPasswordMsg ?? GetInvalidPasswordMsg(),
             ApiError.InvalidCredentials => CustomInvalidCredentialsMsg ?? GetInvalidCredentialsMsg(InvalidCredentialsSubject!),
             ApiError.InvalidInputData => CustomInvalidInputDataMsg ?? GetInvalidInputDataMsg(InvalidInputDataSubject!),

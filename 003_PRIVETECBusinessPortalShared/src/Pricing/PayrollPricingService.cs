@@ -16,7 +16,7 @@ public class PayrollPricingService : ApiService, IPayrollPricingService
 	/// The businessPId argument is not sent; the request carries no query string.
 	/// </summary>
 	public async Task<HttpResult<PayrollPricingModel>> GetByBusiness(Guid? businessPId) =>
-		await GetAsync<PayrollPricingModel>(Endpoints.GET, param: null);
+		await GetAsync<PayrollPricingModel>(Endpoints.GET, parameters: null);
 
 	public static class Endpoints
 	{

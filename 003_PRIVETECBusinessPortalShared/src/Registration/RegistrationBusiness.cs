@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Addresses;
-using PRIVETEC.Shared.Businesses;
 using FluentValidation;
 using FluentValidation.Results;
 using System;

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.BusinessPortal.Shared.Authentication;
-using PRIVETEC.BusinessPortal.Shared.Models.Account.Login;
 using PRIVETEC.Shared.RazorLib.JsInterop;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase.Actions;
 using Fluxor;

@@ -27,7 +27,7 @@ public class TimekeepingSettingsService : ApiService, ITimekeepingSettingsServic
     /// </summary>
     public async Task<HttpResult<TimekeepingSettingsDto>> GetByBusiness(Guid? businessPId = null)
     {
-        return await base.GetAsync<TimekeepingSettingsDto>(url: Endpoints.Get);
+        return await base.GetAsync<TimekeepingSettingsDto>(endpoint: Endpoints.Get);
     }
 
     public async Task<HttpResult<TimekeepingSettingsDto>> Update(TimekeepingSettingsDto timekeepingSettings)

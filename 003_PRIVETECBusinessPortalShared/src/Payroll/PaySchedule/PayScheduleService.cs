@@ -19,7 +19,7 @@ public class PayScheduleService : ApiService, IPayScheduleService
 		await base.GetAsync<PayScheduleDto>(Endpoints.GET, $"paySchedulePId={paySchedulePId}");
 
 	public async Task<HttpResult<List<PayScheduleDto>>> GetAll(Guid? businessPId) =>
-		await base.GetAsync<List<PayScheduleDto>>(Endpoints.GET_ALL, param: null);
+		await base.GetAsync<List<PayScheduleDto>>(Endpoints.GET_ALL, parameters: null);
 
 	public async Task<HttpResult<PayScheduleDto>> Update(UpdatePayScheduleRequest request) =>
 		await base.PostAsync<UpdatePayScheduleRequest, PayScheduleDto>(Endpoints.UPDATE, request);

@@ -16,13 +16,13 @@ public class WorkplaceService : ApiService, IWorkplaceService
 		await base.PostAsync<WorkplaceDto, WorkplaceDto>(Endpoints.ADD, workplace);
 
 	public async Task<HttpResult<List<WorkplaceDto>>> Sync() =>
-		await base.GetAsync<List<WorkplaceDto>>(Endpoints.SYNC, param: null);
+		await base.GetAsync<List<WorkplaceDto>>(Endpoints.SYNC, parameters: null);
 
 	public async Task<HttpResult<WorkplaceDto>> Get(Guid? workplacePId) =>
 		await base.GetAsync<WorkplaceDto>(Endpoints.GET, $"workplacePId={workplacePId}");
 
 	public async Task<HttpResult<List<WorkplaceDto>>> GetAll(Guid? businessPId) =>
-		await GetAsync<List<WorkplaceDto>>(Endpoints.GET_ALL, param: null);
+		await GetAsync<List<WorkplaceDto>>(Endpoints.GET_ALL, parameters: null);
 
 	public async Task<HttpResult<WorkplaceDto>> Update(WorkplaceDto workplace) =>
 		await base.PostAsync<WorkplaceDto, WorkplaceDto>(Endpoints.UPDATE, workplace);

@@ -1,6 +1,5 @@
 using PRIVETEC.Shared.Client.Services;
 using PRIVETEC.Shared.Client.Users;
-using PRIVETEC.Shared.DTOs.Admin;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Models.Account;
 
