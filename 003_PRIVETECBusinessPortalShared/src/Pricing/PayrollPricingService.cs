@@ -12,6 +12,9 @@ public class PayrollPricingService : ApiService, IPayrollPricingService
 	public PayrollPricingService(HttpClient httpClient)
 		: base(httpClient) { }
 
+	public async Task<HttpResult<PayrollPricingModel>> Get(Guid? payrollPricingPId) =>
+		await GetAsync<PayrollPricingModel>(Endpoints.GET, $"payrollPricingPId={payrollPricingPId}");
+
 	/// <summary>
 	/// The businessPId argument is not sent; the request carries no query string.
 	/// </summary>

@@ -14,6 +14,12 @@ public class BusinessService : ApiService, IBusinessService
     public BusinessService(HttpClient httpClient)
         : base(httpClient) { }
 
+    public async Task<HttpResult<BusinessModel>> Add(AddBusinessRequest request) =>
+        await PostAsync<AddBusinessRequest, BusinessModel>("Business/Add", request);
+
+    public async Task<HttpResult<List<BusinessModel>>> GetAll(BusinessFilter request) =>
+        await PostAsync<BusinessFilter, List<BusinessModel>>("Business/GetAll", request);
+
     public async Task<HttpResult<BusinessModel>> Get(Guid? businessPId)
     {
         return await GetAsync<BusinessModel>(

@@ -25,6 +25,7 @@ public class ContractorService : ApiService, IContractorService
     /// </summary>
     public async Task<HttpResult<List<ContractorDto>>> Sync() => await GetAsync<List<ContractorDto>>(Endpoints.SYNC);
     public async Task<HttpResult<ContractorDto>> Get(Guid? contractorPId) => await GetAsync<ContractorDto>(Endpoints.GET, $"contractorPId={contractorPId}");
+    public async Task<HttpResult<ContractorDto>> GetByCheckId(string contractorId) => await GetAsync<ContractorDto>(Endpoints.GET_BY_CHECK_ID, "contractorId=" + contractorId);
 
     /// <summary>
     /// GetAll is a POST so that the GetAllContractorsRequest filter travels in the body, not the
@@ -52,6 +53,7 @@ public class ContractorService : ApiService, IContractorService
         public const string ADD = $"{Controller}/Add";
         public const string SYNC = $"{Controller}/Sync";
         public const string GET = $"{Controller}/Get";
+        public const string GET_BY_CHECK_ID = $"{Controller}/GetByCheckId";
         public const string GET_ALL = $"{Controller}/GetAll";
         public const string UPDATE = $"{Controller}/Update";
         public const string PAYSTUBS = $"{Controller}/Paystubs";
