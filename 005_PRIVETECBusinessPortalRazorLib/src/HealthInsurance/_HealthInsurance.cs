@@ -17,8 +17,8 @@ public class _HealthInsurance : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        // The role required is List_Human_Resources_Benefits, not a role specific to insurance.
-        __builder.AddComponentParameter(1, "Role", AuthRole.List_Human_Resources_Benefits);
+        // The role required is ManageBenefits, not a role specific to insurance.
+        __builder.AddComponentParameter(1, "Role", AuthRole.ManageBenefits);
         __builder.AddAttribute(2, "AuthorizedContent", (RenderFragment)((__builder2) =>
         {
             __builder2.OpenComponent<HealthInsuranceDisplay>(3);

@@ -2,7 +2,6 @@ using PRIVETEC.BusinessPortal.RazorLib.Layouts.Base;
 using PRIVETEC.Shared.Client.Navigation;
 using PRIVETEC.Shared.Client.Store.Queries.Payroll.Company;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.CompanyCase;
-using PRIVETEC.Shared.DTOs.Check.Company;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
@@ -24,6 +23,19 @@ public partial class PayrollLayout : LayoutBase
     /// counts as the onboard page.
     /// </summary>
     private bool IsOnboardPage => NavigationManager.Uri.Contains(PayrollRoutes.Onboard.Url);
+
+    /// <summary>
+    /// Every role the onboarding steps of a payroll setup use; the onboard page asks for the same
+    /// set.
+    /// </summary>
+    internal static AuthRole[] OnboardRoles => [
+        AuthRole.OnboardCompany,
+        AuthRole.ManageCompany,
+        AuthRole.ManageEmployees,
+        AuthRole.ManageContractors,
+        AuthRole.ManageBenefits,
+        AuthRole.ManageDeductions
+    ];
 
     /// <summary>
     /// The base class runs first so that the selected business is loaded before its CheckCompanyId
@@ -56,10 +68,10 @@ public partial class PayrollLayout : LayoutBase
             {
                 if (BusinessState.Value.SelectedBusiness?.PayrollActivated == true)
                 {
-                    // The body shows only when onboarding is approved and implementation is
+                    // The body shows only when onboarding is completed and implementation is
                     // completed. The onboard page itself is exempt, otherwise the redirect below
                     // would loop.
-                    if ((BusinessState.Value.SelectedBusiness?.CheckOnboardingStep == CheckOnboardingStep.Approved &&
+                    if ((BusinessState.Value.SelectedBusiness?.CheckOnboardingStep == CheckOnboardingStep.Completed &&
                         CompanyState.Value.Company?.Implementation?.Status == CheckImplementationStatus.Completed) ||
                         IsOnboardPage)
                     {

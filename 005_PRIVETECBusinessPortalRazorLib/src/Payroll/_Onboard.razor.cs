@@ -1,20 +1,15 @@
-using PRIVETEC.Shared.Client.Store.Store.Payroll.PayrollEntities.Actions;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.OnboardPayroll;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
-using PRIVETEC.Shared.RazorLib.Timekeeping;
 using Fluxor;
 using Fluxor.Blazor.Web.Components;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Rendering;
-using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase.Actions;
 using MudBlazor;
-using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
-using PRIVETEC.Shared.RazorLib.Employee;
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
+using static PRIVETEC.BusinessPortal.RazorLib.Layouts.PayrollLayout;
 using Microsoft.AspNetCore.Components.Forms;
-using PRIVETEC.Shared.RazorLib.BrowserApi;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll;
 

@@ -1,12 +1,9 @@
-using PRIVETEC.Shared.Client.Store.Store.Payroll.PayrollEntities.Actions;
 using PRIVETEC.Shared.Enums;
-using PRIVETEC.Shared.RazorLib.OnboardPayroll;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
 using PRIVETEC.Shared.RazorLib.Payroll;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using PRIVETEC.Shared.Client.Store.Store.AdminStore.Actor.ActorSubStates;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll;
 

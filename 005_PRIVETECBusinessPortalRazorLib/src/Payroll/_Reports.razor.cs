@@ -1,14 +1,5 @@
-using PRIVETEC.Shared.RazorLib.Shared.PageHeaderComponents;
-using ReportGroupKind = PRIVETEC.Shared.DTOs.Garridex.Payroll.Report.ReportGroupKind;
-using PayrollReportKind = PRIVETEC.Shared.DTOs.Garridex.Payroll.Report.PayrollReportKind;
-using GroupsResult = PRIVETEC.Shared.DTOs.Garridex.Payroll.Report.PayrollReportGroupFilter.GroupsResult;
 using System.Collections.Immutable;
-using DateTimeCase = PRIVETEC.Shared.Client.Store.Store.Payroll.Timesheet.StateCollection.DateTimecase.DateTimeState;
-using PRIVETEC.Shared.RazorLib.Shared.ComponentKindNodes;
 using figNamespace = PRIVETEC.BusinessPortal.RazorLib.Payroll.Reports;
-using PRIVETEC.Shared.RazorLib.BrowserApi;
-using PRIVETEC.Shared.RazorLib.Dialogs;
-using PRIVETEC.Shared.RazorLib.StructuralDisplays;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.PayrollReport;

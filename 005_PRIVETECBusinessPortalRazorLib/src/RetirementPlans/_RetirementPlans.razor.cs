@@ -1,17 +1,9 @@
-using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
-using PRIVETEC.Shared.DTOs.InsurancePartners.Base;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.RetirementPlans;
-using PRIVETEC.Shared.RazorLib.WorkersComp;
 using Fluxor.Blazor.Web.Components;
 using Fluxor;
-using PRIVETEC.Shared.Store.Store.RetirementPlan.Actions;
-using PRIVETEC.Shared.Store.Store.RetirementPlan;
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
-using PRIVETEC.Shared.RazorLib.Payroll.Employee;
-using PRIVETEC.Shared.RazorLib.BrowserApi;
-using PRIVETEC.Shared.RazorLib.Dialogs;
 using MudBlazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

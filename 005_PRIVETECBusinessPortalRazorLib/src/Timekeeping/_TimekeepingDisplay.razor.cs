@@ -1,9 +1,7 @@
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
-using PRIVETEC.Shared.DTOs.Garridex.Enums;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Timekeeping;
-using PRIVETEC.Shared.RazorLib.WorkersComp;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 

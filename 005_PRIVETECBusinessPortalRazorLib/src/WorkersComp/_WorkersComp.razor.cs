@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Client.Store.Store.WorkersComp;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.WorkersComp;
@@ -8,9 +7,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
 using Microsoft.AspNetCore.Components.Authorization;
-using PRIVETEC.Shared.DTOs.InsurancePartners.WorkersComp;
-using PRIVETEC.Shared.RazorLib.Dialogs;
-using PRIVETEC.Shared.RazorLib.BrowserApi;
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.WorkersComp;

@@ -8,7 +8,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Analytics;
 
 /// <summary>
 /// Page for merchant analytics, wrapped in the main layout. The display renders only when the user
-/// holds the View_Merchant_Analytics role.
+/// holds the ViewMerchantAnalytics role.
 /// </summary>
 [Layout(typeof(MainLayout))]
 [Route("/merchant/analytics")]
@@ -21,7 +21,7 @@ public class _Analytics : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        __builder.AddComponentParameter(1, "Role", AuthRole.View_Merchant_Analytics);
+        __builder.AddComponentParameter(1, "Role", AuthRole.ViewMerchantAnalytics);
         __builder.AddAttribute(2, "AuthorizedContent", (RenderFragment)((__builder2) =>
         {
             __builder2.OpenComponent<MerchantAnalyticsDisplay>(3);

@@ -9,7 +9,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Customers;
 
 /// <summary>
-/// Customer detail page, gated by MerchantCustomersView; actions inside it need their own roles.
+/// Customer detail page, gated by ViewCustomer; actions inside it need their own roles.
 /// </summary>
 [Route("/merchant/customers/{CustomerPId:guid}")]
 [Layout(typeof(MerchantTerminalLayout))]
@@ -28,19 +28,19 @@ public class _Customer : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.MerchantCustomersView);
+        builder.AddComponentParameter(1, "Role", AuthRole.ViewCustomer);
         builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
         {
             content.OpenComponent<CustomerDisplay<AuthRole>>(3);
             // Cast to Guid? because CustomerDisplay takes a nullable id, while the route here
             // always supplies one.
             content.AddComponentParameter(4, "CustomerPId", (Guid?)CustomerPId);
-            content.AddComponentParameter(5, "UpdateCustomerRole", AuthRole.MerchantCustomerManagement);
-            content.AddComponentParameter(6, "ViewTransactionRole", AuthRole.MerchantTransactions);
-            content.AddComponentParameter(7, "ViewInvoiceRole", AuthRole.Invoice);
-            content.AddComponentParameter(8, "ViewRecurringRole", AuthRole.RecurringPayment);
-            content.AddComponentParameter(9, "ViewInstallmentRole", AuthRole.InstallmentPayment);
-            content.AddComponentParameter(10, "ViewStoredCardRole", AuthRole.StoredCardTransaction);
+            content.AddComponentParameter(5, "UpdateCustomerRole", AuthRole.UpdateCustomer);
+            content.AddComponentParameter(6, "ViewTransactionRole", AuthRole.ViewTransaction);
+            content.AddComponentParameter(7, "ViewInvoiceRole", AuthRole.ViewInvoice);
+            content.AddComponentParameter(8, "ViewRecurringRole", AuthRole.ViewRecurring);
+            content.AddComponentParameter(9, "ViewInstallmentRole", AuthRole.ViewInstallment);
+            content.AddComponentParameter(10, "ViewStoredCardRole", AuthRole.ViewStoredCard);
             content.CloseComponent();
         }));
         builder.CloseComponent();

@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Customers;
 
 /// <summary>
-/// Customer list page, shown only to users with the MerchantCustomersView role.
+/// Customer list page, shown only to users with the ViewCustomer role.
 /// </summary>
 [Route("/merchant/customers")]
 [Layout(typeof(MerchantTerminalLayout))]
@@ -17,7 +17,7 @@ public class _Customers : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.MerchantCustomersView);
+        builder.AddComponentParameter(1, "Role", AuthRole.ViewCustomer);
         builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
         {
             content.OpenComponent<CustomersDisplay>(3);

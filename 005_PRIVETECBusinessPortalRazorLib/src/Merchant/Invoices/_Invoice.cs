@@ -26,13 +26,19 @@ public partial class _Invoice : ComponentBase
     public Guid? InvoicePId { get; set; }
 
     /// <summary>
+    /// Not a route parameter, so it keeps its default of false: the page shows the invoice on its
+    /// own, not inside a customer's tab.
+    /// </summary>
+    public bool CustomerRequest { get; set; }
+
+    /// <summary>
     /// Both ids pass through unchanged, so InvoiceDisplay decides how to treat a missing
     /// CustomerPId.
     /// </summary>
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.Invoice);
+        builder.AddComponentParameter(1, "Role", AuthRole.ViewInvoice);
         builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
         {
             // Cascaded under the name "CustomerRequest" so nested components can read it without a

@@ -25,7 +25,7 @@ public class _Invoices : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.Invoice);
+        builder.AddComponentParameter(1, "Role", AuthRole.ViewInvoice);
         builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
         {
             content.OpenComponent<InvoicesDisplay>(3);

@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Recurring;
 
 /// <summary>
-/// Installment plans page, shown only to users with the InstallmentPayment role.
+/// Installment plans page, shown only to users with the ViewInstallment role.
 /// </summary>
 [Route("/merchant/installments")]
 [Layout(typeof(MerchantTerminalLayout))]
@@ -17,7 +17,7 @@ public class _InstallmentPayments : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.InstallmentPayment);
+        builder.AddComponentParameter(1, "Role", AuthRole.ViewInstallment);
         builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
         {
             content.OpenComponent<InstallmentPaymentsDisplay>(3);

@@ -9,7 +9,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Recurring;
 
 /// <summary>
 /// Subscriptions page, backed by RecurringPaymentsDisplay and shown only to users with the
-/// RecurringPayment role.
+/// ViewRecurring role.
 /// </summary>
 [Route("/merchant/subscriptions")]
 [Layout(typeof(MerchantTerminalLayout))]
@@ -18,7 +18,7 @@ public class _RecurringPayments : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.RecurringPayment);
+        builder.AddComponentParameter(1, "Role", AuthRole.ViewRecurring);
         builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
         {
             content.OpenComponent<RecurringPaymentsDisplay>(3);

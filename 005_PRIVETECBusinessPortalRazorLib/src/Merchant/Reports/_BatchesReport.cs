@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Reports;
 
 /// <summary>
-/// Batch list report, gated by the BatchReport role.
+/// Batch list report, gated by the ViewMerchantReports role.
 /// </summary>
 [Route("/merchant/reports/batches")]
 [Layout(typeof(MerchantLayout))]
@@ -17,7 +17,7 @@ public class _BatchesReport : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.BatchReport);
+        builder.AddComponentParameter(1, "Role", AuthRole.ViewMerchantReports);
         builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
         {
             content.OpenComponent<BatchesReportDisplay>(3);

@@ -26,7 +26,7 @@ public class _BatchesReportDetails : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.BatchReport);
+        builder.AddComponentParameter(1, "Role", AuthRole.ViewMerchantReports);
         builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
         {
             content.OpenComponent<BatchesReportDetailsDisplay>(3);

@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Reports;
 
 /// <summary>
-/// Chargeback report page; it is gated by the BatchReport role, the same role as the batch pages.
+/// Chargeback report page; it is gated by the ViewMerchantReports role, the same role as the batch pages.
 /// </summary>
 [Route("/merchant/reports/chargebacks")]
 [Layout(typeof(MerchantLayout))]
@@ -17,7 +17,7 @@ public class _ChargebacksReport : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.BatchReport);
+        builder.AddComponentParameter(1, "Role", AuthRole.ViewMerchantReports);
         builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
         {
             content.OpenComponent<ChargebackReportDisplay>(3);

@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.StoredCards;
 
 /// <summary>
-/// Stored cards page, shown only to users holding the StoredCardTransaction role.
+/// Stored cards page, shown only to users holding the ViewStoredCard role.
 /// </summary>
 [Route("/merchant/cards")]
 [Layout(typeof(MerchantTerminalLayout))]
@@ -22,7 +22,7 @@ public class _StoredCards : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.StoredCardTransaction);
+        builder.AddComponentParameter(1, "Role", AuthRole.ViewStoredCard);
         builder.AddComponentParameter(2, "AuthorizedContent", (RenderFragment)(content =>
         {
             // The flag goes down as a named cascading value, so StoredCardsDisplay and its

@@ -1,6 +1,5 @@
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
-using PRIVETEC.Shared.RazorLib.StoredCards;
 using PRIVETEC.Shared.Enums;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.StoredCards;

@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using PRIVETEC.Shared.RazorLib.Company;
 using Fluxor;
-using PRIVETEC.Shared.Client.Store.Store.Payroll.CompanyCase.Actions;
 using PRIVETEC.Shared.Enums;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Company;

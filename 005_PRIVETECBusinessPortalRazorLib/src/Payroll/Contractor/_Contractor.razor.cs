@@ -1,7 +1,5 @@
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.ContractorCase.Actions;
-using PRIVETEC.Shared.DTOs.Auth.User;
-using PRIVETEC.Shared.DTOs.Shared;
 using PRIVETEC.Shared.RazorLib.Contractor;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using Fluxor;

@@ -9,7 +9,6 @@ using PRIVETEC.Shared.RazorLib.Employee;
 using Microsoft.AspNetCore.Components.Authorization;
 using MudBlazor;
 using Fluxor.Blazor.Web.Components;
-using PRIVETEC.Shared.RazorLib.BrowserApi;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Employee;
 

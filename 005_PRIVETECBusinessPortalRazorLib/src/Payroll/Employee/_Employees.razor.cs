@@ -4,9 +4,6 @@ using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
-using PRIVETEC.Shared.RazorLib.Dialogs;
-using PRIVETEC.Shared.RazorLib.BrowserApi;
-using PRIVETEC.Shared.RazorLib.Icons.Codepoints;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Employee;
 

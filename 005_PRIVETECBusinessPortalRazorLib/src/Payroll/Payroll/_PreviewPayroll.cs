@@ -3,13 +3,10 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
-using PRIVETEC.Shared.RazorLib.Timekeeping;
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
 using PRIVETEC.Shared.RazorLib.Payroll;
 using Most = PRIVETEC.Shared.Client.Store.Store.Payroll;
-using PRIVETEC.Shared.RazorLib.Dialogs;
 using Fluxor.Blazor.Web.Components;
-using PRIVETEC.Shared.RazorLib.BrowserApi;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Payroll;
 

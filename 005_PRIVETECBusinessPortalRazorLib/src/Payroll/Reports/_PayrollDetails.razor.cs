@@ -1,8 +1,5 @@
-using PRIVETEC.Shared.DTOs.Garridex.Enums;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
-using PRIVETEC.Shared.RazorLib.Timekeeping;
-using PRIVETEC.Shared.RazorLib.WorkersComp;
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -1,12 +1,9 @@
-using PRIVETEC.Shared.DTOs.Garridex.Enums;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Timekeeping;
-using PRIVETEC.Shared.RazorLib.WorkersComp;
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using PRIVETEC.Shared.RazorLib.BrowserApi;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Timekeeping;
 
