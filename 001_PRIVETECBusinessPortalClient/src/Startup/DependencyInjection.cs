@@ -41,7 +41,7 @@ namespace PRIVETEC.BusinessPortal.Client.Startup;
 
 internal static class DependencyInjection
 {
-    internal static void Inject(IServiceCollection services)
+    internal static void Inject(this IServiceCollection services)
     {
         // Third party services go first so the internal registrations that follow can rely on
         // MudBlazor, storage and authorization core being present.

@@ -1,4 +1,3 @@
-using PRIVETEC.BusinessPortal.Client.Components.Base;
 using PRIVETEC.BusinessPortal.Client.Helpers.Base;
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
 using PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC.Interfaces;

@@ -1,5 +1,4 @@
 using PRIVETEC.BusinessPortal.Client.Store.RegistrationUseCase;
-using PRIVETEC.Shared.Client.Store.ThemeStateUseCase;
 using PRIVETEC.Shared.RazorLib;
 using Fluxor;
 using Microsoft.AspNetCore.Components;

@@ -1,6 +1,4 @@
 using PRIVETEC.BusinessPortal.Client.Store.RegistrationUseCase;
-using PRIVETEC.Shared.Client.Store.ThemeStateUseCase;
-using PRIVETEC.Shared.Extensions.Client;
 using PRIVETEC.Shared.Extensions;
 using Fluxor;
 using Microsoft.AspNetCore.Components;

@@ -58,11 +58,11 @@ public class TileButton : ComponentBase
             item.AddComponentParameter(8, "StartIcon", StartIcon);
             item.AddComponentParameter(9, "Variant", Variant.Filled);
             item.AddComponentParameter(10, "Color", Color.Secondary);
-            item.AddComponentParameter(11, "DisableElevation", true);
+            item.AddComponentParameter(11, "DropShadow", false);
             // Routes clicks through Click so both OnClick and OnClickAsync run from one MudButton
             // callback.
             item.AddComponentParameter(12, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, Click));
-            item.AddComponentParameter(13, "Link", Link);
+            item.AddComponentParameter(13, "Href", Link);
             item.AddComponentParameter(14, "Disabled", Disabled);
             item.AddAttribute(15, "ChildContent", (RenderFragment)(button =>
             {
