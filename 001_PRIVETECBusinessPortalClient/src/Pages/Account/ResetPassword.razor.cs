@@ -173,7 +173,7 @@ public class _ResetPassword : ComponentBase
             content.AddAttribute(24, "Variant", Variant.Filled);
             content.AddAttribute(25, "Color", Color.Primary);
             // Link makes MudButton navigate instead of raising a click, so no handler is needed.
-            content.AddAttribute(26, "Link", "/login");
+            content.AddAttribute(26, "Href", "/login");
             content.AddAttribute(27, "ChildContent", Text("Go To Login"));
             content.CloseComponent();
         }));

@@ -35,7 +35,7 @@ public class AddRolesDialog : ComponentBase
 
     public List<AuthRole> AvailableRoles { get; set; }
 
-    public MudChip[] SelectedChips { get; set; }
+    public IReadOnlyCollection<string> SelectedChips { get; set; }
 
     protected override void OnParametersSet()
     {
@@ -49,7 +49,7 @@ public class AddRolesDialog : ComponentBase
         // Chip Text holds the enum name from role.ToString(), so parsing it back gives the role;
         // chips with other text would fail to parse. SelectedChips stays null until the user
         // selects something.
-        var selectedRoles = SelectedChips.Select(x => Enum.Parse(typeof(AuthRole), x.Text)).Cast<AuthRole>().ToList();
+        var selectedRoles = SelectedChips.Select(x => Enum.Parse(typeof(AuthRole), x)).Cast<AuthRole>().ToList();
         await AddRole(Employee, selectedRoles);
         // Closing happens only after AddRole finishes; an exception there leaves the dialog open.
         MudDialog.Close(DialogResult.Ok(true));
@@ -73,18 +73,18 @@ public class AddRolesDialog : ComponentBase
                     if (AvailableRoles == null)
                         return;
 
-                    element.OpenComponent<MudChipSet>(9);
-                    element.AddComponentParameter(10, "Filter", true);
-                    element.AddComponentParameter(11, "MultiSelection", true);
-                    element.AddComponentParameter(12, "SelectedChips", SelectedChips);
-                    element.AddComponentParameter(13, "SelectedChipsChanged", EventCallback.Factory.Create<MudChip[]>(this, chips => SelectedChips = chips));
+                    element.OpenComponent<MudChipSet<string>>(9);
+                    element.AddComponentParameter(10, "CheckMark", true);
+                    element.AddComponentParameter(11, "SelectionMode", SelectionMode.MultiSelection);
+                    element.AddComponentParameter(12, "SelectedValues", SelectedChips);
+                    element.AddComponentParameter(13, "SelectedValuesChanged", EventCallback.Factory.Create<IReadOnlyCollection<string>>(this, chips => SelectedChips = chips));
                     element.AddAttribute(14, "ChildContent", (RenderFragment)(chipSet =>
                     {
                         // The enum's default value is never offered as a chip, even when it is
                         // missing from the employee's roles.
                         foreach (var role in AvailableRoles.Except(new List<AuthRole> { default(AuthRole) }))
                         {
-                            chipSet.OpenComponent<MudChip>(15);
+                            chipSet.OpenComponent<MudChip<string>>(15);
                             chipSet.AddComponentParameter(16, "Color", Color.Default);
                             chipSet.AddComponentParameter(17, "Label", true);
                             chipSet.AddComponentParameter(18, "Variant", Variant.Outlined);

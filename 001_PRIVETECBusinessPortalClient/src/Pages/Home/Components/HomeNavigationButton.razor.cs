@@ -41,7 +41,7 @@ public class HomeNavigationButton : ComponentBase
             // Icon and Link are passed by string name, so renaming these MudFab parameters is not
             // caught at compile time.
             tooltipBuilder.AddComponentParameter(11, "Icon", Icon);
-            tooltipBuilder.AddComponentParameter(12, "Link", Route.Url);
+            tooltipBuilder.AddComponentParameter(12, "Href", Route.Url);
             tooltipBuilder.CloseComponent();
         }));
         builder.CloseComponent();

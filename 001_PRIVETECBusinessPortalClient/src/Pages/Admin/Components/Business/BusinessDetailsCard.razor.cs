@@ -273,7 +273,7 @@ public class BusinessDetailsCard : SessionStateComponent
         builder.OpenComponent<MudButton>(0);
         builder.AddComponentParameter(1, "Variant", Variant.Text);
         builder.AddComponentParameter(2, "Color", Color.Info);
-        builder.AddComponentParameter(3, "Link", PayrollRoutes.Onboard.Url);
+        builder.AddComponentParameter(3, "Href", PayrollRoutes.Onboard.Url);
         builder.AddAttribute(4, "ChildContent", Text(label));
         builder.CloseComponent();
         builder.CloseRegion();

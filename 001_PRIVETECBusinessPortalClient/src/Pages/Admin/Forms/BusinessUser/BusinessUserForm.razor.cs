@@ -17,7 +17,7 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Admin.Forms.BusinessUser;
 /// </summary>
 public class BusinessUserForm : ComponentBase
 {
-    private MudChip[] _selectedRoles;
+    private IReadOnlyCollection<AuthRole> _selectedRoles;
 
     [CascadingParameter] public AuthenticationState AuthState { get; set; }
     [Parameter] public BusinessUserModel BusinessUser { get; set; }
@@ -50,13 +50,13 @@ public class BusinessUserForm : ComponentBase
 
             form.OpenElement(84, "div");
             form.AddAttribute(85, "class", "mb-12");
-            form.OpenComponent<MudChipSet>(86);
-            form.AddComponentParameter(87, "MultiSelection", true);
-            form.AddComponentParameter(88, "Filter", true);
+            form.OpenComponent<MudChipSet<AuthRole>>(86);
+            form.AddComponentParameter(87, "SelectionMode", SelectionMode.MultiSelection);
+            form.AddComponentParameter(88, "CheckMark", true);
             // Gives the chip set the last selection it reported, so a re-render does not reset the
             // chosen chips.
-            form.AddComponentParameter(89, "SelectedChips", _selectedRoles);
-            form.AddComponentParameter(90, "SelectedChipsChanged", EventCallback.Factory.Create<MudChip[]>(this, value => _selectedRoles = value));
+            form.AddComponentParameter(89, "SelectedValues", _selectedRoles);
+            form.AddComponentParameter(90, "SelectedValuesChanged", EventCallback.Factory.Create<IReadOnlyCollection<AuthRole>>(this, value => _selectedRoles = value));
             form.AddAttribute(91, "ChildContent", (RenderFragment)(chips =>
             {
                 chips.OpenElement(92, "div");
@@ -165,7 +165,7 @@ public class BusinessUserForm : ComponentBase
     /// </summary>
     private void RenderRoleChip(RenderTreeBuilder builder, int sequence, AuthRole role)
     {
-        builder.OpenComponent<MudChip>(sequence);
+        builder.OpenComponent<MudChip<AuthRole>>(sequence);
         builder.AddComponentParameter(sequence + 1, "Value", role);
         // Each click toggles the role on the model directly, separate from the chip set's own
         // selection tracking in _selectedRoles.

@@ -253,7 +253,7 @@ public class ActionItemsDisplay : SessionStateComponent
                 builder.AddComponentParameter(28, "Size", Size.Small);
                 // Link makes the button navigate to the item's Url instead of raising a click
                 // event.
-                builder.AddComponentParameter(29, "Link", actionItem.Url);
+                builder.AddComponentParameter(29, "Href", actionItem.Url);
                 builder.CloseComponent();
 
                 builder.CloseElement();

@@ -86,7 +86,7 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Home.Components.Payroll
             builder.AddComponentParameter(1, "class", buttonClass);
             builder.AddComponentParameter(2, "FullWidth", true);
             builder.AddComponentParameter(3, "Color", Color.Info);
-            builder.AddComponentParameter(4, "Link", link);
+            builder.AddComponentParameter(4, "Href", link);
             builder.AddComponentParameter(5, "ChildContent", (RenderFragment)(content =>
             {
                 content.OpenElement(6, "div");

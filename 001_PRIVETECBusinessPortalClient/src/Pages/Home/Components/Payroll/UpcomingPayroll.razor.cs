@@ -67,7 +67,7 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Home.Components.Payroll
         public CheckPayroll DraftPayroll { get; set; } = null;
 
         public DialogOptions DialogOptions => new DialogOptions()
-            { MaxWidth = MaxWidth.Small, DisableBackdropClick = false, CloseButton = true, FullWidth = true };
+            { MaxWidth = MaxWidth.Small, BackdropClick = true, CloseButton = true, FullWidth = true };
 
         protected override async Task OnInitializedAsync()
         {
@@ -359,13 +359,13 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Home.Components.Payroll
             }));
             builder.CloseComponent();
 
-            // The dialog sits outside the paper so it is not clipped by the card. IsVisibleChanged
+            // The dialog sits outside the paper so it is not clipped by the card. VisibleChanged
             // keeps ShowPayScheduleDialog in sync when the dialog is closed by its close button or
             // by a backdrop click.
             builder.OpenComponent<MudDialog>(27);
             builder.AddAttribute(28, "Options", DialogOptions);
-            builder.AddAttribute(29, "IsVisible", ShowPayScheduleDialog);
-            builder.AddAttribute(30, "IsVisibleChanged", EventCallback.Factory.Create<bool>(this, value =>
+            builder.AddAttribute(29, "Visible", ShowPayScheduleDialog);
+            builder.AddAttribute(30, "VisibleChanged", EventCallback.Factory.Create<bool>(this, value =>
             {
                 ShowPayScheduleDialog = value;
             }));
@@ -608,7 +608,7 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Home.Components.Payroll
                         item.AddAttribute(93, "Variant", Variant.Filled);
                         item.AddAttribute(94, "Size", Size.Large);
                         item.AddAttribute(95, "FullWidth", true);
-                        item.AddAttribute(96, "Link", PayrollRoutes.Payroll(DraftPayroll.Id, false).Url);
+                        item.AddAttribute(96, "Href", PayrollRoutes.Payroll(DraftPayroll.Id, false).Url);
                         item.AddAttribute(97, "ChildContent", (RenderFragment)(button => button.AddContent(98, "Update & Run Payroll")));
                         item.CloseComponent();
                     }));
