@@ -11,8 +11,22 @@ namespace PRIVETEC.Shared.DTOs.Check.Benefit;
 /// </summary>
 public class CheckCompanyBenefit
 {
+    public CheckCompanyBenefit() { }
+    
+    public CheckCompanyBenefit(string? companyId)
+    {
+        Company = companyId;
+    }
+    
     [JsonPropertyName("id")]
     public string? Id { get; set; }
+    
+    /// <summary>
+    /// Set when the benefit comes from an outside source rather than being entered here; such a
+    /// benefit is shown read-only.
+    /// </summary>
+    [JsonPropertyName("source")]
+    public string? Source { get; set; }
     
     [JsonPropertyName("company")]
     public string? Company { get; set; }
@@ -64,6 +78,7 @@ public class CheckCompanyBenefit
         return new CheckCompanyBenefit()
         {
             Id = Id,
+            Source = Source,
             Company = Company,
             BenefitType = BenefitType,
             Description = Description,

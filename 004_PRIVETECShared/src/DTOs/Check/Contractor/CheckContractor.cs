@@ -1,3 +1,4 @@
+using PRIVETEC.Shared.DTOs.Check.Onboard;
 using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.JsonConverters;
 using System.Text.Json.Serialization;
@@ -93,10 +94,34 @@ public class CheckContractor
 
 
 
+    #region Tax
+
+    [JsonPropertyName("ssn_last_four")]
+    public string? SSNLastFour { get; set; }
+
+
+    [JsonPropertyName("ein")]
+    public string? EIN { get; set; }
+
+    #endregion
+
+
+
+
+    #region Related Models
+
+    [JsonPropertyName("onboard")]
+    public CheckOnboard? Onboard { get; set; }
+
+    #endregion
+
+
+
+
     #region Methods
 
     /// <summary>
-    /// Address gets a new instance; every other field is a string, an enum or a date.
+    /// Address gets a new instance; Onboard is shared with the original.
     /// </summary>
     public CheckContractor Copy()
     {
@@ -114,7 +139,10 @@ public class CheckContractor
             LastName = LastName,
             BusinessName = BusinessName,
             Email = Email,
+            SSNLastFour = SSNLastFour,
+            EIN = EIN,
             Address = Address.Copy(),
+            Onboard = Onboard,
         };
     }
 

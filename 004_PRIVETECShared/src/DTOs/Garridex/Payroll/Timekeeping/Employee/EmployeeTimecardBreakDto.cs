@@ -31,6 +31,12 @@ public class EmployeeTimecardBreakDto
     public string? BreakEndNote { get; set; }
     public List<EmployeeTimecardBreakChangeDto> TimecardBreakChanges { get; set; } = new();
 
+    /// <summary>
+    /// Length of the break in hours; zero while it has no start or no end.
+    /// </summary>
+    [JsonIgnore]
+    public decimal Hours => BreakStart.HasValue && BreakEnd.HasValue ? (decimal)(BreakEnd.Value - BreakStart.Value).TotalHours : 0;
+
     [JsonIgnore] public ValidationResult ValidationResult => Validator.Validate(this);
 
     /// <summary>

@@ -48,7 +48,7 @@ public class EmployeeTimecardDto
     /// Hours from clock-in to clock-out; zero until both are set.
     /// </summary>
     [JsonIgnore]
-    public decimal ShiftHours => Hours(ClockIn, ClockOut);
+    public decimal ShiftHours => ClockIn.HasValue && ClockOut.HasValue ? (decimal)(ClockOut.Value - ClockIn.Value).TotalHours : 0;
 
     /// <summary>
     /// Accepted breaks whose type is in the "Paid" category.
@@ -72,10 +72,7 @@ public class EmployeeTimecardDto
 
     private decimal BreakHours(string category) => TimecardBreaks
         .Where(x => x.AcceptedStatus && x.Type.Category() == category)
-        .Sum(x => Hours(x.BreakStart, x.BreakEnd));
-
-    private static decimal Hours(DateTimeOffset? start, DateTimeOffset? end) =>
-        start.HasValue && end.HasValue ? (decimal)(end.Value - start.Value).TotalHours : 0;
+        .Sum(x => x.Hours);
 
     /// <summary>
     /// Breaks are copied one by one; Employee, Workplace and the change list are shared with the
