@@ -1,0 +1,54 @@
+using PRIVETEC.Shared.DTOs.Check.Company;
+using PRIVETEC.Shared.DTOs.Check.Contractor;
+using PRIVETEC.Shared.DTOs.Check.Payroll;
+using PRIVETEC.Shared.Enums.Check;
+using PRIVETEC.Shared.Responses.Check;
+using Xunit;
+
+namespace PRIVETEC.Tests.Shared;
+
+public class PayrollRulesTests
+{
+    private static readonly List<CheckContractor> Contractors = [new() { Id = "ctr_1" }, new() { Id = "ctr_2" }];
+
+    [Fact]
+    public void A_draft_payroll_gains_a_blank_payment_for_each_contractor_without_one()
+    {
+        var payroll = new CheckPayroll { Id = "pay_1", Status = CheckPayrollStatus.Draft, ContractorPayments = [new("pay_1", "ctr_1") { Amount = 50 }] };
+
+        var pairs = PayrollUtils.ConstructContractorPayments(payroll, Contractors);
+
+        Assert.Equal(["ctr_1", "ctr_2"], pairs.Select(x => x.Payment.ContractorId));
+        // The blank row is dropped again when the payments are folded back into the payroll.
+        Assert.Single(PayrollUtils.DeconstructContractorPayments(pairs));
+    }
+
+    [Fact]
+    public void A_paid_payroll_shows_only_the_payments_it_holds()
+    {
+        var payroll = new CheckPayroll { Id = "pay_1", Status = CheckPayrollStatus.Paid, ContractorPayments = [new("pay_1", "ctr_1") { Amount = 50 }] };
+
+        Assert.Single(PayrollUtils.ConstructContractorPayments(payroll, Contractors));
+    }
+
+    [Fact]
+    public void A_void_payroll_cannot_be_copied()
+    {
+        Assert.False(new CheckPayroll { Status = CheckPayrollStatus.Void, Managed = true }.CanCopyToNewPayroll);
+        Assert.True(new CheckPayroll { Status = CheckPayrollStatus.Paid, Managed = true }.CanCopyToNewPayroll);
+    }
+
+    [Fact]
+    public void A_semimonthly_pay_schedule_needs_a_second_payday()
+    {
+        var schedule = new CheckPaySchedule
+        {
+            Company = "com_1", Name = "Staff", PayFrequency = CheckPayFrequency.Semimonthly,
+            FirstPeriodEnd = new DateTime(2030, 1, 10), FirstPayday = new DateTime(2030, 1, 14),
+        };
+
+        var result = new CheckPayScheduleValidator().Validate(schedule);
+
+        Assert.Contains(result.Errors, e => e.ErrorMessage == CheckPayScheduleValidator.SECOND_PAYDAY_REQUIRED);
+    }
+}
