@@ -54,11 +54,11 @@ namespace PRIVETEC.Shared.Client.Timekeeping
         {
             var url = $"{ControllerName.EmployeeTimecard}/GetAll?employeePId={request.EmployeePId}&businessPId={request.BusinessPId}";
 
-            if (request.StartDate.HasValue)
-                url = url + $"&startDate={request.StartDate}";
+            if (request.PeriodStart.HasValue)
+                url = url + $"&startDate={request.PeriodStart}";
 
-            if (request.EndDate.HasValue)
-                url = url + $"&endDate={request.EndDate}";
+            if (request.PeriodEnd.HasValue)
+                url = url + $"&endDate={request.PeriodEnd}";
 
             var response = await client.GetAsync(url);
 

@@ -3,6 +3,7 @@ using PRIVETEC.Shared.Client.Services;
 using PRIVETEC.Shared.Merchant.Customers;
 using PRIVETEC.Shared.Merchant.Customers.Phone;
 using PRIVETEC.Shared.Models;
+using static PRIVETEC.Shared.Client.Merchant.Customers.ICustomerPhoneService;
 
 namespace PRIVETEC.Shared.Client.Merchant.Customers;
 

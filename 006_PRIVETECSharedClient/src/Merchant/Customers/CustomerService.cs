@@ -2,6 +2,7 @@ using PRIVETEC.Shared.Client.Merchant;
 using PRIVETEC.Shared.Client.Services;
 using PRIVETEC.Shared.Merchant.Customers;
 using PRIVETEC.Shared.Models;
+using static PRIVETEC.Shared.Client.Merchant.Customers.ICustomerService;
 
 namespace PRIVETEC.Shared.Client.Merchant.Customers;
 
