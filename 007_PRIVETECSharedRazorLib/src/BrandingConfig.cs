@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Client.Dashboard;
 using PRIVETEC.Shared.Client.Whitelabel;
 using PRIVETEC.Shared.Partner;
 using Microsoft.AspNetCore.Components;

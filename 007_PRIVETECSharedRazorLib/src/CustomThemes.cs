@@ -11,7 +11,7 @@ public static class CustomThemes
     /// </summary>
     public static MudTheme LightTheme = new()
     {
-        Palette = new Palette
+        PaletteLight = new PaletteLight
         {
             Primary = new MudColor("#00A38D"),
             Secondary = new MudColor("#0067A7"),
@@ -32,7 +32,7 @@ public static class CustomThemes
     /// </summary>
     public static MudTheme DarkTheme = new()
     {
-        Palette = new Palette
+        PaletteLight = new PaletteLight
         {
             Primary = new MudColor("#00A38D"),
             Secondary = new MudColor("#0067A7"),

@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.RazorLib.Interfaces;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

@@ -1,11 +1,9 @@
-using PRIVETEC.Shared.Constants;
 using PRIVETEC.Shared.DTOs.Check.Benefit;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Extensions;
 using PRIVETEC.Shared.Models.Check;
-using PRIVETEC.Shared.Shared;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;

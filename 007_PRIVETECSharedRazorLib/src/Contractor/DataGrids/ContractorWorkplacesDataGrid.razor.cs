@@ -1,7 +1,6 @@
 using PRIVETEC.Shared.Client.Store.Queries.Payroll.Contractor;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Contractor;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Workplace;
-using PRIVETEC.Shared.RazorLib.Store.AuthenticationCase;
 using Microsoft.AspNetCore.Components;
 
 namespace PRIVETEC.Shared.RazorLib.Contractor.DataGrids;

@@ -2,20 +2,11 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
 using PRIVETEC.Shared.DTOs;
-using PRIVETEC.Shared.DTOs.Shared;
-using PRIVETEC.Shared.RazorLib.Shared.CustomValidations;
 using PRIVETEC.Shared.Validators;
-using PRIVETEC.Shared.Client.Data.Garridex.Payroll.Employee;
-using PRIVETEC.Shared.Client.Data.Garridex.Payroll.EmployeeJobDescription;
 using Fluxor;
-using PRIVETEC.Shared.Client.Store.SharedUseCase;
-using PRIVETEC.Shared.Client.Services.Shared;
 using FluentValidation;
 using Blazored.LocalStorage;
 using Blazored.SessionStorage;
-using PRIVETEC.Shared.DTOs.Payroll;
-using PRIVETEC.Shared.Constants;
-using EmployeeDto = PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee.EmployeeDto;
 
 namespace PRIVETEC.Shared.RazorLib.Employee.Components;
 public class EmployeeEmploymentChip : ComponentBase

@@ -1,6 +1,5 @@
 using PRIVETEC.Shared.DTOs.Check.Deduction;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
-using PRIVETEC.Shared.RazorLib.Check.Menus;
 using PRIVETEC.Shared.RazorLib.Deduction.Drawers;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

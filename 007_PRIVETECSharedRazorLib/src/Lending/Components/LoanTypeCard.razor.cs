@@ -16,7 +16,7 @@ public class LoanTypeCard : ComponentBase
     /// Built once per instance from the light theme's info colour, so switching themes at runtime
     /// leaves this border unchanged. !important lets it win over the paper's own styles.
     /// </summary>
-    private string _border = $"border-bottom: 1px solid {CustomThemes.LightTheme.Palette.Info} !important";
+    private string _border = $"border-bottom: 1px solid {CustomThemes.LightTheme.PaletteLight.Info} !important";
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {

@@ -1,12 +1,10 @@
 using PRIVETEC.Shared.Client;
-using PRIVETEC.Shared.Client.Store.Merchant.Recurring;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
 using PRIVETEC.Shared.DTOs;
-using PRIVETEC.Shared.RazorLib.Catalogs;
 using PRIVETEC.Shared.RazorLib.Merchant.Recurring.Tables;
 
 namespace PRIVETEC.Shared.RazorLib.Merchant.Recurring;

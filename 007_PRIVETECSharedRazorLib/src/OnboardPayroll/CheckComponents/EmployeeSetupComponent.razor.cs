@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Client.Store.OnboardPayroll;
 using PRIVETEC.Shared.RazorLib.JsInterop;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using Fluxor.Blazor.Web.Components;

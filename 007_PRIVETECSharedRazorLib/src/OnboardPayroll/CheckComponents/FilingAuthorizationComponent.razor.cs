@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Client.Store.OnboardPayroll;
 using PRIVETEC.Shared.RazorLib.JsInterop;
 using PRIVETEC.Shared.RazorLib.OnboardPayroll.Dialogs;
 using PRIVETEC.Shared.RazorLib.Shared.Components;

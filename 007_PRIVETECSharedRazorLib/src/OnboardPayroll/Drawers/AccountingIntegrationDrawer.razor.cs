@@ -1,5 +1,3 @@
-using PRIVETEC.Shared.Client.Store.CompanyContext;
-using PRIVETEC.Shared.Client.Store.OnboardPayroll;
 using PRIVETEC.Shared.RazorLib.JsInterop;
 using PRIVETEC.Shared.RazorLib.OnboardPayroll.CheckComponents;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;

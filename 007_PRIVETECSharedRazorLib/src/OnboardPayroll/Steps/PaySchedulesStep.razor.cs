@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Components;
 
-using PRIVETEC.Shared.Constants;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Models.General;
 using PRIVETEC.Shared.RazorLib.Utilities.Onboard;

@@ -2,7 +2,6 @@ using PRIVETEC.Shared.Client.Store.Store.Payroll.EarningCodeCase;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.PayrollReportCase;
 using PRIVETEC.Shared.DTOs.Check.Payroll;
 using PRIVETEC.Shared.RazorLib.Controls;
-using PRIVETEC.Shared.RazorLib.Extensions;
 using Fluxor;
 using Fluxor.Blazor.Web.Components;
 using Microsoft.AspNetCore.Components;

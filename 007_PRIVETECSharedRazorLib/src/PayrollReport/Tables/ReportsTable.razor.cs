@@ -2,10 +2,6 @@ using Microsoft.AspNetCore.Components;
 using PRIVETEC.Shared.Client;
 using PRIVETEC.Shared.Client.Navigation;
 using PRIVETEC.Shared.Client.Store;
-using PRIVETEC.Shared.Client.Store.StateAuthProvider;
-using PRIVETEC.Shared.Client.Store.FluentValidationStore;
-using PRIVETEC.Shared.Client.Store.WeeklyMenuKanbanCase;
-using PRIVETEC.Shared.Client.Store.WeeklyMenuKanbanOptionCase;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Web;
 using Fluxor;
@@ -19,11 +15,6 @@ using MudBlazor;
 using FluentValidation;
 using System.Linq.Expressions;
 using System.ComponentModel;
-using PRIVETEC.Shared.Client.Store.IdentityCase;
-using PRIVETEC.Shared.Client.Store.IdentityCase.Functions;
-using PRIVETEC.Shared.Client.Store.IdentityCase.Authenticated;
-using PRIVETEC.Shared.Client.Store.IdentityCase.Functions.Models;
-using PRIVETEC.Shared.Client.Store.IdentityCase.Authenticated.Models;
 
 namespace PRIVETEC.Shared.RazorLib.PayrollReport.Tables;
 

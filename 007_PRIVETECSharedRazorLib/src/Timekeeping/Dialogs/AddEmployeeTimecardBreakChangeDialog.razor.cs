@@ -1,7 +1,5 @@
 using PRIVETEC.Shared.Client.Store.Commands.Timekeeping;
-using PRIVETEC.Shared.DTOs.Garridex.Payroll.Payroll;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping.Employee;
-using PRIVETEC.Shared.DTOs.Shared;
 using PRIVETEC.Shared.Enums.Garridex.Payroll.Timekeeping;
 using PRIVETEC.Shared.Extensions;
 using PRIVETEC.Shared.RazorLib.Shared.Components;

@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Addresses;
-using PRIVETEC.Shared.Client.Extensions;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Extensions;
 using Microsoft.AspNetCore.Components;

@@ -1,7 +1,6 @@
 using PRIVETEC.Shared.Email;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Extensions;
-using PRIVETEC.Shared.RazorLib.Authentication;
 using PRIVETEC.Shared.Utilities;
 using FluentValidation.Results;
 using Microsoft.AspNetCore.Components;

@@ -1,6 +1,5 @@
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Extensions;
-using PRIVETEC.Shared.RazorLib.Authentication;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Rendering;

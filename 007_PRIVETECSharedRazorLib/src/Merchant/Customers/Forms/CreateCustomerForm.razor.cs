@@ -1,7 +1,6 @@
 using PRIVETEC.Shared.Email;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Merchant.Customers;
-using PRIVETEC.Shared.PhoneNumber;
 using PRIVETEC.Shared.Utilities.Search;
 using Microsoft.AspNetCore.Components;
 

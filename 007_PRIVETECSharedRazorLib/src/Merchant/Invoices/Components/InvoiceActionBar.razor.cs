@@ -2,9 +2,7 @@ namespace PRIVETEC.Shared.RazorLib.Merchant.Invoices.Components;
 
 using Contracts;
 using Client.Handlers;
-using Client.Merchant.Invoices;
 using Client.Navigation;
-using Client.Store.Extensions;
 using Client.Store.Store.Merchant.CustomerCase;
 using Client.Store.Store.Merchant.CustomerCase.Actions.Invoices;
 using Client.Store.Store.Merchant.InvoiceCase.Actions;

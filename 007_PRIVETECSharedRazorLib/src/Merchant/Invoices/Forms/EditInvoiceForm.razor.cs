@@ -1,5 +1,4 @@
 using PRIVETEC.Shared.Client.Merchant.Invoices;
-using PRIVETEC.Shared.Client.Merchant.ProductsServices;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Invoices;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.InvoiceCase.Actions;
 using PRIVETEC.Shared.Merchant.Invoices;

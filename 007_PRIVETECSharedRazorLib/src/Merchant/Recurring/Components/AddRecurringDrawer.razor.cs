@@ -3,7 +3,6 @@ using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 
-using PRIVETEC.Shared.Client.Services.Authentication;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase;
 using PRIVETEC.Shared.Enums;
@@ -13,7 +12,6 @@ using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.RazorLib.Merchant.Recurring.Forms;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
-using PRIVETEC.Shared.RazorLib.Shared.Drawers.Store;
 using PRIVETEC.Shared.RazorLib.JsInterop;
 
 using MudBlazor;

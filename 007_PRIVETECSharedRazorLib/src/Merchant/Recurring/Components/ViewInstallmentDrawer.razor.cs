@@ -12,7 +12,6 @@ using Fluxor;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase;
 using PRIVETEC.Shared.Client.Handlers;
 using PRIVETEC.Shared.Client.Merchant.Customers;
-using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Customer;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Installment;
 using PRIVETEC.Shared.Client.Merchant.Installment;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.InstallmentPaymentCase.Actions;

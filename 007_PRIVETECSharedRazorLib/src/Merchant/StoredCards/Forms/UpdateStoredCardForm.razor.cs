@@ -1,4 +1,3 @@
-using PRIVETEC.Shared.Constants;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Extensions;
 using PRIVETEC.Shared.Merchant.StoredCards;

@@ -7,8 +7,6 @@ using PRIVETEC.Shared.RazorLib.JsInterop;
 using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Forms;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
-using PRIVETEC.Shared.RazorLib.Shared.Toasts.Enums;
-using PRIVETEC.Shared.Suppliers;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -15,7 +15,6 @@ using PRIVETEC.Shared.Client.Store.Store.Merchant.TransactionCase;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Transaction;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.TransactionCase.Actions;
-using PRIVETEC.Shared.Merchant.Transactions.Enums;
 using PRIVETEC.Shared.Enums;
 
 namespace PRIVETEC.Shared.RazorLib.Merchant.Transactions.Tables;

@@ -1,12 +1,10 @@
 using PRIVETEC.Shared.Enums.Garridex;
 using PRIVETEC.Shared.Extensions;
 using PRIVETEC.Shared.RazorLib.Controls;
-using PRIVETEC.Shared.RazorLib.Interface;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
 using System.ComponentModel.DataAnnotations;
-using static PRIVETEC.Shared.Helpers.DialogHelper;
 
 namespace PRIVETEC.Shared.RazorLib.Merchant.Reports.Batch.Forms;
 

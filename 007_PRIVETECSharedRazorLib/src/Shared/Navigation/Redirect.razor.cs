@@ -1,7 +1,7 @@
 using PRIVETEC.Shared.Client.Navigation;
 using Microsoft.AspNetCore.Components;
 
-namespace PRIVETEC.BusinessPortal.Client.Shared.Navigation;
+namespace PRIVETEC.Shared.RazorLib.Shared.Navigation;
 
 /// <summary>
 /// Component To handle navigation
