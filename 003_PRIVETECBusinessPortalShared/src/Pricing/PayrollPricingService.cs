@@ -12,11 +12,14 @@ public class PayrollPricingService : ApiService, IPayrollPricingService
 	public PayrollPricingService(HttpClient httpClient)
 		: base(httpClient) { }
 
+	public async Task<HttpResult<PayrollPricingModel>> Get(Guid? payrollPricingPId) =>
+		await GetAsync<PayrollPricingModel>(Endpoints.GET, $"payrollPricingPId={payrollPricingPId}");
+
 	/// <summary>
 	/// The businessPId argument is not sent; the request carries no query string.
 	/// </summary>
 	public async Task<HttpResult<PayrollPricingModel>> GetByBusiness(Guid? businessPId) =>
-		await GetAsync<PayrollPricingModel>(Endpoints.GET, param: null);
+		await GetAsync<PayrollPricingModel>(Endpoints.GET, parameters: null);
 
 	public static class Endpoints
 	{
