@@ -32,7 +32,7 @@ global using PRIVETEC.Shared.Models.General;
 
 global using PRIVETEC.Shared.Client.Handlers;
 global using PRIVETEC.Shared.Client.Interop;
-//PENDING global using PRIVETEC.Shared.Client.Navigation;
+global using PRIVETEC.Shared.Client.Navigation;
 //PENDING global using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
 //PENDING global using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase.Actions;
 
