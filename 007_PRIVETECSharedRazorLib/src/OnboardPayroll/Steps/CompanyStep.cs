@@ -107,7 +107,6 @@ public class CompanyStep : FluxorComponent
 				field.AddComponentParameter(1, "Label", "First Payday");
 				field.AddComponentParameter(2, "PickerVariant", PickerVariant.Dialog);
 				field.AddComponentParameter(3, "Required", true);
-				field.AddComponentParameter(4, "Immediate", true);
 				field.AddComponentParameter(5, "For", (Expression<Func<DateTime?>>)(() => Company.StartDate));
 				field.AddComponentParameter(6, "DateFormat", "MMM dd, yyyy");
 				// Computed from the local clock at each render. The first payday must be at least

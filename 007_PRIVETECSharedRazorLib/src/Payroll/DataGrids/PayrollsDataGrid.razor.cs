@@ -365,7 +365,7 @@ public class PayrollsDataGrid : FluxorComponent
                 content.OpenComponent<MudFab>(0);
                 content.AddComponentParameter(1, "Class", "ml-4");
                 content.AddComponentParameter(2, "Color", Color.Info);
-                content.AddComponentParameter(3, "Icon", Icons.Material.Filled.Autorenew);
+                content.AddComponentParameter(3, "StartIcon", Icons.Material.Filled.Autorenew);
                 content.AddComponentParameter(4, "Size", Size.Small);
                 content.AddComponentParameter(5, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => CopyPayroll(payroll)));
                 content.CloseComponent();
@@ -452,9 +452,9 @@ public class PayrollsDataGrid : FluxorComponent
             content.OpenComponent<MudFab>(0);
             content.AddComponentParameter(1, "Class", "ml-4");
             content.AddComponentParameter(2, "Color", Color.Info);
-            content.AddComponentParameter(3, "Icon", Icons.Material.Filled.Search);
+            content.AddComponentParameter(3, "StartIcon", Icons.Material.Filled.Search);
             content.AddComponentParameter(4, "Size", Size.Small);
-            content.AddComponentParameter(5, "Link", link);
+            content.AddComponentParameter(5, "Href", link);
             content.CloseComponent();
         }));
         builder.CloseComponent();

@@ -221,7 +221,7 @@ public class CompanyAuthorizationDocumentsDataGrid : FluxorComponent
                 tooltip.OpenComponent<MudFab>(0);
                 tooltip.AddAttribute(1, "Class", "ml-4");
                 tooltip.AddAttribute(2, "Color", Color.Info);
-                tooltip.AddAttribute(3, "Icon", DownloadIcon);
+                tooltip.AddAttribute(3, "StartIcon", DownloadIcon);
                 tooltip.AddAttribute(4, "Size", Size.Small);
                 // context.Item is captured per cell, so each button downloads its own row's
                 // document.

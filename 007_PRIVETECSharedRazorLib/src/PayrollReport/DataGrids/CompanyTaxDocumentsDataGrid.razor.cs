@@ -205,7 +205,7 @@ public class CompanyTaxDocumentsDataGrid : FluxorComponent
                 content.OpenComponent<MudFab>(0);
                 content.AddAttribute(1, "Class", "ml-4");
                 content.AddAttribute(2, "Color", Color.Info);
-                content.AddAttribute(3, "Icon", Icons.Material.Filled.Download);
+                content.AddAttribute(3, "StartIcon", Icons.Material.Filled.Download);
                 content.AddAttribute(4, "Size", Size.Small);
                 // The lambda captures this row's item, so each button downloads its own document.
                 content.AddAttribute(5, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Download(context.Item)));

@@ -145,7 +145,7 @@ public class InvoiceActionBar : ComponentBase
         => builder =>
         {
             builder.OpenComponent<MudFab>(0);
-            builder.AddComponentParameter(1, "Icon", icon);
+            builder.AddComponentParameter(1, "StartIcon", icon);
             builder.AddComponentParameter(2, "Color", color);
             builder.AddComponentParameter(3, "Size", Size.Medium);
             builder.AddComponentParameter(4, "Disabled", disabled);

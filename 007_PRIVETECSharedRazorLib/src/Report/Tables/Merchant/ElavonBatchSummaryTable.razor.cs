@@ -252,11 +252,11 @@ public class ElavonBatchSummaryTable : FluxorComponent
                 tooltipBuilder.OpenComponent<MudFab>(0);
                 tooltipBuilder.AddComponentParameter(1, "Color", Color.Info);
                 tooltipBuilder.AddComponentParameter(2, "Size", Size.Small);
-                tooltipBuilder.AddComponentParameter(3, "Icon", Icons.Material.Filled.Search);
+                tooltipBuilder.AddComponentParameter(3, "StartIcon", Icons.Material.Filled.Search);
                 // The fab both dispatches the selection and links to the detail route, so the
                 // selected batch is placed in state when the detail page opens.
                 tooltipBuilder.AddComponentParameter(4, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => Dispatcher.Dispatch(new SelectAggregateElavonBatchAction(batch))));
-                tooltipBuilder.AddComponentParameter(5, "Link", ReportRoutes.ElavonBatchSummary(batch.PublicId).Url);
+                tooltipBuilder.AddComponentParameter(5, "Href", ReportRoutes.ElavonBatchSummary(batch.PublicId).Url);
                 tooltipBuilder.CloseComponent();
             }));
             cell.CloseComponent();

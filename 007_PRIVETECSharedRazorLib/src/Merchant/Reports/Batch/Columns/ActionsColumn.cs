@@ -35,7 +35,7 @@ public class ActionsColumn : ComponentBase
 				tooltip.OpenComponent<MudFab>(11);
 				// Built from PublicId, so the link follows that id rather than the row position.
 				tooltip.AddComponentParameter(12, "Href", MerchantRoutes.ReportBatchesDetails(context.Item.PublicId).Url);
-				tooltip.AddComponentParameter(13, "Icon", ViewIcon);
+				tooltip.AddComponentParameter(13, "StartIcon", ViewIcon);
 				tooltip.AddComponentParameter(14, "Color", Color.Info);
 				tooltip.AddComponentParameter(15, "Size", Size.Small);
 				tooltip.CloseComponent();

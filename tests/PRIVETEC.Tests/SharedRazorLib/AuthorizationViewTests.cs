@@ -1,0 +1,36 @@
+using Bunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor.Services;
+using PRIVETEC.Shared.Enums;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
+using Xunit;
+
+namespace PRIVETEC.Tests.SharedRazorLib;
+
+public class AuthorizationViewTests
+{
+    // A page's content behind AuthorizationView, as the billing and payroll pages use it.
+    private static IRenderedComponent<AuthorizationView<AuthRole>> Render(BunitContext ctx) =>
+        ctx.Render<AuthorizationView<AuthRole>>(p => p
+            .Add(x => x.Roles, new[] { AuthRole.ViewBilling, AuthRole.ManageBilling })
+            .Add(x => x.AuthorizedContent, (RenderFragment)(b => b.AddContent(0, "statements"))));
+
+    [Fact]
+    public void A_user_holding_one_of_the_roles_sees_the_content_and_one_without_sees_the_notice()
+    {
+        using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddMudServices();
+        var auth = ctx.AddAuthorization();
+
+        auth.SetAuthorized("ann");
+        auth.SetRoles(nameof(AuthRole.ManageBilling));
+        Assert.Contains("statements", Render(ctx).Markup);
+
+        auth.SetRoles(nameof(AuthRole.ManagePayroll));
+        var denied = Render(ctx).Markup;
+        Assert.DoesNotContain("statements", denied);
+        Assert.Contains("You are not authorized to access this area", denied);
+    }
+}
