@@ -35,8 +35,7 @@ public partial class CompanyOnboardDialog : FluxorComponent
     protected override void OnInitialized()
     {
         // The header is hidden because the markup draws its own title.
-        MudDialog.Options.NoHeader = true;
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { NoHeader = true });
         base.OnInitialized();
     }
     

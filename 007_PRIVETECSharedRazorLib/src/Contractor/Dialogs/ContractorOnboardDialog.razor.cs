@@ -36,8 +36,7 @@ public partial class ContractorOnboardDialog : ComponentBase
     {
         // Options are changed in place and then passed back through SetOptions so the dialog
         // re-renders without its header.
-        MudDialog.Options.NoHeader = true;
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { NoHeader = true });
     }
 
     private async Task SendOnboardLink()

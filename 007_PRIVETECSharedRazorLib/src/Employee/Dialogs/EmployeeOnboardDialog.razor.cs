@@ -45,8 +45,7 @@ public class EmployeeOnboardDialog : ComponentBase
     /// </summary>
     private void SetMudDialogOptions()
     {
-        MudDialog.Options.NoHeader = true;
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { NoHeader = true });
     }
 
     private async Task SendOnboardLink()

@@ -20,9 +20,7 @@ public partial class SignerDialog
     protected override void OnInitialized()
     {
         // The dialog draws its own title and close button, and a backdrop click cannot dismiss it.
-        MudDialog.Options.NoHeader = true;
-        MudDialog.Options.DisableBackdropClick = true;
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { NoHeader = true, BackdropClick = false });
         base.OnInitialized();
     }
 

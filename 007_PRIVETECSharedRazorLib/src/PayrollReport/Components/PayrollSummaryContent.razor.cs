@@ -30,7 +30,7 @@ namespace PRIVETEC.Shared.RazorLib.PayrollReport.Components
         }
 
         private List<CheckPayroll> Payrolls => PayrollReportState.Value.Payrolls;
-        private List<Shared.Payroll.Earning.EarningCodeDto> EarningCodes => EarningCodeState.Value.EarningCodes;
+        private List<PRIVETEC.Shared.Payroll.Earning.EarningCodeDto> EarningCodes => EarningCodeState.Value.EarningCodes;
         /// <summary>
         /// Items from every payroll are pooled and grouped by employee id, so an employee paid in
         /// two payrolls gets one row. If Payrolls is null the grid gets an empty list. The grouping

@@ -134,12 +134,7 @@ public class ConfirmDialog : ComponentBase
 
     protected override void OnInitialized()
     {
-        MudDialog.Options.MaxWidth = MaxWidth.Small;
-        MudDialog.Options.CloseButton = true;
-        MudDialog.Options.FullWidth = true;
-        // The options are changed on the instance and then reapplied, because editing Options
-        // alone does not re-render the open dialog.
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.Small, CloseButton = true, FullWidth = true });
 
         base.OnInitialized();
     }

@@ -48,10 +48,7 @@ public class AddEmployeeTimecardBreakDialog : ComponentBase
     // Helper Methods
     private void SetMudDialogOptions()
     {
-        MudDialog.Options.MaxWidth = MaxWidth.Large;
-        MudDialog.Options.FullWidth = true;
-        MudDialog.Options.CloseButton = false;
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.Large, FullWidth = true, CloseButton = false });
     }
 
     // Parent Event Handlers

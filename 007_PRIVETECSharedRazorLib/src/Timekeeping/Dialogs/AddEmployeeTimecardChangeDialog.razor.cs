@@ -66,11 +66,7 @@ public partial class AddEmployeeTimecardChangeDialog : ComponentBase
     
     private void SetMudDialogOptions()
     {
-        MudDialog.Options.MaxWidth = MaxWidth.Small;
-        MudDialog.Options.FullWidth = true;
-        MudDialog.Options.CloseButton = false;
-        
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.Small, FullWidth = true, CloseButton = false });
     }
     
     private async Task OnSubmit()

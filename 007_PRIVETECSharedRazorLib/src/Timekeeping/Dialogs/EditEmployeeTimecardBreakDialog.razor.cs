@@ -53,11 +53,7 @@ public partial class EditEmployeeTimecardBreakDialog : ComponentBase
     
     private void SetMudDialogOptions()
     {
-        MudDialog.Options.MaxWidth = MaxWidth.Small;
-        MudDialog.Options.FullWidth = true;
-        MudDialog.Options.CloseButton = false;
-        
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.Small, FullWidth = true, CloseButton = false });
     }
     
     private async Task OnSubmit()

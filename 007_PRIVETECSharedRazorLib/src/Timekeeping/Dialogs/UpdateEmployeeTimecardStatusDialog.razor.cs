@@ -77,12 +77,7 @@ public partial class UpdateEmployeeTimecardStatusDialog
 
     private void SetMudDialogOptions()
     {
-        MudDialog.Options.MaxWidth = MaxWidth.ExtraLarge;
-        MudDialog.Options.FullWidth = true;
-        MudDialog.Options.CloseButton = false;
-        // Options are changed on the cascaded instance and pushed back with SetOptions so the
-        // dialog applies them.
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.ExtraLarge, FullWidth = true, CloseButton = false });
     }
 
     private async Task OnSubmit()

@@ -36,9 +36,6 @@ public partial class ViewEmployeeTimecardBreakDialog
     private void SetMudDialogOptions()
     {
         // Large width with no close button, so the dialog is closed only by the caller.
-        MudDialog.Options.MaxWidth = MaxWidth.Large;
-        MudDialog.Options.FullWidth = true;
-        MudDialog.Options.CloseButton = false;
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.Large, FullWidth = true, CloseButton = false });
     }
 }

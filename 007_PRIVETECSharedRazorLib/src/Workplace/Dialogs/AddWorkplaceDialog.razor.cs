@@ -39,10 +39,7 @@ public partial class AddWorkplaceDialog : FluxorComponent
 
     private void SetMudDialogOptions()
     {
-        MudDialog.Options.MaxWidth = MaxWidth.Small;
-        MudDialog.Options.FullWidth = true;
-        MudDialog.Options.CloseButton = true;
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.Small, FullWidth = true, CloseButton = true });
     }
 
     private async Task LoadData()

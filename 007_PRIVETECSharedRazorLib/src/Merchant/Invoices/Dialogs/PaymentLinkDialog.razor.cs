@@ -19,12 +19,7 @@ public partial class PaymentLinkDialog : ComponentBase
     protected override void OnInitialized()
     {
         //Setup Dialog
-        MudDialog.Options.MaxWidth = MaxWidth.Large;
-        MudDialog.Options.CloseButton = true;
-        MudDialog.Options.FullWidth = true;
-        // Options are edited in place and then reapplied; setting them alone does not update the
-        // open dialog.
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.Large, CloseButton = true, FullWidth = true });
         
         base.OnInitialized();
     }

@@ -34,11 +34,7 @@ public class SelectInvoiceCustomerDialog : ComponentBase
 
     protected override async Task OnInitializedAsync()
     {
-        MudDialog.Options.MaxWidth = MaxWidth.Large;
-        MudDialog.Options.CloseButton = true;
-        MudDialog.Options.FullWidth = true;
-
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.Large, CloseButton = true, FullWidth = true });
 
         await LoadCustomers();
     }

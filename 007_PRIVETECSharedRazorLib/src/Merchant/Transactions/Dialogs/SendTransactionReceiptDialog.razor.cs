@@ -69,12 +69,7 @@ public class SendTransactionReceiptDialog : ComponentBase
     #region Lifecycle Methods
     protected override void OnInitialized()
     {
-        MudDialog.Options.MaxWidth = MaxWidth.Small;
-        MudDialog.Options.CloseButton = true;
-        MudDialog.Options.FullWidth = true;
-        // The Options object is changed in place above. These changes take effect only once they
-        // are passed back through SetOptions.
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.Small, CloseButton = true, FullWidth = true });
         base.OnInitialized();
     }
     #endregion

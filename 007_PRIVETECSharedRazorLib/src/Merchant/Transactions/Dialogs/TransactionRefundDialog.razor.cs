@@ -145,13 +145,7 @@ public class TransactionRefundDialog : ComponentBase
 
 	protected override void OnInitialized()
 	{
-		MudDialog.Options.MaxWidth = MaxWidth.ExtraSmall;
-		MudDialog.Options.CloseButton = true;
-		MudDialog.Options.FullWidth = true;
-
-		// Options are changed on the instance and then reapplied with SetOptions for them to take
-		// effect.
-		MudDialog.SetOptions(MudDialog.Options);
+		MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.ExtraSmall, CloseButton = true, FullWidth = true });
 		
 		base.OnInitialized();
 	}
