@@ -1,7 +1,5 @@
 using PRIVETEC.Shared.Client.Store.Commands.Timekeeping;
-using PRIVETEC.Shared.DTOs.Garridex.Payroll.Payroll;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping.Employee;
-using PRIVETEC.Shared.DTOs.Shared;
 using PRIVETEC.Shared.Enums.Garridex.Payroll.Timekeeping;
 using PRIVETEC.Shared.Extensions;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
@@ -55,10 +53,7 @@ public class AddEmployeeTimecardBreakChangeDialog : ComponentBase
     // Helper Methods
     private void SetMudDialogOptions()
     {
-        MudDialog.Options.MaxWidth = MaxWidth.Large;
-        MudDialog.Options.FullWidth = true;
-        MudDialog.Options.CloseButton = false;
-        MudDialog.SetOptions(MudDialog.Options);
+        MudDialog.SetOptions(new DialogOptions { MaxWidth = MaxWidth.Large, FullWidth = true, CloseButton = false });
     }
 
     // Parent Event Handlers
