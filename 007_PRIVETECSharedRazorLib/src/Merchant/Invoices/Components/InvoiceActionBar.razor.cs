@@ -2,9 +2,7 @@ namespace PRIVETEC.Shared.RazorLib.Merchant.Invoices.Components;
 
 using Contracts;
 using Client.Handlers;
-using Client.Merchant.Invoices;
 using Client.Navigation;
-using Client.Store.Extensions;
 using Client.Store.Store.Merchant.CustomerCase;
 using Client.Store.Store.Merchant.CustomerCase.Actions.Invoices;
 using Client.Store.Store.Merchant.InvoiceCase.Actions;
@@ -147,7 +145,7 @@ public class InvoiceActionBar : ComponentBase
         => builder =>
         {
             builder.OpenComponent<MudFab>(0);
-            builder.AddComponentParameter(1, "Icon", icon);
+            builder.AddComponentParameter(1, "StartIcon", icon);
             builder.AddComponentParameter(2, "Color", color);
             builder.AddComponentParameter(3, "Size", Size.Medium);
             builder.AddComponentParameter(4, "Disabled", disabled);
