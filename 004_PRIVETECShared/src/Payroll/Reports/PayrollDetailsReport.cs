@@ -14,7 +14,7 @@ public static class PayrollDetailsReport
     /// Builds the payroll details CSV: a header line, then one row per employee item and one per
     /// contractor payment across all payrolls.
     /// </summary>
-    public static string ToCsvString(IEnumerable<CheckPayroll> payrolls, IEnumerable<EarningCodeDto> earningCodes)
+    public static string ToCsvString(this IEnumerable<CheckPayroll> payrolls, IEnumerable<EarningCodeDto> earningCodes)
     {
         var earningHeaders = ReportHeaderUtilities.GetEarningHeaders(payrolls, earningCodes);
         var benefitHeaders = ReportHeaderUtilities.GetBenefitsHeaders(payrolls);

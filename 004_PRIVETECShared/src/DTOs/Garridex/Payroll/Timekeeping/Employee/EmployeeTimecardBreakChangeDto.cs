@@ -23,5 +23,5 @@ public class EmployeeTimecardBreakChangeDto
     public string? ModifiedByEmail { get; set; }
     public string? ModifiedByPhone { get; set; }
     public string? ModifiedReason { get; set; }
-    public DateTime ModifiedDateUtc { get; set; }
+    public DateTime? ModifiedDateUtc { get; set; }
 }

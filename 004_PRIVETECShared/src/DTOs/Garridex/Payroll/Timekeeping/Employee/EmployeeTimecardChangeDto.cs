@@ -22,5 +22,5 @@ public class EmployeeTimecardChangeDto
     public string? ModifiedByEmail { get; set; }
     public string? ModifiedByPhone { get; set; }
     public string? ModifiedReason { get; set; }
-    public DateTime ModifiedDateUtc { get; set; }
+    public DateTime? ModifiedDateUtc { get; set; }
 }
