@@ -18,26 +18,26 @@ public static class AuthorizationMap
         AuthRole.ManageEmployees,
         AuthRole.ManageContractors,
         AuthRole.ManageBenefits,
-        AuthRole.ManageDeduction
+        AuthRole.ManageDeductions
     ];
     /// <summary>
-    /// Only InternalDeveloper; Admins adds InternalAdmin on top of it.
+    /// Only SuperAdmin; Admins adds Admin on top of it.
     /// </summary>
     public static AuthRole[] SuperAdmin => [
-        AuthRole.InternalDeveloper
+        AuthRole.SuperAdmin
     ];
 
     public static AuthRole[] Admins =>
         [
-            AuthRole.InternalDeveloper,
-            AuthRole.InternalAdmin
+            AuthRole.SuperAdmin,
+            AuthRole.Admin
         ];
 
     /// <summary>
     /// Uses the same single role as ManagePayroll, so the two lists grant the same access.
     /// </summary>
     public static AuthRole[] PayrollsTable => [AuthRole.ManagePayroll];
-    public static AuthRole[] ViewDocuments => [AuthRole.ViewDocument];
+    public static AuthRole[] ViewDocuments => [AuthRole.ViewDocuments];
     public static AuthRole[] ViewAnalytics => [AuthRole.ViewAnalytics];
     public static AuthRole[] ViewReports => [AuthRole.ViewReports];
     
@@ -49,11 +49,11 @@ public static class AuthorizationMap
     public static AuthRole[] ManageEmployeesPages => [AuthRole.ManageEmployees];
     public static AuthRole[] ManageContractorsPages => [AuthRole.ManageContractors];
     public static AuthRole[] ManageBenefitsPages => [AuthRole.ManageBenefits];
-    public static AuthRole[] ManageDeductionsPages => [AuthRole.ManageDeduction];
+    public static AuthRole[] ManageDeductionsPages => [AuthRole.ManageDeductions];
 
 
-    public static AuthRole[] OnboardEmployee => [AuthRole.OnboardEmployee];
-    public static AuthRole[] OnboardContractor => [AuthRole.OnboardContractor];
+    public static AuthRole[] OnboardEmployee => [AuthRole.OnboardEmployees];
+    public static AuthRole[] OnboardContractor => [AuthRole.OnboardContractors];
     public static AuthRole[] OnboardCompany => [
         AuthRole.OnboardCompany
     ];

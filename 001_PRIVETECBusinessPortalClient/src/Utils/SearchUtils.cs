@@ -4,7 +4,6 @@ using PRIVETEC.Shared.DTOs.Check.Contractor;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Merchant.Merchants;
-using PRIVETEC.Shared.Models.Integration.Plaid.Account;
 using PRIVETEC.Shared.Models.Merchant;
 using System.Collections;
 using PRIVETEC.Shared.Utilities;
@@ -51,7 +50,7 @@ public static class SearchUtils
         foreach (var terminal in terminals)
         {
             var firstTest = terminal.TerminalName.Contains(searchString, StringComparison.InvariantCultureIgnoreCase);
-            var secondTest = terminal.Type == TerminalType.Web;
+            var secondTest = terminal.Type == TerminalType.Virtual;
             if (firstTest && secondTest)
             {
                 results.Add(terminal);

@@ -109,7 +109,7 @@ namespace PRIVETEC.BusinessPortal.Client.Utils
                     return Color.Warning;
                 case PRIVETEC.Shared.Enums.InvoiceStatus.Paid:
                     return Color.Success;
-                case PRIVETEC.Shared.Enums.InvoiceStatus.Voided:
+                case PRIVETEC.Shared.Enums.InvoiceStatus.Overdue:
                     return Color.Error;
                 default:
                     return Color.Default;
@@ -125,9 +125,9 @@ namespace PRIVETEC.BusinessPortal.Client.Utils
             {
                 case PRIVETEC.Shared.Enums.BillingStatementStatus.Draft:
                     return Color.Default;
-                case PRIVETEC.Shared.Enums.BillingStatementStatus.Pending:
+                case PRIVETEC.Shared.Enums.BillingStatementStatus.Processing:
                     return Color.Info;
-                case PRIVETEC.Shared.Enums.BillingStatementStatus.ChargedOff:
+                case PRIVETEC.Shared.Enums.BillingStatementStatus.Finalized:
                     return Color.Success;
                 default:
                     return Color.Default;

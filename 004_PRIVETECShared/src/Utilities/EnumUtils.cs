@@ -17,7 +17,7 @@ namespace PRIVETEC.Shared.Utilities
             return Enum.GetNames(typeof(T)).Length;
         }
 
-        public static string GetEnumDescription<T>(T enumValue)
+        public static string GetEnumDescription<T>(this T enumValue)
         {
             if (enumValue == null)
             {

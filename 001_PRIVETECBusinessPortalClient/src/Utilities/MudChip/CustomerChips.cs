@@ -6,7 +6,7 @@ namespace PRIVETEC.BusinessPortal.Client.Utilities.MudChip
     public class CustomerChips
     {
         /// <summary>
-        /// Only Active and Inactive get their own colours. Anything else, including null, is
+        /// Only Active and Archived get their own colours. Anything else, including null, is
         /// Default.
         /// </summary>
         public static Color Status(CustomerStatus? status)
@@ -15,7 +15,7 @@ namespace PRIVETEC.BusinessPortal.Client.Utilities.MudChip
             {
                 case CustomerStatus.Active:
                     return Color.Success;
-                case CustomerStatus.Inactive:
+                case CustomerStatus.Archived:
                     return Color.Error;
                 default:
                     return Color.Default;

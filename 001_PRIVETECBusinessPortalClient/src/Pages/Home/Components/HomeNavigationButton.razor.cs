@@ -38,9 +38,9 @@ public class HomeNavigationButton : ComponentBase
             tooltipBuilder.AddComponentParameter(8, nameof(MudFab.Class), "mx-auto");
             tooltipBuilder.AddComponentParameter(9, nameof(MudFab.Color), Color.Secondary);
             tooltipBuilder.AddComponentParameter(10, nameof(MudFab.Size), Size.Medium);
-            // Icon and Link are passed by string name, so renaming these MudFab parameters is not
+            // StartIcon and Href are passed by string name, so renaming these MudFab parameters is not
             // caught at compile time.
-            tooltipBuilder.AddComponentParameter(11, "Icon", Icon);
+            tooltipBuilder.AddComponentParameter(11, "StartIcon", Icon);
             tooltipBuilder.AddComponentParameter(12, "Href", Route.Url);
             tooltipBuilder.CloseComponent();
         }));

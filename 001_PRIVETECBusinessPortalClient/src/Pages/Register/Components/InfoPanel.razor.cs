@@ -24,7 +24,7 @@ public class InfoPanel : ComponentBase
     /// below that are computed once per instance.
     /// </summary>
     private string _leftPanelTextCss => $"color: {Colors.Shades.White}";
-    private string _leftPanelSubtextCss = $"color: {Colors.Grey.Lighten2};";
+    private string _leftPanelSubtextCss = $"color: {Colors.Gray.Lighten2};";
     private string _leftPanelTextLinkCss = $"color: {Colors.Green.Lighten4} !important";
     private string _leftPanelIconCss = $"fill: {Colors.Green.Darken1}";
     /// <summary>

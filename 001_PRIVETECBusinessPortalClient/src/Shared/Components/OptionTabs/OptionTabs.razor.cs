@@ -30,7 +30,7 @@ public class OptionTabs : ComponentBase
     public List<OptionTabsPanel> TabItems { get; set; }
 
     private readonly string _tabStyle = "display: flex; justify-content: left; text-align: left; text-transform: inherit;";
-    private readonly string _activeTabStyle = $"background-color: {MudBlazor.Colors.BlueGrey.Lighten5};";
+    private readonly string _activeTabStyle = $"background-color: {MudBlazor.Colors.BlueGray.Lighten5};";
 
     protected override void OnInitialized()
     {

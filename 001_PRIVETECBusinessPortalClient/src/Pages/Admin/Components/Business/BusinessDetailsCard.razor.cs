@@ -1,7 +1,7 @@
 #nullable enable
 using PRIVETEC.BusinessPortal.Client.Pages.Admin.Drawers.Business;
 using PRIVETEC.BusinessPortal.Client.State;
-using PRIVETEC.BusinessPortal.Client.Utilities.MudChip;
+using PRIVETEC.Shared.RazorLib.Utilities.Chips;
 using PRIVETEC.Shared.Client.Navigation;
 using PRIVETEC.Shared.Client.Store.Queries.Payroll.Company;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;

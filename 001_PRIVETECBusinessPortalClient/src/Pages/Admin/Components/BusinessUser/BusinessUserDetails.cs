@@ -55,7 +55,7 @@ public class BusinessUserDetails : ComponentBase
             // already excludes null Roles; it only satisfies the compiler's nullable analysis.
             foreach (var role in user.Roles ?? new List<AuthRole>())
             {
-                builder.OpenComponent<MudChip>(10);
+                builder.OpenComponent<MudChip<string>>(10);
                 builder.AddComponentParameter(11, "Color", Color.Primary);
                 builder.AddComponentParameter(12, "Variant", Variant.Filled);
                 builder.AddComponentParameter(13, "Label", true);

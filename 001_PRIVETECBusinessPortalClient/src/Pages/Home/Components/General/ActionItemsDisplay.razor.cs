@@ -14,7 +14,6 @@ using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Extensions;
 using PRIVETEC.Shared.Partner;
 using PRIVETEC.Shared.Plaid.DTOs;
-using PRIVETEC.Shared.PlaidAccount;
 using static PRIVETEC.BusinessPortal.Client.ActionItems.BillingActionItems;
 using static PRIVETEC.BusinessPortal.Client.ActionItems.PayrollActionItems;
 
