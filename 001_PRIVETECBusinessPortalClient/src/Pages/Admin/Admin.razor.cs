@@ -17,6 +17,7 @@ using Size = MudBlazor.Size;
 namespace PRIVETEC.BusinessPortal.Client.Pages.Admin;
 
 [Route("/admin")]
+[Authorize]
 [Layout(typeof(MainLayout))]
 public class _Admin : ComponentBase
 {

@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Components;
 namespace PRIVETEC.BusinessPortal.Client.Pages.Billing
 {
   [Route("/statements")]
+  [Authorize]
   [Layout(typeof(MainLayout))]
   public partial class _Billing : SessionStateComponent { }
 }

@@ -22,6 +22,7 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Home;
 
 [Layout(typeof(MainLayout))]
 [Route("/")]
+[Authorize]
 public partial class _Home : SessionStateComponent
 {
     [Inject] public CompanyQueries CompanyQueries { get; set; }
