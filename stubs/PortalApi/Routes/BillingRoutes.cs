@@ -1,0 +1,54 @@
+using System.Text.Json.Nodes;
+
+namespace PortalApi.Routes;
+
+/// <summary>
+/// Billing statements and pricing (003's BillingStatementService and both PayrollPricingServices), the
+/// white-label configuration (006's WhitelabelService) and the lending tracking call. Statements,
+/// pricing and white-label settings come from the billing and partner systems, which the stand-in has
+/// not: they are the records put in through POST /stand-in/records/{collection} (see StandInRoutes), so
+/// until then the lists are empty and the single ones answer 404.
+/// </summary>
+public static class BillingRoutes
+{
+    public static void Map(RouteGroupBuilder api)
+    {
+        api.MapGet("BillingStatement/GetAll", (HttpContext context, PortalStore store) =>
+            WithRecords(context, store, "BillingStatement", records => Answers.Ok(records.Values.ToList())));
+
+        api.MapGet("BillingStatement/Get", (Guid? billingStatementPId, HttpContext context, PortalStore store) =>
+            WithRecords(context, store, "BillingStatement", records =>
+                billingStatementPId is not null && records.TryGetValue(billingStatementPId.Value.ToString(), out var statement)
+                    ? Answers.Ok(statement)
+                    : Answers.NotFound("The billing statement")));
+
+        api.MapGet("PayrollPricing/Get", (HttpContext context, PortalStore store) =>
+            WithRecords(context, store, "PayrollPricing", records =>
+                records.Values.FirstOrDefault() is { } pricing ? Answers.Ok(pricing) : Answers.NotFound("Payroll pricing for this business")));
+
+        api.MapGet("whitelabel/config", (PortalStore store) =>
+        {
+            lock (store.Gate)
+                return store.Collection(StandInRoutes.Whitelabel).Values.FirstOrDefault() is { } config
+                    ? Answers.Ok(config)
+                    : Answers.NotFound("A white-label configuration for this portal");
+        });
+
+        api.MapGet("Tracking/LendingProcessInitiated", (string? action, HttpContext context, PortalStore store) =>
+            WithRecords(context, store, "Tracking", records =>
+            {
+                var id = Guid.NewGuid().ToString();
+                records[id] = new JsonObject { ["publicId"] = id, ["action"] = action, ["dateCreatedUTC"] = DateTime.UtcNow };
+                return Answers.Ok();
+            }));
+    }
+
+    /// <summary>Runs the answer with the signed-in user's business's records of one collection.</summary>
+    public static IResult WithRecords(HttpContext context, PortalStore store, string collection, Func<Dictionary<string, JsonObject>, IResult> answer)
+    {
+        var me = SignedInUser.Of(context);
+        if (me is null) return Answers.Unauthorized();
+        lock (store.Gate)
+            return answer(store.Collection($"{me.Profile.BusinessPId}/{collection}"));
+    }
+}

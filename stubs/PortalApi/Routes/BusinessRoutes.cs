@@ -1,0 +1,92 @@
+using PRIVETEC.Shared.Business;
+using PRIVETEC.Shared.Models.General;
+
+namespace PortalApi.Routes;
+
+/// <summary>
+/// The Business controller as 003's BusinessService calls it: the signed-in user's business (the token
+/// names it; the businessPId the client may hold is not sent).
+/// </summary>
+public static class BusinessRoutes
+{
+    public static void Map(RouteGroupBuilder api)
+    {
+        api.MapGet("Business/Get", (HttpContext context, PortalStore store) =>
+            WithBusiness(context, store, business => Answers.Ok(business)));
+
+        api.MapPost("Business/Update", (BusinessModel request, HttpContext context, PortalStore store) =>
+            WithBusiness(context, store, business =>
+            {
+                if (request is null || request.PublicId != business.PublicId)
+                    return Answers.BadRequest("This is not your business");
+                var errors = Checks.Annotations(request);
+                if (errors.Count > 0) return Answers.BadRequest("The business has errors", errors);
+                store.Businesses[business.PublicId!.Value] = request;
+                return Answers.Ok(request);
+            }));
+
+        api.MapPost("Business/UpdateRequest", (UpdateBusinessRequest request, HttpContext context, PortalStore store) =>
+            WithBusiness(context, store, business =>
+            {
+                if (request is null || request.BusinessPId != business.PublicId)
+                    return Answers.BadRequest("This is not your business");
+                var errors = Checks.Fluent(request.ValidationResult);
+                if (errors.Count > 0) return Answers.BadRequest("The business has errors", errors);
+
+                business.LegalName = request.LegalName;
+                business.DBAName = request.DbaName;
+                if (request.PrimaryEmail is { } email)
+                {
+                    var old = business.PrimaryEmail;
+                    business.Emails.Remove(old);
+                    email.Id ??= old?.Id ?? Guid.NewGuid();
+                    email.BusinessId = business.PublicId;
+                    email.IsPrimary = true;
+                    business.Emails.Insert(0, email);
+                }
+                if (request.PrimaryPhone is { } phone)
+                {
+                    var old = business.PrimaryPhone;
+                    business.Phones.Remove(old);
+                    phone.Id ??= old?.Id ?? Guid.NewGuid();
+                    phone.BusinessId = business.PublicId;
+                    phone.IsPrimary = true;
+                    business.Phones.Insert(0, phone);
+                }
+                if (request.PrimaryAddress is { } address)
+                {
+                    var old = business.PrimaryAddress;
+                    business.Addresses.Remove(old);
+                    address.Id ??= old?.Id ?? Guid.NewGuid();
+                    address.BusinessId = business.PublicId;
+                    address.IsPrimary = true;
+                    business.Addresses.Insert(0, address);
+                }
+                return Answers.Ok(business);
+            }));
+
+        api.MapPost("Business/UpdatePayrollStep", (UpdatePayrollStepRequest request, HttpContext context, PortalStore store) =>
+            WithBusiness(context, store, business =>
+            {
+                if (request is null || request.BusinessPId != business.PublicId)
+                    return Answers.BadRequest("This is not your business");
+                business.CheckOnboardingStep = request.Step;
+                if (request.Step == PRIVETEC.Shared.Enums.CheckOnboardingStep.Completed)
+                    business.PayrollOnboardingCompletedDate ??= DateTime.UtcNow;
+                return Answers.Ok(business);
+            }));
+    }
+
+    /// <summary>Runs the answer with the signed-in user's business, under the store's lock.</summary>
+    public static IResult WithBusiness(HttpContext context, PortalStore store, Func<BusinessModel, IResult> answer)
+    {
+        var me = SignedInUser.Of(context);
+        if (me is null) return Answers.Unauthorized();
+        lock (store.Gate)
+        {
+            return store.Businesses.TryGetValue(me.Profile.BusinessPId ?? Guid.Empty, out var business)
+                ? answer(business)
+                : Answers.NotFound("The business");
+        }
+    }
+}

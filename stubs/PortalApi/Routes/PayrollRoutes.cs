@@ -1,0 +1,189 @@
+using PRIVETEC.Shared.DTOs.Check.Payroll;
+using PRIVETEC.Shared.Enums;
+using PRIVETEC.Shared.Enums.Check;
+using PRIVETEC.Shared.Payroll.Payroll;
+using PRIVETEC.Shared.Requests.Payroll;
+
+namespace PortalApi.Routes;
+
+/// <summary>
+/// The Payroll controller as 006's PayrollService calls it, for the part that needs no payroll
+/// engine: a payroll is created (the portal's PayrollDto with the provider's CheckPayroll beside it, as
+/// a draft), listed, changed while a draft, approved (pending) and reopened, copied and deleted.
+/// Computing a payroll (preview, the provider's full payroll with its items, paper checks) needs the
+/// provider's engine, which the stand-in has not; those routes stay in RecordRoutes and answer 501.
+/// </summary>
+public static class PayrollRoutes
+{
+    public static void Map(RouteGroupBuilder api)
+    {
+        api.MapPost("Payroll/Add", (AddPayrollRequest request, HttpContext context, PortalStore store) =>
+            WithPayrolls(context, store, (me, payrolls) =>
+            {
+                request.BusinessPId = me.Profile.BusinessPId ?? Guid.Empty;
+                var errors = Checks.Fluent(request.ValidationResult);
+                if (errors.Count > 0) return Answers.BadRequest("The payroll has errors", errors);
+                var payroll = NewPayroll(store, me, request.PeriodStart, request.PeriodEnd, request.Deadline, request.Payday,
+                    request.ProcessingPeriod, request.Type ?? CheckPayrollType.Regular, request.Frequency, request.OffCycleOptions, request.PaySchedule?.PublicId, request.PaySchedule?.CheckPayScheduleId);
+                payroll.Dto.Workplaces = request.Workplaces ?? [];
+                payroll.Dto.Departments = request.Departments ?? [];
+                payrolls[payroll.Check.Id] = payroll;
+                return Answers.Ok(new AddPayrollResponse(payroll.Dto, payroll.Check));
+            }));
+
+        api.MapGet("Payroll/Get", (string? checkPayrollId, HttpContext context, PortalStore store) =>
+            WithPayroll(context, store, checkPayrollId, payroll => Answers.Ok(payroll.Dto)));
+
+        api.MapGet("Payroll/GetCheckPayrollStatus", (string? checkPayrollId, HttpContext context, PortalStore store) =>
+            WithPayroll(context, store, checkPayrollId, payroll => Answers.Ok(payroll.Check.Status)));
+        api.MapGet("Payroll/GetStatus", (string? checkPayrollId, HttpContext context, PortalStore store) =>
+            WithPayroll(context, store, checkPayrollId, payroll => Answers.Ok(payroll.Check.Status)));
+
+        api.MapPost("Payroll/GetAllCheckPayrolls", (GetAllPayrollRequest? request, HttpContext context, PortalStore store) => List(request, context, store));
+        api.MapPost("Payroll/GetCheckPayrolls", (GetAllPayrollRequest? request, HttpContext context, PortalStore store) => List(request, context, store));
+
+        api.MapPost("Payroll/Update", (UpdatePayrollRequest request, HttpContext context, PortalStore store) =>
+            WithPayrolls(context, store, (me, payrolls) =>
+            {
+                var payroll = payrolls.Values.FirstOrDefault(p => p.Dto.PublicId == request.PublicId);
+                if (payroll is null) return Answers.NotFound("The payroll");
+                if (payroll.Check.Status != CheckPayrollStatus.Draft) return Answers.BadRequest("Only a draft payroll can be changed");
+                var errors = Checks.Fluent(request.ValidationResult);
+                if (errors.Count > 0) return Answers.BadRequest("The payroll has errors", errors);
+                Set(payroll, request.PeriodStart, request.PeriodEnd, request.Deadline, request.Payday, request.ProcessingPeriod,
+                    request.Type ?? payroll.Dto.Type, request.Frequency, request.OffCycleOptions, request.PaySchedule?.PublicId, request.PaySchedule?.CheckPayScheduleId);
+                return Answers.Ok(new UpdatePayrollResponse
+                {
+                    PublicId = payroll.Dto.PublicId, PeriodStart = payroll.Dto.PeriodStart, PeriodEnd = payroll.Dto.PeriodEnd,
+                    Deadline = payroll.Dto.Deadline, Payday = payroll.Dto.Payday, ProcessingPeriod = payroll.Dto.ProcessingPeriod,
+                    Type = payroll.Dto.Type, Frequency = payroll.Dto.Frequency, OffCycleOptions = payroll.Dto.OffCycleOptions,
+                });
+            }));
+
+        // Approving takes the ApprovePayroll role; the client sends the id in the query (GET) or as the body (POST).
+        api.MapGet("Payroll/Approve", (string? checkPayrollId, HttpContext context, PortalStore store) => Approve(checkPayrollId, context, store));
+        api.MapPost("Payroll/Approve", ([Microsoft.AspNetCore.Mvc.FromBody] string checkPayrollId, HttpContext context, PortalStore store) => Approve(checkPayrollId, context, store));
+
+        api.MapGet("Payroll/Reopen", (string? checkPayrollId, HttpContext context, PortalStore store) =>
+            WithPayroll(context, store, checkPayrollId, payroll =>
+            {
+                if (payroll.Check.Status != CheckPayrollStatus.Pending) return Answers.BadRequest("Only an approved payroll that has not been processed can be reopened");
+                payroll.Check.Status = CheckPayrollStatus.Draft;
+                payroll.Check.ApprovedAt = null;
+                return Answers.Ok(payroll.Check);
+            }));
+
+        api.MapGet("Payroll/Copy", (string? checkPayrollId, HttpContext context, PortalStore store) => Copy(checkPayrollId, context, store));
+        api.MapPost("Payroll/Copy", ([Microsoft.AspNetCore.Mvc.FromBody] string checkPayrollId, HttpContext context, PortalStore store) => Copy(checkPayrollId, context, store));
+
+        api.MapDelete("Payroll/Delete", (Guid? payrollPId, HttpContext context, PortalStore store) => Delete(payrollPId, context, store));
+        api.MapGet("Payroll/Delete", (Guid? payrollPId, HttpContext context, PortalStore store) => Delete(payrollPId, context, store));
+    }
+
+    private static IResult List(GetAllPayrollRequest? request, HttpContext context, PortalStore store) =>
+        WithPayrolls(context, store, (me, payrolls) => Answers.Ok(payrolls.Values
+            .Select(p => p.Check)
+            .Where(c => request?.Type is null || c.Type == request.Type)
+            .Where(c => request?.PaydayAfter is null || c.Payday >= request.PaydayAfter)
+            .Where(c => request?.PaydayBefore is null || c.Payday <= request.PaydayBefore)
+            .Where(c => request?.Managed is null || c.Managed == request.Managed)
+            .OrderByDescending(c => c.Payday)
+            .ToList()));
+
+    private static IResult Approve(string? checkPayrollId, HttpContext context, PortalStore store) =>
+        WithPayroll(context, store, checkPayrollId, payroll =>
+        {
+            if (SignedInUser.Of(context)!.Profile.Roles?.Contains(AuthRole.ApprovePayroll) != true) return Answers.Forbidden();
+            if (payroll.Check.Status != CheckPayrollStatus.Draft) return Answers.BadRequest("Only a draft payroll can be approved");
+            if (payroll.Check.ApprovalDeadline is { } deadline && deadline < DateTime.UtcNow) return Answers.BadRequest("The approval deadline for this payroll has passed");
+            payroll.Check.Status = CheckPayrollStatus.Pending;
+            payroll.Check.ApprovedAt = DateTime.UtcNow;
+            return Answers.Ok(payroll.Check);
+        });
+
+    private static IResult Copy(string? checkPayrollId, HttpContext context, PortalStore store) =>
+        WithPayrolls(context, store, (me, payrolls) =>
+        {
+            if (checkPayrollId is null || !payrolls.TryGetValue(checkPayrollId, out var source)) return Answers.NotFound("The payroll");
+            var copy = NewPayroll(store, me, source.Dto.PeriodStart, source.Dto.PeriodEnd, source.Dto.Deadline, source.Dto.Payday, source.Dto.ProcessingPeriod,
+                source.Dto.Type, source.Dto.Frequency, source.Dto.OffCycleOptions, source.Dto.PaySchedulePId, source.Dto.CheckPayScheduleId);
+            copy.Dto.Workplaces = [.. source.Dto.Workplaces];
+            copy.Dto.Departments = [.. source.Dto.Departments];
+            payrolls[copy.Check.Id] = copy;
+            return Answers.Ok(new AddPayrollResponse(copy.Dto, copy.Check));
+        });
+
+    private static IResult Delete(Guid? payrollPId, HttpContext context, PortalStore store) =>
+        WithPayrolls(context, store, (me, payrolls) =>
+        {
+            var payroll = payrolls.Values.FirstOrDefault(p => p.Dto.PublicId == payrollPId);
+            if (payroll is null) return Answers.NotFound("The payroll");
+            if (payroll.Check.Status != CheckPayrollStatus.Draft) return Answers.BadRequest("Only a draft payroll can be deleted");
+            payrolls.Remove(payroll.Check.Id);
+            return Answers.Ok();
+        });
+
+    private static PayrollRecord NewPayroll(PortalStore store, UserAccount me, DateOnly? periodStart, DateOnly? periodEnd, DateTimeOffset? deadline, DateOnly? payday,
+        CheckProcessingPeriod processingPeriod, CheckPayrollType type, CheckPayFrequency? frequency, PayrollOffCycleOptions? offCycle, Guid? paySchedulePId, string? checkPayScheduleId)
+    {
+        store.Businesses.TryGetValue(me.Profile.BusinessPId ?? Guid.Empty, out var business);
+        var payroll = new PayrollRecord(
+            new PayrollDto { PublicId = Guid.NewGuid(), BusinessPId = me.Profile.BusinessPId ?? Guid.Empty, CheckPayrollId = $"pay_{Guid.NewGuid():N}"[..24] },
+            new CheckPayroll { Company = business?.CheckCompanyId, Status = CheckPayrollStatus.Draft, Managed = true });
+        payroll.Check.Id = payroll.Dto.CheckPayrollId;
+        Set(payroll, periodStart, periodEnd, deadline, payday, processingPeriod, type, frequency, offCycle, paySchedulePId, checkPayScheduleId);
+        return payroll;
+    }
+
+    private static void Set(PayrollRecord payroll, DateOnly? periodStart, DateOnly? periodEnd, DateTimeOffset? deadline, DateOnly? payday,
+        CheckProcessingPeriod processingPeriod, CheckPayrollType type, CheckPayFrequency? frequency, PayrollOffCycleOptions? offCycle, Guid? paySchedulePId, string? checkPayScheduleId)
+    {
+        var dto = payroll.Dto;
+        var check = payroll.Check;
+        if (periodStart is not null) dto.PeriodStart = periodStart.Value;
+        if (periodEnd is not null) dto.PeriodEnd = periodEnd.Value;
+        if (deadline is not null) dto.Deadline = deadline.Value;
+        if (payday is not null) dto.Payday = payday.Value;
+        dto.ProcessingPeriod = processingPeriod;
+        dto.Type = type;
+        if (frequency is not null) dto.Frequency = frequency.Value;
+        dto.OffCycleOptions = offCycle ?? dto.OffCycleOptions;
+        dto.PaySchedulePId = paySchedulePId ?? dto.PaySchedulePId;
+        dto.CheckPayScheduleId = checkPayScheduleId ?? dto.CheckPayScheduleId;
+
+        check.PeriodStart = dto.PeriodStart.ToDateTime(TimeOnly.MinValue);
+        check.PeriodEnd = dto.PeriodEnd.ToDateTime(TimeOnly.MinValue);
+        check.Payday = dto.Payday.ToDateTime(TimeOnly.MinValue);
+        check.ApprovalDeadline = dto.Deadline.UtcDateTime;
+        check.ProcessingPeriod = dto.ProcessingPeriod;
+        check.Type = dto.Type;
+        check.PayFrequency = dto.Frequency;
+        check.PaySchedule = dto.CheckPayScheduleId;
+        check.OffCycleOptions = dto.OffCycleOptions is null ? null : new CheckOffCycleOptions
+        {
+            ForceSupplementalWithholding = dto.OffCycleOptions.ForceSupplementalWithholdings,
+            ApplyBenefits = dto.OffCycleOptions.ApplyBenefits,
+            ApplyPostTaxDeductions = dto.OffCycleOptions.ApplyDeductions,
+        };
+    }
+
+    private static IResult WithPayrolls(HttpContext context, PortalStore store, Func<UserAccount, Dictionary<string, PayrollRecord>, IResult> answer)
+    {
+        var me = SignedInUser.Of(context);
+        if (me is null) return Answers.Unauthorized();
+        lock (store.Gate)
+        {
+            var key = me.Profile.BusinessPId ?? Guid.Empty;
+            if (!store.Payrolls.TryGetValue(key, out var payrolls))
+                store.Payrolls[key] = payrolls = new Dictionary<string, PayrollRecord>();
+            return answer(me, payrolls);
+        }
+    }
+
+    private static IResult WithPayroll(HttpContext context, PortalStore store, string? checkPayrollId, Func<PayrollRecord, IResult> answer) =>
+        WithPayrolls(context, store, (me, payrolls) =>
+            checkPayrollId is not null && payrolls.TryGetValue(checkPayrollId, out var payroll) ? answer(payroll) : Answers.NotFound("The payroll"));
+}
+
+/// <summary>A payroll as the portal keeps it (PayrollDto) and as the provider keeps it (CheckPayroll).</summary>
+public record PayrollRecord(PayrollDto Dto, CheckPayroll Check);

@@ -1,0 +1,360 @@
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+namespace PortalApi.Routes;
+
+/// <summary>
+/// The payroll, timekeeping and merchant controllers that the clients of 003 and 006 call, each route
+/// listed below with the verb the client uses. Their bodies are kept as the JSON the client sent (the
+/// shared DTOs of PRIVETEC.Shared as serialized by the client), one collection per controller and
+/// business: Add stores a record under a new publicId, Get finds it by the query the client sends
+/// (xxxPId is a publicId), GetAll and Query list the business's records, Update replaces one, Delete and
+/// Remove drop it. A route whose answer would come from a system the stand-in has not (Check's payroll
+/// engine, Elavon's card processing, documents and paystubs) answers 501 with a message saying so.
+/// </summary>
+public static class RecordRoutes
+{
+    public enum Kind { Add, Get, GetAll, Update, Delete, Single, SaveSingle, ToggleActive, Link, SendLink, NotHere }
+
+    public record Route(string Verb, string Path, Kind Kind, string? Collection = null);
+
+    private static Route R(string verb, string path, Kind kind, string? collection = null) =>
+        new(verb, path, kind, collection ?? path[..path.IndexOf('/')]);
+
+    /// <summary>Every route of this kind the clients call (verb, path after /api/).</summary>
+    public static readonly Route[] Routes =
+    [
+        // Payroll company and its setup
+        R("POST", "Company/Add", Kind.SaveSingle), R("GET", "Company/Get", Kind.Single), R("POST", "Company/Update", Kind.SaveSingle),
+        R("POST", "CheckQuestionnaire/Create", Kind.SaveSingle), R("GET", "CheckQuestionnaire/Get", Kind.Single), R("POST", "CheckQuestionnaire/Update", Kind.SaveSingle),
+        R("POST", "TimekeepingSettings/Add", Kind.SaveSingle), R("GET", "TimekeepingSettings/GetByBusiness", Kind.Single), R("POST", "TimekeepingSettings/Update", Kind.SaveSingle),
+
+        // Workers
+        R("POST", "Employee/Add", Kind.Add), R("GET", "Employee/Get", Kind.Get), R("GET", "Employee/GetByCheckId", Kind.Get), R("POST", "Employee/GetAll", Kind.GetAll),
+        R("POST", "Employee/Update", Kind.Update), R("GET", "Employee/Sync", Kind.GetAll),
+        R("GET", "Employee/Paystubs", Kind.NotHere), R("GET", "Employee/PaystubPdf", Kind.NotHere),
+        R("POST", "Contractor/Add", Kind.Add), R("GET", "Contractor/Get", Kind.Get), R("POST", "Contractor/GetAll", Kind.GetAll),
+        R("POST", "Contractor/Update", Kind.Update), R("GET", "Contractor/Sync", Kind.GetAll),
+        R("GET", "Contractor/Paystubs", Kind.NotHere), R("GET", "Contractor/PaystubPdf", Kind.NotHere),
+        R("POST", "Department/Add", Kind.Add), R("GET", "Department/Get", Kind.Get), R("GET", "Department/GetAll", Kind.GetAll), R("POST", "Department/Update", Kind.Update),
+        R("POST", "Workplace/Add", Kind.Add), R("GET", "Workplace/Get", Kind.Get), R("GET", "Workplace/GetAll", Kind.GetAll), R("POST", "Workplace/Update", Kind.Update), R("GET", "Workplace/Sync", Kind.GetAll),
+        R("POST", "EarningCode/Add", Kind.Add), R("GET", "EarningCode/Get", Kind.Get), R("GET", "EarningCode/GetAll", Kind.GetAll),
+        R("POST", "PaySchedule/Add", Kind.Add), R("GET", "PaySchedule/Get", Kind.Get), R("GET", "PaySchedule/GetAll", Kind.GetAll),
+        R("POST", "PaySchedule/Update", Kind.Update), R("GET", "PaySchedule/Paydays", Kind.NotHere),
+        R("POST", "PaySchedule/UpdateActiveStatus", Kind.ToggleActive), R("GET", "PaySchedule/UpdateActiveStatus", Kind.ToggleActive),
+
+        // Benefits and deductions
+        R("POST", "CompanyBenefit/Add", Kind.Add), R("GET", "CompanyBenefit/Get", Kind.Get), R("GET", "CompanyBenefit/GetAll", Kind.GetAll),
+        R("POST", "CompanyBenefit/Update", Kind.Update), R("DELETE", "CompanyBenefit/Delete", Kind.Delete),
+        R("POST", "EmployeeBenefit/Add", Kind.Add), R("GET", "EmployeeBenefit/Get", Kind.Get), R("GET", "EmployeeBenefit/GetAll", Kind.GetAll),
+        R("GET", "EmployeeBenefit/GetAllByEmployee", Kind.GetAll), R("POST", "EmployeeBenefit/Update", Kind.Update), R("DELETE", "EmployeeBenefit/Delete", Kind.Delete),
+        R("POST", "EmployeeDeduction/Add", Kind.Add), R("GET", "EmployeeDeduction/Get", Kind.Get), R("GET", "EmployeeDeduction/GetAll", Kind.GetAll),
+        R("GET", "EmployeeDeduction/GetAllByEmployee", Kind.GetAll), R("POST", "EmployeeDeduction/Update", Kind.Update), R("DELETE", "EmployeeDeduction/Delete", Kind.Delete),
+
+        // Payrolls and their items (PayrollRoutes serves the rest of Payroll/)
+        R("GET", "Payroll/GetCheckPayroll", Kind.NotHere), R("GET", "Payroll/Preview", Kind.NotHere),
+        R("GET", "Payroll/PaperChecks", Kind.NotHere),
+        R("POST", "EmployeeItem/Add", Kind.Add), R("POST", "EmployeeItem/Update", Kind.Update), R("DELETE", "EmployeeItem/Remove", Kind.Delete), R("GET", "EmployeeItem/Remove", Kind.Delete),
+        R("POST", "ContractorItem/Add", Kind.Add), R("POST", "ContractorItem/Update", Kind.Update), R("DELETE", "ContractorItem/Remove", Kind.Delete), R("GET", "ContractorItem/Remove", Kind.Delete),
+        R("POST", "EmployeePayment/Add", Kind.Add), R("DELETE", "EmployeePayment/Remove", Kind.Delete), R("GET", "EmployeePayment/Remove", Kind.Delete),
+        R("POST", "EmployeeReimbursement/Add", Kind.Add), R("GET", "EmployeeReimbursement/Remove", Kind.Delete),
+        R("POST", "Reimbursement/Add", Kind.Add, "EmployeeReimbursement"), R("DELETE", "Reimbursement/Remove", Kind.Delete, "EmployeeReimbursement"),
+        R("GET", "PayrollItem/PaperCheck", Kind.NotHere), R("POST", "PayrollItem/UpdateCheckNumber", Kind.NotHere),
+        R("GET", "ContractorPayment/PaperCheck", Kind.NotHere), R("POST", "ContractorPayment/UpdateCheckNumber", Kind.NotHere),
+        R("GET", "PayrollReport/EmployeeEarnings", Kind.NotHere), R("POST", "PayrollReport/Payrolls", Kind.NotHere),
+
+        // Documents come from the payroll provider
+        R("GET", "Document/CompanyAuthorizationDocuments", Kind.NotHere), R("GET", "Document/CompanyAuthorizationDocumentPdf", Kind.NotHere),
+        R("GET", "Document/CompanyTaxDocuments", Kind.NotHere), R("GET", "Document/CompanyTaxDocumentPdf", Kind.NotHere),
+        R("GET", "Document/EmployeeTaxDocuments", Kind.NotHere), R("GET", "Document/EmployeeTaxDocumentPdf", Kind.NotHere),
+        R("GET", "Document/ContractorTaxDocuments", Kind.NotHere), R("GET", "Document/ContractorTaxDocumentPdf", Kind.NotHere),
+        R("POST", "Document/EmployeeJournalCsv", Kind.NotHere), R("POST", "Document/ContractorJournalCsv", Kind.NotHere),
+        R("GET", "Document/W2PreviewCsv", Kind.NotHere), R("GET", "Document/W4ExemptStatusCsv", Kind.NotHere),
+
+        // Onboarding and integration links open the payroll provider's components (a stand-in in the browser)
+        R("GET", "Onboard/GetCompanyOnboardLink", Kind.Link), R("GET", "Onboard/GetBankAccountSetupLink", Kind.Link),
+        R("GET", "Onboard/GetCompanyBankAccountSetupLink", Kind.Link), R("GET", "Onboard/GetFilingAuthorizationLink", Kind.Link),
+        R("GET", "Onboard/GetCompanyFilingAuthorizationLink", Kind.Link), R("GET", "Onboard/GetCompanyTaxSetupLink", Kind.Link),
+        R("GET", "Onboard/GetCompanyEmployeeSetupLink", Kind.Link), R("GET", "Onboard/GetCompanyAccountingIntegrationLink", Kind.Link),
+        R("GET", "Onboard/GetEmployeeOnboardLink", Kind.Link), R("GET", "Onboard/GetContractorOnboardLink", Kind.Link),
+        R("GET", "BenefitsProvider/GetComponentLink", Kind.Link), R("GET", "RetirementPlans/GetIntegrationLink", Kind.Link),
+        R("GET", "WorkersComp/GetIntegrationLink", Kind.Link),
+        R("GET", "Onboard/SendEmployeeOnboardLink", Kind.SendLink, "Employee"), R("GET", "Onboard/SendContractorOnboardLink", Kind.SendLink, "Contractor"),
+        R("POST", "TimecardApproval/ApproveEmployeeTimecards", Kind.NotHere),
+
+        // Timekeeping
+        R("POST", "EmployeeTimecard/Add", Kind.Add), R("GET", "EmployeeTimecard/Get", Kind.Get), R("POST", "EmployeeTimecard/GetAll", Kind.GetAll),
+        R("POST", "EmployeeTimecard/AddChange", Kind.Add, "EmployeeTimecardChange"),
+        R("POST", "EmployeeTimecardBreak/Add", Kind.Add), R("POST", "EmployeeTimecardBreak/AddChange", Kind.Add, "EmployeeTimecardBreakChange"),
+        R("GET", "EmployeeTimesheet/Get", Kind.Get), R("GET", "EmployeeTimesheet/GetAll", Kind.GetAll),
+
+        // Merchant services
+        R("POST", "Contact/Create", Kind.Add), R("GET", "Contact/Get", Kind.Get), R("GET", "Contact/GetAll", Kind.GetAll),
+        R("POST", "Contact/Update", Kind.Update), R("DELETE", "Contact/Delete", Kind.Delete),
+        R("POST", "MerchantApplication/Create", Kind.Add), R("GET", "MerchantApplication/Get", Kind.Get), R("GET", "MerchantApplication/GetAll", Kind.GetAll),
+        R("POST", "MerchantApplication/Update", Kind.Update), R("DELETE", "MerchantApplication/Delete", Kind.Delete),
+        R("POST", "CustomerContact/Add", Kind.Add), R("POST", "CustomerContact/Get", Kind.Get), R("POST", "CustomerContact/Query", Kind.GetAll),
+        R("POST", "CustomerContact/Update", Kind.Update), R("POST", "CustomerContact/Delete", Kind.Delete),
+        R("POST", "Invoice/Add", Kind.Add), R("POST", "Invoice/Get", Kind.Get), R("POST", "Invoice/Query", Kind.GetAll),
+        R("POST", "Invoice/Update", Kind.Update), R("POST", "Invoice/Delete", Kind.Delete),
+        R("POST", "Installment/Add", Kind.Add), R("POST", "Installment/Get", Kind.Get), R("POST", "Installment/Query", Kind.GetAll),
+        R("POST", "Installment/Update", Kind.Update), R("POST", "Installment/Delete", Kind.Delete),
+        R("POST", "Recurring/Add", Kind.Add), R("POST", "Recurring/Get", Kind.Get), R("POST", "Recurring/Query", Kind.GetAll),
+        R("POST", "Recurring/Update", Kind.Update), R("POST", "Recurring/Delete", Kind.Delete),
+        R("POST", "StoredCard/Add", Kind.Add), R("POST", "StoredCard/Get", Kind.Get), R("POST", "StoredCard/Query", Kind.GetAll),
+        R("POST", "StoredCard/Update", Kind.Update), R("POST", "StoredCard/Delete", Kind.Delete),
+        R("POST", "Merchant/Query", Kind.GetAll), R("GET", "MerchantTerminal/Get", Kind.Get), R("POST", "MerchantTerminal/Query", Kind.GetAll),
+        R("GET", "MerchantPricing/GetAll", Kind.GetAll),
+        R("POST", "Transaction/Query", Kind.GetAll), R("POST", "ElavonBatch/GetAll", Kind.GetAll), R("GET", "ElavonBatch/Get", Kind.Get),
+        R("POST", "ElavonBatchTransaction/GetAll", Kind.GetAll), R("POST", "ElavonBatchTransaction/Chargebacks", Kind.GetAll),
+        R("GET", "Batch/Get", Kind.Get), R("POST", "Batch/GetAll", Kind.GetAll),
+        R("POST", "CreditCard/Sale", Kind.NotHere), R("POST", "CreditCard/Return", Kind.NotHere), R("POST", "CreditCard/Void", Kind.NotHere),
+        R("POST", "Lightbox/Token", Kind.NotHere), R("POST", "Lightbox/Sale", Kind.NotHere), R("POST", "Lightbox/Preauthorize", Kind.NotHere),
+        R("POST", "Preauth/Preauthorize", Kind.NotHere), R("POST", "Preauth/Complete", Kind.NotHere), R("POST", "Preauth/Increment", Kind.NotHere), R("POST", "Preauth/Delete", Kind.NotHere),
+        R("POST", "Installment/Submit", Kind.NotHere), R("POST", "Recurring/Submit", Kind.NotHere),
+        R("POST", "Invoice/GetPaymentLink", Kind.NotHere), R("POST", "Invoice/SendPaymentLink", Kind.NotHere),
+        R("POST", "InvoicePayment/Get", Kind.NotHere), R("POST", "InvoicePayment/Token", Kind.NotHere), R("POST", "InvoicePayment/Pay", Kind.NotHere),
+        R("POST", "Transaction/SendEmailReceipt", Kind.NotHere),
+        R("POST", "MerchantAnalytics/WeeklySalesBreakdown", Kind.NotHere), R("POST", "MerchantAnalytics/CardBrandBreakdown", Kind.NotHere),
+        R("POST", "MerchantAnalytics/ChargebackResolutionBreakdown", Kind.NotHere),
+        R("POST", "Contact/UpdatePrimaryEmail", Kind.NotHere), R("POST", "Contact/UpdatePrimaryPhone", Kind.NotHere), R("POST", "Contact/UpdatePrimaryAddress", Kind.NotHere),
+        R("POST", "CustomerContact/SetPrimary", Kind.NotHere),
+        R("POST", "CustomerAddress/Add", Kind.Add), R("POST", "CustomerAddress/Update", Kind.Update), R("POST", "CustomerAddress/Delete", Kind.Delete), R("POST", "CustomerAddress/SetPrimary", Kind.NotHere),
+        R("POST", "CustomerContactAddress/Add", Kind.Add), R("POST", "CustomerContactAddress/Update", Kind.Update), R("POST", "CustomerContactAddress/Delete", Kind.Delete), R("POST", "CustomerContactAddress/SetPrimary", Kind.NotHere),
+        R("POST", "CustomerContactEmail/Add", Kind.Add), R("POST", "CustomerContactEmail/Update", Kind.Update), R("POST", "CustomerContactEmail/Delete", Kind.Delete), R("POST", "CustomerContactEmail/SetPrimary", Kind.NotHere),
+        R("POST", "CustomerContactPhone/Add", Kind.Add), R("POST", "CustomerContactPhone/Update", Kind.Update), R("POST", "CustomerContactPhone/Delete", Kind.Delete), R("POST", "CustomerContactPhone/SetPrimary", Kind.NotHere),
+
+        // Employee portal accounts live in another portal
+        R("POST", "PaystubsAccount/CheckPaystubsAccount", Kind.NotHere), R("POST", "PaystubsAccount/EmployeeRegistrationLink", Kind.NotHere),
+        R("POST", "PaystubsAccount/ContractorRegistrationLink", Kind.NotHere), R("GET", "PaystubsUser/CheckForUser", Kind.NotHere),
+
+        // Users of corporations and partners
+        R("POST", "CorporationUser/Add", Kind.Add), R("GET", "CorporationUser/Get", Kind.Get), R("GET", "CorporationUser/GetAll", Kind.GetAll),
+        R("POST", "CorporationUser/Update", Kind.Update), R("GET", "CorporationUser/Delete", Kind.Delete),
+        R("POST", "PartnerUser/Add", Kind.Add), R("GET", "PartnerUser/Get", Kind.Get), R("GET", "PartnerUser/GetAll", Kind.GetAll),
+        R("POST", "PartnerUser/Update", Kind.Update), R("GET", "PartnerUser/Delete", Kind.Delete),
+    ];
+
+    public static void Map(RouteGroupBuilder api)
+    {
+        foreach (var route in Routes)
+            api.MapMethods(route.Path, [route.Verb], (HttpContext context, PortalStore store) => Answer(route, context, store));
+    }
+
+    /// <summary>
+    /// The employee time-clock code routes of 006's IEmployeeService.Endpoints.CODE: PATCH gives the
+    /// employee a new six-digit code, GET finds the employee by it.
+    /// </summary>
+    public static void MapEmployeeCodes(WebApplication app)
+    {
+        app.MapPatch("/api/{businessId:guid}/payroll/employees/{employeeId:guid}/code", (Guid businessId, Guid employeeId, HttpContext context, PortalStore store) =>
+        {
+            var me = SignedInUser.Of(context);
+            if (me is null) return Answers.Unauthorized();
+            if (me.Profile.BusinessPId != businessId) return Answers.Forbidden();
+            lock (store.Gate)
+            {
+                var employees = store.Collection($"{businessId}/Employee");
+                if (!employees.TryGetValue(employeeId.ToString(), out var employee)) return Answers.NotFound("The employee");
+                var taken = employees.Values.Select(e => e["code"]?.ToString()).ToHashSet();
+                string code;
+                do code = System.Security.Cryptography.RandomNumberGenerator.GetInt32(0, 1_000_000).ToString("D6");
+                while (taken.Contains(code));
+                employee["code"] = code;
+                return Answers.Ok(code);
+            }
+        });
+
+        app.MapGet("/api/{businessId:guid}/payroll/employees/{code}", (Guid businessId, string code, HttpContext context, PortalStore store) =>
+        {
+            var me = SignedInUser.Of(context);
+            if (me is null) return Answers.Unauthorized();
+            if (me.Profile.BusinessPId != businessId) return Answers.Forbidden();
+            lock (store.Gate)
+                return store.Collection($"{businessId}/Employee").Values.FirstOrDefault(e => e["code"]?.ToString() == code) is { } employee
+                    ? Answers.Ok(employee)
+                    : Answers.NotFound("An employee with this code");
+        });
+    }
+
+    private static async Task<IResult> Answer(Route route, HttpContext context, PortalStore store)
+    {
+        var me = SignedInUser.Of(context);
+        if (me is null) return Answers.Unauthorized();
+        var businessId = me.Profile.BusinessPId?.ToString() ?? string.Empty;
+
+        JsonNode? body = null;
+        if (context.Request.ContentLength is > 0 || context.Request.Headers.TransferEncoding.Count > 0)
+        {
+            try { body = await JsonNode.ParseAsync(context.Request.Body); }
+            catch (JsonException) { return Answers.BadRequest("The body is not JSON"); }
+        }
+        var query = context.Request.Query.ToDictionary(q => q.Key, q => q.Value.ToString(), StringComparer.OrdinalIgnoreCase);
+
+        lock (store.Gate)
+        {
+            var records = store.Collection($"{businessId}/{route.Collection}");
+            switch (route.Kind)
+            {
+                case Kind.Add:
+                {
+                    if (body is JsonArray many)
+                        return Answers.Ok(many.OfType<JsonObject>().Select(item => Insert(records, item, businessId, route.Collection)).ToList());
+                    if (body is not JsonObject item) return Answers.BadRequest("The request has no body");
+                    return Answers.Ok(Insert(records, item, businessId, route.Collection));
+                }
+                case Kind.Get:
+                {
+                    var found = Find(records, query, body);
+                    return found is null ? Answers.NotFound(route.Collection!) : Answers.Ok(found);
+                }
+                case Kind.GetAll:
+                    return Answers.Ok(records.Values.Where(r => Matches(r, query)).ToList());
+                case Kind.Update:
+                {
+                    var items = body is JsonArray array ? array.OfType<JsonObject>().ToList() : body is JsonObject one ? [one] : [];
+                    if (items.Count == 0) return Answers.BadRequest("The request has no body");
+                    foreach (var item in items)
+                    {
+                        var id = Id(item);
+                        if (id is null || !records.ContainsKey(id)) return Answers.NotFound(route.Collection!);
+                        item["businessPId"] ??= businessId;
+                        records[id] = item;
+                    }
+                    return body is JsonArray ? Answers.Ok(items) : Answers.Ok(items[0]);
+                }
+                case Kind.Delete:
+                {
+                    var found = Find(records, query, body);
+                    if (found is null) return Answers.NotFound(route.Collection!);
+                    records.Remove(Id(found)!);
+                    return Answers.Ok();
+                }
+                case Kind.Single:
+                    return records.Values.FirstOrDefault() is { } single ? Answers.Ok(single) : Answers.NotFound(route.Collection!);
+                case Kind.SaveSingle:
+                {
+                    if (body is not JsonObject item) return Answers.BadRequest("The request has no body");
+                    var existing = records.Values.FirstOrDefault();
+                    item["publicId"] = existing is null ? Guid.NewGuid().ToString() : Id(existing);
+                    item["businessPId"] ??= businessId;
+                    if (route.Collection == "Company" && item["id"] is null && existing?["id"] is { } companyId)
+                        item["id"] = companyId.ToString();
+                    GiveProviderId(route.Collection, item);
+                    records.Clear();
+                    records[Id(item)!] = item;
+                    // The business and its users carry the payroll company's id once there is one.
+                    if (route.Collection == "Company" && me.Profile.BusinessPId is { } ownId && store.Businesses.TryGetValue(ownId, out var business))
+                    {
+                        business.CheckCompanyId = item["id"]!.ToString();
+                        foreach (var user in store.Users.Values.Where(u => u.Profile.BusinessPId == ownId))
+                            user.Profile.CheckCompanyId = business.CheckCompanyId;
+                    }
+                    return Answers.Ok(item);
+                }
+                case Kind.ToggleActive:
+                {
+                    var found = Find(records, query, body);
+                    if (found is null) return Answers.NotFound(route.Collection!);
+                    found["active"] = !(found["active"]?.GetValue<bool>() ?? false);
+                    return Answers.Ok(found);
+                }
+                case Kind.Link:
+                {
+                    var subject = query.Values.FirstOrDefault(v => !string.IsNullOrWhiteSpace(v)) ?? businessId;
+                    return Answers.Ok(new { url = ComponentUrl(context, route, subject) });
+                }
+                case Kind.SendLink:
+                {
+                    var worker = Find(records, query, body);
+                    if (worker is null) return Answers.NotFound(route.Collection!);
+                    var email = worker["email"]?.ToString();
+                    if (string.IsNullOrWhiteSpace(email)) return Answers.BadRequest($"The {route.Collection!.ToLowerInvariant()} has no email");
+                    context.RequestServices.GetRequiredService<Outbox>().Send(email, "Complete your onboarding", ComponentUrl(context, route, Id(worker)!));
+                    return Answers.Ok();
+                }
+                default:
+                    return Answers.Fail(System.Net.HttpStatusCode.NotImplemented,
+                        $"{route.Path} needs a service the API stand-in does not have (payroll provider, card processor or documents)");
+            }
+        }
+    }
+
+    /// <summary>Where the payroll provider's component would be; the stand-in serves a page there.</summary>
+    private static string ComponentUrl(HttpContext context, Route route, string subject) =>
+        $"{context.Request.Scheme}://{context.Request.Host}/stand-in/component/{route.Path}/{Uri.EscapeDataString(subject)}";
+
+    /// <summary>
+    /// Records that the payroll provider would also hold carry its id too (as Check's ids look); the
+    /// stand-in gives one where the client sent none.
+    /// </summary>
+    private static readonly Dictionary<string, (string Member, string Prefix)> ProviderIds = new(StringComparer.OrdinalIgnoreCase)
+    {
+        ["Company"] = ("id", "com"),
+        ["Employee"] = ("checkEmployeeId", "emp"),
+        ["Contractor"] = ("checkContractorId", "ctr"),
+        ["Workplace"] = ("checkWorkplaceId", "wrk"),
+        ["PaySchedule"] = ("checkPayScheduleId", "sch"),
+        ["EarningCode"] = ("checkEarningCodeId", "erc"),
+    };
+
+    private static void GiveProviderId(string? collection, JsonObject item)
+    {
+        if (collection is not null && ProviderIds.TryGetValue(collection, out var provider) && string.IsNullOrWhiteSpace(item[provider.Member]?.ToString()))
+            item[provider.Member] = $"{provider.Prefix}_{Guid.NewGuid():N}"[..24];
+    }
+
+    private static JsonObject Insert(Dictionary<string, JsonObject> records, JsonObject item, string businessId, string? collection)
+    {
+        var id = Guid.NewGuid().ToString();
+        GiveProviderId(collection, item);
+        item["publicId"] = id;
+        item["businessPId"] ??= businessId;
+        item["dateCreatedUTC"] ??= DateTime.UtcNow;
+        records[id] = item;
+        return item;
+    }
+
+    private static string? Id(JsonObject item) =>
+        item.FirstOrDefault(p => string.Equals(p.Key, "publicId", StringComparison.OrdinalIgnoreCase)).Value?.ToString();
+
+    /// <summary>
+    /// The record the query names (xxxPId or a member's own name), or the one whose publicId the body
+    /// holds (a bare id or an object with publicId).
+    /// </summary>
+    private static JsonObject? Find(Dictionary<string, JsonObject> records, Dictionary<string, string> query, JsonNode? body)
+    {
+        if (query.Count > 0)
+            return records.Values.FirstOrDefault(r => Matches(r, query, byId: true));
+        var id = body switch
+        {
+            JsonValue value => value.ToString(),
+            JsonObject item => Id(item) ?? item.Select(p => p.Value).OfType<JsonValue>().Select(v => v.ToString()).FirstOrDefault(records.ContainsKey),
+            _ => null,
+        };
+        return id is not null && records.TryGetValue(id, out var found) ? found : null;
+    }
+
+    /// <summary>
+    /// A record matches when each query value equals the member of that name; an xxxPId or xxxId that
+    /// the record has no member for is read as its publicId when byId is set, and is not a filter
+    /// otherwise (businessPId and the like name the business, which the token already gives).
+    /// </summary>
+    private static bool Matches(JsonObject record, Dictionary<string, string> query, bool byId = false)
+    {
+        foreach (var (key, value) in query)
+        {
+            if (string.IsNullOrWhiteSpace(value)) continue;
+            var member = record.FirstOrDefault(p => string.Equals(p.Key, key, StringComparison.OrdinalIgnoreCase));
+            if (member.Key is not null)
+            {
+                if (!string.Equals(member.Value?.ToString(), value, StringComparison.OrdinalIgnoreCase)) return false;
+            }
+            else if (byId && (key.EndsWith("PId", StringComparison.OrdinalIgnoreCase) || key.EndsWith("Id", StringComparison.OrdinalIgnoreCase)))
+            {
+                if (!string.Equals(Id(record), value, StringComparison.OrdinalIgnoreCase)) return false;
+            }
+        }
+        return true;
+    }
+}
