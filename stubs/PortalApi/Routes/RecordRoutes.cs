@@ -184,9 +184,10 @@ public static class RecordRoutes
         var businessId = me.Profile.BusinessPId?.ToString() ?? string.Empty;
 
         JsonNode? body = null;
-        if (context.Request.ContentLength is > 0 || context.Request.Headers.TransferEncoding.Count > 0)
+        var text = await new StreamReader(context.Request.Body).ReadToEndAsync();
+        if (!string.IsNullOrWhiteSpace(text))
         {
-            try { body = await JsonNode.ParseAsync(context.Request.Body); }
+            try { body = JsonNode.Parse(text); }
             catch (JsonException) { return Answers.BadRequest("The body is not JSON"); }
         }
         var query = context.Request.Query.ToDictionary(q => q.Key, q => q.Value.ToString(), StringComparer.OrdinalIgnoreCase);
