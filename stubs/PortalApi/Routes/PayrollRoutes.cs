@@ -1,4 +1,8 @@
+using System.Text.Json;
 using PRIVETEC.Shared.DTOs.Check.Payroll;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Contractor;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+using PRIVETEC.Shared.Payroll.Earning;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Payroll.Payroll;
@@ -9,9 +13,10 @@ namespace PortalApi.Routes;
 /// <summary>
 /// The Payroll controller as 006's PayrollService calls it, for the part that needs no payroll
 /// engine: a payroll is created (the portal's PayrollDto with the provider's CheckPayroll beside it, as
-/// a draft), listed, changed while a draft, approved (pending) and reopened, copied and deleted.
-/// Computing a payroll (preview, the provider's full payroll with its items, paper checks) needs the
-/// provider's engine, which the stand-in has not; those routes stay in RecordRoutes and answer 501.
+/// a draft), read with the business's active workers and earning codes, listed, changed while a draft,
+/// approved (pending) and reopened, copied and deleted. Computing a payroll (preview, paper checks)
+/// needs the provider's engine, which the stand-in has not; those routes stay in RecordRoutes and
+/// answer 501.
 /// </summary>
 public static class PayrollRoutes
 {
@@ -33,6 +38,26 @@ public static class PayrollRoutes
 
         api.MapGet("Payroll/Get", (string? checkPayrollId, HttpContext context, PortalStore store) =>
             WithPayroll(context, store, checkPayrollId, payroll => Answers.Ok(payroll.Dto)));
+
+        api.MapGet("Payroll/GetCheckPayroll", (string? checkPayrollId, HttpContext context, PortalStore store) =>
+            WithPayroll(context, store, checkPayrollId, payroll =>
+            {
+                var business = payroll.Dto.BusinessPId;
+                var employees = Records<EmployeeDto>(store, business, "Employee")
+                    .Where(e => e.Active && e.PublicId is not null)
+                    .Select(e => new PayrollEmployee(e.PublicId!.Value, e.CheckEmployeeId, $"{e.FirstName} {e.LastName}".Trim(), e.Email, e.Residence,
+                        e.WageDetails?.PayRate, e.WageDetails?.WagePeriod, e.Department?.PublicId is null ? null : e.Department.ToPayrollDepartment(),
+                        (e.Workplaces ?? []).Where(w => w.PublicId is not null).Select(w => w.ToPayrollWorkplace())))
+                    .ToList();
+                var contractors = Records<ContractorDto>(store, business, "Contractor")
+                    .Where(c => c.PublicId is not null)
+                    .Select(c => new PayrollContractor(c.PublicId!.Value, c.CheckContractorId, $"{c.FirstName} {c.LastName}".Trim(), c.BusinessName, c.Email, c.Address,
+                        c.WageDetails?.PayRate, c.WageDetails?.WagePeriod, c.Department?.PublicId is null ? null : c.Department.ToPayrollDepartment(),
+                        (c.Workplaces ?? []).Where(w => w.PublicId is not null).Select(w => w.ToPayrollWorkplace())))
+                    .ToList();
+                var earningCodes = Records<EarningCodeDto>(store, business, "EarningCode").ToList();
+                return Answers.Ok(new FetchCheckPayrollResponse(payroll.Dto.PublicId, payroll.Check, employees, contractors, earningCodes));
+            }));
 
         api.MapGet("Payroll/GetCheckPayrollStatus", (string? checkPayrollId, HttpContext context, PortalStore store) =>
             WithPayroll(context, store, checkPayrollId, payroll => Answers.Ok(payroll.Check.Status)));
@@ -78,6 +103,21 @@ public static class PayrollRoutes
 
         api.MapDelete("Payroll/Delete", (Guid? payrollPId, HttpContext context, PortalStore store) => Delete(payrollPId, context, store));
         api.MapGet("Payroll/Delete", (Guid? payrollPId, HttpContext context, PortalStore store) => Delete(payrollPId, context, store));
+    }
+
+    /// <summary>
+    /// The records RecordRoutes keeps for the business, read as the shared DTO they were sent as (one
+    /// that does not read as it is left out).
+    /// </summary>
+    private static IEnumerable<T> Records<T>(PortalStore store, Guid business, string collection)
+    {
+        foreach (var record in store.Collection($"{business}/{collection}").Values)
+        {
+            T? item;
+            try { item = record.Deserialize<T>(Json.Options); }
+            catch (JsonException) { continue; }
+            if (item is not null) yield return item;
+        }
     }
 
     private static IResult List(GetAllPayrollRequest? request, HttpContext context, PortalStore store) =>

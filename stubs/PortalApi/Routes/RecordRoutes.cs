@@ -52,7 +52,7 @@ public static class RecordRoutes
         R("GET", "EmployeeDeduction/GetAllByEmployee", Kind.GetAll), R("POST", "EmployeeDeduction/Update", Kind.Update), R("DELETE", "EmployeeDeduction/Delete", Kind.Delete),
 
         // Payrolls and their items (PayrollRoutes serves the rest of Payroll/)
-        R("GET", "Payroll/GetCheckPayroll", Kind.NotHere), R("GET", "Payroll/Preview", Kind.NotHere),
+        R("GET", "Payroll/Preview", Kind.NotHere),
         R("GET", "Payroll/PaperChecks", Kind.NotHere),
         R("POST", "EmployeeItem/Add", Kind.Add), R("POST", "EmployeeItem/Update", Kind.Update), R("DELETE", "EmployeeItem/Remove", Kind.Delete), R("GET", "EmployeeItem/Remove", Kind.Delete),
         R("POST", "ContractorItem/Add", Kind.Add), R("POST", "ContractorItem/Update", Kind.Update), R("DELETE", "ContractorItem/Remove", Kind.Delete), R("GET", "ContractorItem/Remove", Kind.Delete),
