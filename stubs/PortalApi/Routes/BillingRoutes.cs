@@ -7,7 +7,7 @@ namespace PortalApi.Routes;
 /// white-label configuration (006's WhitelabelService) and the lending tracking call. Statements,
 /// pricing and white-label settings come from the billing and partner systems, which the stand-in has
 /// not: they are the records put in through POST /stand-in/records/{collection} (see StandInRoutes), so
-/// until then the lists are empty and the single ones answer 404.
+/// until then the lists are empty, the pricing is empty and the white-label configuration answers 404.
 /// </summary>
 public static class BillingRoutes
 {
@@ -23,8 +23,7 @@ public static class BillingRoutes
                     : Answers.NotFound("The billing statement")));
 
         api.MapGet("PayrollPricing/Get", (HttpContext context, PortalStore store) =>
-            WithRecords(context, store, "PayrollPricing", records =>
-                records.Values.FirstOrDefault() is { } pricing ? Answers.Ok(pricing) : Answers.NotFound("Payroll pricing for this business")));
+            WithRecords(context, store, "PayrollPricing", records => Answers.Ok(records.Values.FirstOrDefault())));
 
         api.MapGet("whitelabel/config", (PortalStore store) =>
         {

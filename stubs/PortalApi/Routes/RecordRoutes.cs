@@ -9,7 +9,7 @@ namespace PortalApi.Routes;
 /// shared DTOs of PRIVETEC.Shared as serialized by the client), one collection per controller and
 /// business: Add stores a record under a new publicId, Get finds it by the query the client sends
 /// (xxxPId is a publicId), GetAll and Query list the business's records, Update replaces one, Delete and
-/// Remove drop it. A route whose answer would come from a system the stand-in has not (Check's payroll
+/// Remove drop it; Company, CheckQuestionnaire and TimekeepingSettings are one per business. A route whose answer would come from a system the stand-in has not (Check's payroll
 /// engine, Elavon's card processing, documents and paystubs) answers 501 with a message saying so.
 /// </summary>
 public static class RecordRoutes
@@ -231,8 +231,10 @@ public static class RecordRoutes
                     records.Remove(Id(found)!);
                     return Answers.Ok();
                 }
+                // A business that has none yet (a new one has no payroll company) gets an empty answer,
+                // which the client's stores keep as "none".
                 case Kind.Single:
-                    return records.Values.FirstOrDefault() is { } single ? Answers.Ok(single) : Answers.NotFound(route.Collection!);
+                    return Answers.Ok(records.Values.FirstOrDefault());
                 case Kind.SaveSingle:
                 {
                     if (body is not JsonObject item) return Answers.BadRequest("The request has no body");
