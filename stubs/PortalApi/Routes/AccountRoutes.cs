@@ -1,4 +1,5 @@
 using System.Net;
+using PRIVETEC.Shared.Account;
 using PRIVETEC.Shared.Enums.Garridex;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Models.Account;
@@ -156,6 +157,8 @@ public static class AccountRoutes
         api.MapPost("Account/ResetPassword", (ResetPasswordData request, PortalStore store) =>
         {
             var errors = Checks.Annotations(request);
+            if (request is not null)
+                errors.AddRange(Checks.Fluent(new PasswordValidator().Validate(new UpdatePasswordRequest { Password = request.Password })));
             if (errors.Count > 0) return Answers.BadRequest("The new password is not valid", errors);
             lock (store.Gate)
             {
@@ -174,6 +177,8 @@ public static class AccountRoutes
             var me = SignedInUser.Of(context);
             if (me is null) return Answers.Unauthorized();
             var errors = Checks.Annotations(request);
+            if (request is not null)
+                errors.AddRange(Checks.Fluent(new PasswordValidator().Validate(new UpdatePasswordRequest { Password = request.Password })));
             if (errors.Count > 0) return Answers.BadRequest("The new password is not valid", errors);
             lock (store.Gate)
             {
