@@ -81,7 +81,6 @@ public static class JwtParser
                 break;
         }
 
-        // URL-safe characters '-' and '_' are not mapped back before this call.
-        return Convert.FromBase64String(base64);
+        return Convert.FromBase64String(base64.Replace('-', '+').Replace('_', '/'));
     }
 }

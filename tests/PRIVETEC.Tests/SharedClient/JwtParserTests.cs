@@ -21,4 +21,15 @@ public class JwtParserTests
         Assert.Equal(["Admin", "ViewReports"], claims.Where(c => c.Type == ClaimTypes.Role).Select(c => c.Value));
         Assert.Equal("a@b.co", Assert.Single(claims, c => c.Type == "email").Value);
     }
+
+    [Fact]
+    public void Reads_a_payload_whose_base64url_holds_url_safe_characters()
+    {
+        var payload = Convert.ToBase64String(Encoding.UTF8.GetBytes("""{"name":"???"}""")).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+        Assert.Contains('_', payload);
+
+        var claims = JwtParser.ParseClaimsFromJwt("e30." + payload + ".sig");
+
+        Assert.Equal("???", Assert.Single(claims, c => c.Type == "name").Value);
+    }
 }
