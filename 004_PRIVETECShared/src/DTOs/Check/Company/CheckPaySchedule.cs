@@ -22,9 +22,11 @@ public class CheckPaySchedule
     public CheckPayFrequency? PayFrequency { get; set; }
 
     [JsonPropertyName("first_period_end")]
+    [JsonConverter(typeof(JsonCheckDateConverter))]
     public DateTime? FirstPeriodEnd { get; set; }
 
     [JsonPropertyName("first_payday")]
+    [JsonConverter(typeof(JsonCheckDateConverter))]
     public DateTime? FirstPayday { get; set; }
 
     /// <summary>
@@ -32,6 +34,7 @@ public class CheckPaySchedule
     /// </summary>
     [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
     [JsonPropertyName("second_payday")]
+    [JsonConverter(typeof(JsonCheckDateConverter))]
     public DateTime? SecondPayday { get; set; }
 
     [JsonPropertyName("active")]
