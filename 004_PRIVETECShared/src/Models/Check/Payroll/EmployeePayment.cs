@@ -258,7 +258,7 @@ public class EmployeePayment
 	                PayFrequency,
 	                workplace,
 	                group.Key.PayRate,
-	                IsRegularPayroll
+	                false
 	            )
 	        );
 	    }
