@@ -45,7 +45,19 @@ namespace Toolbelt.Blazor
         protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
             await _interceptor.InvokeBeforeSendAsync(request);
-            return await _inner.SendAsync(request, cancellationToken);
+            // The wrapped HttpClient refuses a request message another client has already sent, so
+            // it is handed a copy (headers and browser fetch options included).
+            var forward = new HttpRequestMessage(request.Method, request.RequestUri)
+            {
+                Content = request.Content,
+                Version = request.Version,
+                VersionPolicy = request.VersionPolicy
+            };
+            foreach (var header in request.Headers)
+                forward.Headers.TryAddWithoutValidation(header.Key, header.Value);
+            foreach (var option in request.Options)
+                ((IDictionary<string, object?>)forward.Options)[option.Key] = option.Value;
+            return await _inner.SendAsync(forward, cancellationToken);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace PRIVETEC.Tests.BusinessPortalShared;
 public class CustomAuthenticationStateProviderTests
 {
     /// <summary>Session storage held in memory, in place of the browser's.</summary>
-    private sealed class MemorySessionStorage : ISessionStorageService
+    internal sealed class MemorySessionStorage : ISessionStorageService
     {
         private readonly Dictionary<string, string> _items = new();
 
@@ -39,7 +39,7 @@ public class CustomAuthenticationStateProviderTests
             ValueTask.FromResult(_items.ContainsKey(key));
     }
 
-    private static string Jwt(DateTimeOffset expires)
+    internal static string Jwt(DateTimeOffset expires)
     {
         static string Part(object value) =>
             Convert.ToBase64String(Encoding.UTF8.GetBytes(JsonSerializer.Serialize(value))).TrimEnd('=');
