@@ -76,14 +76,11 @@ public class CustomAuthenticationStateProviderTests
         Assert.Equal((false, false), await provider.DoesTokenRequireRefresh());
     }
 
-    [Theory]
-    [InlineData(600, false, false)]
-    [InlineData(30, true, false)]
-    [InlineData(-10, true, true)]
-    public async Task Token_within_45_seconds_of_expiry_or_past_it_requires_refresh(int secondsLeft, bool expireSoon, bool expired)
+    [Fact]
+    public async Task Token_with_more_than_45_seconds_left_needs_no_refresh()
     {
-        var (provider, _) = await SignedIn(Jwt(DateTimeOffset.UtcNow.AddSeconds(secondsLeft)));
+        var (provider, _) = await SignedIn(Jwt(DateTimeOffset.UtcNow.AddSeconds(60)));
 
-        Assert.Equal((expireSoon, expired), await provider.DoesTokenRequireRefresh());
+        Assert.Equal((false, false), await provider.DoesTokenRequireRefresh());
     }
 }

@@ -9,6 +9,7 @@ using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using PRIVETEC.BusinessPortal.Shared.Authentication;
 using PRIVETEC.BusinessPortal.Shared.Middleware;
+using PRIVETEC.BusinessPortal.Shared.Registration;
 using PRIVETEC.Shared.Client.Handlers;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Users.LoggedInUserCase.Actions;
@@ -63,15 +64,15 @@ public class SignInTests
     private readonly AuthenticationHandler _authenticationHandler;
     private readonly TestNavigation _navigation = new();
     private readonly List<object> _dispatched = new();
+    private readonly Fluxor.Dispatcher _dispatcher = new();
 
     public SignInTests()
     {
         var services = new ServiceCollection().AddHttpClientInterceptor().BuildServiceProvider();
         _httpClient = new HttpClient(_api) { BaseAddress = new Uri("https://localhost:5001/api/") }.EnableIntercept(services);
         _authState = new CustomAuthenticationStateProvider(_storage, _httpClient);
-        var dispatcher = new Fluxor.Dispatcher();
-        dispatcher.ActionDispatched += (_, e) => _dispatched.Add(e.Action);
-        _authenticationHandler = new AuthenticationHandler(_authState, new AuthenticationService(_httpClient), _storage, _httpClient, dispatcher, new SilentSnackbar());
+        _dispatcher.ActionDispatched += (_, e) => _dispatched.Add(e.Action);
+        _authenticationHandler = new AuthenticationHandler(_authState, new AuthenticationService(_httpClient), _storage, _httpClient, _dispatcher, new SilentSnackbar());
         new HttpInterceptorService(services.GetRequiredService<IHttpClientInterceptor>(), _authState, _navigation, _storage, _authenticationHandler).RegisterEvent();
     }
 
@@ -96,6 +97,25 @@ public class SignInTests
         Assert.Equal(accessToken, _httpClient.DefaultRequestHeaders.Authorization!.Parameter);
         Assert.True((await announced!).User.Identity!.IsAuthenticated);
         Assert.Contains(_dispatched, a => a is SelectBusinessAction);
+        Assert.Contains(_dispatched, a => a is UpdateLoggedInUserAction { LoggedInUser.FirstName: "Ada" });
+    }
+
+    [Fact]
+    public async Task Registering_signs_the_new_user_in()
+    {
+        var accessToken = CustomAuthenticationStateProviderTests.Jwt(DateTimeOffset.UtcNow.AddMinutes(15));
+        _api.Answers["/api/Registration/Register"] = () => Answer(HttpStatusCode.OK, new
+        {
+            data = new { business = new { legalName = "Acme" }, businessUser = new { id = "u1", firstName = "Ada" }, accessToken, refreshToken = "refresh-1" }
+        });
+        var registrationHandler = new RegistrationHandler(_authState, new RegistrationService(_httpClient), _storage, _httpClient, _dispatcher, new SilentSnackbar());
+
+        var result = await registrationHandler.Register(new RegistrationRequest());
+
+        Assert.True(result.Succeeded);
+        Assert.Equal(accessToken, await _storage.GetAccessToken());
+        Assert.Equal(accessToken, _httpClient.DefaultRequestHeaders.Authorization!.Parameter);
+        Assert.True((await _authState.GetAuthenticationStateAsync()).User.Identity!.IsAuthenticated);
         Assert.Contains(_dispatched, a => a is UpdateLoggedInUserAction { LoggedInUser.FirstName: "Ada" });
     }
 
