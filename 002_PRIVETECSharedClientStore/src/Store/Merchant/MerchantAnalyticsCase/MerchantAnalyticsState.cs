@@ -40,7 +40,7 @@ namespace PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantAnalyticsCase
             // 03-01 to 03-15.
             BatchesRequest = batchesRequest ?? new BatchesRequest()
             {
-                BatchType = BatchType.All,
+                BatchType = null,
                 BatchDateAfter = DateOnly.FromDateTime(DateTime.Today).AddDays(-14),
                 BatchDateBefore = DateOnly.FromDateTime(DateTime.Today),
             };
