@@ -129,7 +129,7 @@ public class ContractorQueries
         _snackbarErrorHandler.ShowResult(response, "Paystub fetched", showSuccess);
         if (response.Succeeded)
         {
-            await _downloaderInterop.DownloadFile(response.Data, "Paystub", FileExtensionName.pdf);
+            await _downloaderInterop.DownloadFile(response.Data, "Paystub", FileExtensionName.PDF);
         }
 
         return response;

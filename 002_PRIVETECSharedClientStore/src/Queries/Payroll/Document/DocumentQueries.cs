@@ -51,7 +51,7 @@ public class DocumentQueries
         // browser download.
         if (response.Succeeded && download)
         {
-            await _downloaderInterop.DownloadFile(response.Data!, "Employee Journal", FileExtensionName.Csv);
+            await _downloaderInterop.DownloadFile(response.Data!, "Employee Journal", FileExtensionName.CSV);
         }
         
         return response;
@@ -69,7 +69,7 @@ public class DocumentQueries
         
         if (response.Succeeded && download)
         {
-            await _downloaderInterop.DownloadFile(response.Data!, "Contractor Journal", FileExtensionName.Csv);
+            await _downloaderInterop.DownloadFile(response.Data!, "Contractor Journal", FileExtensionName.CSV);
         }
         
         return response;
@@ -86,7 +86,7 @@ public class DocumentQueries
         
         if (response.Succeeded && download)
         {
-            await _downloaderInterop.DownloadFile(response.Data!, "W2 Preview", FileExtensionName.Csv);
+            await _downloaderInterop.DownloadFile(response.Data!, "W2 Preview", FileExtensionName.CSV);
         }
         
         return response;
@@ -100,7 +100,7 @@ public class DocumentQueries
         
         if (response.Succeeded && download)
         {
-            await _downloaderInterop.DownloadFile(response.Data!, "W4 Exempt Status", FileExtensionName.Csv);
+            await _downloaderInterop.DownloadFile(response.Data!, "W4 Exempt Status", FileExtensionName.CSV);
         }
         
         return response;
@@ -183,7 +183,7 @@ public class DocumentQueries
         {
             // The document label becomes the file name, so a label containing characters a browser
             // rejects affects the saved name.
-            await _downloaderInterop.DownloadFile(response.Data!, document.Label, FileExtensionName.Pdf);
+            await _downloaderInterop.DownloadFile(response.Data!, document.Label, FileExtensionName.PDF);
         }
         
         return response;
@@ -196,7 +196,7 @@ public class DocumentQueries
         
         if (response.Succeeded && download)
         {
-            await _downloaderInterop.DownloadFile(response.Data!, document.Label, FileExtensionName.Pdf);
+            await _downloaderInterop.DownloadFile(response.Data!, document.Label, FileExtensionName.PDF);
         }
         
         return response;
@@ -211,7 +211,7 @@ public class DocumentQueries
         // these two.
         if (response.Succeeded)
         {
-            await _downloaderInterop.DownloadFile(response.Data!, document.Label, FileExtensionName.Pdf);
+            await _downloaderInterop.DownloadFile(response.Data!, document.Label, FileExtensionName.PDF);
         }
         
         return response;
@@ -224,7 +224,7 @@ public class DocumentQueries
 
         if (response.Succeeded)
         {
-            await _downloaderInterop.DownloadFile(response.Data!, document.Label, FileExtensionName.Pdf);
+            await _downloaderInterop.DownloadFile(response.Data!, document.Label, FileExtensionName.PDF);
         }
         
         return response;

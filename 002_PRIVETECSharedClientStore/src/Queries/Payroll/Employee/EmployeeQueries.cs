@@ -99,7 +99,7 @@ public class EmployeeQueries(IState<BusinessState> businessState, IState<Employe
         {
             // Download is unconditional on success; unlike the document queries there is no flag
             // to skip it.
-            await downloaderInterop.DownloadFile(response.Data!, "Paystub", FileExtensionName.Pdf);
+            await downloaderInterop.DownloadFile(response.Data!, "Paystub", FileExtensionName.PDF);
         }
         
         return response;
@@ -108,7 +108,7 @@ public class EmployeeQueries(IState<BusinessState> businessState, IState<Employe
     public async Task<HttpResult<List<CheckEmployeeTaxDocument>>> EmployeeTaxDocuments(bool showSuccess = false, bool updateState = true)
     {
         var employee = employeeState.Value.SelectedEmployee;
-        var res = await documentService.EmployeeTaxDocuments(employeeId: employee?.PublicId);
+        var res = await documentService.EmployeeTaxDocuments(businessState.Value.SelectedBusiness?.PublicId, employeePId: employee?.PublicId);
         snackbarErrorHandler.ShowResult(res, "Documents fetched", showSuccess);
 
         // Same pattern as Paystubs: the documents are attached to the employee captured before the

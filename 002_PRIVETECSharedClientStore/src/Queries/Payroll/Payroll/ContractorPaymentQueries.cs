@@ -45,7 +45,7 @@ public class ContractorPaymentQueries
         {
             // Runs only on success, after the notice is shown; the file is always named "check"
             // with a pdf extension.
-            await _downloaderInterop.DownloadFile(response.Data, "check", FileExtensionName.pdf);
+            await _downloaderInterop.DownloadFile(response.Data, "check", FileExtensionName.PDF);
         }
 
         return response;

@@ -44,7 +44,7 @@ public class PayrollItemQueries
         {
             // A failed fetch shows the error notice and skips the download. The response is
             // returned either way.
-            await _downloaderInterop.DownloadFile(response.Data, "check", FileExtensionName.pdf);
+            await _downloaderInterop.DownloadFile(response.Data, "check", FileExtensionName.PDF);
         }
 
         return response;
