@@ -1,29 +1,87 @@
 using Fluxor;
 using Microsoft.Extensions.DependencyInjection;
+using PRIVETEC.Shared.Client.Handlers;
 using PRIVETEC.Shared.Client.Store;
+using PRIVETEC.Shared.Client.Store.Queries.Users;
+using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
+using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Users.BusinessUserCase;
 using PRIVETEC.Shared.Client.Store.Store.Users.BusinessUserCase.Actions;
+using PRIVETEC.Shared.Client.Users;
+using PRIVETEC.Shared.Contracts;
+using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Models.Account;
+using PRIVETEC.Shared.Models.General;
 using Xunit;
 
 namespace PRIVETEC.Tests.SharedClientStore;
 
 public class BusinessUserStoreTests
 {
-    // The store as the client's Program joins it: one AddFluxor scanning the store's assembly.
-    private static async Task<IServiceProvider> StartStore()
+    private sealed class Users : IBusinessUserService
+    {
+        public Guid? AskedFor;
+        public HttpResult<List<BusinessUserModel>> Answer = new();
+        public Task<HttpResult<List<BusinessUserModel>>> GetAll(Guid? businessPId) { AskedFor = businessPId; return Task.FromResult(Answer); }
+        public Task<HttpResult<BusinessUserModel>> Add(BusinessUserModel businessUser) => throw new NotSupportedException();
+        public Task<HttpResult<BusinessUserModel>> Get(string businessUserId) => throw new NotSupportedException();
+        public Task<HttpResult<BusinessUserModel>> Update(BusinessUserModel businessUser) => throw new NotSupportedException();
+        public Task<HttpResult> Delete(string businessUserId) => throw new NotSupportedException();
+    }
+
+    private sealed class Snackbar : ISnackbarErrorHandler
+    {
+        public void ShowResult<T>(IHttpResult<T> httpResult, string successMessage = null, bool showSuccess = true) { }
+        public void ShowResult(IHttpResult httpResult, string successMessage = null, bool showSuccess = true) { }
+    }
+
+    // The store as the client joins it: the store's services, then the host's one AddFluxor.
+    private static ServiceCollection ClientServices(Users users)
     {
         var services = new ServiceCollection();
-        services.AddFluxor(o => o.ScanAssemblies(typeof(ISharedClientStoreMarker).Assembly));
-        var provider = services.BuildServiceProvider();
+        services.AddSingleton<IBusinessUserService>(users);
+        services.AddSingleton<ISnackbarErrorHandler, Snackbar>();
+        services.InjectSharedStoreServices();
+        services.AddFluxor(o => o.ScanAssemblies(typeof(BusinessUserStoreTests).Assembly, typeof(ISharedClientStoreMarker).Assembly));
+        return services;
+    }
+
+    private static async Task<IServiceProvider> StartStore(Users users)
+    {
+        var provider = ClientServices(users).BuildServiceProvider();
         await provider.GetRequiredService<IStore>().InitializeAsync();
         return provider;
     }
 
     [Fact]
+    public void The_store_services_leave_Fluxor_to_the_host_so_one_store_is_registered()
+    {
+        Assert.Single(ClientServices(new Users()), d => d.ServiceType == typeof(IStore));
+    }
+
+    [Fact]
+    public async Task Business_users_of_the_selected_business_reach_the_store_and_a_failed_fetch_keeps_them()
+    {
+        var users = new Users();
+        var provider = await StartStore(users);
+        var business = new BusinessModel { PublicId = Guid.NewGuid() };
+        provider.GetRequiredService<IDispatcher>().Dispatch(new SelectBusinessAction(business));
+        var ann = new BusinessUserModel { Id = "1", FirstName = "Ann" };
+        users.Answer = new HttpResult<List<BusinessUserModel>>(new List<BusinessUserModel> { ann });
+        var queries = provider.GetRequiredService<BusinessUserQueries>();
+
+        await queries.GetAll();
+        users.Answer = new HttpResult<List<BusinessUserModel>>(new HttpError("down"));
+        await queries.GetAll();
+
+        Assert.Equal(business.PublicId, users.AskedFor);
+        Assert.Equal(new[] { ann }, provider.GetRequiredService<IState<BusinessUserState>>().Value.BusinessUsers);
+    }
+
+    [Fact]
     public async Task Updating_a_business_user_replaces_it_in_the_list_and_refreshes_only_a_matching_selection()
     {
-        var provider = await StartStore();
+        var provider = await StartStore(new Users());
         var dispatcher = provider.GetRequiredService<IDispatcher>();
         var state = provider.GetRequiredService<IState<BusinessUserState>>();
         var ann = new BusinessUserModel { Id = "1", FirstName = "Ann" };
