@@ -1,8 +1,12 @@
 using Fluxor;
 using Microsoft.Extensions.DependencyInjection;
+using PRIVETEC.Shared.Billing;
+using PRIVETEC.Shared.Client.Billing;
 using PRIVETEC.Shared.Client.Handlers;
 using PRIVETEC.Shared.Client.Store;
+using PRIVETEC.Shared.Client.Store.Queries.Billing;
 using PRIVETEC.Shared.Client.Store.Queries.Users;
+using PRIVETEC.Shared.Client.Store.Store.Billing.BillingStatementCase;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Users.BusinessUserCase;
@@ -11,12 +15,13 @@ using PRIVETEC.Shared.Client.Users;
 using PRIVETEC.Shared.Contracts;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Models.Account;
+using PRIVETEC.Shared.Models.Billing;
 using PRIVETEC.Shared.Models.General;
 using Xunit;
 
 namespace PRIVETEC.Tests.SharedClientStore;
 
-public class BusinessUserStoreTests
+public class SharedStoreTests
 {
     private sealed class Users : IBusinessUserService
     {
@@ -29,6 +34,20 @@ public class BusinessUserStoreTests
         public Task<HttpResult> Delete(string businessUserId) => throw new NotSupportedException();
     }
 
+    private sealed class Statements : IBillingStatementService
+    {
+        public readonly List<Guid?> AskedFor = new();
+        public Task<HttpResult<List<BillingStatementModel>>> GetAll(BillingStatementFilter request)
+        {
+            AskedFor.Add(request.BusinessPId);
+            return Task.FromResult(new HttpResult<List<BillingStatementModel>>(new List<BillingStatementModel> { new() }));
+        }
+        public Task<HttpResult<BillingStatementModel>> Add(BillingStatementModel billingStatement) => throw new NotSupportedException();
+        public Task<HttpResult<BillingStatementModel>> Get(Guid? billingStatementPId) => throw new NotSupportedException();
+        public Task<HttpResult<BillingStatementModel>> Finalize(Guid? billingStatementPId) => throw new NotSupportedException();
+        public Task<HttpResult> Delete(Guid? billingStatementPId) => throw new NotSupportedException();
+    }
+
     private sealed class Snackbar : ISnackbarErrorHandler
     {
         public void ShowResult<T>(IHttpResult<T> httpResult, string successMessage = null, bool showSuccess = true) { }
@@ -36,19 +55,20 @@ public class BusinessUserStoreTests
     }
 
     // The store as the client joins it: the store's services, then the host's one AddFluxor.
-    private static ServiceCollection ClientServices(Users users)
+    private static ServiceCollection ClientServices(Users users, Statements? statements = null)
     {
         var services = new ServiceCollection();
         services.AddSingleton<IBusinessUserService>(users);
+        services.AddSingleton<IBillingStatementService>(statements ?? new Statements());
         services.AddSingleton<ISnackbarErrorHandler, Snackbar>();
         services.InjectSharedStoreServices();
-        services.AddFluxor(o => o.ScanAssemblies(typeof(BusinessUserStoreTests).Assembly, typeof(ISharedClientStoreMarker).Assembly));
+        services.AddFluxor(o => o.ScanAssemblies(typeof(SharedStoreTests).Assembly, typeof(ISharedClientStoreMarker).Assembly));
         return services;
     }
 
-    private static async Task<IServiceProvider> StartStore(Users users)
+    private static async Task<IServiceProvider> StartStore(Users users, Statements? statements = null)
     {
-        var provider = ClientServices(users).BuildServiceProvider();
+        var provider = ClientServices(users, statements).BuildServiceProvider();
         await provider.GetRequiredService<IStore>().InitializeAsync();
         return provider;
     }
@@ -98,5 +118,24 @@ public class BusinessUserStoreTests
 
         Assert.Equal(new[] { "Anna", "Robert" }, state.Value.BusinessUsers.Select(u => u.FirstName));
         Assert.Same(annRenamed, state.Value.SelectedBusinessUser);
+    }
+
+    [Fact]
+    public async Task Billing_statements_are_asked_for_whichever_business_is_selected_at_each_fetch()
+    {
+        var statements = new Statements();
+        var provider = await StartStore(new Users(), statements);
+        var dispatcher = provider.GetRequiredService<IDispatcher>();
+        var queries = provider.GetRequiredService<BillingStatementQueries>();
+        var first = new BusinessModel { PublicId = Guid.NewGuid() };
+        var second = new BusinessModel { PublicId = Guid.NewGuid() };
+
+        dispatcher.Dispatch(new SelectBusinessAction(first));
+        await queries.GetAll();
+        dispatcher.Dispatch(new SelectBusinessAction(second));
+        await queries.GetAll();
+
+        Assert.Equal(new[] { first.PublicId, second.PublicId }, statements.AskedFor);
+        Assert.Single(provider.GetRequiredService<IState<BillingStatementState>>().Value.BillingStatements!);
     }
 }
