@@ -39,7 +39,7 @@ public static class CustomThemes
             Tertiary = new MudColor("#F75A00"),
             Black = new MudColor("#27272f"),
             Background = new MudColor("#32333d"),
-            BackgroundGrey = new MudColor("#27272f"),
+            BackgroundGray = new MudColor("#27272f"),
             Surface = new MudColor("#373740"),
             DrawerBackground = new MudColor("#27272f"),
             DrawerText = new MudColor("rgba(255,255,255, 0.50)"),

@@ -23,6 +23,7 @@ global using Blazored.LocalStorage;
 
 global using MudBlazor;
 global using MudBlazor.Utilities;
+global using Severity = MudBlazor.Severity;
 
 global using Fluxor;
 global using Fluxor.Blazor.Web.Components;

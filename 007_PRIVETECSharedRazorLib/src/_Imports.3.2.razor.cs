@@ -1,2 +1,2 @@
 global using Microsoft.AspNetCore.Components.Routing;
-global using PRIVETEC.Shared.RazorLib.Deduction.DataGrids;
+//PENDING global using PRIVETEC.Shared.RazorLib.Deduction.DataGrids;

@@ -37,14 +37,13 @@ public class TransactionResponseHandler : ITransactionResponseHandler
         // Unknown statuses are treated as errors.
         var severity = status switch
         {
-            TransactionResponseStatus.Success => Severity.Success,
-            TransactionResponseStatus.Decline => Severity.Warning,
-            TransactionResponseStatus.Error => Severity.Error,
+            TransactionResponseStatus.Approved => Severity.Success,
+            TransactionResponseStatus.Declined => Severity.Warning,
             _ => Severity.Error
         };
 
         // Errors are always shown; Success and Decline appear only when showSuccess is true.
-        if (status == TransactionResponseStatus.Error || showSuccess)
+        if (severity == Severity.Error || showSuccess)
             _snackbar.Add(status.Description(), severity);
     }
 }

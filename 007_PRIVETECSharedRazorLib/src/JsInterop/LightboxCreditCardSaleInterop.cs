@@ -88,7 +88,7 @@ public class LightboxCreditCardSaleInterop
 
         // Declined or failed results are reported by the handler above and leave the stores
         // untouched.
-        if (response != TransactionResponseStatus.Success)
+        if (response != TransactionResponseStatus.Approved)
         {
             return;
         }

@@ -96,7 +96,7 @@ public class LightboxPreauthorizationInterop
         // here without querying.
         var status = tokenResponse.ResultMessage.TransactionStatus();
         _transactionResponseHandler.ShowResponse(status);
-        if (status != TransactionResponseStatus.Success)
+        if (status != TransactionResponseStatus.Approved)
             return;
         
         SetLoadOverlay.Invoke(true);

@@ -283,11 +283,11 @@ public class LendingDisplay : ComponentBase
     /// </summary>
     public async Task OnPrequalification()
     {
-        await TrackingService.LendingProcessInitiated(LendingProcessInitiatedAction.Prequalify);
+        await TrackingService.LendingProcessInitiated(LendingProcessInitiatedAction.Prequalification);
     }
 
     public async Task OnApplication()
     {
-        await TrackingService.LendingProcessInitiated(LendingProcessInitiatedAction.Apply);
+        await TrackingService.LendingProcessInitiated(LendingProcessInitiatedAction.Application);
     }
 }

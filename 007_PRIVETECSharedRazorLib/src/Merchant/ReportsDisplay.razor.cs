@@ -14,7 +14,7 @@ public class ReportsDisplay : ComponentBase
         // Everything, including the table, renders only inside the MerchantReports role check; the
         // table is not created for users without the role.
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.MerchantReports);
+        builder.AddComponentParameter(1, "Role", AuthRole.ViewMerchantReports);
         builder.AddAttribute(2, "ChildContent", (RenderFragment)(view =>
         {
             view.OpenComponent<MudPaper>(3);

@@ -61,14 +61,14 @@ public static class PayrollCssBuilder
         .AddStyle("white-space", "nowrap")
         .AddStyle("position", "-webkit-sticky")
         .AddStyle("position", "sticky")
-        .AddStyle("background-color", darkMode ? "var(--mud-palette-black)" : Colors.Grey.Lighten4)
-        .AddStyle("background", darkMode ? "var(--mud-palette-black)" : Colors.Grey.Lighten4)
+        .AddStyle("background-color", darkMode ? "var(--mud-palette-black)" : Colors.Gray.Lighten4)
+        .AddStyle("background", darkMode ? "var(--mud-palette-black)" : Colors.Gray.Lighten4)
         .AddStyle("left", "0px")
         .AddStyle("z-index", "1 !important")
         .Build();
 
     public static string GroupHeaderStyle(bool darkMode) => new StyleBuilder()
-        .AddStyle("background-color", darkMode ? "var(--mud-palette-black)" : Colors.Grey.Lighten4)
-        .AddStyle("background", darkMode ? "var(--mud-palette-black)" : Colors.Grey.Lighten4)
+        .AddStyle("background-color", darkMode ? "var(--mud-palette-black)" : Colors.Gray.Lighten4)
+        .AddStyle("background", darkMode ? "var(--mud-palette-black)" : Colors.Gray.Lighten4)
         .Build();
 }

@@ -177,7 +177,7 @@ public class PreviewPayrollDisplay<TRole> : ComponentBase, IDisposable where TRo
         // null-conditional yields null and the interpolation prints nothing for it.
         var fileName = $"Payroll Preview - {Payroll.Payday?.ToString("yyyy-MM-dd")}";
 
-        await DownloaderInterop.DownloadFile(csvString, fileName, FileExtensionName.Csv);
+        await DownloaderInterop.DownloadFile(csvString, fileName, FileExtensionName.CSV);
 
         LoadOverlay = false;
         StateHasChanged();

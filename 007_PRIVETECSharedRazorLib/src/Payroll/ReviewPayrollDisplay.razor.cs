@@ -138,7 +138,7 @@ public partial class ReviewPayrollDisplay : FluxorComponent, IDisposable
         await DownloaderInterop.DownloadFile(
             reportString,
             $"Payroll Preview - {Payroll.Payday?.ToString("yyyy-MM-dd")}",
-            FileExtensionName.Csv);
+            FileExtensionName.CSV);
 
         LoadOverlay = false;
         StateHasChanged();

@@ -50,7 +50,7 @@ public class AddMiscellaneousDeductionDrawer : FluxorComponent
     {
         get => Deduction is not null;
         set => Deduction = value
-            ? new CheckDeduction(Employee?.CheckEmployeeId, CheckDeductionType.Misc)
+            ? new CheckDeduction(Employee?.CheckEmployeeId, CheckDeductionType.Miscellaneous)
             : null;
     }
     
@@ -94,7 +94,7 @@ public class AddMiscellaneousDeductionDrawer : FluxorComponent
 
         // The deduction is rebuilt after loading so its employee id comes from SelectedEmployee.
         // This replaces the deduction that IsOpen created a moment earlier.
-        Deduction = new CheckDeduction(SelectedEmployee?.CheckEmployeeId, CheckDeductionType.Misc);
+        Deduction = new CheckDeduction(SelectedEmployee?.CheckEmployeeId, CheckDeductionType.Miscellaneous);
 
         LoadingData = false;
         StateHasChanged();

@@ -27,7 +27,7 @@ public class EmployeesDataCards : FluxorComponent
     /// onboarding is counted as terminated, not as needing attention.
     /// </summary>
     public int NeedsAttentionOnboarding =>
-        EmployeeState.Value.Employees?.Where(x => x.Details?.Onboard?.Status == CheckOnboardStatus.Incomplete && x.TerminationDate is null).Count() ?? 0;
+        EmployeeState.Value.Employees?.Where(x => x.Details?.Onboard?.Status == CheckOnboardStatus.NeedsAttention && x.TerminationDate is null).Count() ?? 0;
 
     public int BlockingOnboarding =>
         EmployeeState.Value.Employees?.Where(x => x.Details?.Onboard?.Status == CheckOnboardStatus.Blocking && x.TerminationDate is null).Count() ?? 0;

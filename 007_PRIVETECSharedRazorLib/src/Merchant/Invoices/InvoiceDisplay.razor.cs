@@ -99,7 +99,7 @@ public partial class InvoiceDisplay : FluxorComponent
         builder.AddComponentParameter(3, "ChildContent", (RenderFragment)(containerBuilder =>
         {
             containerBuilder.OpenComponent<AuthorizationView<AuthRole>>(4);
-            containerBuilder.AddComponentParameter(5, "Role", AuthRole.Invoices);
+            containerBuilder.AddComponentParameter(5, "Role", AuthRole.ViewInvoice);
             containerBuilder.AddComponentParameter(6, "ChildContent", (RenderFragment)BuildAuthorizedContent);
             containerBuilder.CloseComponent();
         }));
@@ -290,7 +290,7 @@ public partial class InvoiceDisplay : FluxorComponent
 
         // An invoice left InProgress while editing is put back to Initialized as the editor
         // closes. This runs on the way out and before the copy is dropped.
-        if (EditMode && Invoice.Status == InvoiceStatus.InProgress)
+        if (EditMode && Invoice.Status == InvoiceStatus.Pending)
         {
             // The overlay is shown and rendered before the await, so the user sees it during the
             // update.
@@ -298,7 +298,7 @@ public partial class InvoiceDisplay : FluxorComponent
             StateHasChanged();
 
             var invoice = Invoice.Copy();
-            invoice.Status = InvoiceStatus.Initialized;
+            invoice.Status = InvoiceStatus.Draft;
             var response = await InvoiceService.Update(invoice);
 
             LoadOverlay = false;

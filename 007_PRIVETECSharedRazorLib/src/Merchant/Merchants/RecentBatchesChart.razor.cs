@@ -65,7 +65,7 @@ public class RecentBatchesChart : ComponentBase
 		// The chart is wrapped in an authorization view for ViewMerchantBatches, but the header
 		// and refresh button stay visible and LoadData runs for any user.
 		builder.OpenComponent<AuthorizationView<AuthRole>>(11);
-		builder.AddComponentParameter(12, "Role", AuthRole.ViewMerchantBatches);
+		builder.AddComponentParameter(12, "Role", AuthRole.ViewMerchantReports);
 		builder.AddComponentParameter(13, "ChildContent", (RenderFragment)RenderChart);
 		builder.CloseComponent();
 	}

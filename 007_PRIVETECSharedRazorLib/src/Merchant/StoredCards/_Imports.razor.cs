@@ -17,7 +17,7 @@ global using PRIVETEC.Shared.RazorLib.Controls;
 global using PRIVETEC.Shared.Extensions;
 global using PRIVETEC.Shared.Enums;
 global using PRIVETEC.Shared.Models;
-global using PRIVETEC.Shared.RazorLib.Merchant.StoredCards.Components;
+//PENDING global using PRIVETEC.Shared.RazorLib.Merchant.StoredCards.Components;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 

@@ -89,15 +89,14 @@ public class OnboardOverview : ComponentBase
             return;
         
         var panels = _tabSteps.TabStepPanels;
-        // Indexes follow the panel order built in RenderPanels. Unmapped steps such as Begin fall
-        // back to the first panel.
+        // Indexes follow the panel order built in RenderPanels. Unmapped steps such as NotStarted fall
+        // back to the first panel; the tax forms panel (index 4) has no step of its own.
         _tabSteps.ActivateTab(Business.CheckOnboardingStep switch
         {
             CheckOnboardingStep.Questionnaire => panels[0],
-            CheckOnboardingStep.CompanySetup => panels[1],
+            CheckOnboardingStep.CompanyInfo => panels[1],
             CheckOnboardingStep.Workplaces => panels[2],
             CheckOnboardingStep.PaySchedules => panels[3],
-            CheckOnboardingStep.AddTaxForms => panels[4],
             CheckOnboardingStep.Employees => panels[5],
             CheckOnboardingStep.Contractors => panels[6],
             _ => panels.FirstOrDefault()!
@@ -119,9 +118,9 @@ public class OnboardOverview : ComponentBase
 
         LoadingData = true;
 
-        // A business still at Begin is moved to Questionnaire on its first visit. The step value
+        // A business still at NotStarted is moved to Questionnaire on its first visit. The step value
         // in Business is not read again here.
-        if (Business.CheckOnboardingStep == CheckOnboardingStep.Begin)
+        if (Business.CheckOnboardingStep == CheckOnboardingStep.NotStarted)
             await BusinessCommands.UpdatePayrollStep(new(Business.PublicId, 
                 CheckOnboardingStep.Questionnaire));
 
@@ -157,7 +156,7 @@ public class OnboardOverview : ComponentBase
                 City = Business.PrimaryAddress?.City,
                 Zipcode = Business.PrimaryAddress?.Zipcode,
                 State = Business.PrimaryAddress?.State,
-                Country = (Country)(Business.PrimaryAddress?.Country ?? Country.UnitedStates)
+                Country = (Country)(Business.PrimaryAddress?.Country ?? Country.US)
             }
         }));
     }

@@ -22,7 +22,7 @@ namespace PRIVETEC.Shared.RazorLib.OnboardPayroll.Steps;
 
 /// <summary>
 /// Onboarding step that edits the CompanyState company in place through field callbacks and saves
-/// it on "Save And Continue"; on a successful save it reports CheckOnboardingStep.Company to the
+/// it on "Save And Continue"; on a successful save it reports CheckOnboardingStep.Workplaces to the
 /// parent, which moves onboarding on.
 /// </summary>
 public class CompanyStep : FluxorComponent
@@ -327,7 +327,7 @@ public class CompanyStep : FluxorComponent
 		// A failed save stays on this step and does not notify the parent.
 		if (response.Succeeded)
 		{
-			await UpdateCheckOnboardingStep.Invoke(CheckOnboardingStep.Company);
+			await UpdateCheckOnboardingStep.Invoke(CheckOnboardingStep.Workplaces);
 		}
 	}
 }

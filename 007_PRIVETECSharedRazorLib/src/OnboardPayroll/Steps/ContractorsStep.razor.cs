@@ -17,7 +17,7 @@ namespace PRIVETEC.Shared.RazorLib.OnboardPayroll.Steps;
 
 /// <summary>
 /// Wizard step that lists the company's contractors. Save and Continue asks the host to advance to
-/// the PayrollHistory step, so the step order is set here, not by the host.
+/// the CompanyOnboard step, so the step order is set here, not by the host.
 /// </summary>
 public class ContractorsStep : FluxorComponent
 {
@@ -91,8 +91,8 @@ public class ContractorsStep : FluxorComponent
             footer.AddComponentParameter(25, "Variant", Variant.Filled);
             footer.AddComponentParameter(26, "Color", Color.Primary);
             // The lambda reads UpdateCheckOnboardingStep at click time, so a null parameter throws
-            // only on click. PayrollHistory is the step that follows Contractors.
-            footer.AddComponentParameter(27, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(() => UpdateCheckOnboardingStep(CheckOnboardingStep.PayrollHistory))));
+            // only on click. CompanyOnboard is the step that follows Contractors.
+            footer.AddComponentParameter(27, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(() => UpdateCheckOnboardingStep(CheckOnboardingStep.CompanyOnboard))));
             footer.AddAttribute(28, "ChildContent", (RenderFragment)(content =>
             {
                 content.AddMarkupContent(29, "\n            Save And Continue\n        ");

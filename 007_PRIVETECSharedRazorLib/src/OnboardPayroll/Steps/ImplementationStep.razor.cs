@@ -101,7 +101,7 @@ public partial class ImplementationStep : FluxorComponent
     {
         // The step is recorded as completed before navigating; if the update throws, navigation
         // never happens.
-        await UpdateCheckOnboardingStep.Invoke(CheckOnboardingStep.Completed_Onboarding);
+        await UpdateCheckOnboardingStep.Invoke(CheckOnboardingStep.Completed);
         NavigationManager.NavigateTo(PayrollRoutes.Home.Url);
     }
 

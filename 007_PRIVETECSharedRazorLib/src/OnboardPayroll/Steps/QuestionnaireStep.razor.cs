@@ -197,6 +197,6 @@ public class QuestionnaireStep : FluxorComponent
 
         // The flow moves to the PayrollProvider step only when the save succeeded; otherwise the
         // user stays here with their answers still filled in.
-        if (result.Succeeded) await UpdateCheckOnboardingStep(CheckOnboardingStep.PayrollProvider);
+        if (result.Succeeded) await UpdateCheckOnboardingStep(CheckOnboardingStep.CompanyInfo);
     }
 }

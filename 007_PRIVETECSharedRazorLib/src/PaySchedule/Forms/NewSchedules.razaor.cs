@@ -26,7 +26,7 @@ public class PayScheduleForm : ComponentBase
         {
             // Semi-monthly shows three date pickers in a row, so each takes 4 of 12 columns; every
             // other frequency shows two, at 6 columns each.
-            if (PayScheduleRequest.Frequency == CheckPayFrequency.SemiMonthly) return 4;
+            if (PayScheduleRequest.Frequency == CheckPayFrequency.Semimonthly) return 4;
             return 6;
         }
     }
@@ -197,7 +197,7 @@ public class PayScheduleForm : ComponentBase
                 // The second payday picker exists only for semi-monthly schedules. Switching to
                 // another frequency removes it from the page but leaves any value already stored
                 // in SecondPayday on the request.
-                if (PayScheduleRequest.Frequency == CheckPayFrequency.SemiMonthly)
+                if (PayScheduleRequest.Frequency == CheckPayFrequency.Semimonthly)
                 {
                     gridBuilder.OpenComponent<MudItem>(89);
                     gridBuilder.AddComponentParameter(90, "sm", 4);

@@ -28,7 +28,7 @@ public partial class OverviewDataCards : FluxorComponent
     /// are left out of all four sums.
     /// </summary>
     private IEnumerable<CheckPayroll> Payrolls => (PayrollState.Value.CheckPayrolls ?? new List<CheckPayroll>()).Where(x =>
-        x.Status is not (CheckPayrollStatus.Queued or CheckPayrollStatus.Exception));
+        x.Status is not (CheckPayrollStatus.Draft or CheckPayrollStatus.Failed));
     private string Liabilities => Payrolls.Sum(p => p.Totals.Liability).ToString("C");
     private string EmployerTaxes => Payrolls.Sum(p => p.Totals.CompanyTaxes).ToString("C");
     private string EmployerBenefits => Payrolls.Sum(p => p.Totals.CompanyBenefits).ToString("C");

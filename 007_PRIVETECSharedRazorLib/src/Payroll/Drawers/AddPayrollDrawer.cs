@@ -38,10 +38,10 @@ public partial class AddPayrollDrawer : ComponentBase
     {
         get
         {
-            // A company on Bimonthly processing may only pick Bimonthly. Any other default, or
+            // A company on FourDay processing may only pick FourDay. Any other default, or
             // none, allows every period.
-            if (DefaultProcessingPeriod.HasValue && DefaultProcessingPeriod.Value == CheckProcessingPeriod.Bimonthly)
-                return [CheckProcessingPeriod.Bimonthly];
+            if (DefaultProcessingPeriod.HasValue && DefaultProcessingPeriod.Value == CheckProcessingPeriod.FourDay)
+                return [CheckProcessingPeriod.FourDay];
             
             return Enum.GetValues<CheckProcessingPeriod>();
         }
@@ -71,8 +71,8 @@ public partial class AddPayrollDrawer : ComponentBase
             BusinessPId = businessPid,
         };
 
-        // Falls back to Bimonthly when no company is loaded.
-        AddPayrollRequest.ProcessingPeriod = CompanyState.Value.Company?.ProcessingPeriod ?? CheckProcessingPeriod.Bimonthly;
+        // Falls back to FourDay when no company is loaded.
+        AddPayrollRequest.ProcessingPeriod = CompanyState.Value.Company?.ProcessingPeriod ?? CheckProcessingPeriod.FourDay;
         StateHasChanged();
 
         // Schedules are fetched once and then reused from the store on later opens.

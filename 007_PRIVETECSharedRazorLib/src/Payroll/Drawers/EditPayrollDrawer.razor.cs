@@ -43,12 +43,12 @@ public class EditPayrollDrawer : ComponentBase
     private CheckProcessingPeriod? DefaultProcessingPeriod => CompanyState.Value.Company?.ProcessingPeriod;
 
     /// <summary>
-    /// A company set to OpenForAll may only offer OpenForAll; any other company, or none, may
+    /// A company set to FourDay may only offer FourDay; any other company, or none, may
     /// choose any processing period.
     /// </summary>
     private IEnumerable<CheckProcessingPeriod> AllowedProcessingPeriods => DefaultProcessingPeriod switch
     {
-        CheckProcessingPeriod.OpenForAll => [ CheckProcessingPeriod.OpenForAll ],
+        CheckProcessingPeriod.FourDay => [ CheckProcessingPeriod.FourDay ],
         _ => Enum.GetValues<CheckProcessingPeriod>()
     };
 
@@ -94,7 +94,7 @@ public class EditPayrollDrawer : ComponentBase
         }
 
         // Set the default PaySchedule
-        if (UpdatePayrollRequest?.Type is CheckPayrollType.Payroll)
+        if (UpdatePayrollRequest?.Type is CheckPayrollType.Regular)
         {
             // Only regular payroll runs get a pay schedule picked from the payroll's stored
             // schedule id; if none matches, it becomes null.

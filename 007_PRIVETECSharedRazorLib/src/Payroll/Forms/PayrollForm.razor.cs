@@ -83,7 +83,7 @@ public partial class PayrollForm : ComponentBase
     {
         await LoadData();
 
-        if (PayrollRequest.Type != CheckPayrollType.SchedulePayroll)
+        if (PayrollRequest.Type != CheckPayrollType.Regular)
             return;
 
         SelectedPaySchedule = PayrollRequest.PaySchedule;
@@ -162,7 +162,7 @@ public partial class PayrollForm : ComponentBase
     /// </summary>
     public void PayrollTypeSelected()
     {
-        if (PayrollRequest.Type == CheckPayrollType.SchedulePayroll)
+        if (PayrollRequest.Type == CheckPayrollType.Regular)
         {
             SelectedPaySchedule = null;
 
@@ -176,7 +176,7 @@ public partial class PayrollForm : ComponentBase
             return;
         }
 
-        if (PayrollRequest.Type == CheckPayrollType.OffCyclePayroll)
+        if (PayrollRequest.Type == CheckPayrollType.OffCycle)
         {
             PayrollRequest.PaySchedule = null;
             PayrollRequest.Frequency = null;

@@ -72,22 +72,22 @@ public class EmployeeEarningsContent : ComponentBase
     /// </summary>
     private List<Deduction> Deductions => EmployeePayments
         .SelectMany(x => x.Deductions)
-        .Where(x => x.Type == CheckDeductionType.PreTax)
+        .Where(x => x.Type == CheckDeductionType.Miscellaneous)
         .GroupBy(x => x.Description)
         .Select(x => new Deduction
         {
             Description = x.Key,
-            Type = CheckDeductionType.PreTax.Description(),
+            Type = CheckDeductionType.Miscellaneous.Description(),
             Amount = x.Sum(b => b.Amount ?? 0)
         })
         .Concat(EmployeePayments
             .SelectMany(x => x.Deductions)
-            .Where(x => x.Type == CheckDeductionType.PostTax)
+            .Where(x => x.Type == CheckDeductionType.ChildSupport)
             .GroupBy(x => x.Description)
             .Select(x => new Deduction
             {
                 Description = x.Key,
-                Type = CheckDeductionType.PostTax.Description(),
+                Type = CheckDeductionType.ChildSupport.Description(),
                 Amount = x.Sum(b => b.Amount ?? 0)
             }))
         .ToList();

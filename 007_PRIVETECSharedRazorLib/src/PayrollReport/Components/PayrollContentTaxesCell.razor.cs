@@ -24,7 +24,7 @@ public class PayrollContentTaxesCell : ComponentBase
             // Employee taxes go in the left half and employer taxes in the right, so the totals
             // grid must render the payers in the same order.
             RenderTaxColumn(grid, CheckTaxPayer.Employee);
-            RenderTaxColumn(grid, CheckTaxPayer.Employer);
+            RenderTaxColumn(grid, CheckTaxPayer.Company);
         }));
         builder.CloseComponent();
 
@@ -36,7 +36,7 @@ public class PayrollContentTaxesCell : ComponentBase
         builder.AddAttribute(5, "ChildContent", (RenderFragment)(grid =>
         {
             RenderTotal(grid, CheckTaxPayer.Employee);
-            RenderTotal(grid, CheckTaxPayer.Employer);
+            RenderTotal(grid, CheckTaxPayer.Company);
         }));
         builder.CloseComponent();
         builder.CloseElement();

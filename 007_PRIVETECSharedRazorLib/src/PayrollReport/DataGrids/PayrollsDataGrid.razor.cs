@@ -49,9 +49,9 @@ public partial class PayrollsDataGrid : FluxorComponent
     /// </summary>
     private List<CheckPayroll> Payrolls => PayrollReportState.Value.Payrolls?
         .Where(x =>
-            new[] { CheckPayrollStatus.Processed, CheckPayrollStatus.Voided }
+            new[] { CheckPayrollStatus.Paid, CheckPayrollStatus.Void }
             .Contains(x.Status) &&
-            new CheckPayrollType?[] { CheckPayrollType.Regular, CheckPayrollType.Void }
+            new CheckPayrollType?[] { CheckPayrollType.Regular, CheckPayrollType.Adjustment }
             .Contains(x.Type)
             ).ToList()
         ?? new List<CheckPayroll>();

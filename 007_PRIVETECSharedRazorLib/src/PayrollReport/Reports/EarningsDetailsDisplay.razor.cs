@@ -44,8 +44,8 @@ public class EarningsDetailsDisplay : FluxorComponent
     /// </summary>
     private List<CheckPayroll> Payrolls => 
         PayrollReportState.Value.Payrolls?
-        .Where(x => (x.Status == CheckPayrollStatus.Balanced || x.Status == CheckPayrollStatus.Closed)
-            && (x.Type == CheckPayrollType.Regular || x.Type == CheckPayrollType.Off)).ToList() 
+        .Where(x => (x.Status == CheckPayrollStatus.Paid || x.Status == CheckPayrollStatus.PartiallyPaid)
+            && (x.Type == CheckPayrollType.Regular || x.Type == CheckPayrollType.OffCycle)).ToList() 
         ?? [];
     
     /// <summary>
@@ -122,7 +122,7 @@ public class EarningsDetailsDisplay : FluxorComponent
 			? $"Earnings Details - {startStr} - {endStr}"
 			: $"Earnings Details - {startStr}";
 
-		await DownloaderInterop.DownloadFile(csvData, fileName, FileExtensionName.Csv);
+		await DownloaderInterop.DownloadFile(csvData, fileName, FileExtensionName.CSV);
 		LoadOverlay = false;
     }
 
@@ -142,7 +142,7 @@ public class EarningsDetailsDisplay : FluxorComponent
         // If Payday is null the name ends with "Earnings Details - " and no date.
         string fileName = "Earnings Details - " + payroll.Payday?.ToString("yyyy-MM-dd");
 
-        await DownloaderInterop.DownloadFile(csvData, fileName, FileExtensionName.Csv);
+        await DownloaderInterop.DownloadFile(csvData, fileName, FileExtensionName.CSV);
         LoadOverlay = false;
     }
 

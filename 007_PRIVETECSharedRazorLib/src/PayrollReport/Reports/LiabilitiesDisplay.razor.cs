@@ -52,8 +52,8 @@ public class LiabilitiesDisplay : ComponentBase
     /// </summary>
     private List<CheckPayroll> Payrolls => PayrollReportState.Value.Payrolls?
         .Where(x =>
-                x.Status is CheckPayrollStatus.Completed or CheckPayrollStatus.Finalized &&
-                x.Type is CheckPayrollType.Regular or CheckPayrollType.Supplemental)
+                x.Status is CheckPayrollStatus.Paid or CheckPayrollStatus.PartiallyPaid &&
+                x.Type is CheckPayrollType.Regular or CheckPayrollType.OffCycle)
         .ToList() ?? [];
 
     private DateRange PayrollDateRange
@@ -167,7 +167,7 @@ public class LiabilitiesDisplay : ComponentBase
             ? $"Liabilities - {start} - {end}" 
             : $"Liabilities - {start}";
         
-        await DownloaderInterop.DownloadFile(csvContent, name, FileExtensionName.Csv);
+        await DownloaderInterop.DownloadFile(csvContent, name, FileExtensionName.CSV);
         
         LoadOverlay = false;
         StateHasChanged();

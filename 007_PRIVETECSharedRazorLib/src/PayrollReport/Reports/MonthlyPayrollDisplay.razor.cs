@@ -44,7 +44,7 @@ public class MonthlyPayrollDisplay : ComponentBase
     /// Only processed or paid payrolls of type regular or bonus are shown and exported; a null
     /// payroll list in state gives an empty list here.
     /// </summary>
-    private List<CheckPayroll> Payrolls => MonthlyPayrollsState.Value.Payrolls?.Where(x => x.Status is CheckPayrollStatus.Processed or CheckPayrollStatus.Paid && x.Type is CheckPayrollType.Regular or CheckPayrollType.Bonus).ToList() ?? [];
+    private List<CheckPayroll> Payrolls => MonthlyPayrollsState.Value.Payrolls?.Where(x => x.Status is CheckPayrollStatus.Paid or CheckPayrollStatus.Paid && x.Type is CheckPayrollType.Regular or CheckPayrollType.OffCycle).ToList() ?? [];
 
     /// <summary>
     /// Both months must be set before rendering, since the null-forgiving Value throws on a null
@@ -213,7 +213,7 @@ public class MonthlyPayrollDisplay : ComponentBase
                               ? $"Monthly Payroll - {startingDate} - {endingDate}"
                               : $"Monthly Payroll - {startingDate}";
 
-        await DownloaderInterop.DownloadFile(reportString, filename, FileExtensionName.Text);
+        await DownloaderInterop.DownloadFile(reportString, filename, FileExtensionName.CSV);
 
         LoadOverlay = false;
 

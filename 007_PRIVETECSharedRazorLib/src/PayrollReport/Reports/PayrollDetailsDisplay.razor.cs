@@ -56,8 +56,8 @@ public class PayrollDetailsDisplay : FluxorComponent
     /// an empty list, never null.
     /// </summary>
     private List<CheckPayroll> Payrolls => PayrollReportState.Value.Payrolls?
-        .Where(x => (x.Status == CheckPayrollStatus.Processed || x.Status  == CheckPayrollStatus.Regenerated) 
-                    && x.Type is CheckPayrollType.Default or CheckPayrollType.Adjustment)
+        .Where(x => (x.Status == CheckPayrollStatus.Paid || x.Status  == CheckPayrollStatus.PartiallyPaid) 
+                    && x.Type is CheckPayrollType.Regular or CheckPayrollType.Adjustment)
         .ToList() ?? [];
     /// <summary>
     /// Payrolls is never null, so the fallback is not reached. An empty list sums to 0 and still
@@ -109,7 +109,7 @@ public class PayrollDetailsDisplay : FluxorComponent
             : $"Payroll Details - {rangeStart}";
 
         await DownloaderInterop
-            .DownloadFile(content, $"{filename}", FileExtensionName.Csv);
+            .DownloadFile(content, $"{filename}", FileExtensionName.CSV);
         LoadOverlay = false;
     }
 
@@ -122,7 +122,7 @@ public class PayrollDetailsDisplay : FluxorComponent
 
         LoadOverlay = true;
         await DownloaderInterop
-            .DownloadFile(content, $"Payroll Details - {payroll.Payday?.ToString("yyyy-MM-dd")}", FileExtensionName.Csv);
+            .DownloadFile(content, $"Payroll Details - {payroll.Payday?.ToString("yyyy-MM-dd")}", FileExtensionName.CSV);
         LoadOverlay = false;
     }
 

@@ -48,7 +48,7 @@ public class PayrollSummaryDisplay : FluxorComponent
         // (Completed or Distributed) and (Regular or Adjustment). A null payroll list in state
         // gives an empty list, never null.
         get => PayrollReportState.Value.Payrolls?
-            .Where(x => x.Status is CheckPayrollStatus.Completed or CheckPayrollStatus.Distributed
+            .Where(x => x.Status is CheckPayrollStatus.Paid or CheckPayrollStatus.PartiallyPaid
                         && x.Type is CheckPayrollType.Regular or CheckPayrollType.Adjustment)
             .ToList() ?? [];
     }
@@ -120,7 +120,7 @@ public class PayrollSummaryDisplay : FluxorComponent
             ? $"Payroll Summary - {start} - {end}"
             : $"Payroll Summary - {start}";
 
-        await DownloaderInterop.DownloadFile(reportContents, reportName, FileExtensionName.csv);
+        await DownloaderInterop.DownloadFile(reportContents, reportName, FileExtensionName.CSV);
 
         LoadOverlay = false;
     }
@@ -140,7 +140,7 @@ public class PayrollSummaryDisplay : FluxorComponent
         // A payroll with no payday gives a name that ends in the dash and nothing after it.
         var date = $"Payroll Summary - {payroll.Payday?.ToString("yyyy-MM-dd")}";
 
-        await DownloaderInterop.DownloadFile(reportContents, date, FileExtensionName.csv);
+        await DownloaderInterop.DownloadFile(reportContents, date, FileExtensionName.CSV);
 
         LoadOverlay = false;
     }

@@ -28,7 +28,7 @@ namespace PRIVETEC.Shared.RazorLib.Shared.ManagementMenu
         [Parameter]
         public Action DeactivateAction { get; set; } = null;
         [Parameter]
-        public MudBlazor.Severity Status { get; set; }
+        public Severity Status { get; set; }
         /// <summary>
         /// Fixed per instance and used by the menu for duplicate checks and for matching sections
         /// and panels.

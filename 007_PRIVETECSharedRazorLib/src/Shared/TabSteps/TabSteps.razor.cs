@@ -47,7 +47,7 @@ public class TabSteps : ComponentBase
     /// extra state.
     /// </summary>
     private string ActiveTabStyle =>
-        $"background-color: {(LocalStorage.DarkMode ? Colors.BlueGrey.Darken4 : Colors.BlueGrey.Lighten5)};";
+        $"background-color: {(LocalStorage.DarkMode ? Colors.BlueGray.Darken4 : Colors.BlueGray.Lighten5)};";
 
     protected override void OnAfterRender(bool firstRender)
     {
@@ -69,25 +69,25 @@ public class TabSteps : ComponentBase
     }
 
     /// <summary>
-    /// Only COMPLETED_WITHOUT_ISSUES shows the check mark; every other status, including unknown
+    /// Only Completed shows the check mark; every other status, including unknown
     /// values, uses the plain circle.
     /// </summary>
     public string GetStepIcon(StepStatus progress) => progress switch {
-        StepStatus.INCOMPLETE => ItemIcon,
-        StepStatus.COMPLETED => ItemIcon,
-        StepStatus.COMPLETED_WITH_ISSUES => ItemIcon,
-        StepStatus.COMPLETED_WITHOUT_ISSUES => CheckIcon,
+        StepStatus.Incomplete => ItemIcon,
+        StepStatus.InProgress => ItemIcon,
+        StepStatus.Failed => ItemIcon,
+        StepStatus.Completed => CheckIcon,
         _ => ItemIcon
     };
 
     /// <summary>
-    /// Unknown status values fall back to the default colour, the same as INCOMPLETE.
+    /// Unknown status values fall back to the default colour, the same as Incomplete.
     /// </summary>
     public Color GetStepColor(StepStatus progress) => progress switch {
-        StepStatus.INCOMPLETE => Color.Default,
-        StepStatus.COMPLETED => Color.Warning,
-        StepStatus.COMPLETED_WITH_ISSUES => Color.Info,
-        StepStatus.COMPLETED_WITHOUT_ISSUES => Color.Success,
+        StepStatus.Incomplete => Color.Default,
+        StepStatus.InProgress => Color.Warning,
+        StepStatus.Failed => Color.Info,
+        StepStatus.Completed => Color.Success,
         _ => Color.Default
     };
 

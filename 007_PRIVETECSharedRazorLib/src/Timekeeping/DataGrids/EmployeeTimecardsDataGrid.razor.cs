@@ -80,7 +80,7 @@ public partial class EmployeeTimecardsDataGrid : FluxorComponent
         var parameters = new DialogParameters<UpdateEmployeeTimecardStatusDialog>
         {
             { x => x.Timecard, timecard },
-            { x => x.NewStatus, TimecardStatus.APPROVED}
+            { x => x.NewStatus, TimecardStatus.Approved}
         };
 
         DialogService.Show<UpdateEmployeeTimecardStatusDialog>(string.Empty, parameters);
@@ -91,7 +91,7 @@ public partial class EmployeeTimecardsDataGrid : FluxorComponent
         var parameters = new DialogParameters<UpdateEmployeeTimecardStatusDialog>
         {
             { x => x.Timecard, timecard },
-            { x => x.NewStatus, TimecardStatus.DENIED}
+            { x => x.NewStatus, TimecardStatus.Denied}
         };
 
         DialogService.Show<UpdateEmployeeTimecardStatusDialog>(string.Empty, parameters);
@@ -122,7 +122,7 @@ public partial class EmployeeTimecardsDataGrid : FluxorComponent
         // Only pending cards that have a PublicId are sent, so in a selection of 3 pending, 1
         // approved and 1 pending without an id, just 3 ids go out.
         var timecardPIds = SelectedTimecards.Where
-            (x => x.Status == TimecardStatus.PENDING && x.PublicId.HasValue).Select(x => x.PublicId);
+            (x => x.Status == TimecardStatus.Pending && x.PublicId.HasValue).Select(x => x.PublicId);
 
         // If nothing qualifies, no request is made and the selection is kept.
         if (!timecardPIds.Any())

@@ -37,7 +37,7 @@ public class AddEmployeeTimecardDrawer : FluxorComponent
         // unsaved input; setting false drops the draft.
         get => Timecard is not null;
         set => Timecard = value
-            ? new EmployeeTimecardDto(TimecardStatus.Complete)
+            ? new EmployeeTimecardDto(TimecardStatus.InProgress)
             : null;
     }
 

@@ -18,8 +18,8 @@ public class BusinessChips
         return status switch
         {
             BusinessStatus.Active => Color.Success,
-            BusinessStatus.Inactive => Color.Error,
-            BusinessStatus.Terminated => Color.Error,
+            BusinessStatus.Deactivated_Closed => Color.Error,
+            BusinessStatus.Deactivated_Fraud => Color.Error,
             _ => Color.Default
         };
     }
@@ -29,8 +29,8 @@ public class BusinessChips
         // Every step between Welcome and Complete, and null, shows Warning.
         return status switch
         {
-            CheckOnboardingStep.Welcome => Color.Default,
-            CheckOnboardingStep.Complete => Color.Success,
+            CheckOnboardingStep.NotStarted => Color.Default,
+            CheckOnboardingStep.Completed => Color.Success,
             _ => Color.Warning
         };
     }
@@ -40,8 +40,8 @@ public class BusinessChips
         // As with payroll onboarding, every intermediate status and null show Warning.
         return status switch
         {
-            MerchantOnboardingStatus.Welcome => Color.Default,
-            MerchantOnboardingStatus.Complete => Color.Success,
+            MerchantOnboardingStatus.NotStarted => Color.Default,
+            MerchantOnboardingStatus.Completed => Color.Success,
             _ => Color.Warning
         };
     }

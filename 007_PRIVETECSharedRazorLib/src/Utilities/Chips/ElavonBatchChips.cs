@@ -10,9 +10,9 @@ public static class ElavonBatchChips
         // Any batch type not listed, including new enum members, shows Default.
         return type switch
         {
-            BatchType.Deposit => Color.Info,
-            BatchType.Refund => Color.Warning,
-            BatchType.TipAdjust => Color.Success,
+            BatchType.D => Color.Info,
+            BatchType.C => Color.Warning,
+            BatchType.A => Color.Success,
             _ => Color.Default
         };
     }

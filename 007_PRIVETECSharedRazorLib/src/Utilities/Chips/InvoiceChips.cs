@@ -10,9 +10,9 @@ public static class InvoiceChips
         // Null and unlisted statuses show Default.
         return status switch
         {
-            InvoiceStatus.Succeeded => Color.Success,
-            InvoiceStatus.Processing => Color.Warning,
-            InvoiceStatus.Failed => Color.Error,
+            InvoiceStatus.Paid => Color.Success,
+            InvoiceStatus.Pending => Color.Warning,
+            InvoiceStatus.Overdue => Color.Error,
             _ => Color.Default
         };
     }

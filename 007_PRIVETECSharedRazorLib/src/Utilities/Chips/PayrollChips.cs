@@ -14,9 +14,9 @@ public static class PayrollChips
     {
         return status switch
         {
-            CheckOnboardStatus.Finished => Color.Error,
-            CheckOnboardStatus.Skipped => Color.Warning,
-            CheckOnboardStatus.Pending => Color.Success,
+            CheckOnboardStatus.Blocking => Color.Error,
+            CheckOnboardStatus.NeedsAttention => Color.Warning,
+            CheckOnboardStatus.Completed => Color.Success,
             _ => Color.Default
         };
     }
@@ -25,8 +25,8 @@ public static class PayrollChips
     {
         return status switch
         {
-            CheckImplementationStatus.Pending => Color.Warning,
-            CheckImplementationStatus.Scheduled => Color.Info,
+            CheckImplementationStatus.NeedsAttention => Color.Warning,
+            CheckImplementationStatus.InReview => Color.Info,
             CheckImplementationStatus.Completed => Color.Success,
             _ => Color.Default
         };
@@ -39,25 +39,25 @@ public static class PayrollChips
     {
         return status switch
         {
-            CheckKYBStatus.Pending => Color.Warning,
-            CheckKYBStatus.Failed => Color.Warning,
-            CheckKYBStatus.InProgress => Color.Warning,
-            CheckKYBStatus.Pass => Color.Warning,
-            CheckKYBStatus.Exception => Color.Warning,
+            CheckKYBStatus.NotInitiated => Color.Warning,
+            CheckKYBStatus.Denied => Color.Warning,
+            CheckKYBStatus.InReview => Color.Warning,
+            CheckKYBStatus.FourDayApproved => Color.Warning,
+            CheckKYBStatus.TwoDayApproved => Color.Warning,
             _ => Color.Default
         };
     }
 
     public static Color PayrollStatus(CheckPayrollStatus? status)
     {
-        // Draft shares Default with null, and Canceled shares Error with Failed.
+        // Draft shares Default with null, and Void shares Error with Failed.
         return status switch
         {
             CheckPayrollStatus.Draft => Color.Default,
-            CheckPayrollStatus.Finalize => Color.Warning,
-            CheckPayrollStatus.Completed => Color.Info,
-            CheckPayrollStatus.Funded => Color.Success,
-            CheckPayrollStatus.Canceled => Color.Error,
+            CheckPayrollStatus.Pending => Color.Warning,
+            CheckPayrollStatus.Processing => Color.Info,
+            CheckPayrollStatus.Paid => Color.Success,
+            CheckPayrollStatus.Void => Color.Error,
             CheckPayrollStatus.Failed => Color.Error,
             _ => Color.Default
         };
@@ -65,10 +65,10 @@ public static class PayrollChips
 
     public static Color BenefitPeriod(CheckBenefitPeriod? status)
     {
-        // Only PerPayroll is highlighted. Every other period shows Default.
+        // Only a per-payroll benefit (no period set) is highlighted. Every other period shows Default.
         return status switch
         {
-            CheckBenefitPeriod.PerPayroll => Color.Info,
+            null => Color.Info,
             _ => Color.Default
         };
     }

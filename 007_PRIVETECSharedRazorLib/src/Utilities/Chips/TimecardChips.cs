@@ -7,13 +7,13 @@ public static class TimecardChips
 {
     public static Color Status(TimecardStatus? status)
     {
-        // Unsubmitted shares Default with null and unknown values, so these chips look identical.
+        // InProgress shares Default with null and unknown values, so these chips look identical.
         return status switch
         {
-            TimecardStatus.Unsubmitted => Color.Default,
+            TimecardStatus.InProgress => Color.Default,
             TimecardStatus.Pending => Color.Warning,
-            TimecardStatus.Completed => Color.Success,
-            TimecardStatus.Declined => Color.Error,
+            TimecardStatus.Approved => Color.Success,
+            TimecardStatus.Denied => Color.Error,
             _ => Color.Default
         };
     }

@@ -17,12 +17,12 @@ public static class PayrollQuestionnaireUtilities
             return StepStatus.Incomplete;
 
         if (business.CheckOnboardingStep < onboardingStep)
-            return StepStatus.Disabled;
+            return StepStatus.NotAvailable;
 
         if (business.CheckOnboardingStep == onboardingStep)
-            return StepStatus.Current;
+            return StepStatus.InProgress;
 
-        return StepStatus.Complete;
+        return StepStatus.Completed;
     }
 
     public static bool GetDisabledStatus(BusinessModel? business, CheckOnboardingStep onboardingStep)

@@ -67,7 +67,7 @@ public class AddCustomerContactDrawer : ComponentBase
             content.OpenElement(12, "div");
             content.AddAttribute(13, "class", "d-flex flex-column h-100");
             content.OpenComponent<AuthorizationView<AuthRole>>(14);
-            content.AddComponentParameter(15, "Role", AuthRole.CustomerDelete);
+            content.AddComponentParameter(15, "Role", AuthRole.DeleteCustomer);
             content.AddComponentParameter(16, "ChildContent", (RenderFragment)(authorized =>
             {
                 // The form is only built while a request exists, so it never binds to null after

@@ -63,7 +63,7 @@ public class AddCustomerDrawer : ComponentBase
             content.OpenElement(12, "div");
             content.AddAttribute(13, "class", "d-flex flex-column h-100");
             content.OpenComponent<AuthorizationView<AuthRole>>(14);
-            content.AddComponentParameter(15, "Role", AuthRole.CustomerCreate);
+            content.AddComponentParameter(15, "Role", AuthRole.CreateCustomer);
             content.AddComponentParameter(16, "ChildContent", (RenderFragment)(authorized =>
             {
                 // The form is only built while a request exists.

@@ -37,7 +37,7 @@ public class AddressDetails : ComponentBase
     /// True when the user lacks the CustomerDelete role, which disables the wrapper's action
     /// buttons.
     /// </summary>
-    private bool HasRequiredRoles =>  !AuthState.User.IsInRole(AuthRole.CustomerDelete);
+    private bool HasRequiredRoles =>  !AuthState.User.IsInRole(AuthRole.DeleteCustomer);
 
 	/// <summary>
 	/// A new validator runs on each access, so the result always reflects the address's current

@@ -38,8 +38,8 @@ public class CustomerStatusChip : ComponentBase
     /// </summary>
     private Color GetColor => Customer.Status switch
     {
-        CustomerStatus.ACTIVE => Color.Success,
-        CustomerStatus.ARCHIVED => Color.Warning,
+        CustomerStatus.Active => Color.Success,
+        CustomerStatus.Archived => Color.Warning,
         _ => Color.Default
     };
 }

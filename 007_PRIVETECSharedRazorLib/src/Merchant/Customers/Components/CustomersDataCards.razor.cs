@@ -98,7 +98,7 @@ public class CustomersDataCards : FluxorComponent
 	/// Shown as a fraction of the total, e.g. 7 active of 10 customers renders "7 / 10"; an empty
 	/// list renders "0 / 0". Archived and any other status count only toward the total.
 	/// </summary>
-	private string CustomersActiveCount => Customers.Count(x => x.Status == CustomerStatus.ACTIVE) + " / " + CustomersCount;
+	private string CustomersActiveCount => Customers.Count(x => x.Status == CustomerStatus.Active) + " / " + CustomersCount;
 
 	/// <summary>
 	/// Supplied by dependency injection; the property is never assigned in code, so it is only

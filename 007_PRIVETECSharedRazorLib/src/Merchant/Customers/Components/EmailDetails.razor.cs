@@ -32,7 +32,7 @@ public class EmailDetails : ComponentBase
     /// Despite the name this is true when the user lacks CustomerEdit, and it feeds DisableButtons,
     /// so the row's actions are disabled for those users.
     /// </summary>
-    private bool HasRequiredRoles => !AuthState.User.IsInRole(AuthRole.CustomerEdit);
+    private bool HasRequiredRoles => !AuthState.User.IsInRole(AuthRole.UpdateCustomer);
     /// <summary>
     /// Builds a new validator and re-validates on each render, so the shown state tracks the
     /// current Email.

@@ -24,7 +24,7 @@ public class PanelButton : ComponentBase
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        if (AuthState.User.IsInRole(AuthRole.CustomerEdit))
+        if (AuthState.User.IsInRole(AuthRole.UpdateCustomer))
         {
             builder.OpenComponent<MudButton>(0);
             builder.AddComponentParameter(1, "StartIcon", Icons.Material.Filled.Add);
@@ -42,7 +42,7 @@ public class PanelButton : ComponentBase
         }
 
         builder.OpenComponent<AuthorizationToolTip<AuthRole>>(8);
-        builder.AddComponentParameter(9, "Role", AuthRole.CustomerEdit);
+        builder.AddComponentParameter(9, "Role", AuthRole.UpdateCustomer);
         // The cast matches a nullable Placement parameter, because a plain enum value would not
         // match that parameter type at runtime.
         builder.AddComponentParameter(10, "Placement", (Placement?)Placement.Start);

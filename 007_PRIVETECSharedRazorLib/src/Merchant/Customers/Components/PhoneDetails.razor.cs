@@ -31,7 +31,7 @@ public class PhoneDetails : ComponentBase
     /// <summary>
     /// True when the user lacks CustomerEdit, which disables the row's actions.
     /// </summary>
-    private bool HasRequiredRoles => !AuthState.User.IsInRole(AuthRole.CustomerEdit);
+    private bool HasRequiredRoles => !AuthState.User.IsInRole(AuthRole.UpdateCustomer);
     /// <summary>
     /// Re-validated on each render, so edits to Phone are reflected immediately.
     /// </summary>

@@ -116,7 +116,7 @@ public class ViewCustomerContactDrawer : ComponentBase
         // Admins get a working delete button. Others see a disabled one wrapped in a tooltip that
         // names the required role. The two branches use separate region sequence numbers so the
         // diff never mixes them.
-        if (AuthState.User.IsInRole(AuthRole.CBAdmin))
+        if (AuthState.User.IsInRole(AuthRole.UpdateCustomer))
         {
             builder.OpenRegion(9);
             RenderDeleteButton(builder, true);
@@ -134,7 +134,7 @@ public class ViewCustomerContactDrawer : ComponentBase
         builder.AddAttribute(12, "class", "d-flex align-center w-100 gap-3");
         // The edit switch follows the same split: live for admins, disabled behind the role
         // tooltip for everyone else.
-        if (AuthState.User.IsInRole(AuthRole.CBAdmin))
+        if (AuthState.User.IsInRole(AuthRole.UpdateCustomer))
         {
             builder.OpenComponent<MudTooltip>(13);
             // The tooltip text follows the current edit state, so it flips after each toggle.
@@ -156,7 +156,7 @@ public class ViewCustomerContactDrawer : ComponentBase
     private void RenderAdminToolTip(RenderTreeBuilder builder, RenderFragment childContent)
     {
         builder.OpenComponent<AuthorizationToolTip<AuthRole>>(0);
-        builder.AddComponentParameter(1, "Role", AuthRole.CBAdmin);
+        builder.AddComponentParameter(1, "Role", AuthRole.UpdateCustomer);
         builder.AddComponentParameter(2, "Placement", (Placement?)Placement.Start);
         builder.AddComponentParameter(3, "ChildContent", childContent);
         builder.CloseComponent();
@@ -208,7 +208,7 @@ public class ViewCustomerContactDrawer : ComponentBase
         // The details render only for users in the CBUser role; others get nothing inside the
         // drawer body.
         builder.OpenComponent<AuthorizationView<AuthRole>>(4);
-        builder.AddComponentParameter(5, "Role", AuthRole.CBUser);
+        builder.AddComponentParameter(5, "Role", AuthRole.ViewCustomer);
         builder.AddComponentParameter(6, "AuthorizedContent", (RenderFragment)RenderContactDetails);
         builder.CloseComponent();
         builder.CloseElement();
@@ -339,7 +339,7 @@ public class ViewCustomerContactDrawer : ComponentBase
 
         // The role is checked again here because this runs from the form's submit callback, not
         // from a control the header disables.
-        if (!AuthState.User.IsInRole(AuthRole.CBAdmin))
+        if (!AuthState.User.IsInRole(AuthRole.UpdateCustomer))
             return;
 
         // The overlay covers the whole component while the call is pending. It is cleared before
@@ -395,7 +395,7 @@ public class ViewCustomerContactDrawer : ComponentBase
 
         // The role is checked again at submit time, independently of how the header renders the
         // button.
-        if (!AuthState.User.IsInRole(AuthRole.CBAdmin))
+        if (!AuthState.User.IsInRole(AuthRole.UpdateCustomer))
             return;
 
         // The overlay is cleared whether or not the delete succeeds.

@@ -60,7 +60,7 @@ public partial class CustomersTable
             return;
 
         // Without the read role nothing is loaded and the grid stays empty.
-        if (!AuthState.User.IsInRole(AuthRole.ReadCustomers))
+        if (!AuthState.User.IsInRole(AuthRole.ViewCustomer))
             return;
 
         LoadingData = true;

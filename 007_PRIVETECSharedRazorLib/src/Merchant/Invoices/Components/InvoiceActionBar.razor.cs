@@ -49,7 +49,7 @@ public class InvoiceActionBar : ComponentBase
     /// check only the Sent status.
     /// </summary>
     private bool CannotSendInvoice
-        => !Invoice.ValidationResult.IsValid || Invoice.Status == InvoiceStatus.Sent;
+        => !Invoice.ValidationResult.IsValid || Invoice.Status == InvoiceStatus.Pending;
     private bool LoadOverlay { get; set; }
     
     /// <summary>
@@ -98,14 +98,14 @@ public class InvoiceActionBar : ComponentBase
 
         // The sequence numbers 10 to 13 continue after the ones used above, and each button opens
         // its own region, so the inner sequence numbers start again from 0.
-        BuildAction(builder, 10, AuthRole.InvoiceSend, "Get Payment Link", Icons.Material.Filled.Link,
+        BuildAction(builder, 10, AuthRole.SendInvoice, "Get Payment Link", Icons.Material.Filled.Link,
             Color.Primary, CannotSendInvoice, EventCallback.Factory.Create<MouseEventArgs>(this, ConfirmLink));
-        BuildAction(builder, 11, AuthRole.InvoiceSend, "Send Invoice", Icons.Material.Filled.Send,
+        BuildAction(builder, 11, AuthRole.SendInvoice, "Send Invoice", Icons.Material.Filled.Send,
             Color.Primary, CannotSendInvoice, EventCallback.Factory.Create<MouseEventArgs>(this, ConfirmSend));
-        BuildAction(builder, 12, AuthRole.InvoiceEdit, "Edit Invoice", Icons.Material.Filled.Edit,
-            Color.Info, Invoice.Status == InvoiceStatus.Sent, EventCallback.Factory.Create<MouseEventArgs>(this, ToggleEditMode));
-        BuildAction(builder, 13, AuthRole.InvoiceDelete, "Delete Invoice", Icons.Material.Filled.Delete,
-            Color.Error, Invoice.Status == InvoiceStatus.Sent, EventCallback.Factory.Create<MouseEventArgs>(this, ConfirmDelete));
+        BuildAction(builder, 12, AuthRole.UpdateInvoice, "Edit Invoice", Icons.Material.Filled.Edit,
+            Color.Info, Invoice.Status == InvoiceStatus.Pending, EventCallback.Factory.Create<MouseEventArgs>(this, ToggleEditMode));
+        BuildAction(builder, 13, AuthRole.DeleteInvoice, "Delete Invoice", Icons.Material.Filled.Delete,
+            Color.Error, Invoice.Status == InvoiceStatus.Pending, EventCallback.Factory.Create<MouseEventArgs>(this, ConfirmDelete));
     }
 
     /// <summary>

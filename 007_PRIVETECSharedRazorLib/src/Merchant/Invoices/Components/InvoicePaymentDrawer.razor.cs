@@ -92,7 +92,7 @@ public class InvoicePaymentDrawer : ComponentBase
         InvoicePaymentTokenRequest.LightboxTokenRequest.InvoiceNumber = invoice.InvoiceNumber.ToString();
         InvoicePaymentTokenRequest.LightboxTokenRequest.Amount = invoice.Amount;
         InvoicePaymentTokenRequest.LightboxTokenRequest.SalesTax = invoice.Taxes;
-        InvoicePaymentTokenRequest.LightboxTokenRequest.TransactionType = TransactionType.Invoice;
+        InvoicePaymentTokenRequest.LightboxTokenRequest.TransactionType = TransactionType.Sale;
         IsOpen = true;
         StateHasChanged();
     }

@@ -58,8 +58,8 @@ public class AddRecurringDrawer : ComponentBase
     /// </summary>
     private AuthRole RequiredRole => RecurringPaymentType switch
     {
-        RecurringPaymentType.Recurring => AuthRole.AddRecurringPayment,
-        RecurringPaymentType.Installment => AuthRole.AddInstallmentPayment,
+        RecurringPaymentType.Recurring => AuthRole.CreateRecurring,
+        RecurringPaymentType.Installment => AuthRole.CreateInstallment,
     };
 
     /// <summary>

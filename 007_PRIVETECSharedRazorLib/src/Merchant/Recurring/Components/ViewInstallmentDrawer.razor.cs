@@ -89,7 +89,7 @@ public partial class ViewInstallmentDrawer
     private async Task Update()
     {
         if (UpdateRequest == null) return;
-        if (!AuthState.User.IsInRole(AuthRole.InstallmentPaymentEdit)) return;
+        if (!AuthState.User.IsInRole(AuthRole.UpdateInstallment)) return;
 
         LoadOverlay = true;
         StateHasChanged();
@@ -142,7 +142,7 @@ public partial class ViewInstallmentDrawer
     private async Task Delete()
     {
         if (InstallmentPayment == null) return;
-        if (!AuthState.User.IsInRole(AuthRole.InstallmentPaymentDelete)) return;
+        if (!AuthState.User.IsInRole(AuthRole.DeleteInstallment)) return;
 
         LoadOverlay = true;
         StateHasChanged();
@@ -181,7 +181,7 @@ public partial class ViewInstallmentDrawer
     private async Task SubmitSale()
     {
         if (InstallmentPayment == null) return;
-        if (!AuthState.User.IsInRole(AuthRole.InstallmentPaymentSale)) return;
+        if (!AuthState.User.IsInRole(AuthRole.SubmitInstallment)) return;
         
         LoadOverlay = true;
         StateHasChanged();

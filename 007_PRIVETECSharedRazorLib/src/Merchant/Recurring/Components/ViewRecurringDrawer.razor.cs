@@ -80,7 +80,7 @@ public partial class ViewRecurringDrawer
 
         // Role checks are repeated here because the markup only hides or disables buttons and
         // cannot stop a direct call.
-        if (!AuthState.User.IsInRole(AuthRole.ManageSubscriptions))
+        if (!AuthState.User.IsInRole(AuthRole.UpdateRecurring))
             return;
         
         LoadOverlay = true;
@@ -135,7 +135,7 @@ public partial class ViewRecurringDrawer
         if (RecurringPayment is null)
             return;
         
-        if (!AuthState.User.IsInRole(AuthRole.DeleteSubscriptions))
+        if (!AuthState.User.IsInRole(AuthRole.DeleteRecurring))
             return;
         
         LoadOverlay = true;
@@ -171,7 +171,7 @@ public partial class ViewRecurringDrawer
         if (RecurringPayment is null)
             return;
 
-        if (!AuthState.User.IsInRole(AuthRole.SubmitSubscriptions))
+        if (!AuthState.User.IsInRole(AuthRole.SubmitRecurring))
             return;
         
         LoadOverlay = true;

@@ -89,7 +89,7 @@ public class RecurringPaymentsTable : FluxorComponent
         // The fetch control is wrapped in an authorization check for the RecurringPayments role;
         // the grid, toolbar and drawers are outside it.
         builder.OpenComponent<AuthorizationView<AuthRole>>(85);
-        builder.AddComponentParameter(86, "Role", AuthRole.RecurringPayments);
+        builder.AddComponentParameter(86, "Role", AuthRole.ViewRecurring);
         builder.AddAttribute(87, "ChildContent", (RenderFragment)(content =>
         {
             content.OpenComponent<TableItemsFetchControl<RecurringPayment>>(88);
@@ -104,7 +104,7 @@ public class RecurringPaymentsTable : FluxorComponent
         builder.CloseComponent();
 
         builder.OpenComponent<AddRecurringDrawer>(94);
-        builder.AddComponentParameter(95, "RecurringPaymentType", RecurringPaymentType.Subscription);
+        builder.AddComponentParameter(95, "RecurringPaymentType", RecurringPaymentType.Recurring);
         // The captured drawer references are only set after the first render, so AddRecurring and
         // ViewRecurring depend on the drawers having rendered before a button can be clicked.
         builder.AddComponentReferenceCapture(96, drawer => _addRecurringDrawer = (AddRecurringDrawer)drawer);

@@ -61,7 +61,7 @@ public class AddStoredCardDrawer : ComponentBase
 			content.OpenElement(12, "div");
 			content.AddAttribute(13, "class", "d-flex flex-column h-100");
 			content.OpenComponent<AuthorizationView<AuthRole>>(14);
-			content.AddComponentParameter(15, "Role", AuthRole.StoredCardCreate);
+			content.AddComponentParameter(15, "Role", AuthRole.CreateStoredCard);
 			content.AddComponentParameter(16, "ChildContent", (RenderFragment)(authorized =>
 			{
 				// Renders nothing inside the authorized area while no request exists, which keeps
@@ -89,7 +89,7 @@ public class AddStoredCardDrawer : ComponentBase
 	{
 		LightboxTokenRequest = new()
 		{
-			TransactionType = TransactionType.CreditCardTokenize,
+			TransactionType = TransactionType.CCGetToken,
 			CustomerPId = CustomerRequest ? CustomerState.Value.SelectedCustomer?.PublicId : null,
 		};
         IsOpen = true;

@@ -17,17 +17,17 @@ public class StoredCardStatusChip : ComponentBase
 	/// </summary>
 	private Color ChipColor => StoredCard.Status switch
 	{
-		StoredCardStatus.Active => Color.Success,
+		StoredCardStatus.Valid => Color.Success,
 		StoredCardStatus.Expiring => Color.Warning,
-		StoredCardStatus.Invalid => Color.Error,
+		StoredCardStatus.Expired => Color.Error,
 		_ => Color.Default
 	};
 
 	private string TooltipText => StoredCard.Status switch
 	{
-		StoredCardStatus.Active => $"Card will expire in {StoredCard.DaysUntilExpiration} days",
+		StoredCardStatus.Valid => $"Card will expire in {StoredCard.DaysUntilExpiration} days",
 		StoredCardStatus.Expiring => $"WARNING: Card expiring in {StoredCard.DaysUntilExpiration} days",
-		StoredCardStatus.Invalid => "Card is past expiration date. Update expiry date",
+		StoredCardStatus.Expired => "Card is past expiration date. Update expiry date",
 		_ => string.Empty
 	};
 

@@ -30,13 +30,13 @@ public class StoredCardsDataCards : FluxorComponent
 	/// Active and Expiring both count as usable. For example, 5 Active, 2 Expiring and 3 Invalid
 	/// cards give "7 / 10".
 	/// </summary>
-	private string StoredCardsValidCount => StoredCards.Count(x => x.Status is StoredCardStatus.Active or StoredCardStatus.Expiring) + " / " + StoredCardsCount;
+	private string StoredCardsValidCount => StoredCards.Count(x => x.Status is StoredCardStatus.Valid or StoredCardStatus.Expiring) + " / " + StoredCardsCount;
 
 	/// <summary>
 	/// This counts only cards with Invalid status, which the chip tooltip describes as past
 	/// expiration.
 	/// </summary>
-	private string StoredCardsExpiringCount => StoredCards.Count(x => x.Status is StoredCardStatus.Invalid).ToString();
+	private string StoredCardsExpiringCount => StoredCards.Count(x => x.Status is StoredCardStatus.Expired).ToString();
 
 	/// <summary>
 	/// The sequence numbers are fixed literals so the diff algorithm can match frames between

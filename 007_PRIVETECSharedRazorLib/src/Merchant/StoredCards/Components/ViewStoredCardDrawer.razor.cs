@@ -128,7 +128,7 @@ public partial class ViewStoredCardDrawer : ComponentBase
             _requestType = value;
 
             SaleRequest = (_requestType == TransactionType.Sale) ? StoredCard.CreditCardSaleRequest() : null;
-            PreauthorizeRequest = (_requestType == TransactionType.Authorization) ? StoredCard.PreauthorizeRequest() : null;
+            PreauthorizeRequest = (_requestType == TransactionType.Preauth) ? StoredCard.PreauthorizeRequest() : null;
         }
     }
 
@@ -139,7 +139,7 @@ public partial class ViewStoredCardDrawer : ComponentBase
     private readonly List<TransactionType?> _transactionTypes = new()
     {
         TransactionType.Sale,
-        TransactionType.Authorization
+        TransactionType.Preauth
     };
 
     /// <summary>
@@ -229,7 +229,7 @@ public partial class ViewStoredCardDrawer : ComponentBase
         
         // The role is checked here as well as in the markup, so the action is refused even when
         // the handler is reached without the button.
-        if(!AuthState.User.IsInRole(AuthRole.MerchantStoredCardTokenUpdate))
+        if(!AuthState.User.IsInRole(AuthRole.UpdateStoredCard))
             return;
         
         // The overlay is rendered before the await so it stays visible while the service call
@@ -287,7 +287,7 @@ public partial class ViewStoredCardDrawer : ComponentBase
         if(StoredCard is null)
             return;
         
-        if(!AuthState.User.IsInRole(AuthRole.MerchantStoredCardTokenDelete))
+        if(!AuthState.User.IsInRole(AuthRole.DeleteStoredCard))
             return;
         
         LoadOverlay = true;
@@ -326,7 +326,7 @@ public partial class ViewStoredCardDrawer : ComponentBase
         if(SaleRequest is null)
             return;
         
-        if(!AuthState.User.IsInRole(AuthRole.MerchantCreditCardSale))
+        if(!AuthState.User.IsInRole(AuthRole.StartTransaction))
             return;
         
         LoadOverlay = true;
@@ -367,7 +367,7 @@ public partial class ViewStoredCardDrawer : ComponentBase
         
         // Preauthorization is gated by the sale role, the same role that shows the Charge Card
         // button leading to both forms.
-        if(!AuthState.User.IsInRole(AuthRole.MerchantCreditCardSale))
+        if(!AuthState.User.IsInRole(AuthRole.StartTransaction))
             return;
         
         LoadOverlay = true;
@@ -402,7 +402,7 @@ public partial class ViewStoredCardDrawer : ComponentBase
         if(AddRecurringRequest is null)
             return;
         
-        if(!AuthState.User.IsInRole(AuthRole.MerchantRecurringCreate))
+        if(!AuthState.User.IsInRole(AuthRole.CreateRecurring))
             return;
 
         LoadOverlay = true;
@@ -439,7 +439,7 @@ public partial class ViewStoredCardDrawer : ComponentBase
         if(AddInstallmentRequest is null)
             return;
         
-        if(!AuthState.User.IsInRole(AuthRole.MerchantInstallmentCreate))
+        if(!AuthState.User.IsInRole(AuthRole.CreateInstallment))
             return;
         
         LoadOverlay = true;

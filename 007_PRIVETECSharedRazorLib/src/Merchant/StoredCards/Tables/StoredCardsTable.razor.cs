@@ -100,7 +100,7 @@ public class StoredCardsTable : FluxorComponent
         builder.CloseComponent();
 
         builder.OpenComponent<AuthorizationView<AuthRole>>(25);
-        builder.AddComponentParameter(26, "Role", AuthRole.StoredCardAdministrator);
+        builder.AddComponentParameter(26, "Role", AuthRole.ViewStoredCard);
         builder.AddAttribute(27, "ChildContent", (RenderFragment)(authBuilder =>
         {
             authBuilder.OpenComponent<TableItemsFetchControl<StoredCard>>(28);
@@ -246,7 +246,7 @@ public class StoredCardsTable : FluxorComponent
         if (LoadingData)
             return;
 
-        if (!AuthState.User.IsInRole(AuthRole.StoredCardAdministrator))
+        if (!AuthState.User.IsInRole(AuthRole.ViewStoredCard))
             return;
 
         // Sets the flag and re-renders before the await, so the spinner and disabled buttons show

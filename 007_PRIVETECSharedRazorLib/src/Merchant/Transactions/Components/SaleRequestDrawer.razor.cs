@@ -33,7 +33,7 @@ public class SaleRequestDrawer : ComponentBase
 
     private LightboxTokenRequest? LightboxTokenRequest { get; set; }
     private bool LoadOverlay { get; set; }
-    private string ButtonText => LightboxTokenRequest?.TransactionType == TransactionType.CCPREAUTH ? "Preauthorize" : "Start Transaction";
+    private string ButtonText => LightboxTokenRequest?.TransactionType == TransactionType.Preauth ? "Preauthorize" : "Start Transaction";
     /// <summary>
     /// The panel has no separate open flag: open means a request exists. Setting false drops the
     /// request, so form input is discarded; setting true keeps whatever request is already present
@@ -62,7 +62,7 @@ public class SaleRequestDrawer : ComponentBase
             content.OpenElement(0, "div");
             content.AddAttribute(1, "class", "d-flex flex-column h-100");
             content.OpenComponent<AuthorizationView<AuthRole>>(2);
-            content.AddComponentParameter(3, "Role", AuthRole.MerchantTransactions);
+            content.AddComponentParameter(3, "Role", AuthRole.StartTransaction);
             content.AddComponentParameter(4, "ChildContent", (RenderFragment)(authorized =>
             {
                 // The form is built only while a request exists, which keeps Sale from running
@@ -103,9 +103,9 @@ public class SaleRequestDrawer : ComponentBase
         // is open is used; with no terminal selected this sends null.
         LightboxTokenRequest.TerminalPId = MerchantTerminalState.Value.SelectedMerchantTerminal?.PublicId;
         SetLoadOverlay(true);
-        if (LightboxTokenRequest.TransactionType == TransactionType.CCSALE)
+        if (LightboxTokenRequest.TransactionType == TransactionType.Sale)
             await LightboxCreditCardSaleInterop.Initiate(LightboxTokenRequest, OnRequestCompeted, SetLoadOverlay);
-        else if (LightboxTokenRequest.TransactionType == TransactionType.CCPREAUTH)
+        else if (LightboxTokenRequest.TransactionType == TransactionType.Preauth)
             await LightboxPreauthorizationInterop.Initiate(LightboxTokenRequest, OnRequestCompeted, SetLoadOverlay);
         // Clears the overlay after the interop call returns, even if the callback already cleared
         // it; a transaction type other than sale or preauthorization skips both calls and only

@@ -114,7 +114,7 @@ public partial class ViewTransactionDrawer : ComponentBase
             // A refund is allowed only for a sale or preauth in Completed status while nothing is
             // loading.
             return Transaction?.TransactionType is TransactionType.Sale or TransactionType.Preauth
-                   && Transaction.TransactionStatus is TransactionStatus.Completed
+                   && Transaction.TransactionStatus is TransactionStatus.Settled
                    && !LoadingData
                    && !LoadOverlay;
         }
@@ -130,7 +130,7 @@ public partial class ViewTransactionDrawer : ComponentBase
             // A void is allowed only for a preauth still in Preauthorized status while nothing is
             // loading.
             return Transaction?.TransactionType is TransactionType.Preauth
-                   && Transaction.TransactionStatus is TransactionStatus.Preauthorized
+                   && Transaction.TransactionStatus is TransactionStatus.PreAuth
                    && !LoadingData
                    && !LoadOverlay;
         }
@@ -467,7 +467,7 @@ public partial class ViewTransactionDrawer : ComponentBase
         
         // A partial shipment for less than the authorised total leaves the preauthorisation open.
         // Its updated row is reloaded and replaced in both lists, and the drawer stays on it.
-        if (CompleteRequest.ShipmentOption is ShipmentOption.PartiallyShipped 
+        if (CompleteRequest.ShipmentOption is ShipmentOption.PartialShipment 
             && Transaction.TotalAmount != CompleteRequest.Amount)
         {
             var queryRequest = new QueryTransactionsRequest();
@@ -486,7 +486,7 @@ public partial class ViewTransactionDrawer : ComponentBase
                 TransactionState.Value.Transactions?.Replace(filter, preAuthTransaction);
             }
         }
-        else if (CompleteRequest.ShipmentOption is ShipmentOption.FullyShipped)
+        else if (CompleteRequest.ShipmentOption is ShipmentOption.CompleteShipment)
         {
             // On a full shipment, rows whose id matches the completion response are removed first.
             // The sale row added below therefore does not appear twice.

@@ -25,7 +25,7 @@ public partial class SaleRequestForm<TSale> : ComponentBase
     private readonly List<TransactionType?> _transactionTypes = new List<TransactionType?>
     {
         TransactionType.Sale,
-        TransactionType.AdjustTip,
+        TransactionType.Preauth,
     };
 
 #pragma warning restore S1854

@@ -140,7 +140,7 @@ public partial class TransactionsTable : FluxorComponent
 
         // Returns without touching LoadingData, so a user without the role or with no terminal
         // selected never sees a spinner and the store slice stays null.
-        if (!AuthState.User.IsInRole(AuthRole.MerchantTransactionOperator) || TerminalNotSelected)
+        if (!AuthState.User.IsInRole(AuthRole.ViewTransaction) || TerminalNotSelected)
             return;
 
         LoadingData = true;

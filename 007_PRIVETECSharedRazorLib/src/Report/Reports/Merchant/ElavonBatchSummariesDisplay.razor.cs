@@ -18,7 +18,7 @@ public partial class ElavonBatchSummariesDisplay : FluxorComponent
     /// </summary>
     private string TotalVolumeProcessed =>
         AggregateElavonBatchState.Value.Batches?
-            .Where(x => x.BatchType == BatchType.Cleared)
+            .Where(x => x.BatchType == BatchType.D)
             .SelectMany(x => x.Transactions)
             .Where(x => x.Amount >= 0)
             .Sum(x => x.Amount)?
@@ -26,7 +26,7 @@ public partial class ElavonBatchSummariesDisplay : FluxorComponent
     
     private string TotalVolumeBatched =>
         AggregateElavonBatchState.Value.Batches?
-            .Where(x => x.BatchType == BatchType.Cleared)
+            .Where(x => x.BatchType == BatchType.D)
             .Sum(x => x.BatchAmount)?
             .ToString("C") ?? 0.ToString("C");
     
@@ -36,13 +36,13 @@ public partial class ElavonBatchSummariesDisplay : FluxorComponent
     /// </summary>
     private string HighestBatch =>
         AggregateElavonBatchState.Value.Batches?
-            .Where(x => x.BatchType == BatchType.Cleared)
+            .Where(x => x.BatchType == BatchType.D)
             .Max(x => x.BatchAmount)?
             .ToString("C") ?? 0.ToString("C");
     
     private string LowestBatch =>
         AggregateElavonBatchState.Value.Batches?
-            .Where(x => x.BatchType == BatchType.Cleared)
+            .Where(x => x.BatchType == BatchType.D)
             .Min(x => x.BatchAmount)?
             .ToString("C") ?? 0.ToString("C");
 
@@ -51,7 +51,7 @@ public partial class ElavonBatchSummariesDisplay : FluxorComponent
     /// included.
     /// </summary>
     private string TotalTransactionsProcessed => AggregateElavonBatchState.Value.Batches?
-        .Where(x => x.BatchType == BatchType.Cleared)
+        .Where(x => x.BatchType == BatchType.D)
         .SelectMany(x => x.Transactions)
         .Count()
         .ToString() ?? "0";
@@ -62,13 +62,13 @@ public partial class ElavonBatchSummariesDisplay : FluxorComponent
     /// </summary>
     private string AverageBatch =>
         AggregateElavonBatchState.Value.Batches?
-            .Where(x => x.BatchType == BatchType.Cleared)
+            .Where(x => x.BatchType == BatchType.D)
             .Average(x => x.BatchAmount)?
             .ToString("C") ?? 0.ToString("C");
     
     private string AverageTransaction =>
         AggregateElavonBatchState.Value.Batches?
-            .Where(x => x.BatchType == BatchType.Cleared)
+            .Where(x => x.BatchType == BatchType.D)
             .SelectMany(x => x.Transactions)
             .Where(x => x.Amount >= 0)
             .Average(x => x.Amount)?
@@ -79,7 +79,7 @@ public partial class ElavonBatchSummariesDisplay : FluxorComponent
     /// </summary>
     private string NetChargeback =>
         AggregateElavonBatchState.Value.Batches?
-            .Where(x => x.BatchType == BatchType.Chargeback)
+            .Where(x => x.BatchType == BatchType.C)
             .Sum(x => x.BatchAmount)?
             .ToString("C") ?? 0.ToString("C");
 }

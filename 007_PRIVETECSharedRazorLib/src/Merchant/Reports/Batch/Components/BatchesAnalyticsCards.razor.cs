@@ -23,7 +23,7 @@ public class BatchesAnalyticsCards : FluxorComponent
     /// Only deposit batches count here. Gross is the sum of plain sales, excluding refund and
     /// chargeback transactions, and null transactions are skipped.
     /// </summary>
-    private decimal GrossVolumeProcessed => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Batch)
+    private decimal GrossVolumeProcessed => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.D)
                                                          .SelectMany(x => x.Transactions)
                                                          .Where(x => x != null && !x.IsRefund && !x.IsChargeback)
                                                          .Sum(x => x.Amount) ?? 0;
@@ -32,43 +32,43 @@ public class BatchesAnalyticsCards : FluxorComponent
     /// Net uses each batch's own BatchAmount rather than re-adding transactions, so it reflects
     /// whatever the batch total already nets out.
     /// </summary>
-    private decimal NetVolumeProcessed => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Batch)
+    private decimal NetVolumeProcessed => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.D)
                                                          .Sum(x => x.BatchAmount) ?? 0;
 
-    private decimal Refunds => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Batch)
+    private decimal Refunds => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.D)
                                                          .SelectMany(x => x.Transactions)
                                                          .Where(x => x != null && x.IsRefund && !x.IsChargeback)
                                                          .Sum(x => x.Amount) ?? 0;
 
-    private decimal RefundsCount => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Batch)
+    private decimal RefundsCount => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.D)
                                                          .SelectMany(x => x.Transactions)
                                                          .Where(x => x != null && x.IsRefund && !x.IsChargeback)
                                                          .Count() ?? 0;
 
-    private decimal HighestBatch => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Batch)
+    private decimal HighestBatch => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.D)
                                                          .Max(x => x.BatchAmount) ?? 0;
     
-    private decimal LowestBatch => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Batch)
+    private decimal LowestBatch => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.D)
         .Min(x => x.BatchAmount) ?? 0;
 
-    private decimal AverageBatch => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Batch)
+    private decimal AverageBatch => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.D)
                                                          .Average(x => x.BatchAmount) ?? 0;
 
-    private decimal BatchesCount => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Batch).Count() ?? 0;
+    private decimal BatchesCount => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.D).Count() ?? 0;
 
     /// <summary>
     /// This uses the same filter as ChargebacksRefunded; one sums the amounts and the other counts
     /// the transactions.
     /// </summary>
-    private decimal GrossChargebacks => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Chargeback)
+    private decimal GrossChargebacks => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.C)
                                                          .SelectMany(x => x.Transactions)
                                                          .Where(x => x != null && x.IsChargeback && x.IsRefund)
                                                          .Sum(x => x.Amount) ?? 0;
 
-    private decimal NetChargebacks => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Chargeback)
+    private decimal NetChargebacks => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.C)
                                                          .SelectMany(x => x.Transactions).Sum(x => x.Amount) ?? 0;
 
-    private decimal ChargebacksRefunded => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Chargeback)
+    private decimal ChargebacksRefunded => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.C)
                                                          .SelectMany(x => x.Transactions)
                                                          .Where(x => x != null && x.IsChargeback && x.IsRefund)
                                                          .Count() ?? 0;
@@ -77,7 +77,7 @@ public class BatchesAnalyticsCards : FluxorComponent
     /// Within chargeback batches, a chargeback transaction without the refund flag counts as
     /// reversed, so refunded and reversed split the flagged chargebacks between them.
     /// </summary>
-    private decimal ChargebacksReversed => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.Chargeback)
+    private decimal ChargebacksReversed => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.C)
                                                         .SelectMany(x => x.Transactions)
                                                          .Where(x => x != null && x.IsChargeback && !x.IsRefund)
                                                          .Count() ?? 0;

@@ -37,7 +37,7 @@ namespace PRIVETEC.Shared.RazorLib.Merchant.Reports.Batch.Controls
             var csvContent = BatchSummaryReport.ToCsvString(records);
 
             // The download is named "Batches Summary" and saved with the CSV extension.
-            await DownloaderInterop.DownloadFile(csvContent, "Batches Summary", FileExtensionName.Csv);
+            await DownloaderInterop.DownloadFile(csvContent, "Batches Summary", FileExtensionName.CSV);
         }
     }
 }

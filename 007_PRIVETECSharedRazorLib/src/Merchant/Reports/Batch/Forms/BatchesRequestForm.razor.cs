@@ -48,8 +48,8 @@ public class BatchesRequestForm : ComponentBase
 	/// </summary>
 	private List<BatchType?> _batchTypeItems = new()
     {
-        BatchType.Credit,
-        BatchType.Debit
+        BatchType.D,
+        BatchType.C
     };
 
     /// <summary>

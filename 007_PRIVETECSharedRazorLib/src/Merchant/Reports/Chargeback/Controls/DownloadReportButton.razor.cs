@@ -40,6 +40,6 @@ public class DownloadReportButton : ComponentBase
 
         string csvString = ChargebacksSummaryGenerator.ToCsvString(chargebacks);
 
-        await DownloaderInterop.DownloadFile(csvString, "Chargebacks Summary", FileExtensionName.Csv);
+        await DownloaderInterop.DownloadFile(csvString, "Chargebacks Summary", FileExtensionName.CSV);
     }
 }

@@ -29,6 +29,6 @@ public partial class DownloadReportButton : ComponentBase
         string csvString = TransactionsSummaryGenerator.ToCsvString(transactions);
 
         // The name carries no extension; the Csv value supplies it.
-        await DownloaderInterop.DownloadFile(csvString, FileName, FileExtensionName.Csv);
+        await DownloaderInterop.DownloadFile(csvString, FileName, FileExtensionName.CSV);
     }
 }
