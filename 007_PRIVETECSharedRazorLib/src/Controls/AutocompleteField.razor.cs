@@ -70,7 +70,7 @@ public class AutocompleteField<TValue> : ComponentBase
         builder.OpenComponent<MudAutocomplete<TValue>>(0);
         builder.AddComponentParameter(1, "Label", Label);
         builder.AddComponentParameter(2, "For", (Expression<Func<TValue>>)(() => Value));
-        builder.AddComponentParameter(3, "SearchFunc", SearchFunc);
+        builder.AddComponentParameter(3, "SearchFunc", (Func<string, CancellationToken, Task<IEnumerable<TValue>>>)((value, token) => SearchFunc(value)));
         builder.AddComponentParameter(4, "ToStringFunc", ToStringFunc);
         builder.AddComponentParameter(5, "Required", IsRequired);
         builder.AddComponentParameter(6, "Clearable", Clearable);

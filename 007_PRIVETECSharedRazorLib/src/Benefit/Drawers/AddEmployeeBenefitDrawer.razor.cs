@@ -171,7 +171,7 @@ public class AddEmployeeBenefitDrawer: FluxorComponent
 					content.AddComponentParameter(17, "Label", "Assigned Employee");
 					content.AddComponentParameter(18, "Required", true);
 					content.AddComponentParameter(19, "Immediate", true);
-					content.AddComponentParameter(20, "SearchFunc", (Func<string, Task<IEnumerable<EmployeeDto>>>)this.SearchEmployees);
+					content.AddComponentParameter(20, "SearchFunc", (Func<string, CancellationToken, Task<IEnumerable<EmployeeDto>>>)((value, token) => this.SearchEmployees(value)));
 					content.AddComponentParameter(21, "ToStringFunc", (Func<EmployeeDto, string>)(e => e.FullName));
 					content.AddComponentParameter(22, "MaxItems", (int?)50);
 					content.AddComponentParameter(23, "Margin", Margin.Dense);
@@ -203,7 +203,7 @@ public class AddEmployeeBenefitDrawer: FluxorComponent
 					content.AddComponentParameter(41, "Label", "Company Benefit (Optional)");
 					content.AddComponentParameter(42, "Required", true);
 					content.AddComponentParameter(43, "Immediate", true);
-					content.AddComponentParameter(44, "SearchFunc", (Func<string, Task<IEnumerable<CheckCompanyBenefit>>>)this.SearchCompanyBenefits);
+					content.AddComponentParameter(44, "SearchFunc", (Func<string, CancellationToken, Task<IEnumerable<CheckCompanyBenefit>>>)((value, token) => this.SearchCompanyBenefits(value)));
 					content.AddComponentParameter(45, "ToStringFunc", (Func<CheckCompanyBenefit, string>)(e => e.Description));
 					content.AddComponentParameter(46, "MaxItems", (int?)50);
 					content.AddComponentParameter(47, "Margin", Margin.Dense);

@@ -182,7 +182,7 @@ public class CompanyBenefitForm : ComponentBase
 						// renders. The Clear button exists only inside the rendered picker, so the
 						// reference is set by the time it can be clicked. Passing true to Clear
 						// submits the cleared value, so DateChanged sets EffectiveEnd to null.
-						actions.AddComponentParameter(62, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { _endPicker.Clear(true); }));
+						actions.AddComponentParameter(62, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { _endPicker.ClearAsync(true); }));
 						actions.AddAttribute(63, "ChildContent", (RenderFragment)(button => button.AddContent(64, "Clear")));
 						actions.CloseComponent();
 					}));

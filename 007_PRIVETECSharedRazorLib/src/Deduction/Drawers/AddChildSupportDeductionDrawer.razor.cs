@@ -185,7 +185,7 @@ public class AddChildSupportDeductionDrawer : FluxorComponent
                     content.AddComponentParameter(17, "Label", "Assigned Employee");
                     content.AddComponentParameter(18, "Required", true);
                     content.AddComponentParameter(19, "Immediate", true);
-                    content.AddComponentParameter(20, "SearchFunc", new Func<string, Task<IEnumerable<EmployeeDto>>>(SearchEmployees));
+                    content.AddComponentParameter(20, "SearchFunc", new Func<string, CancellationToken, Task<IEnumerable<EmployeeDto>>>((value, token) => SearchEmployees(value)));
                     content.AddComponentParameter(21, "ToStringFunc", new Func<EmployeeDto, string>(e => e.FullName));
                     content.AddComponentParameter(22, "MaxItems", (int?)50);
                     content.AddComponentParameter(23, "Margin", Margin.Dense);

@@ -160,7 +160,7 @@ namespace PRIVETEC.Shared.RazorLib.Deduction.Forms
                             actions.OpenComponent<MudButton>(96);
                             // Clears through the captured picker so its DateChanged fires and
                             // EffectiveEnd is set to null, making the end date open-ended again.
-                            actions.AddComponentParameter(97, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { _endPicker.Clear(); }));
+                            actions.AddComponentParameter(97, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { _endPicker.ClearAsync(); }));
                             actions.AddComponentParameter(98, "ChildContent", (RenderFragment)(button => button.AddContent(99, "Clear")));
                             actions.CloseComponent();
                         }));
@@ -238,7 +238,7 @@ namespace PRIVETEC.Shared.RazorLib.Deduction.Forms
                         item.AddComponentParameter(187, "For", (Expression<Func<USState?>>)(() => Deduction.ChildSupport.Agency));
                         // StateSearch.Search supplies the options for the typed text. MaxItems
                         // below caps the list at 50 entries.
-                        item.AddComponentParameter(188, "SearchFunc", (Func<string, Task<System.Collections.Generic.IEnumerable<USState?>>>)PRIVETEC.Shared.Utilities.Search.StateSearch.Search);
+                        item.AddComponentParameter(188, "SearchFunc", (Func<string, CancellationToken, Task<System.Collections.Generic.IEnumerable<USState?>>>)((value, token) => PRIVETEC.Shared.Utilities.Search.StateSearch.Search(value)));
                         // Formats each state with its Description extension; this is the text
                         // shown in the box and in the list.
                         item.AddComponentParameter(189, "ToStringFunc", (Func<USState?, string>)(s => s.Description()));

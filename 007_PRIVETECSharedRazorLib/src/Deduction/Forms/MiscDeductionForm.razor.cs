@@ -173,7 +173,7 @@ public class MiscDeductionForm : ComponentBase
         {
             actions.OpenComponent<MudButton>(61);
             actions.AddComponentParameter(62, "OnClick",
-                EventCallback.Factory.Create<MouseEventArgs>(this, () => _endPicker.Clear(true)));
+                EventCallback.Factory.Create<MouseEventArgs>(this, () => _endPicker.ClearAsync(true)));
             actions.AddAttribute(63, "ChildContent", (RenderFragment)(button => button.AddContent(64, "Clear")));
             actions.CloseComponent();
         }));

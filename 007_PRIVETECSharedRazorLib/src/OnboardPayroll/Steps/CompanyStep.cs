@@ -283,7 +283,7 @@ public class CompanyStep : FluxorComponent
 	{
 		// Held in a typed delegate so the overload matches MudAutocomplete's SearchFunc parameter
 		// type.
-		Func<string, Task<IEnumerable<USState?>>> search = StateSearch.Search;
+		Func<string, CancellationToken, Task<IEnumerable<USState?>>> search = (value, token) => StateSearch.Search(value);
 
 		builder.OpenComponent<MudAutocomplete<USState?>>(0);
 		builder.AddComponentParameter(1, "Label", "State");

@@ -230,7 +230,7 @@ public class PayScheduleForm : ComponentBase
                         {
                             actionsBuilder.OpenComponent<MudButton>(106);
                             actionsBuilder.AddComponentParameter(107, "OnClick",
-                                EventCallback.Factory.Create<MouseEventArgs>(this, () => _secondPaydayPicker.Clear(true)));
+                                EventCallback.Factory.Create<MouseEventArgs>(this, () => _secondPaydayPicker.ClearAsync(true)));
                             actionsBuilder.AddAttribute(108, "ChildContent", (RenderFragment)(buttonBuilder => buttonBuilder.AddContent(109, "Clear")));
                             actionsBuilder.CloseComponent();
                         }));

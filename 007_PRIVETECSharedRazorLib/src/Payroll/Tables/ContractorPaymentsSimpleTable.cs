@@ -277,7 +277,7 @@ public class ContractorPaymentsSimpleTable : ComponentBase
         builder.AddComponentParameter(19, "Placeholder", "Add Contractor To Payroll");
         builder.AddComponentParameter(20, "Immediate", true);
         builder.AddComponentParameter(21, "Value", SelectedContractor);
-        builder.AddComponentParameter(22, "SearchFunc", new Func<string, Task<IEnumerable<PayrollContractor>>>(SearchContractors));
+        builder.AddComponentParameter(22, "SearchFunc", new Func<string, CancellationToken, Task<IEnumerable<PayrollContractor>>>((value, token) => SearchContractors(value)));
         builder.AddComponentParameter(23, "MaxItems", (int?)50);
         // Returning null keeps the picked contractor's text out of the input after selection, so
         // the field reads as empty and ready for the next addition.
@@ -307,7 +307,7 @@ public class ContractorPaymentsSimpleTable : ComponentBase
         builder.AddComponentParameter(42, "Placeholder", PlaceholderText);
         builder.AddComponentParameter(43, "Required", true);
         builder.AddComponentParameter(44, "Immediate", true);
-        builder.AddComponentParameter(45, "SearchFunc", new Func<string, Task<IEnumerable<PayrollDepartment>>>(SearchDepartments));
+        builder.AddComponentParameter(45, "SearchFunc", new Func<string, CancellationToken, Task<IEnumerable<PayrollDepartment>>>((value, token) => SearchDepartments(value)));
         builder.AddComponentParameter(46, "ToStringFunc", DepartmentDisplayFunc);
         builder.AddComponentParameter(47, "MaxItems", (int?)50);
         builder.AddComponentParameter(48, "Margin", Margin.Dense);

@@ -37,7 +37,7 @@ public class EmployeePaymentsSimpleTable : EmployeePaymentsTableBase
             __builder2.AddComponentParameter(16, "Placeholder", "Add Employee To Payroll");
             __builder2.AddComponentParameter(17, "Immediate", true);
             __builder2.AddComponentParameter(18, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<PRIVETEC.Shared.Payroll.Payroll.PayrollEmployee>(SelectedEmployee));
-            __builder2.AddComponentParameter(19, "SearchFunc", (System.Func<string, System.Threading.Tasks.Task<System.Collections.Generic.IEnumerable<PRIVETEC.Shared.Payroll.Payroll.PayrollEmployee>>>)SearchEmployees);
+            __builder2.AddComponentParameter(19, "SearchFunc", (Func<string, CancellationToken, System.Threading.Tasks.Task<System.Collections.Generic.IEnumerable<PRIVETEC.Shared.Payroll.Payroll.PayrollEmployee>>>)((value, token) => SearchEmployees(value)));
             __builder2.AddComponentParameter(20, "MaxItems", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>(new int?(50)));
             // Always returns null, so the autocomplete has no text to show for a chosen employee.
             // Its input stays empty after a pick and is ready for the next employee.
@@ -71,7 +71,7 @@ public class EmployeePaymentsSimpleTable : EmployeePaymentsTableBase
             __builder2.OpenComponent<MudBlazor.MudAutocomplete<PRIVETEC.Shared.Payroll.Payroll.PayrollDepartment>>(38);
             __builder2.AddComponentParameter(39, "Placeholder", PlaceholderText);
             __builder2.AddComponentParameter(40, "Immediate", true);
-            __builder2.AddComponentParameter(41, "SearchFunc", (System.Func<string, System.Threading.Tasks.Task<System.Collections.Generic.IEnumerable<PRIVETEC.Shared.Payroll.Payroll.PayrollDepartment>>>)SearchDepartments);
+            __builder2.AddComponentParameter(41, "SearchFunc", (Func<string, CancellationToken, System.Threading.Tasks.Task<System.Collections.Generic.IEnumerable<PRIVETEC.Shared.Payroll.Payroll.PayrollDepartment>>>)((value, token) => SearchDepartments(value)));
             // DepartmentDisplayFunc decides what the department field shows for the current value,
             // while PlaceholderText covers the empty field.
             __builder2.AddComponentParameter(42, "ToStringFunc", DepartmentDisplayFunc);

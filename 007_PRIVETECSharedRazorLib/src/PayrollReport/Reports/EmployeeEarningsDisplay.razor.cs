@@ -80,7 +80,7 @@ public class EmployeeEarningsDisplay : ComponentBase
                             searchBuilder.AddComponentParameter(11, "Label", "Search Employees");
                             searchBuilder.AddComponentParameter(12, "Immediate", true);
                             searchBuilder.AddComponentParameter(13, "Value", SelectedEmployee);
-                            searchBuilder.AddComponentParameter(14, "SearchFunc", new Func<string, Task<IEnumerable<EmployeeDto>>>(SearchEmployees));
+                            searchBuilder.AddComponentParameter(14, "SearchFunc", new Func<string, CancellationToken, Task<IEnumerable<EmployeeDto>>>((value, token) => SearchEmployees(value)));
                             searchBuilder.AddComponentParameter(15, "ToStringFunc", new Func<EmployeeDto, string>(e => e?.FullName ?? string.Empty));
                             // Limits the dropdown to at most 50 matches, however many employees
                             // the search returns.

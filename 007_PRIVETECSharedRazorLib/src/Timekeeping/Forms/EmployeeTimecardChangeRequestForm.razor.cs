@@ -158,7 +158,7 @@ public class EmployeeTimecardChangeRequestForm : ComponentBase
                     itemBuilder.AddComponentParameter(11, "Label", "Search Workplaces");
                     itemBuilder.AddComponentParameter(12, "Immediate", true);
                     itemBuilder.AddComponentParameter(13, "SearchFunc",
-                        new Func<string, Task<IEnumerable<WorkplaceDto>>>(SearchWorkplaces));
+                        new Func<string, CancellationToken, Task<IEnumerable<WorkplaceDto>>>((value, token) => SearchWorkplaces(value)));
                     itemBuilder.AddComponentParameter(14, "ToStringFunc",
                         new Func<WorkplaceDto, string>(e => e?.Name ?? string.Empty));
                     itemBuilder.AddComponentParameter(15, "MaxItems", (int?)50);

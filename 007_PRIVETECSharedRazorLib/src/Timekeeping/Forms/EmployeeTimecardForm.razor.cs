@@ -349,7 +349,7 @@ public class EmployeeTimecardForm : FluxorComponent
             item.OpenComponent<MudAutocomplete<EmployeeDto>>(0);
             item.AddComponentParameter(1, "Label", "Search Employees");
             item.AddComponentParameter(2, "Immediate", true);
-            item.AddComponentParameter(3, "SearchFunc", (Func<string, Task<IEnumerable<EmployeeDto>>>)SearchEmployees);
+            item.AddComponentParameter(3, "SearchFunc", (Func<string, CancellationToken, Task<IEnumerable<EmployeeDto>>>)((value, token) => SearchEmployees(value)));
             item.AddComponentParameter(4, "ToStringFunc", (Func<EmployeeDto, string>)(e => e?.FullName ?? string.Empty));
             item.AddComponentParameter(5, "MaxItems", (int?)50);
             item.AddComponentParameter(6, "Margin", Margin.Dense);
@@ -384,7 +384,7 @@ public class EmployeeTimecardForm : FluxorComponent
             item.OpenComponent<MudAutocomplete<WorkplaceDto>>(0);
             item.AddComponentParameter(1, "Label", "Search Workplaces");
             item.AddComponentParameter(2, "Immediate", true);
-            item.AddComponentParameter(3, "SearchFunc", (Func<string, Task<IEnumerable<WorkplaceDto>>>)SearchWorkplaces);
+            item.AddComponentParameter(3, "SearchFunc", (Func<string, CancellationToken, Task<IEnumerable<WorkplaceDto>>>)((value, token) => SearchWorkplaces(value)));
             item.AddComponentParameter(4, "ToStringFunc", (Func<WorkplaceDto, string>)(e => e?.Name ?? string.Empty));
             item.AddComponentParameter(5, "MaxItems", (int?)50);
             item.AddComponentParameter(6, "Margin", Margin.Dense);

@@ -89,7 +89,7 @@ public class TimekeepingSettingsForm : ComponentBase
 					// nullable; a plain int would fail to assign.
 					item.AddComponentParameter(24, "MaxItems", (int?)50);
 					item.AddComponentParameter(25, "Immediate", true);
-					item.AddComponentParameter(26, "SearchFunc", new Func<string, Task<IEnumerable<DateTimeZone>>>(SearchTimezones));
+					item.AddComponentParameter(26, "SearchFunc", new Func<string, CancellationToken, Task<IEnumerable<DateTimeZone>>>((value, token) => SearchTimezones(value)));
 					// Controls how a selected zone is shown in the input and in the dropdown.
 					item.AddComponentParameter(27, "ToStringFunc", new Func<DateTimeZone, string>(e => e.Name()));
 					item.AddComponentParameter(28, "AnchorOrigin", Origin.BottomCenter);

@@ -37,7 +37,7 @@ public class WorkplaceColumn : ComponentBase
             cell.AddComponentParameter(7, "Variant", Variant.Outlined);
             cell.AddComponentParameter(8, "Dense", true);
             cell.AddComponentParameter(9, "Margin", Margin.None);
-            cell.AddComponentParameter(10, "SearchFunc", new Func<string, Task<IEnumerable<PayrollWorkplace>>>(SearchWorkplaces));
+            cell.AddComponentParameter(10, "SearchFunc", new Func<string, CancellationToken, Task<IEnumerable<PayrollWorkplace>>>((value, token) => SearchWorkplaces(value)));
             // The null-conditional keeps an empty selection from throwing while the input text is
             // built.
             cell.AddComponentParameter(11, "ToStringFunc", new Func<PayrollWorkplace, string>(w => w?.Name));
