@@ -3,6 +3,7 @@ namespace PRIVETEC.Shared.RazorLib.Merchant.Invoices.Components;
 using Contracts;
 using Client.Handlers;
 using Client.Navigation;
+using Client.Merchant.Invoices;
 using Client.Store.Store.Merchant.CustomerCase;
 using Client.Store.Store.Merchant.CustomerCase.Actions.Invoices;
 using Client.Store.Store.Merchant.InvoiceCase.Actions;

@@ -1,5 +1,5 @@
 namespace PRIVETEC.Shared.RazorLib.Merchant.Reports.Batch;
 
-public partial class _Imports : Microsoft.AspNetCore.Components.ComponentBase
+public partial class _Imports
 {
 }
