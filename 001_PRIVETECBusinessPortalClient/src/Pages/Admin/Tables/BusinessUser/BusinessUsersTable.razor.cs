@@ -200,7 +200,7 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Admin.Tables.BusinessUser
                         {
                             tooltip.OpenComponent<MudFab>(87);
                             tooltip.AddAttribute(88, "Class", "ml-6 my-3");
-                            tooltip.AddAttribute(89, "Icon", Icons.Material.Filled.Search);
+                            tooltip.AddAttribute(89, "StartIcon", Icons.Material.Filled.Search);
                             tooltip.AddAttribute(90, "Color", Color.Success);
                             tooltip.AddAttribute(91, "Size", Size.Small);
                             // The lambda captures this row's model, so each button opens its own
