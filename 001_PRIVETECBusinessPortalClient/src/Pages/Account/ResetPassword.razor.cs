@@ -89,7 +89,7 @@ public class _ResetPassword : ComponentBase
         var result = await AccountService.ResetPassword(ResetPasswordData);
         // The snackbar is shown for both outcomes. The message argument is used for the success
         // case.
-        ErrorHandler.ShowResult_Snackbar(result, message: "Password reset sucessfully");
+        ErrorHandler.ShowResult_Snackbar(result, successMessage: "Password reset sucessfully");
         PasswordResetSucceeded = result.Succeeded;
     }
 

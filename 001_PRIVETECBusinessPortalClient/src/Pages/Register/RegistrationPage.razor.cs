@@ -102,9 +102,9 @@ public class _Register : FluxorComponent
         builder.AddComponentParameter(4, "RegistrationStep", RegistrationState.Value.RegistrationStep);
         builder.CloseComponent();
 
-        // Only the form for the current step is rendered. Any step other than AccountInfo or
+        // Only the form for the current step is rendered. Any step other than LoginInfo or
         // BusinessInfo shows neither form, but the terms and sign-in rows below are still shown.
-        if (RegistrationState.Value.RegistrationStep == RegistrationStep.AccountInfo)
+        if (RegistrationState.Value.RegistrationStep == RegistrationStep.LoginInfo)
         {
             builder.OpenComponent<AccountInfo>(5);
             builder.AddComponentParameter(6, "RegistrationRequest", RegistrationRequest);

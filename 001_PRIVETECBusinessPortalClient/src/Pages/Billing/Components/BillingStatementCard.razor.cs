@@ -44,7 +44,7 @@ public class BillingStatementCard : SessionStateComponent
         builder.CloseElement();
 
         // Only statements billed by the platform show the three merchant tables.
-        if (statement.BilledBy == BilledBy.Platform)
+        if (statement.BilledBy == BilledBy.Garridex)
         {
             RenderChargeSection<MerchantDiscountChargeModel>(builder, 4, "Merchant Discount Fees", statement.MerchantDiscountCharges,
                 ("MID", c => c.MID),

@@ -136,7 +136,7 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Billing.Tables
             var requestModel = new ExchangeTokenRequest(publicToken, metadata);
 
             var httpResponseResult = await PlaidItemService.ExchangeToken(requestModel);
-            ErrorHandler.ShowResult_Snackbar(httpResponseResult, displaySuccess: true, successMessage: "Bank account added successfully");
+            ErrorHandler.ShowResult_Snackbar(httpResponseResult, showSuccess: true, successMessage: "Bank account added successfully");
 
             if (httpResponseResult.Succeeded)
             {
@@ -173,7 +173,7 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Billing.Tables
             var requestModel = new UpdateExchangeTokenRequest(PlaidItemIdToUpdate, publicToken, metadata);
 
             var httpResponseResult = await PlaidItemService.ExchangeUpdateToken(requestModel);
-            ErrorHandler.ShowResult_Snackbar(httpResponseResult, displaySuccess: true, successMessage: "Bank account updated successfully");
+            ErrorHandler.ShowResult_Snackbar(httpResponseResult, showSuccess: true, successMessage: "Bank account updated successfully");
 
             if (httpResponseResult.Succeeded)
             {

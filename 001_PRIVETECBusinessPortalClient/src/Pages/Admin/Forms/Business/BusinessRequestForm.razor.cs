@@ -126,7 +126,7 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Admin.Forms.Business
             builder.AddComponentParameter(2, "Required", true);
             builder.AddComponentParameter(3, "Immediate", true);
             builder.AddComponentParameter(4, "For", (Expression<Func<USState?>>)(() => BusinessRequest.PrimaryAddress.State));
-            builder.AddComponentParameter(5, "SearchFunc", (Func<string, Task<IEnumerable<USState?>>>)StateSearch.Search);
+            builder.AddComponentParameter(5, "SearchFunc", (Func<string, CancellationToken, Task<IEnumerable<USState?>>>)((value, token) => StateSearch.Search(value)));
             // The display text comes from the enum's Description extension. The value is cast to
             // Enum here, so a null state is passed straight to that extension.
             builder.AddComponentParameter(6, "ToStringFunc", new Func<USState?, string>(state => ((Enum)state).Description()));
