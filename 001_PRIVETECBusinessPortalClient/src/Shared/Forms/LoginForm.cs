@@ -187,8 +187,8 @@ namespace PRIVETEC.BusinessPortal.Client.Shared.Forms
             builder.AddComponentParameter(20, "Class", "mb-8");
             builder.AddComponentParameter(21, "Label", "Email");
             builder.AddComponentParameter(22, "Adornment", Adornment.End);
-            builder.AddComponentParameter(23, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 12c2.21 0 4-1.79 4-4s-1.79-4-4-4-4 1.79-4 4 1.79 4 4 4zm0 2c-2.67 0-8 1.34-8 4v2h16v-2c0-2.66-5.33-4-8-4z\"/>");
-            builder.AddComponentParameter(24, "IconColor", Color.Primary);
+            builder.AddComponentParameter(23, "AdornmentIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 12c2.21 0 4-1.79 4-4s-1.79-4-4-4-4 1.79-4 4 1.79 4 4 4zm0 2c-2.67 0-8 1.34-8 4v2h16v-2c0-2.66-5.33-4-8-4z\"/>");
+            builder.AddComponentParameter(24, "AdornmentColor", Color.Primary);
             builder.AddComponentParameter(25, "InputType", InputType.Email);
             // For links the field to the Email property of the EditContext model, so that
             // property's validation messages appear under this field.
@@ -204,8 +204,8 @@ namespace PRIVETEC.BusinessPortal.Client.Shared.Forms
             builder.OpenComponent<MudTextField<string>>(31);
             builder.AddComponentParameter(32, "Label", "Password");
             builder.AddComponentParameter(33, "Adornment", Adornment.End);
-            builder.AddComponentParameter(34, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M18 8h-1V6c0-2.76-2.24-5-5-5S7 3.24 7 6v2H6c-1.1 0-2 .9-2 2v10c0 1.1.9 2 2 2h12c1.1 0 2-.9 2-2V10c0-1.1-.9-2-2-2zm-6 9c-1.1 0-2-.9-2-2s.9-2 2-2 2 .9 2 2-.9 2-2 2zm3.1-9H8.9V6c0-1.71 1.39-3.1 3.1-3.1 1.71 0 3.1 1.39 3.1 3.1v2z\"/>");
-            builder.AddComponentParameter(35, "IconColor", Color.Primary);
+            builder.AddComponentParameter(34, "AdornmentIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M18 8h-1V6c0-2.76-2.24-5-5-5S7 3.24 7 6v2H6c-1.1 0-2 .9-2 2v10c0 1.1.9 2 2 2h12c1.1 0 2-.9 2-2V10c0-1.1-.9-2-2-2zm-6 9c-1.1 0-2-.9-2-2s.9-2 2-2 2 .9 2 2-.9 2-2 2zm3.1-9H8.9V6c0-1.71 1.39-3.1 3.1-3.1 1.71 0 3.1 1.39 3.1 3.1v2z\"/>");
+            builder.AddComponentParameter(35, "AdornmentColor", Color.Primary);
             builder.AddComponentParameter(36, "InputType", InputType.Password);
             // The Password field is linked to validation the same way as Email.
             builder.AddComponentParameter(37, "For", (Expression<Func<string>>)(() => UserAuthentication.Password));
