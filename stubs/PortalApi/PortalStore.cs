@@ -28,6 +28,9 @@ public class PortalStore
     public Dictionary<Guid, Dictionary<Guid, PRIVETEC.Shared.Plaid.DTOs.PlaidItemModel>> PlaidItems { get; } = new();
     public Dictionary<Guid, Dictionary<string, Guid?>> PlaidLinkTokens { get; } = new();
 
+    /// <summary>Merchant customers by business, then by customer id.</summary>
+    public Dictionary<Guid, Dictionary<Guid, PRIVETEC.Shared.Merchant.Customers.Customer>> Customers { get; } = new();
+
     /// <summary>Records of the other controllers, by collection name, then by id.</summary>
     public Dictionary<string, Dictionary<string, JsonObject>> Records { get; } = new(StringComparer.OrdinalIgnoreCase);
 

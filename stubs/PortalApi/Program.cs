@@ -47,6 +47,7 @@ BillingRoutes.Map(api);
 PlaidRoutes.Map(api);
 ContactDetailRoutes.Map(api);
 PayrollRoutes.Map(api);
+CustomerRoutes.Map(api);
 RecordRoutes.Map(api);
 RecordRoutes.MapEmployeeCodes(app);
 StandInRoutes.Map(app);

@@ -119,7 +119,6 @@ public static class RecordRoutes
         R("POST", "MerchantAnalytics/ChargebackResolutionBreakdown", Kind.NotHere),
         R("POST", "Contact/UpdatePrimaryEmail", Kind.NotHere), R("POST", "Contact/UpdatePrimaryPhone", Kind.NotHere), R("POST", "Contact/UpdatePrimaryAddress", Kind.NotHere),
         R("POST", "CustomerContact/SetPrimary", Kind.NotHere),
-        R("POST", "CustomerAddress/Add", Kind.Add), R("POST", "CustomerAddress/Update", Kind.Update), R("POST", "CustomerAddress/Delete", Kind.Delete), R("POST", "CustomerAddress/SetPrimary", Kind.NotHere),
         R("POST", "CustomerContactAddress/Add", Kind.Add), R("POST", "CustomerContactAddress/Update", Kind.Update), R("POST", "CustomerContactAddress/Delete", Kind.Delete), R("POST", "CustomerContactAddress/SetPrimary", Kind.NotHere),
         R("POST", "CustomerContactEmail/Add", Kind.Add), R("POST", "CustomerContactEmail/Update", Kind.Update), R("POST", "CustomerContactEmail/Delete", Kind.Delete), R("POST", "CustomerContactEmail/SetPrimary", Kind.NotHere),
         R("POST", "CustomerContactPhone/Add", Kind.Add), R("POST", "CustomerContactPhone/Update", Kind.Update), R("POST", "CustomerContactPhone/Delete", Kind.Delete), R("POST", "CustomerContactPhone/SetPrimary", Kind.NotHere),
