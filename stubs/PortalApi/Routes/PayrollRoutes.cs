@@ -13,7 +13,8 @@ namespace PortalApi.Routes;
 /// <summary>
 /// The Payroll controller as 006's PayrollService calls it, for the part that needs no payroll
 /// engine: a payroll is created (the portal's PayrollDto with the provider's CheckPayroll beside it, as
-/// a draft), read with the business's active workers and earning codes, listed, changed while a draft,
+/// a draft), read with the business's active workers and earning codes, given its workers (employee
+/// and contractor items), listed, changed while a draft,
 /// approved (pending) and reopened, copied and deleted. Computing a payroll (preview, paper checks)
 /// needs the provider's engine, which the stand-in has not; those routes stay in RecordRoutes and
 /// answer 501.
@@ -43,18 +44,8 @@ public static class PayrollRoutes
             WithPayroll(context, store, checkPayrollId, payroll =>
             {
                 var business = payroll.Dto.BusinessPId;
-                var employees = Records<EmployeeDto>(store, business, "Employee")
-                    .Where(e => e.Active && e.PublicId is not null)
-                    .Select(e => new PayrollEmployee(e.PublicId!.Value, e.CheckEmployeeId, $"{e.FirstName} {e.LastName}".Trim(), e.Email, e.Residence,
-                        e.WageDetails?.PayRate, e.WageDetails?.WagePeriod, e.Department?.PublicId is null ? null : e.Department.ToPayrollDepartment(),
-                        (e.Workplaces ?? []).Where(w => w.PublicId is not null).Select(w => w.ToPayrollWorkplace())))
-                    .ToList();
-                var contractors = Records<ContractorDto>(store, business, "Contractor")
-                    .Where(c => c.PublicId is not null)
-                    .Select(c => new PayrollContractor(c.PublicId!.Value, c.CheckContractorId, $"{c.FirstName} {c.LastName}".Trim(), c.BusinessName, c.Email, c.Address,
-                        c.WageDetails?.PayRate, c.WageDetails?.WagePeriod, c.Department?.PublicId is null ? null : c.Department.ToPayrollDepartment(),
-                        (c.Workplaces ?? []).Where(w => w.PublicId is not null).Select(w => w.ToPayrollWorkplace())))
-                    .ToList();
+                var employees = PayrollEmployees(store, business).ToList();
+                var contractors = PayrollContractors(store, business).ToList();
                 var earningCodes = Records<EarningCodeDto>(store, business, "EarningCode").ToList();
                 return Answers.Ok(new FetchCheckPayrollResponse(payroll.Dto.PublicId, payroll.Check, employees, contractors, earningCodes));
             }));
@@ -101,9 +92,68 @@ public static class PayrollRoutes
         api.MapGet("Payroll/Copy", (string? checkPayrollId, HttpContext context, PortalStore store) => Copy(checkPayrollId, context, store));
         api.MapPost("Payroll/Copy", ([Microsoft.AspNetCore.Mvc.FromBody] string checkPayrollId, HttpContext context, PortalStore store) => Copy(checkPayrollId, context, store));
 
+        // A draft payroll's workers (006's EmployeeItemService and ContractorItemService).
+        api.MapPost("EmployeeItem/Add", (AddEmployeeItemRequest request, HttpContext context, PortalStore store) =>
+            WithDraft(context, store, request?.PayrollPId, (me, payroll) =>
+            {
+                var employee = PayrollEmployees(store, payroll.Dto.BusinessPId).FirstOrDefault(e => e.EmployeePId == request!.EmployeePId);
+                if (employee is null) return Answers.NotFound("The employee");
+                if (payroll.Dto.EmployeeItems.Any(i => i.Employee?.EmployeePId == employee.EmployeePId)) return Answers.BadRequest("The employee is already on this payroll");
+                var paymentMethod = Records<EmployeeDto>(store, payroll.Dto.BusinessPId, "Employee").First(e => e.PublicId == employee.EmployeePId).PaymentMethod;
+                var item = new PayrollEmployeeItemDto { PublicId = Guid.NewGuid(), PayrollPId = payroll.Dto.PublicId, Employee = employee, PaymentMethod = paymentMethod ?? default };
+                payroll.Dto.EmployeeItems.Add(item);
+                return Answers.Ok(item);
+            }));
+        api.MapPost("EmployeeItem/Update", (UpdateEmployeeItemsRequest request, HttpContext context, PortalStore store) =>
+            WithPayrolls(context, store, (me, payrolls) =>
+                Replace(payrolls, request?.EmployeeItems ?? [], i => i.PayrollPId, i => i.PublicId, p => p.Dto.EmployeeItems)));
+        api.MapDelete("EmployeeItem/Remove", (Guid? employeeItemPId, HttpContext context, PortalStore store) =>
+            WithPayrolls(context, store, (me, payrolls) => Remove(payrolls, employeeItemPId, p => p.Dto.EmployeeItems, i => i.PublicId)));
+        api.MapGet("EmployeeItem/Remove", (Guid? employeeItemPId, HttpContext context, PortalStore store) =>
+            WithPayrolls(context, store, (me, payrolls) => Remove(payrolls, employeeItemPId, p => p.Dto.EmployeeItems, i => i.PublicId)));
+
+        api.MapPost("ContractorItem/Add", (AddContractorItemRequest request, HttpContext context, PortalStore store) =>
+            WithDraft(context, store, request?.PayrollPId, (me, payroll) =>
+            {
+                var contractor = PayrollContractors(store, payroll.Dto.BusinessPId).FirstOrDefault(c => c.ContractorPId == request!.ContractorPId);
+                if (contractor is null) return Answers.NotFound("The contractor");
+                if (payroll.Dto.ContractorItems.Any(i => i.Contractor?.ContractorPId == contractor.ContractorPId)) return Answers.BadRequest("The contractor is already on this payroll");
+                var paymentMethod = Records<ContractorDto>(store, payroll.Dto.BusinessPId, "Contractor").First(c => c.PublicId == contractor.ContractorPId).PaymentMethod;
+                var item = new PayrollContractorItemDto
+                {
+                    PublicId = Guid.NewGuid(), PayrollPId = payroll.Dto.PublicId, Contractor = contractor, Workplace = contractor.Workplaces.FirstOrDefault(),
+                    PaymentMethod = paymentMethod ?? default, PayRate = contractor.DefaultPayRate, Frequency = payroll.Dto.Frequency,
+                };
+                payroll.Dto.ContractorItems.Add(item);
+                return Answers.Ok(item);
+            }));
+        api.MapPost("ContractorItem/Update", (UpdateContractorItemsRequest request, HttpContext context, PortalStore store) =>
+            WithPayrolls(context, store, (me, payrolls) =>
+                Replace(payrolls, request?.ContractorItems ?? [], i => i.PayrollPId, i => i.PublicId, p => p.Dto.ContractorItems)));
+        api.MapDelete("ContractorItem/Remove", (Guid? contractorItemPId, HttpContext context, PortalStore store) =>
+            WithPayrolls(context, store, (me, payrolls) => Remove(payrolls, contractorItemPId, p => p.Dto.ContractorItems, i => i.PublicId)));
+        api.MapGet("ContractorItem/Remove", (Guid? contractorItemPId, HttpContext context, PortalStore store) =>
+            WithPayrolls(context, store, (me, payrolls) => Remove(payrolls, contractorItemPId, p => p.Dto.ContractorItems, i => i.PublicId)));
+
         api.MapDelete("Payroll/Delete", (Guid? payrollPId, HttpContext context, PortalStore store) => Delete(payrollPId, context, store));
         api.MapGet("Payroll/Delete", (Guid? payrollPId, HttpContext context, PortalStore store) => Delete(payrollPId, context, store));
     }
+
+    /// <summary>The business's active employees as a payroll lists them.</summary>
+    private static IEnumerable<PayrollEmployee> PayrollEmployees(PortalStore store, Guid business) =>
+        Records<EmployeeDto>(store, business, "Employee")
+            .Where(e => e.Active && e.PublicId is not null)
+            .Select(e => new PayrollEmployee(e.PublicId!.Value, e.CheckEmployeeId, $"{e.FirstName} {e.LastName}".Trim(), e.Email, e.Residence,
+                e.WageDetails?.PayRate, e.WageDetails?.WagePeriod, e.Department?.PublicId is null ? null : e.Department.ToPayrollDepartment(),
+                (e.Workplaces ?? []).Where(w => w.PublicId is not null).Select(w => w.ToPayrollWorkplace()).ToList()));
+
+    /// <summary>The business's contractors as a payroll lists them.</summary>
+    private static IEnumerable<PayrollContractor> PayrollContractors(PortalStore store, Guid business) =>
+        Records<ContractorDto>(store, business, "Contractor")
+            .Where(c => c.PublicId is not null)
+            .Select(c => new PayrollContractor(c.PublicId!.Value, c.CheckContractorId, $"{c.FirstName} {c.LastName}".Trim(), c.BusinessName, c.Email, c.Address,
+                c.WageDetails?.PayRate, c.WageDetails?.WagePeriod, c.Department?.PublicId is null ? null : c.Department.ToPayrollDepartment(),
+                (c.Workplaces ?? []).Where(w => w.PublicId is not null).Select(w => w.ToPayrollWorkplace()).ToList()));
 
     /// <summary>
     /// The records RecordRoutes keeps for the business, read as the shared DTO they were sent as (one
@@ -119,6 +169,39 @@ public static class PayrollRoutes
             if (item is not null) yield return item;
         }
     }
+
+    /// <summary>Replaces each sent item in its draft payroll, answering with the items as stored.</summary>
+    private static IResult Replace<T>(Dictionary<string, PayrollRecord> payrolls, List<T> sent, Func<T, Guid> payrollId, Func<T, Guid> id, Func<PayrollRecord, List<T>> items)
+    {
+        foreach (var item in sent)
+        {
+            var payroll = payrolls.Values.FirstOrDefault(p => p.Dto.PublicId == payrollId(item));
+            if (payroll is null) return Answers.NotFound("The payroll");
+            if (payroll.Check.Status != CheckPayrollStatus.Draft) return Answers.BadRequest("Only a draft payroll can be changed");
+            var list = items(payroll);
+            var index = list.FindIndex(x => id(x) == id(item));
+            if (index < 0) return Answers.NotFound("The payroll item");
+            list[index] = item;
+        }
+        return Answers.Ok(sent);
+    }
+
+    private static IResult Remove<T>(Dictionary<string, PayrollRecord> payrolls, Guid? itemId, Func<PayrollRecord, List<T>> items, Func<T, Guid> id)
+    {
+        var payroll = payrolls.Values.FirstOrDefault(p => items(p).Any(x => id(x) == itemId));
+        if (payroll is null) return Answers.NotFound("The payroll item");
+        if (payroll.Check.Status != CheckPayrollStatus.Draft) return Answers.BadRequest("Only a draft payroll can be changed");
+        items(payroll).RemoveAll(x => id(x) == itemId);
+        return Answers.Ok();
+    }
+
+    private static IResult WithDraft(HttpContext context, PortalStore store, Guid? payrollPId, Func<UserAccount, PayrollRecord, IResult> answer) =>
+        WithPayrolls(context, store, (me, payrolls) =>
+        {
+            var payroll = payrolls.Values.FirstOrDefault(p => p.Dto.PublicId == payrollPId);
+            if (payroll is null) return Answers.NotFound("The payroll");
+            return payroll.Check.Status == CheckPayrollStatus.Draft ? answer(me, payroll) : Answers.BadRequest("Only a draft payroll can be changed");
+        });
 
     private static IResult List(GetAllPayrollRequest? request, HttpContext context, PortalStore store) =>
         WithPayrolls(context, store, (me, payrolls) => Answers.Ok(payrolls.Values

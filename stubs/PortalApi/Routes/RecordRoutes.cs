@@ -54,8 +54,6 @@ public static class RecordRoutes
         // Payrolls and their items (PayrollRoutes serves the rest of Payroll/)
         R("GET", "Payroll/Preview", Kind.NotHere),
         R("GET", "Payroll/PaperChecks", Kind.NotHere),
-        R("POST", "EmployeeItem/Add", Kind.Add), R("POST", "EmployeeItem/Update", Kind.Update), R("DELETE", "EmployeeItem/Remove", Kind.Delete), R("GET", "EmployeeItem/Remove", Kind.Delete),
-        R("POST", "ContractorItem/Add", Kind.Add), R("POST", "ContractorItem/Update", Kind.Update), R("DELETE", "ContractorItem/Remove", Kind.Delete), R("GET", "ContractorItem/Remove", Kind.Delete),
         R("POST", "EmployeePayment/Add", Kind.Add), R("DELETE", "EmployeePayment/Remove", Kind.Delete), R("GET", "EmployeePayment/Remove", Kind.Delete),
         R("POST", "EmployeeReimbursement/Add", Kind.Add), R("GET", "EmployeeReimbursement/Remove", Kind.Delete),
         R("POST", "Reimbursement/Add", Kind.Add, "EmployeeReimbursement"), R("DELETE", "Reimbursement/Remove", Kind.Delete, "EmployeeReimbursement"),
