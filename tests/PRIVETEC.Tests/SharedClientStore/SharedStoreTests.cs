@@ -1,0 +1,141 @@
+using Fluxor;
+using Microsoft.Extensions.DependencyInjection;
+using PRIVETEC.Shared.Billing;
+using PRIVETEC.Shared.Client.Billing;
+using PRIVETEC.Shared.Client.Handlers;
+using PRIVETEC.Shared.Client.Store;
+using PRIVETEC.Shared.Client.Store.Queries.Billing;
+using PRIVETEC.Shared.Client.Store.Queries.Users;
+using PRIVETEC.Shared.Client.Store.Store.Billing.BillingStatementCase;
+using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
+using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase.Actions;
+using PRIVETEC.Shared.Client.Store.Store.Users.BusinessUserCase;
+using PRIVETEC.Shared.Client.Store.Store.Users.BusinessUserCase.Actions;
+using PRIVETEC.Shared.Client.Users;
+using PRIVETEC.Shared.Contracts;
+using PRIVETEC.Shared.Models;
+using PRIVETEC.Shared.Models.Account;
+using PRIVETEC.Shared.Models.Billing;
+using PRIVETEC.Shared.Models.General;
+using Xunit;
+
+namespace PRIVETEC.Tests.SharedClientStore;
+
+public class SharedStoreTests
+{
+    private sealed class Users : IBusinessUserService
+    {
+        public Guid? AskedFor;
+        public HttpResult<List<BusinessUserModel>> Answer = new();
+        public Task<HttpResult<List<BusinessUserModel>>> GetAll(Guid? businessPId) { AskedFor = businessPId; return Task.FromResult(Answer); }
+        public Task<HttpResult<BusinessUserModel>> Add(BusinessUserModel businessUser) => throw new NotSupportedException();
+        public Task<HttpResult<BusinessUserModel>> Get(string businessUserId) => throw new NotSupportedException();
+        public Task<HttpResult<BusinessUserModel>> Update(BusinessUserModel businessUser) => throw new NotSupportedException();
+        public Task<HttpResult> Delete(string businessUserId) => throw new NotSupportedException();
+    }
+
+    private sealed class Statements : IBillingStatementService
+    {
+        public readonly List<Guid?> AskedFor = new();
+        public Task<HttpResult<List<BillingStatementModel>>> GetAll(BillingStatementFilter request)
+        {
+            AskedFor.Add(request.BusinessPId);
+            return Task.FromResult(new HttpResult<List<BillingStatementModel>>(new List<BillingStatementModel> { new() }));
+        }
+        public Task<HttpResult<BillingStatementModel>> Add(BillingStatementModel billingStatement) => throw new NotSupportedException();
+        public Task<HttpResult<BillingStatementModel>> Get(Guid? billingStatementPId) => throw new NotSupportedException();
+        public Task<HttpResult<BillingStatementModel>> Finalize(Guid? billingStatementPId) => throw new NotSupportedException();
+        public Task<HttpResult> Delete(Guid? billingStatementPId) => throw new NotSupportedException();
+    }
+
+    private sealed class Snackbar : ISnackbarErrorHandler
+    {
+        public void ShowResult<T>(IHttpResult<T> httpResult, string successMessage = null, bool showSuccess = true) { }
+        public void ShowResult(IHttpResult httpResult, string successMessage = null, bool showSuccess = true) { }
+    }
+
+    // The store as the client joins it: the store's services, then the host's one AddFluxor.
+    private static ServiceCollection ClientServices(Users users, Statements? statements = null)
+    {
+        var services = new ServiceCollection();
+        services.AddSingleton<IBusinessUserService>(users);
+        services.AddSingleton<IBillingStatementService>(statements ?? new Statements());
+        services.AddSingleton<ISnackbarErrorHandler, Snackbar>();
+        services.InjectSharedStoreServices();
+        services.AddFluxor(o => o.ScanAssemblies(typeof(SharedStoreTests).Assembly, typeof(ISharedClientStoreMarker).Assembly));
+        return services;
+    }
+
+    private static async Task<IServiceProvider> StartStore(Users users, Statements? statements = null)
+    {
+        var provider = ClientServices(users, statements).BuildServiceProvider();
+        await provider.GetRequiredService<IStore>().InitializeAsync();
+        return provider;
+    }
+
+    [Fact]
+    public void The_store_services_leave_Fluxor_to_the_host_so_one_store_is_registered()
+    {
+        Assert.Single(ClientServices(new Users()), d => d.ServiceType == typeof(IStore));
+    }
+
+    [Fact]
+    public async Task Business_users_of_the_selected_business_reach_the_store_and_a_failed_fetch_keeps_them()
+    {
+        var users = new Users();
+        var provider = await StartStore(users);
+        var business = new BusinessModel { PublicId = Guid.NewGuid() };
+        provider.GetRequiredService<IDispatcher>().Dispatch(new SelectBusinessAction(business));
+        var ann = new BusinessUserModel { Id = "1", FirstName = "Ann" };
+        users.Answer = new HttpResult<List<BusinessUserModel>>(new List<BusinessUserModel> { ann });
+        var queries = provider.GetRequiredService<BusinessUserQueries>();
+
+        await queries.GetAll();
+        users.Answer = new HttpResult<List<BusinessUserModel>>(new HttpError("down"));
+        await queries.GetAll();
+
+        Assert.Equal(business.PublicId, users.AskedFor);
+        Assert.Equal(new[] { ann }, provider.GetRequiredService<IState<BusinessUserState>>().Value.BusinessUsers);
+    }
+
+    [Fact]
+    public async Task Updating_a_business_user_replaces_it_in_the_list_and_refreshes_only_a_matching_selection()
+    {
+        var provider = await StartStore(new Users());
+        var dispatcher = provider.GetRequiredService<IDispatcher>();
+        var state = provider.GetRequiredService<IState<BusinessUserState>>();
+        var ann = new BusinessUserModel { Id = "1", FirstName = "Ann" };
+        var bob = new BusinessUserModel { Id = "2", FirstName = "Bob" };
+
+        dispatcher.Dispatch(new UpdateBusinessUsersAction(new List<BusinessUserModel> { ann, bob }));
+        dispatcher.Dispatch(new SelectBusinessUserAction(ann));
+        var annRenamed = new BusinessUserModel { Id = "1", FirstName = "Anna" };
+        dispatcher.Dispatch(new UpdateBusinessUserAction(annRenamed));
+        Assert.Same(annRenamed, state.Value.SelectedBusinessUser);
+
+        var bobRenamed = new BusinessUserModel { Id = "2", FirstName = "Robert" };
+        dispatcher.Dispatch(new UpdateBusinessUserAction(bobRenamed));
+
+        Assert.Equal(new[] { "Anna", "Robert" }, state.Value.BusinessUsers.Select(u => u.FirstName));
+        Assert.Same(annRenamed, state.Value.SelectedBusinessUser);
+    }
+
+    [Fact]
+    public async Task Billing_statements_are_asked_for_whichever_business_is_selected_at_each_fetch()
+    {
+        var statements = new Statements();
+        var provider = await StartStore(new Users(), statements);
+        var dispatcher = provider.GetRequiredService<IDispatcher>();
+        var queries = provider.GetRequiredService<BillingStatementQueries>();
+        var first = new BusinessModel { PublicId = Guid.NewGuid() };
+        var second = new BusinessModel { PublicId = Guid.NewGuid() };
+
+        dispatcher.Dispatch(new SelectBusinessAction(first));
+        await queries.GetAll();
+        dispatcher.Dispatch(new SelectBusinessAction(second));
+        await queries.GetAll();
+
+        Assert.Equal(new[] { first.PublicId, second.PublicId }, statements.AskedFor);
+        Assert.Single(provider.GetRequiredService<IState<BillingStatementState>>().Value.BillingStatements!);
+    }
+}
