@@ -54,8 +54,6 @@ public static class RecordRoutes
         // Payrolls and their items (PayrollRoutes serves the rest of Payroll/)
         R("GET", "Payroll/Preview", Kind.NotHere),
         R("GET", "Payroll/PaperChecks", Kind.NotHere),
-        R("POST", "EmployeeItem/Add", Kind.Add), R("POST", "EmployeeItem/Update", Kind.Update), R("DELETE", "EmployeeItem/Remove", Kind.Delete), R("GET", "EmployeeItem/Remove", Kind.Delete),
-        R("POST", "ContractorItem/Add", Kind.Add), R("POST", "ContractorItem/Update", Kind.Update), R("DELETE", "ContractorItem/Remove", Kind.Delete), R("GET", "ContractorItem/Remove", Kind.Delete),
         R("POST", "EmployeePayment/Add", Kind.Add), R("DELETE", "EmployeePayment/Remove", Kind.Delete), R("GET", "EmployeePayment/Remove", Kind.Delete),
         R("POST", "EmployeeReimbursement/Add", Kind.Add), R("GET", "EmployeeReimbursement/Remove", Kind.Delete),
         R("POST", "Reimbursement/Add", Kind.Add, "EmployeeReimbursement"), R("DELETE", "Reimbursement/Remove", Kind.Delete, "EmployeeReimbursement"),
@@ -119,7 +117,6 @@ public static class RecordRoutes
         R("POST", "MerchantAnalytics/ChargebackResolutionBreakdown", Kind.NotHere),
         R("POST", "Contact/UpdatePrimaryEmail", Kind.NotHere), R("POST", "Contact/UpdatePrimaryPhone", Kind.NotHere), R("POST", "Contact/UpdatePrimaryAddress", Kind.NotHere),
         R("POST", "CustomerContact/SetPrimary", Kind.NotHere),
-        R("POST", "CustomerAddress/Add", Kind.Add), R("POST", "CustomerAddress/Update", Kind.Update), R("POST", "CustomerAddress/Delete", Kind.Delete), R("POST", "CustomerAddress/SetPrimary", Kind.NotHere),
         R("POST", "CustomerContactAddress/Add", Kind.Add), R("POST", "CustomerContactAddress/Update", Kind.Update), R("POST", "CustomerContactAddress/Delete", Kind.Delete), R("POST", "CustomerContactAddress/SetPrimary", Kind.NotHere),
         R("POST", "CustomerContactEmail/Add", Kind.Add), R("POST", "CustomerContactEmail/Update", Kind.Update), R("POST", "CustomerContactEmail/Delete", Kind.Delete), R("POST", "CustomerContactEmail/SetPrimary", Kind.NotHere),
         R("POST", "CustomerContactPhone/Add", Kind.Add), R("POST", "CustomerContactPhone/Update", Kind.Update), R("POST", "CustomerContactPhone/Delete", Kind.Delete), R("POST", "CustomerContactPhone/SetPrimary", Kind.NotHere),
