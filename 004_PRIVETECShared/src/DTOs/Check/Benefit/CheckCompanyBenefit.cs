@@ -73,6 +73,29 @@ public class CheckCompanyBenefit
     
     [JsonIgnore] public ValidationResult ValidationResult => Validator.Validate(this);
     
+    /// <summary>
+    /// A new benefit for the employee, linked to this company benefit and starting from its type,
+    /// dates and contributions.
+    /// </summary>
+    public CheckBenefit GetEmployeeBenefit(string? employeeId)
+    {
+        return new CheckBenefit(employeeId)
+        {
+            CompanyBenefit = Id,
+            Description = Description,
+            BenefitType = BenefitType,
+            Period = Period,
+            EffectiveStart = EffectiveStart,
+            EffectiveEnd = EffectiveEnd,
+            CompanyContributionAmount = CompanyContributionAmount,
+            CompanyContributionPercent = CompanyContributionPercent,
+            CompanyPeriodAmount = CompanyPeriodAmount,
+            EmployeeContributionAmount = EmployeeContributionAmount,
+            EmployeeContributionPercent = EmployeeContributionPercent,
+            EmployeePeriodAmount = EmployeePeriodAmount,
+        };
+    }
+    
     public CheckCompanyBenefit Copy()
     {
         return new CheckCompanyBenefit()
