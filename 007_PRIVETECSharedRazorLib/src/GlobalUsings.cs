@@ -34,8 +34,8 @@ global using PRIVETEC.Shared.Models.General;
 global using PRIVETEC.Shared.Client.Handlers;
 global using PRIVETEC.Shared.Client.Interop;
 global using PRIVETEC.Shared.Client.Navigation;
-//PENDING global using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
-//PENDING global using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase.Actions;
+global using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
+global using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase.Actions;
 
 global using PRIVETEC.Shared.Client;
 

@@ -1,6 +1,6 @@
 using PRIVETEC.Shared.DTOs;
 using PRIVETEC.Shared.Extensions;
-//PENDING using PRIVETEC.Shared.Models.Merchant;
+using PRIVETEC.Shared.Models.Merchant;
 using PRIVETEC.Shared.RazorLib.Report.Components.Merchant;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
