@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Merchant.Reports;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 
 namespace PRIVETEC.Shared.RazorLib.Merchant;

@@ -15,6 +15,7 @@ using PRIVETEC.Shared.Merchant.Transactions;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Merchant.Invoices.Components;
 using PRIVETEC.Shared.RazorLib.Merchant.Invoices.Forms;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.Client.Merchant.Transactions;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Customers;

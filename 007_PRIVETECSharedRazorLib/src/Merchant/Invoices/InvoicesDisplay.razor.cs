@@ -24,6 +24,10 @@ public partial class InvoicesDisplay : ComponentBase
 
     private bool LoadingData { get; set; }
     /// <summary>
+    /// True when the page was opened for one customer (its id in the URL); cascaded to the table below.
+    /// </summary>
+    private bool CustomerRequest => CustomerPId is not null;
+    /// <summary>
     /// Read from the Fluxor store, so this reflects the selection dispatched below rather than a
     /// local copy.
     /// </summary>

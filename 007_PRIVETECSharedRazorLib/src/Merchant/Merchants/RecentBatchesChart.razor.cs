@@ -5,6 +5,7 @@ using PRIVETEC.Shared.DTOs;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Merchant.Batch;
 using PRIVETEC.Shared.RazorLib.Controls;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using Fluxor;
 using Microsoft.AspNetCore.Components;

@@ -4,6 +4,7 @@ using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Customers
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Merchant.Customers.Contact;
 using PRIVETEC.Shared.RazorLib.Merchant.Customers.Forms;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
 using Microsoft.AspNetCore.Components;
@@ -127,7 +128,7 @@ public class AddCustomerContactDrawer : ComponentBase
         var result = await CustomerContactService.Add(CreateCustomerContactRequest);
         
         // Shows a notice on failure and, because of showOnSuccess, on success as well.
-        SnackbarErrorHandler.ShowResult(result, "Contact Created", showOnSuccess: true);
+        SnackbarErrorHandler.ShowResult(result, "Contact Created", showSuccess: true);
 
         LoadOverlay = false;
         StateHasChanged();

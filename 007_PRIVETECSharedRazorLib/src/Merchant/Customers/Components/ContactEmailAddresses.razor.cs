@@ -153,7 +153,7 @@ public class ContactEmailAddresses : FluxorComponent
         };
         
         var response = await CustomerContactEmailService.Add(request);
-        var successStatement = SnackbarErrorHandler.ShowResult(response, "Email Added");
+        SnackbarErrorHandler.ShowResult(response, "Email Added");
         // The overlay is cleared whether or not the call succeeded. On failure the form stays open
         // with what the user typed.
         LoadOverlay = false;
@@ -198,7 +198,7 @@ public class ContactEmailAddresses : FluxorComponent
         };
         
         var response = await CustomerContactEmailService.Update(request);
-        var successStatement = SnackbarErrorHandler.ShowResult(response, "Email Updated");
+        SnackbarErrorHandler.ShowResult(response, "Email Updated");
         LoadOverlay = false;
         StateHasChanged();
         
@@ -233,7 +233,7 @@ public class ContactEmailAddresses : FluxorComponent
 
         var request = new SetPrimaryCustomerContactEmailRequest(customerEmail.ContactPId, customerEmail.PublicId);
         var response = await CustomerContactEmailService.SetPrimary(request);
-        var successStatement = SnackbarErrorHandler.ShowResult(response, "Emails Updated");
+        SnackbarErrorHandler.ShowResult(response, "Emails Updated");
         LoadOverlay = false;
         StateHasChanged();
         
@@ -265,7 +265,7 @@ public class ContactEmailAddresses : FluxorComponent
 
         var request = new DeleteCustomerContactEmailRequest(currentEmail.ContactPId, currentEmail.PublicId);
         var response = await CustomerContactEmailService.Delete(request);
-        var successStatement = SnackbarErrorHandler.ShowResult(response, "Email Deleted");
+        SnackbarErrorHandler.ShowResult(response, "Email Deleted");
         LoadOverlay = false;
         StateHasChanged();
         

@@ -1,6 +1,7 @@
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Extensions;
 using Microsoft.AspNetCore.Components;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;

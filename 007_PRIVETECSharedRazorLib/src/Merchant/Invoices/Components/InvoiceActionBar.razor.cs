@@ -17,6 +17,7 @@ using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
+using Shared.Auth;
 using Shared.Components;
 using Shared.Dialogs;
 using PRIVETEC.Shared.Enums;

@@ -14,6 +14,7 @@ using PRIVETEC.Shared.Merchant.Invoices;
 using PRIVETEC.Shared.RazorLib.Controls;
 using PRIVETEC.Shared.RazorLib.Merchant.Invoices.Components;
 using PRIVETEC.Shared.RazorLib.Merchant.Invoices.Dialogs;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using FluentValidation;
 using Fluxor;

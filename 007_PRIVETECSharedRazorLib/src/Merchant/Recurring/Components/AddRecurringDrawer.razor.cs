@@ -10,6 +10,7 @@ using PRIVETEC.Shared.Merchant.Installment;
 using PRIVETEC.Shared.Merchant.Recurring;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.RazorLib.Merchant.Recurring.Forms;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
 using PRIVETEC.Shared.RazorLib.JsInterop;
@@ -200,8 +201,8 @@ public class AddRecurringDrawer : ComponentBase
 
         await LightboxInstallmentPaymentInterop.Initiate(
             request: InstallmentRequest,
-            onModalClosed: OnRequestCompleted,
-            onModalPresented: SetLoadOverlay);
+            onRequestCompleted: OnRequestCompleted,
+            setLoadOverlay: SetLoadOverlay);
 
         // This resets the overlay after the interop call returns, whatever the callback last set.
         SetLoadOverlay(false);
@@ -224,8 +225,8 @@ public class AddRecurringDrawer : ComponentBase
 
         await LightboxRecurringPaymentInterop.Initiate(
             request: RecurringRequest,
-            onModalClosed: OnRequestCompleted,
-            onModalPresented: SetLoadOverlay);
+            onRequestCompleted: OnRequestCompleted,
+            setLoadOverlay: SetLoadOverlay);
 
         SetLoadOverlay(false);
     }

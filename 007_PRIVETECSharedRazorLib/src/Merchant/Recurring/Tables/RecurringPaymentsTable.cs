@@ -8,6 +8,7 @@ using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.RecurringPaymentCase;
 using PRIVETEC.Shared.Merchant.Recurring;
 using Microsoft.AspNetCore.Components;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using Microsoft.AspNetCore.Components.Rendering;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase;
 using PRIVETEC.Shared.Enums;

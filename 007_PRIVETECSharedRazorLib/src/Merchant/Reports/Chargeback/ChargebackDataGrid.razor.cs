@@ -122,7 +122,7 @@ public class ChargebackDataGrid : FluxorComponent
     private async Task RefreshData()
     {
         LoadingData = true;
-        await ChargebacksReportQueries.GetAll(request: null, initNullRequest: false, filterNotChargebacked: true);
+        await ChargebacksReportQueries.GetAll(request: null, showSuccess: false, updateState: true);
         LoadingData = false;
     }
 

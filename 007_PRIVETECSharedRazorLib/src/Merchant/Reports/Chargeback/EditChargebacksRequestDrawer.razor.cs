@@ -99,7 +99,7 @@ public class EditChargebacksRequestDrawer : ComponentBase
         // uses the request held in state.
         Dispatcher.Dispatch(new Client.Store.Store.Merchant.ChargebacksReportCase.Actions.UpdateChargebacksRequestAction(ChargebacksRequestCopy));
 
-        var httpResult = await ChargebacksReportQueries.GetAll(request: null, initNullRequest: false, filterNotChargebacked: true);
+        var httpResult = await ChargebacksReportQueries.GetAll(request: null, showSuccess: false, updateState: true);
 
         LoadOverlay = false;
         StateHasChanged();

@@ -47,9 +47,9 @@ public partial class EditTransactionsRequestDrawer : ComponentBase
         // the one held there.
         Dispatcher.Dispatch(new UpdateTransactionsRequestAction(TransactionsRequestCopy));
         var response = await TransactionsReportQueries.GetAll(
-            transactionsRequest: null,
-            alwaysFetchReport: false,
-            alwaysFromApi: true);
+            request: null,
+            showSuccess: false,
+            updateState: true);
 
         LoadOverlay = false;
         StateHasChanged();

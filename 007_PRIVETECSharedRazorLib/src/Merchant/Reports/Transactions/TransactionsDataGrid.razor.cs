@@ -39,9 +39,9 @@ public partial class TransactionsDataGrid : FluxorComponent
     {
         LoadingData = true;
         // The result is ignored; the grid shows whatever the store holds afterwards.
-        await TransactionsReportQueries.GetAll(transactionsRequest: null,
-            alwaysFetchReport: false,
-            alwaysFromApi: true);
+        await TransactionsReportQueries.GetAll(request: null,
+            showSuccess: false,
+            updateState: true);
         LoadingData = false;
     }
 

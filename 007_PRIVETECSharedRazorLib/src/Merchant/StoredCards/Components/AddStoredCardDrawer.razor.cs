@@ -7,6 +7,7 @@ using PRIVETEC.Shared.Merchant.StoredCards;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.RazorLib.JsInterop;
 using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Forms;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
 using Fluxor;

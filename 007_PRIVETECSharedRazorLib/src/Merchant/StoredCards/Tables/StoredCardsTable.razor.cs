@@ -4,6 +4,7 @@ using PRIVETEC.Shared.Merchant.Merchants;
 using PRIVETEC.Shared.Merchant.Customers;
 using PRIVETEC.Shared.Merchant.StoredCards;
 using Microsoft.AspNetCore.Components;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using Microsoft.AspNetCore.Components.Rendering;
 using System.Linq.Expressions;
 namespace PRIVETEC.Shared.RazorLib.Merchant.StoredCards.Tables;

@@ -5,6 +5,7 @@ using PRIVETEC.Shared.Enums.Converge;
 using PRIVETEC.Shared.Merchant.Lightbox;
 using PRIVETEC.Shared.RazorLib.JsInterop;
 using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Forms;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
 using Fluxor;

@@ -89,7 +89,7 @@ public partial class BatchFilterForm : ComponentBase
 
     private async Task<IEnumerable<BusinessModel>> SearchBusinesses(string value)
     {
-        return Utilities.Search.BusinessSearch.Search(AvailableBusinesses, value);
+        return PRIVETEC.Shared.Utilities.Search.BusinessSearch.Search(AvailableBusinesses, value);
     }
 
     private void DeselectBusiness(BusinessModel business)

@@ -50,10 +50,10 @@ public class ActionsColumn : ComponentBase
         __builder.AddMarkupContent(16, "\n\n");
         // The drawer is rendered once per column component rather than inside CellTemplate. All
         // rows therefore reuse one instance instead of creating a drawer per row.
-        __builder.OpenComponent<PRIVETEC.Shared.RazorLib.Merchant.Reports.Transactions.Columns.ViewTransactionDrawer>(17);
+        __builder.OpenComponent<PRIVETEC.Shared.RazorLib.Merchant.Reports.Transactions.ViewTransactionDrawer>(17);
         // Capturing the component instance is what lets OpenDrawer call into the drawer directly.
         __builder.AddComponentReferenceCapture(18, (__value) => {
-            _viewTransactionDrawer = (PRIVETEC.Shared.RazorLib.Merchant.Reports.Transactions.Columns.ViewTransactionDrawer)__value;
+            _viewTransactionDrawer = (PRIVETEC.Shared.RazorLib.Merchant.Reports.Transactions.ViewTransactionDrawer)__value;
         }
         );
         __builder.CloseComponent();
