@@ -16,7 +16,7 @@ public class ReportsDisplay : ComponentBase
         // table is not created for users without the role.
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
         builder.AddComponentParameter(1, "Role", AuthRole.ViewMerchantReports);
-        builder.AddAttribute(2, "ChildContent", (RenderFragment)(view =>
+        builder.AddAttribute(2, "AuthorizedContent", (RenderFragment)(view =>
         {
             view.OpenComponent<MudPaper>(3);
             view.AddComponentParameter(4, "Elevation", 8);

@@ -101,7 +101,7 @@ public partial class InvoiceDisplay : FluxorComponent
         {
             containerBuilder.OpenComponent<AuthorizationView<AuthRole>>(4);
             containerBuilder.AddComponentParameter(5, "Role", AuthRole.ViewInvoice);
-            containerBuilder.AddComponentParameter(6, "ChildContent", (RenderFragment)BuildAuthorizedContent);
+            containerBuilder.AddComponentParameter(6, "AuthorizedContent", (RenderFragment)BuildAuthorizedContent);
             containerBuilder.CloseComponent();
         }));
         builder.CloseComponent();

@@ -82,7 +82,7 @@ public class MerchantsTable : ComponentBase
 		builder.OpenComponent<TableItemsFetchControl<MerchantDto>>(24);
 		builder.AddComponentParameter(25, "Items", StateMerchants);
 		builder.AddComponentParameter(26, "RefreshData", (Func<Task>)LoadData);
-		builder.AddComponentParameter(27, "Loading", LoadingData);
+		builder.AddComponentParameter(27, "IsLoading", LoadingData);
 		builder.AddComponentParameter(28, "Title", "Merchants");
 		builder.CloseComponent();
 	}

@@ -67,7 +67,7 @@ public class RecentBatchesChart : ComponentBase
 		// and refresh button stay visible and LoadData runs for any user.
 		builder.OpenComponent<AuthorizationView<AuthRole>>(11);
 		builder.AddComponentParameter(12, "Role", AuthRole.ViewMerchantReports);
-		builder.AddComponentParameter(13, "ChildContent", (RenderFragment)RenderChart);
+		builder.AddComponentParameter(13, "AuthorizedContent", (RenderFragment)RenderChart);
 		builder.CloseComponent();
 	}
 

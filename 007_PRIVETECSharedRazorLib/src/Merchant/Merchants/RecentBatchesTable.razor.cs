@@ -63,7 +63,7 @@ public class RecentBatchesTable : ComponentBase
 		builder.OpenComponent<TableItemsFetchControl<BatchModel>>(11);
 		builder.AddComponentParameter(12, "Items", StateBatches);
 		builder.AddComponentParameter(13, "RefreshData", (Func<Task>)LoadData);
-		builder.AddComponentParameter(14, "Loading", LoadingData);
+		builder.AddComponentParameter(14, "IsLoading", LoadingData);
 		builder.AddComponentParameter(15, "Title", "Recent Batches");
 		builder.CloseComponent();
 	}

@@ -69,7 +69,7 @@ public class AddCustomerContactDrawer : ComponentBase
             content.AddAttribute(13, "class", "d-flex flex-column h-100");
             content.OpenComponent<AuthorizationView<AuthRole>>(14);
             content.AddComponentParameter(15, "Role", AuthRole.DeleteCustomer);
-            content.AddComponentParameter(16, "ChildContent", (RenderFragment)(authorized =>
+            content.AddComponentParameter(16, "AuthorizedContent", (RenderFragment)(authorized =>
             {
                 // The form is only built while a request exists, so it never binds to null after
                 // the drawer closes.

@@ -65,7 +65,7 @@ public class AddCustomerDrawer : ComponentBase
             content.AddAttribute(13, "class", "d-flex flex-column h-100");
             content.OpenComponent<AuthorizationView<AuthRole>>(14);
             content.AddComponentParameter(15, "Role", AuthRole.CreateCustomer);
-            content.AddComponentParameter(16, "ChildContent", (RenderFragment)(authorized =>
+            content.AddComponentParameter(16, "AuthorizedContent", (RenderFragment)(authorized =>
             {
                 // The form is only built while a request exists.
                 if (CreateCustomerRequest is not null)

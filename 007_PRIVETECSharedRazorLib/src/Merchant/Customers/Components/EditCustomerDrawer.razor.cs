@@ -48,7 +48,7 @@ public class EditCustomerDrawer : ComponentBase
 			__builder2.AddAttribute(13, "class", "d-flex flex-column h-100");
 			__builder2.OpenComponent<AuthorizationView<AuthRole>>(14);
 			__builder2.AddComponentParameter(15, "Role", AuthRole.Admin);
-			__builder2.AddComponentParameter(16, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3) => {
+			__builder2.AddComponentParameter(16, "AuthorizedContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3) => {
                 // The form renders only for admins and only while a request exists, so it
                 // disappears the moment the drawer is closed.
                 if (UpdateCustomerRequest != null)

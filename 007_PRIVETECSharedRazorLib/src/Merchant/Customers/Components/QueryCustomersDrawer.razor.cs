@@ -85,7 +85,7 @@ public class QueryCustomersDrawer : ComponentBase
         // The filter form renders only for users with the ViewCustomers role.
         builder.OpenComponent<AuthorizationView<AuthRole>>(14);
         builder.AddComponentParameter(15, "Role", AuthRole.ViewCustomer);
-        builder.AddComponentParameter(16, "ChildContent", (RenderFragment)BuildFormContent);
+        builder.AddComponentParameter(16, "AuthorizedContent", (RenderFragment)BuildFormContent);
         builder.CloseComponent();
 
         builder.CloseElement();

@@ -82,14 +82,14 @@ public class InvoicesTable : FluxorComponent
 
         builder.OpenComponent<AuthorizationView<AuthRole>>(89);
         builder.AddComponentParameter(90, "Role", (AuthRole)41);
-        builder.AddComponentParameter(91, "ChildContent", (RenderFragment)(fetchBuilder =>
+        builder.AddComponentParameter(91, "AuthorizedContent", (RenderFragment)(fetchBuilder =>
         {
             fetchBuilder.OpenComponent<TableItemsFetchControl<Invoice>>(92);
             // This gets the raw, possibly null list rather than Invoices, so the fetch control can
             // tell "not loaded" from "no invoices".
             fetchBuilder.AddComponentParameter(93, "Items", StateInvoices);
-            fetchBuilder.AddComponentParameter(94, "FetchItems", new Func<Task>(LoadData));
-            fetchBuilder.AddComponentParameter(95, "Loading", LoadingData);
+            fetchBuilder.AddComponentParameter(94, "RefreshData", new Func<Task>(LoadData));
+            fetchBuilder.AddComponentParameter(95, "IsLoading", LoadingData);
             fetchBuilder.AddComponentParameter(96, "ItemsName", "Invoices");
             fetchBuilder.CloseComponent();
         }));

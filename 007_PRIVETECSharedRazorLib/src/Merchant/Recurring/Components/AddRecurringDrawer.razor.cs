@@ -128,7 +128,7 @@ public class AddRecurringDrawer : ComponentBase
         // The form renders only for users holding the role required by RecurringPaymentType.
         builder.OpenComponent<AuthorizationView<AuthRole>>(15);
         builder.AddComponentParameter(16, "Role", RequiredRole);
-        builder.AddAttribute(17, "ChildContent", (RenderFragment)BuildForm);
+        builder.AddAttribute(17, "AuthorizedContent", (RenderFragment)BuildForm);
         builder.CloseComponent();
         builder.CloseElement();
     }

@@ -91,15 +91,15 @@ public class RecurringPaymentsTable : FluxorComponent
         // the grid, toolbar and drawers are outside it.
         builder.OpenComponent<AuthorizationView<AuthRole>>(85);
         builder.AddComponentParameter(86, "Role", AuthRole.ViewRecurring);
-        builder.AddAttribute(87, "ChildContent", (RenderFragment)(content =>
+        builder.AddAttribute(87, "AuthorizedContent", (RenderFragment)(content =>
         {
             content.OpenComponent<TableItemsFetchControl<RecurringPayment>>(88);
             // This gets the raw, possibly null, list rather than Payments, so the fetch control
             // can tell "never loaded" apart from "loaded and empty".
             content.AddComponentParameter(89, "Items", StatePayments);
-            content.AddComponentParameter(90, "FetchData", new Func<Task>(LoadData));
-            content.AddComponentParameter(91, "Loading", LoadingData);
-            content.AddComponentParameter(92, "ItemName", "Subscriptions");
+            content.AddComponentParameter(90, "RefreshData", new Func<Task>(LoadData));
+            content.AddComponentParameter(91, "IsLoading", LoadingData);
+            content.AddComponentParameter(92, "ItemsName", "Subscriptions");
             content.CloseComponent();
         }));
         builder.CloseComponent();

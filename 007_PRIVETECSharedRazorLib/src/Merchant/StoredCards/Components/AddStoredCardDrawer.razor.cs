@@ -63,7 +63,7 @@ public class AddStoredCardDrawer : ComponentBase
 			content.AddAttribute(13, "class", "d-flex flex-column h-100");
 			content.OpenComponent<AuthorizationView<AuthRole>>(14);
 			content.AddComponentParameter(15, "Role", AuthRole.CreateStoredCard);
-			content.AddComponentParameter(16, "ChildContent", (RenderFragment)(authorized =>
+			content.AddComponentParameter(16, "AuthorizedContent", (RenderFragment)(authorized =>
 			{
 				// Renders nothing inside the authorized area while no request exists, which keeps
 				// the form from binding to null.

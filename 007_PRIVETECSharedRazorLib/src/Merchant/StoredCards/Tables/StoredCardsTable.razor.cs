@@ -102,15 +102,15 @@ public class StoredCardsTable : FluxorComponent
 
         builder.OpenComponent<AuthorizationView<AuthRole>>(25);
         builder.AddComponentParameter(26, "Role", AuthRole.ViewStoredCard);
-        builder.AddAttribute(27, "ChildContent", (RenderFragment)(authBuilder =>
+        builder.AddAttribute(27, "AuthorizedContent", (RenderFragment)(authBuilder =>
         {
             authBuilder.OpenComponent<TableItemsFetchControl<StoredCard>>(28);
             // Gets the raw state list, not StoredCards, so the fetch control can tell "not loaded"
             // (null) from "loaded but empty".
             authBuilder.AddComponentParameter(29, "Items", StateStoredCards);
-            authBuilder.AddComponentParameter(30, "FetchData", new Func<Task>(LoadData));
-            authBuilder.AddComponentParameter(31, "Loading", LoadingData);
-            authBuilder.AddComponentParameter(32, "ItemName", "Stored Cards");
+            authBuilder.AddComponentParameter(30, "RefreshData", new Func<Task>(LoadData));
+            authBuilder.AddComponentParameter(31, "IsLoading", LoadingData);
+            authBuilder.AddComponentParameter(32, "ItemsName", "Stored Cards");
             authBuilder.CloseComponent();
         }));
         builder.CloseComponent();

@@ -64,7 +64,7 @@ public class SaleRequestDrawer : ComponentBase
             content.AddAttribute(1, "class", "d-flex flex-column h-100");
             content.OpenComponent<AuthorizationView<AuthRole>>(2);
             content.AddComponentParameter(3, "Role", AuthRole.StartTransaction);
-            content.AddComponentParameter(4, "ChildContent", (RenderFragment)(authorized =>
+            content.AddComponentParameter(4, "AuthorizedContent", (RenderFragment)(authorized =>
             {
                 // The form is built only while a request exists, which keeps Sale from running
                 // against a closed panel.
