@@ -1,6 +1,7 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
+using PRIVETEC.Shared.RazorLib.Merchant.Analytics.Charts;
 #pragma warning disable 1591
 
 namespace PRIVETEC.Shared.RazorLib.Merchant.Analytics
