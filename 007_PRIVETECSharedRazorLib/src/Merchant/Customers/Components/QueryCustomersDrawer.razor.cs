@@ -5,6 +5,7 @@ using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Customers
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Merchant.Customers;
 using PRIVETEC.Shared.RazorLib.Merchant.Customers.Forms;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
 using Fluxor;
@@ -84,7 +85,7 @@ public class QueryCustomersDrawer : ComponentBase
         // The filter form renders only for users with the ViewCustomers role.
         builder.OpenComponent<AuthorizationView<AuthRole>>(14);
         builder.AddComponentParameter(15, "Role", AuthRole.ViewCustomer);
-        builder.AddComponentParameter(16, "ChildContent", (RenderFragment)BuildFormContent);
+        builder.AddComponentParameter(16, "AuthorizedContent", (RenderFragment)BuildFormContent);
         builder.CloseComponent();
 
         builder.CloseElement();
