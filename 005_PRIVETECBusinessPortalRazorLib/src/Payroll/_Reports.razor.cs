@@ -1,5 +1,4 @@
 using System.Collections.Immutable;
-using figNamespace = PRIVETEC.BusinessPortal.RazorLib.Payroll.Reports;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.PayrollReport;

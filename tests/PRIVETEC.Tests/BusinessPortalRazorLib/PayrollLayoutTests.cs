@@ -1,0 +1,105 @@
+using Bunit;
+using Fluxor;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using PRIVETEC.BusinessPortal.RazorLib.Layouts;
+using PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC;
+using PRIVETEC.BusinessPortal.Shared.Authentication;
+using PRIVETEC.BusinessPortal.Shared.Payroll.Company;
+using PRIVETEC.BusinessPortal.Shared.Services.Users;
+using Blazored.SessionStorage;
+using MudBlazor;
+using MudBlazor.Services;
+using PRIVETEC.Shared.Client;
+using PRIVETEC.Shared.Client.Business;
+using PRIVETEC.Shared.Client.Handlers;
+using PRIVETEC.Shared.Client.Payroll.Company;
+using PRIVETEC.Shared.Client.Users;
+using PRIVETEC.Shared.Client.Store;
+using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
+using PRIVETEC.Shared.Client.Store.Store.Payroll.CompanyCase;
+using PRIVETEC.Shared.Client.Store.Store.Users.LoggedInUserCase;
+using PRIVETEC.Shared.DTOs.Check.Company;
+using PRIVETEC.Shared.Enums;
+using PRIVETEC.Shared.Enums.Check;
+using PRIVETEC.Shared.Models.General;
+using PRIVETEC.Shared.RazorLib;
+using PRIVETEC.Shared.RazorLib.JsInterop;
+using PRIVETEC.Shared.Users;
+using Xunit;
+
+namespace PRIVETEC.Tests.BusinessPortalRazorLib;
+
+/// <summary>
+/// Every /payroll page sits in PayrollLayout, which holds the page back until the business has
+/// finished onboarding and its company is live.
+/// </summary>
+public class PayrollLayoutTests
+{
+    // A signed-in user holding the onboarding roles. Their token has not reached its refresh time,
+    // so the layout's start goes straight to the business and the user already in the store.
+    private static BunitContext SignedIn()
+    {
+        var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        var auth = ctx.AddAuthorization();
+        auth.SetAuthorized("ann");
+        auth.SetRoles(nameof(AuthRole.OnboardCompany), nameof(AuthRole.ManageCompany));
+
+        var services = ctx.Services;
+        services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
+        services.AddSingleton(new HttpClient { BaseAddress = new Uri("https://localhost:5001/api/") });
+        // LayoutBase asks the portal's own provider whether the token needs a refresh.
+        services.AddScoped<AuthenticationStateProvider, CustomAuthenticationStateProvider>();
+        services.AddScoped<AuthenticationHandler>();
+        services.AddScoped<AuthenticationService>();
+        services.AddTransient<IBusinessService, BusinessService>();
+        services.AddTransient<ILoggedInUserService, LoggedInUserService>();
+        services.AddTransient<ICompanyService, CompanyService>();
+        services.AddMudServices();
+        services.AddBlazoredSessionStorage();
+        services.AddTransient<ISnackbarErrorHandler, TestSnackbarErrorHandler>();
+        services.AddTransient<SessionStorageInterop>();
+        services.AddTransient<UpscopeInterop>();
+        services.AddTransient<BrandingConfig>();
+        services.InjectSharedClientServices();
+        services.InjectSharedStoreServices();
+        services.AddFluxor(o => o.ScanAssemblies(typeof(ISharedClientStoreMarker).Assembly));
+        ctx.Services.GetRequiredService<IStore>().InitializeAsync().GetAwaiter().GetResult();
+        // The menus of the layout's app bar open in popovers, which the app's root provides.
+        ctx.Render<MudPopoverProvider>();
+        ctx.Services.GetRequiredService<IState<LoggedInUserState>>().Value.LoggedInUser = new LoggedInUser("1", "Ann", "Lee", "ann@example.com", "5550100");
+        return ctx;
+    }
+
+    private static IRenderedComponent<PayrollLayout> RenderFor(BunitContext ctx, CheckOnboardingStep step)
+    {
+        ctx.Services.GetRequiredService<IState<BusinessState>>().Value.SelectedBusiness =
+            new BusinessModel { PayrollActivated = true, CheckCompanyId = "com_1", CheckOnboardingStep = step };
+        ctx.Services.GetRequiredService<IState<CompanyState>>().Value.Company =
+            new CheckCompany { Implementation = new CheckCompany.CheckImplementation { Status = CheckImplementationStatus.Completed } };
+        return ctx.Render<PayrollLayout>(p => p.Add(x => x.Body, (RenderFragment)(b => b.AddContent(0, "payroll page"))));
+    }
+
+    [Fact]
+    public async Task Sends_an_onboarding_user_to_onboarding_until_the_business_has_completed_it()
+    {
+        await using var ctx = SignedIn();
+        var navigation = ctx.Services.GetRequiredService<NavigationManager>();
+
+        var unfinished = RenderFor(ctx, CheckOnboardingStep.Employees);
+        unfinished.WaitForAssertion(() => Assert.EndsWith("/payroll/onboard", navigation.Uri));
+
+        navigation.NavigateTo("/payroll");
+        var finished = RenderFor(ctx, CheckOnboardingStep.Completed);
+        finished.WaitForAssertion(() => Assert.Contains("payroll page", finished.Markup));
+    }
+}
+
+internal sealed class TestSnackbarErrorHandler : ISnackbarErrorHandler
+{
+    public void ShowResult<T>(PRIVETEC.Shared.Contracts.IHttpResult<T> httpResult, string successMessage = null, bool showSuccess = true) { }
+    public void ShowResult(PRIVETEC.Shared.Contracts.IHttpResult httpResult, string successMessage = null, bool showSuccess = true) { }
+}
