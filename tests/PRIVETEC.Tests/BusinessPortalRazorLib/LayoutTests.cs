@@ -18,12 +18,15 @@ using PRIVETEC.Shared.Client.Handlers;
 using PRIVETEC.Shared.Client.Payroll.Company;
 using PRIVETEC.Shared.Client.Users;
 using PRIVETEC.Shared.Client.Store;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantCase;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.CompanyCase;
 using PRIVETEC.Shared.Client.Store.Store.Users.LoggedInUserCase;
 using PRIVETEC.Shared.DTOs.Check.Company;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Check;
+using PRIVETEC.Shared.Merchant.Merchants;
 using PRIVETEC.Shared.Models.General;
 using PRIVETEC.Shared.RazorLib;
 using PRIVETEC.Shared.RazorLib.JsInterop;
@@ -33,10 +36,10 @@ using Xunit;
 namespace PRIVETEC.Tests.BusinessPortalRazorLib;
 
 /// <summary>
-/// Every /payroll page sits in PayrollLayout, which holds the page back until the business has
-/// finished onboarding and its company is live.
+/// Every /payroll page sits in PayrollLayout and every /merchant page in MerchantLayout or
+/// MerchantTerminalLayout; each holds the page back until the business is ready for it.
 /// </summary>
-public class PayrollLayoutTests
+public class LayoutTests
 {
     // A signed-in user holding the onboarding roles. Their token has not reached its refresh time,
     // so the layout's start goes straight to the business and the user already in the store.
@@ -74,13 +77,15 @@ public class PayrollLayoutTests
         return ctx;
     }
 
+    private static RenderFragment Page => b => b.AddContent(0, "the page");
+
     private static IRenderedComponent<PayrollLayout> RenderFor(BunitContext ctx, CheckOnboardingStep step)
     {
         ctx.Services.GetRequiredService<IState<BusinessState>>().Value.SelectedBusiness =
             new BusinessModel { PayrollActivated = true, CheckCompanyId = "com_1", CheckOnboardingStep = step };
         ctx.Services.GetRequiredService<IState<CompanyState>>().Value.Company =
             new CheckCompany { Implementation = new CheckCompany.CheckImplementation { Status = CheckImplementationStatus.Completed } };
-        return ctx.Render<PayrollLayout>(p => p.Add(x => x.Body, (RenderFragment)(b => b.AddContent(0, "payroll page"))));
+        return ctx.Render<PayrollLayout>(p => p.Add(x => x.Body, Page));
     }
 
     [Fact]
@@ -94,7 +99,22 @@ public class PayrollLayoutTests
 
         navigation.NavigateTo("/payroll");
         var finished = RenderFor(ctx, CheckOnboardingStep.Completed);
-        finished.WaitForAssertion(() => Assert.Contains("payroll page", finished.Markup));
+        finished.WaitForAssertion(() => Assert.Contains("the page", finished.Markup));
+    }
+
+    [Fact]
+    public async Task Picks_the_only_terminal_itself_so_the_page_shows_without_asking()
+    {
+        await using var ctx = SignedIn();
+        ctx.Services.GetRequiredService<IState<BusinessState>>().Value.SelectedBusiness = new BusinessModel { MerchantActivated = true };
+        ctx.Services.GetRequiredService<IState<MerchantState>>().Value.Merchants = new();
+        var terminals = ctx.Services.GetRequiredService<IState<MerchantTerminalState>>();
+        var only = new MerchantTerminal { PublicId = Guid.NewGuid(), TerminalName = "Front desk" };
+
+        terminals.Value.MerchantTerminals = new() { only };
+        var single = ctx.Render<MerchantTerminalLayout>(p => p.Add(x => x.Body, Page));
+        single.WaitForAssertion(() => Assert.Contains("the page", single.Markup));
+        Assert.Same(only, terminals.Value.SelectedMerchantTerminal);
     }
 }
 
