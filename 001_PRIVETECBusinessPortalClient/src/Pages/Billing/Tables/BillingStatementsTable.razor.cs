@@ -1,3 +1,5 @@
+using PRIVETEC.BusinessPortal.Client.State;
+
 namespace PRIVETEC.BusinessPortal.Client.Pages.Billing.Tables;
 
 public partial class BillingStatementsTable : SessionStateComponent
@@ -27,7 +29,7 @@ public partial class BillingStatementsTable : SessionStateComponent
         StateModel.BillingData.BillingStatements = [];
         
         LoadingData = true;
-        await GarridexQuery.GetBillingStatements(forceUpdate: false);
+        await GarridexQuery.GetBillingStatements(showSuccess: false);
         LoadingData = false;
     }
 }
