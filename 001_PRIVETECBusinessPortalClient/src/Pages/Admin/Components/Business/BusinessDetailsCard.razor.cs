@@ -241,7 +241,7 @@ public class BusinessDetailsCard : SessionStateComponent
     private static void AddChip(RenderTreeBuilder builder, int sequence, Color color, string? text)
     {
         builder.OpenRegion(sequence);
-        builder.OpenComponent<MudChip>(0);
+        builder.OpenComponent<MudChip<string>>(0);
         builder.AddComponentParameter(1, "Color", color);
         builder.AddComponentParameter(2, "Size", Size.Small);
         builder.AddComponentParameter(3, "Label", true);

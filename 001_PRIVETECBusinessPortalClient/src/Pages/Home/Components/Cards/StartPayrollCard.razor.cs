@@ -51,7 +51,7 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Home.Components.Cards
       // navigating away.
       LoadOverlay = true;
 
-      var request = new UpdatePayrollStepRequest(BusinessState.Value.SelectedBusiness?.PublicId, CheckOnboardingStep.Step1);
+      var request = new UpdatePayrollStepRequest(BusinessState.Value.SelectedBusiness?.PublicId, CheckOnboardingStep.Questionnaire);
       await BusinessCommands.UpdatePayrollStep(request);
 
       LoadOverlay = false;

@@ -147,8 +147,8 @@ public class ActionItemsDisplay : SessionStateComponent
         if (AuthState.User.IsInAnyRole(AuthorizationMap.Admins)
             && billingAccount == null
             && ((business?.MerchantActivated == true
-                    && business.MerchantProgramCategory != PartnerProgramCategory.FREE)
-                || business?.PayrollProgramCategory != PartnerProgramCategory.FREE))
+                    && business.MerchantProgramCategory != PartnerProgramCategory.None)
+                || business?.PayrollProgramCategory != PartnerProgramCategory.None))
         {
             ActionItems.Add(NO_BILLING_ACCOUNT);
         }
@@ -164,10 +164,10 @@ public class ActionItemsDisplay : SessionStateComponent
 
     public void BuildPayrollActionItems()
     {
-        // A missing company, a missing Onboard, or any status other than COMPLETED adds the
+        // A missing company, a missing Onboard, or any status other than Completed adds the
         // onboarding item.
         if (CompanyState.Value.Company == null
-            || CompanyState.Value.Company?.Onboard?.Status != CheckOnboardStatus.COMPLETED)
+            || CompanyState.Value.Company?.Onboard?.Status != CheckOnboardStatus.Completed)
         {
             ActionItems.Add(ONBOARDING_INCOMPLETE);
             return;

@@ -195,12 +195,12 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Home.Components.Payroll
         public async Task NewPayroll()
         {
             // Builds a regular payroll for the currently shown schedule and payday. The processing
-            // period falls back to Monthly when the company has not been loaded.
+            // period falls back to FourDay when the company has not been loaded.
             var payroll = new AddPayrollRequest
             {
                 BusinessPId = BusinessState.Value.SelectedBusiness.PublicId!.Value,
                 ProcessingPeriod = CompanyState.Value.Company?.ProcessingPeriod ??
-                                   PRIVETEC.Shared.Enums.Check.CheckProcessingPeriod.Monthly,
+                                   PRIVETEC.Shared.Enums.Check.CheckProcessingPeriod.FourDay,
                 PaySchedule = NextPaySchedule,
                 CheckPayday = NextPayDay,
                 Type = PRIVETEC.Shared.Enums.Check.CheckPayrollType.Regular
