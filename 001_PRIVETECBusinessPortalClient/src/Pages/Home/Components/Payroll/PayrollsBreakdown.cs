@@ -260,12 +260,12 @@ using PRIVETEC.Shared.Requests.Payroll;
 
     public bool LoadingData { get; set; }
     /// <summary>
-    /// Unprocessed payrolls are left out, so draft amounts never reach the totals. The result is a
+    /// Draft payrolls are left out, so draft amounts never reach the totals. The result is a
     /// lazy query over the store, so each enumeration reads whatever the state holds at that
     /// moment. It is null while the store has no payroll list.
     /// </summary>
     public IEnumerable<CheckPayroll>? Payrolls => PayrollState.Value.CheckPayrolls?
-        .Where(x => x.Status != CheckPayrollStatus.Unprocessed)
+        .Where(x => x.Status != CheckPayrollStatus.Draft)
         .OrderBy(x => x.Payday);
 
     /// <summary>
@@ -305,7 +305,7 @@ using PRIVETEC.Shared.Requests.Payroll;
         if (
             PayrollState.Value.CheckPayrolls == null
         )
-            await PayrollQueries.GetAll(includeEmployees: true);
+            await PayrollQueries.GetAll();
 
         // If GetAll throws, this line is never reached and the spinner stays on.
         LoadingData = false;

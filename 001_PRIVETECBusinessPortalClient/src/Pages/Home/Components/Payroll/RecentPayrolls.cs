@@ -269,7 +269,7 @@ using PRIVETEC.Shared.Requests.Payroll;
     /// sorted by payday so that the bars run oldest to newest.
     /// </summary>
     public IEnumerable<CheckPayroll>? Payrolls => PayrollState.Value.CheckPayrolls?
-        .Where(x => x.Status != CheckPayrollStatus.Unprocessed && x.Payday >= DateTime.Today.AddMonths(-6))
+        .Where(x => x.Status != CheckPayrollStatus.Draft && x.Payday >= DateTime.Today.AddMonths(-6))
         .OrderBy(x => x.Payday);
 
     /// <summary>
@@ -302,7 +302,7 @@ using PRIVETEC.Shared.Requests.Payroll;
         if (
             PayrollState.Value.CheckPayrolls == null
         )
-            await PayrollQueries.GetAll(includeEmployees: true);
+            await PayrollQueries.GetAll();
 
         LoadingData = false;
     }
