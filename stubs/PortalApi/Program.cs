@@ -50,6 +50,7 @@ PayrollRoutes.Map(api);
 CustomerRoutes.Map(api);
 RecordRoutes.Map(api);
 RecordRoutes.MapEmployeeCodes(app);
+BusinessRoutes.MapTimekeepingCode(app);
 StandInRoutes.Map(app);
 
 app.Run();

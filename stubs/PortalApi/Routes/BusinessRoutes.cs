@@ -77,6 +77,25 @@ public static class BusinessRoutes
             }));
     }
 
+    /// <summary>
+    /// 006's TimekeepingService: PATCH {businessId}/timekeeping/code gives the business a new
+    /// six-digit time-clock code (BusinessModel.TimekeepingCode) and answers with it.
+    /// </summary>
+    public static void MapTimekeepingCode(WebApplication app)
+    {
+        app.MapPatch("/api/{businessId:guid}/timekeeping/code", (Guid businessId, HttpContext context, PortalStore store) =>
+            WithBusiness(context, store, business =>
+            {
+                if (business.PublicId != businessId) return Answers.Forbidden();
+                var taken = store.Businesses.Values.Select(b => b.TimekeepingCode).ToHashSet();
+                string code;
+                do code = System.Security.Cryptography.RandomNumberGenerator.GetInt32(0, 1_000_000).ToString("D6");
+                while (taken.Contains(code));
+                business.TimekeepingCode = code;
+                return Answers.Ok(code);
+            }));
+    }
+
     /// <summary>Runs the answer with the signed-in user's business, under the store's lock.</summary>
     public static IResult WithBusiness(HttpContext context, PortalStore store, Func<BusinessModel, IResult> answer)
     {
