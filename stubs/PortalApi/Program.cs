@@ -5,7 +5,10 @@
 // listens there and serves the routes that the API clients in parts 003 and 006 call. It keeps what it is
 // sent in memory (nothing survives a restart), answers with the HttpResult wrapper the clients read, signs
 // users in with a locally signed JWT (no identity provider), and "sends" e-mail by writing each message to
-// its log and to an outbox that GET /stand-in/outbox lists (a mail server is not part of it either).
+// its log and to an outbox that GET /stand-in/outbox?to=ADDRESS lists (a mail server is not part of it
+// either). What other systems would put in (billing statements, pricing, white-label settings) goes in
+// through POST /stand-in/records/{collection}?businessPId=... (see Routes/StandInRoutes.cs). Calls that
+// need the payroll provider's engine, the card processor or its documents answer 501 saying so.
 //
 // Start: dotnet run --project stubs/PortalApi   (https://localhost:5001; `dotnet dev-certs https` first)
 // Another address: --urls http://127.0.0.1:5081   or   ASPNETCORE_URLS=...
