@@ -14,6 +14,19 @@ public static class BusinessRoutes
         api.MapGet("Business/Get", (HttpContext context, PortalStore store) =>
             WithBusiness(context, store, business => Answers.Ok(business)));
 
+        // The business portal's user sees one business: theirs, when it passes the filter.
+        api.MapPost("Business/GetAll", (BusinessFilter? filter, HttpContext context, PortalStore store) =>
+            WithBusiness(context, store, business => Answers.Ok(new[] { business }
+                .Where(b => filter?.Status is null || b.Status == filter.Status)
+                .Where(b => filter?.CheckOnboardingStep is null || b.CheckOnboardingStep == filter.CheckOnboardingStep)
+                .Where(b => filter?.CreatedAfterDateUtc is null || b.DateCreatedUTC >= filter.CreatedAfterDateUtc)
+                .Where(b => filter?.CreatedBeforeDateUtc is null || b.DateCreatedUTC <= filter.CreatedBeforeDateUtc)
+                .ToList())));
+
+        // Businesses are added under a corporation or accountant, which the business portal's users are not.
+        api.MapPost("Business/Add", (HttpContext context) =>
+            SignedInUser.Of(context) is null ? Answers.Unauthorized() : Answers.Forbidden());
+
         api.MapPost("Business/Update", (BusinessModel request, HttpContext context, PortalStore store) =>
             WithBusiness(context, store, business =>
             {

@@ -16,10 +16,11 @@ public static class RecordRoutes
 {
     public enum Kind { Add, Get, GetAll, Update, Delete, Single, SaveSingle, ToggleActive, Link, SendLink, NotHere }
 
-    public record Route(string Verb, string Path, Kind Kind, string? Collection = null);
+    /// <summary>By names the member a Get's one query value is matched against, where it is not the publicId.</summary>
+    public record Route(string Verb, string Path, Kind Kind, string? Collection = null, string? By = null);
 
-    private static Route R(string verb, string path, Kind kind, string? collection = null) =>
-        new(verb, path, kind, collection ?? path[..path.IndexOf('/')]);
+    private static Route R(string verb, string path, Kind kind, string? collection = null, string? by = null) =>
+        new(verb, path, kind, collection ?? path[..path.IndexOf('/')], by);
 
     /// <summary>Every route of this kind the clients call (verb, path after /api/).</summary>
     public static readonly Route[] Routes =
@@ -30,11 +31,12 @@ public static class RecordRoutes
         R("POST", "TimekeepingSettings/Add", Kind.SaveSingle), R("GET", "TimekeepingSettings/GetByBusiness", Kind.Single), R("POST", "TimekeepingSettings/Update", Kind.SaveSingle),
 
         // Workers
-        R("POST", "Employee/Add", Kind.Add), R("GET", "Employee/Get", Kind.Get), R("GET", "Employee/GetByCheckId", Kind.Get), R("POST", "Employee/GetAll", Kind.GetAll),
+        R("POST", "Employee/Add", Kind.Add), R("GET", "Employee/Get", Kind.Get), R("GET", "Employee/GetByCheckId", Kind.Get, by: "checkEmployeeId"), R("POST", "Employee/GetAll", Kind.GetAll),
         R("POST", "Employee/Update", Kind.Update), R("GET", "Employee/Sync", Kind.GetAll),
         R("GET", "Employee/Paystubs", Kind.NotHere), R("GET", "Employee/PaystubPdf", Kind.NotHere),
         R("POST", "Contractor/Add", Kind.Add), R("GET", "Contractor/Get", Kind.Get), R("POST", "Contractor/GetAll", Kind.GetAll),
         R("POST", "Contractor/Update", Kind.Update), R("GET", "Contractor/Sync", Kind.GetAll),
+        R("GET", "Contractor/GetByCheckId", Kind.Get, by: "checkContractorId"),
         R("GET", "Contractor/Paystubs", Kind.NotHere), R("GET", "Contractor/PaystubPdf", Kind.NotHere),
         R("POST", "Department/Add", Kind.Add), R("GET", "Department/Get", Kind.Get), R("GET", "Department/GetAll", Kind.GetAll), R("POST", "Department/Update", Kind.Update),
         R("POST", "Workplace/Add", Kind.Add), R("GET", "Workplace/Get", Kind.Get), R("GET", "Workplace/GetAll", Kind.GetAll), R("POST", "Workplace/Update", Kind.Update), R("GET", "Workplace/Sync", Kind.GetAll),
@@ -203,7 +205,9 @@ public static class RecordRoutes
                 }
                 case Kind.Get:
                 {
-                    var found = Find(records, query, body);
+                    var found = route.By is null
+                        ? Find(records, query, body)
+                        : records.Values.FirstOrDefault(r => query.Values.FirstOrDefault() is { } value && r[route.By]?.ToString() == value);
                     return found is null ? Answers.NotFound(route.Collection!) : Answers.Ok(found);
                 }
                 case Kind.GetAll:
