@@ -50,6 +50,7 @@ BillingRoutes.Map(api);
 PlaidRoutes.Map(api);
 ContactDetailRoutes.Map(api);
 PayrollRoutes.Map(api);
+PayScheduleRoutes.Map(api);
 CustomerRoutes.Map(api);
 RecordRoutes.Map(api);
 RecordRoutes.MapEmployeeCodes(app);

@@ -28,7 +28,7 @@ public static class RecordRoutes
         // Payroll company and its setup
         R("POST", "Company/Add", Kind.SaveSingle), R("GET", "Company/Get", Kind.Single), R("POST", "Company/Update", Kind.SaveSingle),
         R("POST", "CheckQuestionnaire/Create", Kind.SaveSingle), R("GET", "CheckQuestionnaire/Get", Kind.Single), R("POST", "CheckQuestionnaire/Update", Kind.SaveSingle),
-        R("POST", "TimekeepingSettings/Add", Kind.SaveSingle), R("GET", "TimekeepingSettings/GetByBusiness", Kind.Single), R("POST", "TimekeepingSettings/Update", Kind.SaveSingle),
+        R("POST", "TimekeepingSettings/Add", Kind.SaveSingle), R("GET", "TimekeepingSettings/GetByBusiness", Kind.Single), R("GET", "TimekeepingSettings/Get", Kind.Single), R("POST", "TimekeepingSettings/Update", Kind.SaveSingle),
 
         // Workers
         R("POST", "Employee/Add", Kind.Add), R("GET", "Employee/Get", Kind.Get), R("GET", "Employee/GetByCheckId", Kind.Get, by: "checkEmployeeId"), R("POST", "Employee/GetAll", Kind.GetAll),
@@ -42,7 +42,7 @@ public static class RecordRoutes
         R("POST", "Workplace/Add", Kind.Add), R("GET", "Workplace/Get", Kind.Get), R("GET", "Workplace/GetAll", Kind.GetAll), R("POST", "Workplace/Update", Kind.Update), R("GET", "Workplace/Sync", Kind.GetAll),
         R("POST", "EarningCode/Add", Kind.Add), R("GET", "EarningCode/Get", Kind.Get), R("GET", "EarningCode/GetAll", Kind.GetAll),
         R("POST", "PaySchedule/Add", Kind.Add), R("GET", "PaySchedule/Get", Kind.Get), R("GET", "PaySchedule/GetAll", Kind.GetAll),
-        R("POST", "PaySchedule/Update", Kind.Update), R("GET", "PaySchedule/Paydays", Kind.NotHere),
+        R("POST", "PaySchedule/Update", Kind.Update),
         R("POST", "PaySchedule/UpdateActiveStatus", Kind.ToggleActive), R("GET", "PaySchedule/UpdateActiveStatus", Kind.ToggleActive),
 
         // Benefits and deductions
