@@ -14,7 +14,7 @@ namespace PortalApi.Routes;
 /// </summary>
 public static class RecordRoutes
 {
-    public enum Kind { Add, Get, GetAll, Update, Delete, Single, SaveSingle, ToggleActive, Link, SendLink, NotHere }
+    public enum Kind { Add, Get, GetAll, Update, Delete, Single, SaveSingle, ToggleActive, SetPrimary, Link, SendLink, NotHere }
 
     /// <summary>By names the member a Get's one query value is matched against, where it is not the publicId.</summary>
     public record Route(string Verb, string Path, Kind Kind, string? Collection = null, string? By = null);
@@ -118,10 +118,10 @@ public static class RecordRoutes
         R("POST", "MerchantAnalytics/WeeklySalesBreakdown", Kind.NotHere), R("POST", "MerchantAnalytics/CardBrandBreakdown", Kind.NotHere),
         R("POST", "MerchantAnalytics/ChargebackResolutionBreakdown", Kind.NotHere),
         R("POST", "Contact/UpdatePrimaryEmail", Kind.NotHere), R("POST", "Contact/UpdatePrimaryPhone", Kind.NotHere), R("POST", "Contact/UpdatePrimaryAddress", Kind.NotHere),
-        R("POST", "CustomerContact/SetPrimary", Kind.NotHere),
-        R("POST", "CustomerContactAddress/Add", Kind.Add), R("POST", "CustomerContactAddress/Update", Kind.Update), R("POST", "CustomerContactAddress/Delete", Kind.Delete), R("POST", "CustomerContactAddress/SetPrimary", Kind.NotHere),
-        R("POST", "CustomerContactEmail/Add", Kind.Add), R("POST", "CustomerContactEmail/Update", Kind.Update), R("POST", "CustomerContactEmail/Delete", Kind.Delete), R("POST", "CustomerContactEmail/SetPrimary", Kind.NotHere),
-        R("POST", "CustomerContactPhone/Add", Kind.Add), R("POST", "CustomerContactPhone/Update", Kind.Update), R("POST", "CustomerContactPhone/Delete", Kind.Delete), R("POST", "CustomerContactPhone/SetPrimary", Kind.NotHere),
+        R("POST", "CustomerContact/SetPrimary", Kind.SetPrimary),
+        R("POST", "CustomerContactAddress/Add", Kind.Add), R("POST", "CustomerContactAddress/Update", Kind.Update), R("POST", "CustomerContactAddress/Delete", Kind.Delete), R("POST", "CustomerContactAddress/SetPrimary", Kind.SetPrimary),
+        R("POST", "CustomerContactEmail/Add", Kind.Add), R("POST", "CustomerContactEmail/Update", Kind.Update), R("POST", "CustomerContactEmail/Delete", Kind.Delete), R("POST", "CustomerContactEmail/SetPrimary", Kind.SetPrimary),
+        R("POST", "CustomerContactPhone/Add", Kind.Add), R("POST", "CustomerContactPhone/Update", Kind.Update), R("POST", "CustomerContactPhone/Delete", Kind.Delete), R("POST", "CustomerContactPhone/SetPrimary", Kind.SetPrimary),
 
         // Employee portal accounts live in another portal
         R("POST", "PaystubsAccount/CheckPaystubsAccount", Kind.NotHere), R("POST", "PaystubsAccount/EmployeeRegistrationLink", Kind.NotHere),
@@ -262,6 +262,20 @@ public static class RecordRoutes
                     if (found is null) return Answers.NotFound(route.Collection!);
                     found["active"] = !(found["active"]?.GetValue<bool>() ?? false);
                     return Answers.Ok(found);
+                }
+                // The named record becomes the primary one among the records of the same parent (the
+                // body's other id, such as customerPId), which are answered.
+                case Kind.SetPrimary:
+                {
+                    var found = Find(records, query, body);
+                    if (found is null || body is not JsonObject ids) return Answers.NotFound(route.Collection!);
+                    var parent = ids.FirstOrDefault(p => p.Value is JsonValue v && v.ToString() != Id(found));
+                    var siblings = records.Values
+                        .Where(r => parent.Key is null || string.Equals(r[parent.Key]?.ToString(), parent.Value?.ToString(), StringComparison.OrdinalIgnoreCase))
+                        .ToList();
+                    foreach (var sibling in siblings)
+                        sibling["isPrimary"] = sibling == found;
+                    return Answers.Ok(siblings);
                 }
                 case Kind.Link:
                 {
