@@ -5,6 +5,7 @@ using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Customers
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Merchant.Customers;
 using PRIVETEC.Shared.RazorLib.Merchant.Customers.Forms;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
 using Fluxor;
@@ -64,7 +65,7 @@ public class AddCustomerDrawer : ComponentBase
             content.AddAttribute(13, "class", "d-flex flex-column h-100");
             content.OpenComponent<AuthorizationView<AuthRole>>(14);
             content.AddComponentParameter(15, "Role", AuthRole.CreateCustomer);
-            content.AddComponentParameter(16, "ChildContent", (RenderFragment)(authorized =>
+            content.AddComponentParameter(16, "AuthorizedContent", (RenderFragment)(authorized =>
             {
                 // The form is only built while a request exists.
                 if (CreateCustomerRequest is not null)
@@ -109,7 +110,7 @@ public class AddCustomerDrawer : ComponentBase
         
         var result = await CustomerService.Add(CreateCustomerRequest);
         
-        SnackbarErrorHandler.ShowResult(result, "Customer Created", showOnSuccess: true);
+        SnackbarErrorHandler.ShowResult(result, "Customer Created", showSuccess: true);
 
         LoadOverlay = false;
         StateHasChanged();
