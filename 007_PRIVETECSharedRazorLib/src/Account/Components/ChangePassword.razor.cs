@@ -151,7 +151,7 @@ public class ChangePassword : ComponentBase
 
         var result = await AccountPasswordCommands.UpdatePassword(
             UpdatePasswordRequest,
-            showErrorToast: true);
+            showSuccess: true);
 
         // A new request clears all three fields only on success. On failure the input is kept so
         // the user can correct it, and errors appear as a toast.

@@ -62,7 +62,7 @@ public partial class ManageEmployeeReimbursementsDrawer : ComponentBase
 
         await EmployeeReimbursementCommands.Add(
             request,
-            showToast: true,
+            showSuccess: true,
             syncPayroll: true
         );
 
@@ -81,7 +81,7 @@ public partial class ManageEmployeeReimbursementsDrawer : ComponentBase
 
         await EmployeeReimbursementCommands.Remove(
             SelectedReimbursement.PublicId,
-            showToast: true,
+            showSuccess: true,
             syncPayroll: true
         );
 

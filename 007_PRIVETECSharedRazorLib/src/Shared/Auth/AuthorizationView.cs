@@ -37,7 +37,7 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                             __builder4.OpenComponent<global::Microsoft.AspNetCore.Components.CascadingValue<global::Microsoft.AspNetCore.Components.Authorization.AuthenticationState>>(9);
                             __builder4.AddComponentParameter(10, "Value", (object)(context));
                             __builder4.AddAttribute(11, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
-                                __builder5.AddContent(12, AuthorizedContent);
+                                __builder5.AddContent(12, AuthorizedContent ?? ChildContent);
                             }
                             ));
                             __builder4.CloseComponent();
@@ -80,7 +80,7 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                             __builder4.OpenComponent<global::Microsoft.AspNetCore.Components.CascadingValue<global::Microsoft.AspNetCore.Components.Authorization.AuthenticationState>>(25);
                             __builder4.AddComponentParameter(26, "Value", (object)(context));
                             __builder4.AddAttribute(27, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
-                                __builder5.AddContent(28, AuthorizedContent);
+                                __builder5.AddContent(28, AuthorizedContent ?? ChildContent);
                             }
                             ));
                             __builder4.CloseComponent();
@@ -122,6 +122,12 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
         [global::Microsoft.AspNetCore.Components.Parameter]
         [global::Microsoft.AspNetCore.Components.EditorRequired]
         public global::Microsoft.AspNetCore.Components.RenderFragment AuthorizedContent { get; set; }
+
+        /// <summary>
+        /// Content placed directly inside the tag; shown like AuthorizedContent when that is not set.
+        /// </summary>
+        [global::Microsoft.AspNetCore.Components.Parameter]
+        public global::Microsoft.AspNetCore.Components.RenderFragment ChildContent { get; set; }
 
         [global::Microsoft.AspNetCore.Components.Parameter]
         public global::Microsoft.AspNetCore.Components.RenderFragment NotAuthorizedContent { get; set; }

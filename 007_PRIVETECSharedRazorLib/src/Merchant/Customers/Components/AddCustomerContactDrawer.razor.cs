@@ -126,8 +126,8 @@ public class AddCustomerContactDrawer : ComponentBase
         CreateCustomerContactRequest.CustomerPId = Customer.PublicId;
         var result = await CustomerContactService.Add(CreateCustomerContactRequest);
         
-        // Shows a notice on failure and, because of showOnSuccess, on success as well.
-        SnackbarErrorHandler.ShowResult(result, "Contact Created", showOnSuccess: true);
+        // Shows a notice on failure and, because of showSuccess, on success as well.
+        SnackbarErrorHandler.ShowResult(result, "Contact Created", showSuccess: true);
 
         LoadOverlay = false;
         StateHasChanged();

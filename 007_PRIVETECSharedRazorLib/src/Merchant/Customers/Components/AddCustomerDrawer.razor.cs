@@ -109,7 +109,7 @@ public class AddCustomerDrawer : ComponentBase
         
         var result = await CustomerService.Add(CreateCustomerRequest);
         
-        SnackbarErrorHandler.ShowResult(result, "Customer Created", showOnSuccess: true);
+        SnackbarErrorHandler.ShowResult(result, "Customer Created", showSuccess: true);
 
         LoadOverlay = false;
         StateHasChanged();

@@ -23,7 +23,7 @@ public partial class InvoiceTotalsForm : ComponentBase
         // Sends the edited copy, not the stored invoice; store state only changes below once the
         // update succeeds.
         var invoice = await InvoiceService.Update(InvoiceCopy);
-        SnackbarErrorHandler.ShowResult(invoice, "Invoice Updated", shouldShowSnackbarSuccessMessage: true);
+        SnackbarErrorHandler.ShowResult(invoice, "Invoice Updated", showSuccess: true);
         
         // The overlay is cleared before the failure check so it never stays up after an error.
         LoadOverlay = false;

@@ -200,8 +200,8 @@ public class AddRecurringDrawer : ComponentBase
 
         await LightboxInstallmentPaymentInterop.Initiate(
             request: InstallmentRequest,
-            onModalClosed: OnRequestCompleted,
-            onModalPresented: SetLoadOverlay);
+            onRequestCompleted: OnRequestCompleted,
+            setLoadOverlay: SetLoadOverlay);
 
         // This resets the overlay after the interop call returns, whatever the callback last set.
         SetLoadOverlay(false);
@@ -224,8 +224,8 @@ public class AddRecurringDrawer : ComponentBase
 
         await LightboxRecurringPaymentInterop.Initiate(
             request: RecurringRequest,
-            onModalClosed: OnRequestCompleted,
-            onModalPresented: SetLoadOverlay);
+            onRequestCompleted: OnRequestCompleted,
+            setLoadOverlay: SetLoadOverlay);
 
         SetLoadOverlay(false);
     }
