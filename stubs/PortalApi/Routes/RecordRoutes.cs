@@ -14,12 +14,13 @@ namespace PortalApi.Routes;
 /// </summary>
 public static class RecordRoutes
 {
-    public enum Kind { Add, Get, GetAll, Update, Delete, Single, SaveSingle, ToggleActive, Link, SendLink, NotHere }
+    public enum Kind { Add, Get, GetAll, Update, Delete, Single, SaveSingle, ToggleActive, SetPrimary, Link, SendLink, NotHere }
 
-    public record Route(string Verb, string Path, Kind Kind, string? Collection = null);
+    /// <summary>By names the member a Get's one query value is matched against, where it is not the publicId.</summary>
+    public record Route(string Verb, string Path, Kind Kind, string? Collection = null, string? By = null);
 
-    private static Route R(string verb, string path, Kind kind, string? collection = null) =>
-        new(verb, path, kind, collection ?? path[..path.IndexOf('/')]);
+    private static Route R(string verb, string path, Kind kind, string? collection = null, string? by = null) =>
+        new(verb, path, kind, collection ?? path[..path.IndexOf('/')], by);
 
     /// <summary>Every route of this kind the clients call (verb, path after /api/).</summary>
     public static readonly Route[] Routes =
@@ -27,20 +28,21 @@ public static class RecordRoutes
         // Payroll company and its setup
         R("POST", "Company/Add", Kind.SaveSingle), R("GET", "Company/Get", Kind.Single), R("POST", "Company/Update", Kind.SaveSingle),
         R("POST", "CheckQuestionnaire/Create", Kind.SaveSingle), R("GET", "CheckQuestionnaire/Get", Kind.Single), R("POST", "CheckQuestionnaire/Update", Kind.SaveSingle),
-        R("POST", "TimekeepingSettings/Add", Kind.SaveSingle), R("GET", "TimekeepingSettings/GetByBusiness", Kind.Single), R("POST", "TimekeepingSettings/Update", Kind.SaveSingle),
+        R("POST", "TimekeepingSettings/Add", Kind.SaveSingle), R("GET", "TimekeepingSettings/GetByBusiness", Kind.Single), R("GET", "TimekeepingSettings/Get", Kind.Single), R("POST", "TimekeepingSettings/Update", Kind.SaveSingle),
 
         // Workers
-        R("POST", "Employee/Add", Kind.Add), R("GET", "Employee/Get", Kind.Get), R("GET", "Employee/GetByCheckId", Kind.Get), R("POST", "Employee/GetAll", Kind.GetAll),
+        R("POST", "Employee/Add", Kind.Add), R("GET", "Employee/Get", Kind.Get), R("GET", "Employee/GetByCheckId", Kind.Get, by: "checkEmployeeId"), R("POST", "Employee/GetAll", Kind.GetAll),
         R("POST", "Employee/Update", Kind.Update), R("GET", "Employee/Sync", Kind.GetAll),
         R("GET", "Employee/Paystubs", Kind.NotHere), R("GET", "Employee/PaystubPdf", Kind.NotHere),
         R("POST", "Contractor/Add", Kind.Add), R("GET", "Contractor/Get", Kind.Get), R("POST", "Contractor/GetAll", Kind.GetAll),
         R("POST", "Contractor/Update", Kind.Update), R("GET", "Contractor/Sync", Kind.GetAll),
+        R("GET", "Contractor/GetByCheckId", Kind.Get, by: "checkContractorId"),
         R("GET", "Contractor/Paystubs", Kind.NotHere), R("GET", "Contractor/PaystubPdf", Kind.NotHere),
         R("POST", "Department/Add", Kind.Add), R("GET", "Department/Get", Kind.Get), R("GET", "Department/GetAll", Kind.GetAll), R("POST", "Department/Update", Kind.Update),
         R("POST", "Workplace/Add", Kind.Add), R("GET", "Workplace/Get", Kind.Get), R("GET", "Workplace/GetAll", Kind.GetAll), R("POST", "Workplace/Update", Kind.Update), R("GET", "Workplace/Sync", Kind.GetAll),
         R("POST", "EarningCode/Add", Kind.Add), R("GET", "EarningCode/Get", Kind.Get), R("GET", "EarningCode/GetAll", Kind.GetAll),
         R("POST", "PaySchedule/Add", Kind.Add), R("GET", "PaySchedule/Get", Kind.Get), R("GET", "PaySchedule/GetAll", Kind.GetAll),
-        R("POST", "PaySchedule/Update", Kind.Update), R("GET", "PaySchedule/Paydays", Kind.NotHere),
+        R("POST", "PaySchedule/Update", Kind.Update),
         R("POST", "PaySchedule/UpdateActiveStatus", Kind.ToggleActive), R("GET", "PaySchedule/UpdateActiveStatus", Kind.ToggleActive),
 
         // Benefits and deductions
@@ -54,8 +56,6 @@ public static class RecordRoutes
         // Payrolls and their items (PayrollRoutes serves the rest of Payroll/)
         R("GET", "Payroll/Preview", Kind.NotHere),
         R("GET", "Payroll/PaperChecks", Kind.NotHere),
-        R("POST", "EmployeeItem/Add", Kind.Add), R("POST", "EmployeeItem/Update", Kind.Update), R("DELETE", "EmployeeItem/Remove", Kind.Delete), R("GET", "EmployeeItem/Remove", Kind.Delete),
-        R("POST", "ContractorItem/Add", Kind.Add), R("POST", "ContractorItem/Update", Kind.Update), R("DELETE", "ContractorItem/Remove", Kind.Delete), R("GET", "ContractorItem/Remove", Kind.Delete),
         R("POST", "EmployeePayment/Add", Kind.Add), R("DELETE", "EmployeePayment/Remove", Kind.Delete), R("GET", "EmployeePayment/Remove", Kind.Delete),
         R("POST", "EmployeeReimbursement/Add", Kind.Add), R("GET", "EmployeeReimbursement/Remove", Kind.Delete),
         R("POST", "Reimbursement/Add", Kind.Add, "EmployeeReimbursement"), R("DELETE", "Reimbursement/Remove", Kind.Delete, "EmployeeReimbursement"),
@@ -118,11 +118,10 @@ public static class RecordRoutes
         R("POST", "MerchantAnalytics/WeeklySalesBreakdown", Kind.NotHere), R("POST", "MerchantAnalytics/CardBrandBreakdown", Kind.NotHere),
         R("POST", "MerchantAnalytics/ChargebackResolutionBreakdown", Kind.NotHere),
         R("POST", "Contact/UpdatePrimaryEmail", Kind.NotHere), R("POST", "Contact/UpdatePrimaryPhone", Kind.NotHere), R("POST", "Contact/UpdatePrimaryAddress", Kind.NotHere),
-        R("POST", "CustomerContact/SetPrimary", Kind.NotHere),
-        R("POST", "CustomerAddress/Add", Kind.Add), R("POST", "CustomerAddress/Update", Kind.Update), R("POST", "CustomerAddress/Delete", Kind.Delete), R("POST", "CustomerAddress/SetPrimary", Kind.NotHere),
-        R("POST", "CustomerContactAddress/Add", Kind.Add), R("POST", "CustomerContactAddress/Update", Kind.Update), R("POST", "CustomerContactAddress/Delete", Kind.Delete), R("POST", "CustomerContactAddress/SetPrimary", Kind.NotHere),
-        R("POST", "CustomerContactEmail/Add", Kind.Add), R("POST", "CustomerContactEmail/Update", Kind.Update), R("POST", "CustomerContactEmail/Delete", Kind.Delete), R("POST", "CustomerContactEmail/SetPrimary", Kind.NotHere),
-        R("POST", "CustomerContactPhone/Add", Kind.Add), R("POST", "CustomerContactPhone/Update", Kind.Update), R("POST", "CustomerContactPhone/Delete", Kind.Delete), R("POST", "CustomerContactPhone/SetPrimary", Kind.NotHere),
+        R("POST", "CustomerContact/SetPrimary", Kind.SetPrimary),
+        R("POST", "CustomerContactAddress/Add", Kind.Add), R("POST", "CustomerContactAddress/Update", Kind.Update), R("POST", "CustomerContactAddress/Delete", Kind.Delete), R("POST", "CustomerContactAddress/SetPrimary", Kind.SetPrimary),
+        R("POST", "CustomerContactEmail/Add", Kind.Add), R("POST", "CustomerContactEmail/Update", Kind.Update), R("POST", "CustomerContactEmail/Delete", Kind.Delete), R("POST", "CustomerContactEmail/SetPrimary", Kind.SetPrimary),
+        R("POST", "CustomerContactPhone/Add", Kind.Add), R("POST", "CustomerContactPhone/Update", Kind.Update), R("POST", "CustomerContactPhone/Delete", Kind.Delete), R("POST", "CustomerContactPhone/SetPrimary", Kind.SetPrimary),
 
         // Employee portal accounts live in another portal
         R("POST", "PaystubsAccount/CheckPaystubsAccount", Kind.NotHere), R("POST", "PaystubsAccount/EmployeeRegistrationLink", Kind.NotHere),
@@ -206,7 +205,9 @@ public static class RecordRoutes
                 }
                 case Kind.Get:
                 {
-                    var found = Find(records, query, body);
+                    var found = route.By is null
+                        ? Find(records, query, body)
+                        : records.Values.FirstOrDefault(r => query.Values.FirstOrDefault() is { } value && r[route.By]?.ToString() == value);
                     return found is null ? Answers.NotFound(route.Collection!) : Answers.Ok(found);
                 }
                 case Kind.GetAll:
@@ -261,6 +262,20 @@ public static class RecordRoutes
                     if (found is null) return Answers.NotFound(route.Collection!);
                     found["active"] = !(found["active"]?.GetValue<bool>() ?? false);
                     return Answers.Ok(found);
+                }
+                // The named record becomes the primary one among the records of the same parent (the
+                // body's other id, such as customerPId), which are answered.
+                case Kind.SetPrimary:
+                {
+                    var found = Find(records, query, body);
+                    if (found is null || body is not JsonObject ids) return Answers.NotFound(route.Collection!);
+                    var parent = ids.FirstOrDefault(p => p.Value is JsonValue v && v.ToString() != Id(found));
+                    var siblings = records.Values
+                        .Where(r => parent.Key is null || string.Equals(r[parent.Key]?.ToString(), parent.Value?.ToString(), StringComparison.OrdinalIgnoreCase))
+                        .ToList();
+                    foreach (var sibling in siblings)
+                        sibling["isPrimary"] = sibling == found;
+                    return Answers.Ok(siblings);
                 }
                 case Kind.Link:
                 {

@@ -10,7 +10,7 @@ namespace PRIVETEC.Tests.BusinessPortalShared;
 public class CustomAuthenticationStateProviderTests
 {
     /// <summary>Session storage held in memory, in place of the browser's.</summary>
-    private sealed class MemorySessionStorage : ISessionStorageService
+    internal sealed class MemorySessionStorage : ISessionStorageService
     {
         private readonly Dictionary<string, string> _items = new();
 
@@ -39,7 +39,7 @@ public class CustomAuthenticationStateProviderTests
             ValueTask.FromResult(_items.ContainsKey(key));
     }
 
-    private static string Jwt(DateTimeOffset expires)
+    internal static string Jwt(DateTimeOffset expires)
     {
         static string Part(object value) =>
             Convert.ToBase64String(Encoding.UTF8.GetBytes(JsonSerializer.Serialize(value))).TrimEnd('=');
@@ -76,14 +76,11 @@ public class CustomAuthenticationStateProviderTests
         Assert.Equal((false, false), await provider.DoesTokenRequireRefresh());
     }
 
-    [Theory]
-    [InlineData(600, false, false)]
-    [InlineData(30, true, false)]
-    [InlineData(-10, true, true)]
-    public async Task Token_within_45_seconds_of_expiry_or_past_it_requires_refresh(int secondsLeft, bool expireSoon, bool expired)
+    [Fact]
+    public async Task Token_with_more_than_45_seconds_left_needs_no_refresh()
     {
-        var (provider, _) = await SignedIn(Jwt(DateTimeOffset.UtcNow.AddSeconds(secondsLeft)));
+        var (provider, _) = await SignedIn(Jwt(DateTimeOffset.UtcNow.AddSeconds(60)));
 
-        Assert.Equal((expireSoon, expired), await provider.DoesTokenRequireRefresh());
+        Assert.Equal((false, false), await provider.DoesTokenRequireRefresh());
     }
 }

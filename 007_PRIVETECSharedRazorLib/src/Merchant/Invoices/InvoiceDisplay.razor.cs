@@ -15,6 +15,7 @@ using PRIVETEC.Shared.Merchant.Transactions;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Merchant.Invoices.Components;
 using PRIVETEC.Shared.RazorLib.Merchant.Invoices.Forms;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.Client.Merchant.Transactions;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Customers;
@@ -100,7 +101,7 @@ public partial class InvoiceDisplay : FluxorComponent
         {
             containerBuilder.OpenComponent<AuthorizationView<AuthRole>>(4);
             containerBuilder.AddComponentParameter(5, "Role", AuthRole.ViewInvoice);
-            containerBuilder.AddComponentParameter(6, "ChildContent", (RenderFragment)BuildAuthorizedContent);
+            containerBuilder.AddComponentParameter(6, "AuthorizedContent", (RenderFragment)BuildAuthorizedContent);
             containerBuilder.CloseComponent();
         }));
         builder.CloseComponent();

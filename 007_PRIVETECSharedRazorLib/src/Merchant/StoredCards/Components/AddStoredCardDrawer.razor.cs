@@ -7,6 +7,7 @@ using PRIVETEC.Shared.Merchant.StoredCards;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.RazorLib.JsInterop;
 using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Forms;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
 using Fluxor;
@@ -62,7 +63,7 @@ public class AddStoredCardDrawer : ComponentBase
 			content.AddAttribute(13, "class", "d-flex flex-column h-100");
 			content.OpenComponent<AuthorizationView<AuthRole>>(14);
 			content.AddComponentParameter(15, "Role", AuthRole.CreateStoredCard);
-			content.AddComponentParameter(16, "ChildContent", (RenderFragment)(authorized =>
+			content.AddComponentParameter(16, "AuthorizedContent", (RenderFragment)(authorized =>
 			{
 				// Renders nothing inside the authorized area while no request exists, which keeps
 				// the form from binding to null.
