@@ -1,0 +1,86 @@
+using Bunit;
+using Fluxor;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor.Services;
+using PRIVETEC.Shared.Client.Handlers;
+using PRIVETEC.Shared.Client.Merchant.Analytics;
+using PRIVETEC.Shared.Client.Merchant.ElavonBatch;
+using PRIVETEC.Shared.Client.Store;
+using PRIVETEC.Shared.Contracts;
+using PRIVETEC.Shared.DTOs;
+using PRIVETEC.Shared.Filters.Merchant;
+using PRIVETEC.Shared.Merchant.Analytics.CardBrandBreakdown;
+using PRIVETEC.Shared.Merchant.Analytics.ChargebackResolutionBreakdown;
+using PRIVETEC.Shared.Merchant.Analytics.WeeklySalesBreakdown;
+using PRIVETEC.Shared.Merchant.Batch;
+using PRIVETEC.Shared.Models;
+using PRIVETEC.Shared.RazorLib.Merchant.Analytics.Charts;
+using Xunit;
+
+namespace PRIVETEC.Tests.SharedRazorLib;
+
+public class MerchantAnalyticsTests
+{
+    private sealed class Transactions : IElavonBatchTransactionService
+    {
+        public int Calls;
+        public List<BatchTransactionModel> Answer = new();
+        public Task<HttpResult<List<BatchTransactionModel>>> GetAll(TransactionsRequest request) { Calls++; return Task.FromResult(new HttpResult<List<BatchTransactionModel>>(Answer)); }
+        public Task<HttpResult<List<BatchTransactionModel>>> Chargebacks(TransactionsRequest request) => throw new NotSupportedException();
+    }
+
+    private sealed class Batches : IElavonBatchService
+    {
+        public Task<HttpResult<BatchModel>> Get(Guid? batchPId) => throw new NotSupportedException();
+        public Task<HttpResult<List<BatchModel>>> GetAll(MultiBusinessBatchFilter request) => throw new NotSupportedException();
+        public Task<HttpResult<List<BatchModel>>> GetAll(BatchesRequest request) => throw new NotSupportedException();
+    }
+
+    private sealed class Breakdowns : IMerchantAnalyticsService
+    {
+        public Task<HttpResult<CardBrandBreakdown>> CardBrandBreakdown(CardBrandBreakdownRequest request) => throw new NotSupportedException();
+        public Task<HttpResult<WeeklySalesBreakdown>> WeeklySalesBreakdown(WeeklySalesBreakdownRequest request) => throw new NotSupportedException();
+        public Task<HttpResult<ChargebackResolutionBreakdown>> ChargebackResolutionBreakdown(ChargebackResolutionBreakdownRequest request) => throw new NotSupportedException();
+    }
+
+    private sealed class Snackbar : ISnackbarErrorHandler
+    {
+        public void ShowResult<T>(IHttpResult<T> httpResult, string successMessage = null, bool showSuccess = true) { }
+        public void ShowResult(IHttpResult httpResult, string successMessage = null, bool showSuccess = true) { }
+    }
+
+    // /merchant/analytics: the transactions chart fetches through the store on its first visit and
+    // draws one point per day, the day's amounts summed, leaving out rows without a date.
+    [Fact]
+    public async Task The_transactions_chart_fetches_once_and_plots_daily_totals()
+    {
+        await using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddMudServices();
+        var transactions = new Transactions
+        {
+            Answer = new()
+            {
+                new() { TransactionDate = new DateTime(2026, 3, 4, 9, 0, 0), Amount = 120.50m },
+                new() { TransactionDate = new DateTime(2026, 3, 4, 17, 30, 0), Amount = 79.50m },
+                new() { TransactionDate = new DateTime(2026, 3, 5), Amount = 10m },
+                new() { TransactionDate = null, Amount = 999m },
+            }
+        };
+        ctx.Services.AddSingleton<IElavonBatchTransactionService>(transactions);
+        ctx.Services.AddSingleton<IElavonBatchService, Batches>();
+        ctx.Services.AddSingleton<IMerchantAnalyticsService, Breakdowns>();
+        ctx.Services.AddSingleton<ISnackbarErrorHandler, Snackbar>();
+        ctx.Services.InjectSharedStoreServices();
+        ctx.Services.AddFluxor(o => o.ScanAssemblies(typeof(ISharedClientStoreMarker).Assembly));
+        await ctx.Services.GetRequiredService<IStore>().InitializeAsync();
+
+        ctx.Render<MudBlazor.MudPopoverProvider>();
+        var chart = ctx.Render<TransactionsChart>();
+
+        chart.WaitForAssertion(() => Assert.Contains("Mar 04: 200", chart.Markup));
+        Assert.Contains("Mar 05: 10", chart.Markup);
+        Assert.DoesNotContain("999", chart.Markup);
+        Assert.Equal(1, transactions.Calls);
+    }
+}
