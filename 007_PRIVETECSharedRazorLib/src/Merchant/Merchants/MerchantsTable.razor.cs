@@ -83,7 +83,7 @@ public class MerchantsTable : ComponentBase
 		builder.AddComponentParameter(25, "Items", StateMerchants);
 		builder.AddComponentParameter(26, "RefreshData", (Func<Task>)LoadData);
 		builder.AddComponentParameter(27, "IsLoading", LoadingData);
-		builder.AddComponentParameter(28, "Title", "Merchants");
+		builder.AddComponentParameter(28, "ItemsName", "Merchants");
 		builder.CloseComponent();
 	}
 

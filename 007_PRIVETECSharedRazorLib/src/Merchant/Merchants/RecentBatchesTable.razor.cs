@@ -64,7 +64,7 @@ public class RecentBatchesTable : ComponentBase
 		builder.AddComponentParameter(12, "Items", StateBatches);
 		builder.AddComponentParameter(13, "RefreshData", (Func<Task>)LoadData);
 		builder.AddComponentParameter(14, "IsLoading", LoadingData);
-		builder.AddComponentParameter(15, "Title", "Recent Batches");
+		builder.AddComponentParameter(15, "ItemsName", "Recent Batches");
 		builder.CloseComponent();
 	}
 
