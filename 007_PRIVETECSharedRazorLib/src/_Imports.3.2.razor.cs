@@ -1,2 +1,2 @@
 global using Microsoft.AspNetCore.Components.Routing;
-//PENDING global using PRIVETEC.Shared.RazorLib.Deduction.DataGrids;
+global using PRIVETEC.Shared.RazorLib.Deduction.DataGrids;

@@ -1,2 +1,2 @@
-//PENDING global using PRIVETEC.Shared.RazorLib.Benefit.DataGrids;
+global using PRIVETEC.Shared.RazorLib.Benefit.DataGrids;
 global using PRIVETEC.Shared.RazorLib.Benefit.Components;

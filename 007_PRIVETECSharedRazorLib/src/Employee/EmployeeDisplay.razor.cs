@@ -190,7 +190,7 @@ public class EmployeeDisplay : FluxorComponent
                         tabs.AddComponentParameter(47, "Text", "Benefits");
                         tabs.AddAttribute(48, "ChildContent", (RenderFragment)(panel =>
                         {
-                            panel.OpenComponent<EmployeeBenefitsDataGrid>(49);
+                            panel.OpenComponent<DataGrids.EmployeeBenefitsDataGrid>(49);
                             panel.AddComponentParameter(50, "Employee", Employee);
                             panel.CloseComponent();
                         }));

@@ -10,7 +10,7 @@ global using Fluxor;
 global using Fluxor.Blazor.Web.Components;
 global using Microsoft.AspNetCore.Components.Authorization;
 global using Microsoft.Extensions.Logging;
-//PENDING global using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+global using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
 global using PRIVETEC.Shared.Models;
 
 namespace PRIVETEC.Shared.RazorLib.Employee;

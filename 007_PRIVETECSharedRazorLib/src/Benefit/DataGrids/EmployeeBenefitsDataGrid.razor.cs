@@ -320,7 +320,7 @@ public class EmployeeBenefitsDataGrid : FluxorComponent
 
         // Requests a refresh of all employee benefits through the queries service. The grid gets
         // the result from EmployeeBenefitState, which re-renders this component when it changes.
-        await EmployeeBenefitQueries.GetAll(fetch:false, refresh:true);
+        await EmployeeBenefitQueries.GetAll(showSuccess:false, updateState:true);
 
         LoadingData = false;
     }

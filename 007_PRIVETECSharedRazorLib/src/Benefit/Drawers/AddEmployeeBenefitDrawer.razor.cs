@@ -111,13 +111,13 @@ public class AddEmployeeBenefitDrawer: FluxorComponent
 	/// </summary>
 	private async Task GetEmployees() {
 		this.LoadEmployees = true;
-		await EmployeeQueries.GetAll(new GetAllEmployeesRequest(), loadCache: false, dispatch: true);
+		await EmployeeQueries.GetAll(new GetAllEmployeesRequest(), showSuccess: false, updateState: true);
 		this.LoadEmployees = false;
 	}
 
 	private async Task GetCompanyBenefits() {
 		this.LoadCompanyBenefits = true;
-		await CompanyBenefitQueries.GetAll(loadCache: false, dispatch: true);
+		await CompanyBenefitQueries.GetAll(showSuccess: false, updateState: true);
 		this.LoadCompanyBenefits = false;
 	}
 

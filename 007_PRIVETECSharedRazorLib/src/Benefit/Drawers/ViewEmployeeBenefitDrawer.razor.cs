@@ -85,7 +85,7 @@ public partial class ViewEmployeeBenefitDrawer : FluxorComponent, IDisposable
         {
             // If the lookup fails, the Employee value from any earlier benefit is kept.
             var employeeResult =
-                await EmployeeQueries.GetByCheckId(benefit.Employee, singleView: false, forceLoad: true);
+                await EmployeeQueries.GetByCheckId(benefit.Employee, showSuccess: false, updateState: true);
             
             if (employeeResult.Succeeded)
             {
@@ -158,7 +158,7 @@ public partial class ViewEmployeeBenefitDrawer : FluxorComponent, IDisposable
         LoadOverlay = true;
         
         var deleteResult = await EmployeeBenefitCommands.Delete(
-            id: Benefit.Id);
+            benefitId: Benefit.Id);
         
         if (deleteResult.Succeeded)
         {

@@ -67,7 +67,7 @@ public class ContractorDataCards : ComponentBase
         {
             // The result is discarded, so the cards change only if the query updates this
             // Contractor's Paystubs and the parent passes it back in.
-            _ = await ContractorQueries.Paystubs(all: false, includeReimbursements: true);
+            _ = await ContractorQueries.Paystubs(showSuccess: false, updateState: true);
         }
         await base.OnParametersSetAsync();
     }

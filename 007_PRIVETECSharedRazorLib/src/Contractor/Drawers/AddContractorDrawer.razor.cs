@@ -53,7 +53,7 @@ public class AddContractorDrawer : FluxorComponent
         if (Contractor is null) return;
 
         LoadOverlay = true;
-        var response = await ContractorCommands.Add(Contractor, showSuccessNotification: true, storeRecord: true);
+        var response = await ContractorCommands.Add(Contractor, showSuccess: true, updateState: true);
 
         // On failure the draft stays, so the form keeps the user's input for a retry.
         if (response.Succeeded) IsOpen = false;

@@ -56,7 +56,7 @@ public class EditContractorDrawer : ComponentBase
           if (ContractorCopy is null) return;
           LoadOverlay = true;
 
-          var response = await ContractorCommands.Update(ContractorCopy, showSuccessNotification: true, storeRecord: true);
+          var response = await ContractorCommands.Update(ContractorCopy, showSuccess: true, updateState: true);
           // A successful update closes the drawer and drops both references. A failed update keeps
           // the edited copy in the form.
           if (response.Succeeded) IsOpen = false;

@@ -70,7 +70,7 @@ public class ViewContractorDrawer : FluxorComponent
         if (ContractorCopy is null) return;
 
         LoadOverlay = true;
-        var response = await ContractorCommands.Update(ContractorCopy, showSuccessNotification: true, storeRecord: true);
+        var response = await ContractorCommands.Update(ContractorCopy, showSuccess: true, updateState: true);
 
         // On success the selection is cleared and the drawer closes. On failure the copy and edit
         // mode stay.

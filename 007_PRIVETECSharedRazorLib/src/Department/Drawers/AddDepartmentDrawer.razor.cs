@@ -75,7 +75,7 @@ namespace PRIVETEC.Shared.RazorLib.Department.Drawers
             LoadingData = true;
             Department = new DepartmentDto
             (
-                publicId: BusinessState.Value.SelectedBusiness?.PublicId,
+                businessPId: BusinessState.Value.SelectedBusiness?.PublicId,
                 workplace: null
             );
 

@@ -95,7 +95,7 @@ public class EmployeeActiveChip : ComponentBase
         LoadOverlay = true;
         // The overlay is rendered before awaiting, so it stays visible while the update runs.
         StateHasChanged();
-        var response = await EmployeeCommands.Update(copy, forPreview: true);
+        var response = await EmployeeCommands.Update(copy, showSuccess: true);
         LoadOverlay = false;
         StateHasChanged();
         

@@ -173,8 +173,8 @@ public class EmployeePaystubsDataGrid : ComponentBase
         LoadingData = true;
 
         await EmployeeQueries.Paystubs(
-            showFailureNotification: false,
-            capturePaystubDetails: true);
+            showSuccess: false,
+            updateState: true);
         
         LoadingData = false;
     }
@@ -193,7 +193,7 @@ public class EmployeePaystubsDataGrid : ComponentBase
         await EmployeeQueries.PaystubPdf(
             Employee.PublicId, 
             paystub.PayrollId,
-            showFailureNotification: false);
+            showSuccess: false);
         LoadOverlay = false;
 
         StateHasChanged();

@@ -59,8 +59,8 @@ public class EmployeeWorkplacesDataGrid : ComponentBase
 
         await EmployeeQueries.Get(
             Employee.PublicId,
-            hasPayrollInformation: false,
-            includeWorkplaces: true);
+            showSuccess: false,
+            updateState: true);
 
         LoadingData = false;
     }

@@ -49,7 +49,7 @@ public partial class AddEmployeeDrawer : FluxorComponent
 
         LoadOverlay = true;
 
-        var response = await EmployeeCommands.Add(Employee, SwapAfterCreate: true, SelectOnCreate: true);
+        var response = await EmployeeCommands.Add(Employee, showSuccess: true, updateState: true);
 
         if (response.Succeeded is true)
             IsOpen = false;

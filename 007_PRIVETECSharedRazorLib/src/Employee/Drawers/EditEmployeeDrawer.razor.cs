@@ -48,7 +48,7 @@ public partial class EditEmployeeDrawer : ComponentBase
 
         LoadOverlay = true;
 
-        var response = await EmployeeCommands.Update(EmployeeCopy, SwapAfterUpdate: true, DeselectOnUpdate: true);
+        var response = await EmployeeCommands.Update(EmployeeCopy, showSuccess: true, updateState: true);
 
         if (response.Succeeded is true)
             IsOpen = false;

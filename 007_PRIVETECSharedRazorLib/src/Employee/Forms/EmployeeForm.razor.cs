@@ -96,8 +96,8 @@ public partial class EmployeeForm : FluxorComponent
         LoadWorkplaces = true;
 
         await WorkplaceQueries.GetAll(
-            forceRefresh: false,
-            setGlobalIsLoadingTrue: true);
+            showSuccess: false,
+            updateState: true);
 
         LoadWorkplaces = false;
     }

@@ -230,10 +230,8 @@ public class PaySchedulesDataGrid : FluxorComponent
         // before the await and cleared after it.
         LoadingData = true;
 
-        // The query is asked not to wait for the server's result, so this await may return before
-        // state is filled; the grid then updates through the store subscription, not through this
-        // method.
-        await PayScheduleQueries.GetAll(isAuthorized: false, fireAndForget: true);
+        // The grid updates through the store subscription once the query puts the result in state.
+        await PayScheduleQueries.GetAll(showSuccess: false, updateState: true);
 
         LoadingData = false;
     }

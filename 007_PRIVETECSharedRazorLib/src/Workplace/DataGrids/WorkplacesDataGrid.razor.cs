@@ -47,11 +47,9 @@ public partial class WorkplacesDataGrid : FluxorComponent
     {
         // Drives the grid spinner and hides the empty-state message while the fetch runs.
         LoadingData = true;
-        // forceCallApi asks for a fresh fetch even if data is cached; only active workplaces are
-        // requested.
         await WorkplaceQueries.GetAll(
-            inactiveWorkplaces: false, 
-            forceCallApi: true
+            showSuccess: false, 
+            updateState: true
         );
         LoadingData = false;
     }

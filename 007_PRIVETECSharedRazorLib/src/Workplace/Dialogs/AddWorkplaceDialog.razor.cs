@@ -70,7 +70,7 @@ public partial class AddWorkplaceDialog : FluxorComponent
         // Forces the overlay to render before the request is awaited.
         StateHasChanged();
 
-        var response = await WorkplaceCommands.Add(Workplace, reload: true, showSnackbar: true);
+        var response = await WorkplaceCommands.Add(Workplace, showSuccess: true, updateState: true);
 
         LoadOverlay = false;
         StateHasChanged();

@@ -43,7 +43,7 @@ public partial class AddWorkplaceDrawer : FluxorComponent
     {
         // Ensure the Timeekeeping Settings are loaded
         if (TimekeepingSettingsState.Value.TimekeepingSettings is null)
-            await TimekeepingSettingsQueries.GetByBusiness(runtimeQuery: false, readFromCache: true);
+            await TimekeepingSettingsQueries.GetByBusiness(showSuccess: false, updateState: true);
 
         // Vars
         var typeSettings = TimekeepingSettingsState.Value.TimekeepingSettings;
@@ -65,7 +65,7 @@ public partial class AddWorkplaceDrawer : FluxorComponent
         // Issue the command
         LoadOverlay = true;
         // On failure the drawer stays open with the entered values so the user can retry.
-        var succeeded = (await WorkplaceCommands.Add(Workplace, notifyOnSuccess: true, notifyOnFail: true)).Succeeded;
+        var succeeded = (await WorkplaceCommands.Add(Workplace, showSuccess: true, updateState: true)).Succeeded;
         if (succeeded)
             IsOpen = false;
         // Cleared after either outcome so the overlay does not stay up.

@@ -71,7 +71,7 @@ public partial class ViewWorkplaceDrawer : FluxorComponent
 
         LoadOverlay = true;
 
-        var response = await WorkplaceCommands.Update(WorkplaceCopy, reload: true, showSnackbar: true);
+        var response = await WorkplaceCommands.Update(WorkplaceCopy, showSuccess: true, updateState: true);
 
         // On failure the drawer stays open and keeps the copy, so the user's entries survive a
         // retry.
