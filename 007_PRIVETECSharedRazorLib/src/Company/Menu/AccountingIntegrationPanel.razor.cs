@@ -7,6 +7,7 @@ using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
 using PRIVETEC.Shared.RazorLib.OnboardPayroll.CheckComponents;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.ManagementMenu;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 
 namespace PRIVETEC.Shared.RazorLib.Company.Menu;
 

@@ -8,6 +8,7 @@ using MudBlazor;
 using PRIVETEC.Shared.RazorLib.OnboardPayroll.CheckComponents;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.ManagementMenu;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 
 namespace PRIVETEC.Shared.RazorLib.Company.Menu;
 
