@@ -1,0 +1,74 @@
+using Bunit;
+using Fluxor;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor;
+using PRIVETEC.Shared.Client;
+using PRIVETEC.Shared.Client.Payroll.Employee;
+using PRIVETEC.Shared.Client.Store;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+using PRIVETEC.Shared.RazorLib;
+using PRIVETEC.Shared.RazorLib.Employee.DataGrids;
+using PRIVETEC.Tests.Api;
+using Xunit;
+
+namespace PRIVETEC.Tests.SharedRazorLib;
+
+/// <summary>
+/// The employees list of /payroll/employees: the grid loads the business's employees through the
+/// store's query against the API stand-in, and its search box narrows them by name, e-mail or the
+/// start of the id.
+/// </summary>
+public class EmployeesDataGridTests : IDisposable
+{
+    private readonly PortalApiFactory _api = new();
+
+    public void Dispose() => _api.Dispose();
+
+    [Fact]
+    public async Task Lists_the_employees_and_the_search_matches_name_email_or_the_start_of_the_id()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var employees = new EmployeeService(http);
+        var eve = (await employees.Add(new EmployeeDto { FirstName = "Eve", LastName = "Example", Email = "eve@example.com" })).Data;
+        var bob = (await employees.Add(new EmployeeDto { FirstName = "Bob", LastName = "Builder", Email = "bob@site.org" })).Data;
+
+        await using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.AddAuthorization().SetAuthorized("ada");
+        ctx.Services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
+        ctx.Services.AddSingleton(http);
+        // The client's own registrations of the services the grid and its drawers use.
+        ctx.Services.AddTransient<IEmployeeService, EmployeeService>();
+        ctx.Services.AddTransient<PRIVETEC.Shared.Client.Payroll.Document.IDocumentService, PRIVETEC.BusinessPortal.Shared.Payroll.Document.DocumentService>();
+        ctx.Services.AddTransient<PRIVETEC.Shared.Client.Payroll.Workplace.IWorkplaceService, PRIVETEC.BusinessPortal.Shared.Payroll.Workplace.WorkplaceService>();
+        ctx.Services.AddTransient<PRIVETEC.Shared.Client.Payroll.Onboard.IOnboardService, PRIVETEC.BusinessPortal.Shared.Payroll.Onboard.OnboardService>();
+        ctx.Services.InjectSharedClientServices();
+        ctx.Services.InjectSharedStoreServices();
+        ctx.Services.InjectSharedRazorLibServices();
+        ctx.Services.AddFluxor(o => o.ScanAssemblies(typeof(ISharedClientStoreMarker).Assembly));
+        await ctx.Services.GetRequiredService<IStore>().InitializeAsync();
+        ctx.Render<MudPopoverProvider>();
+
+        var grid = ctx.Render<EmployeesDataGrid>();
+        grid.WaitForAssertion(() =>
+        {
+            Assert.Contains("Eve Example", grid.Markup);
+            Assert.Contains("Bob Builder", grid.Markup);
+        });
+
+        void Search(string text) => grid.Find("input").Input(text);
+
+        Search("SITE.ORG");
+        grid.WaitForAssertion(() => Assert.DoesNotContain("Eve Example", grid.Markup));
+        Assert.Contains("Bob Builder", grid.Markup);
+
+        Search(eve.PublicId.ToString()![..8]);
+        grid.WaitForAssertion(() => Assert.DoesNotContain("Bob Builder", grid.Markup));
+        Assert.Contains("Eve Example", grid.Markup);
+
+        // Only the start of the id is matched, not a piece from its middle.
+        Search(bob.PublicId.ToString()![9..18]);
+        grid.WaitForAssertion(() => Assert.DoesNotContain("Bob Builder", grid.Markup));
+    }
+}
