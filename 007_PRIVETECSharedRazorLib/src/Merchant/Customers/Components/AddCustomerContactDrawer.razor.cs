@@ -4,7 +4,6 @@ using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Customers
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Merchant.Customers.Contact;
 using PRIVETEC.Shared.RazorLib.Merchant.Customers.Forms;
-using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
 using Microsoft.AspNetCore.Components;
@@ -69,7 +68,7 @@ public class AddCustomerContactDrawer : ComponentBase
             content.AddAttribute(13, "class", "d-flex flex-column h-100");
             content.OpenComponent<AuthorizationView<AuthRole>>(14);
             content.AddComponentParameter(15, "Role", AuthRole.DeleteCustomer);
-            content.AddComponentParameter(16, "AuthorizedContent", (RenderFragment)(authorized =>
+            content.AddComponentParameter(16, "ChildContent", (RenderFragment)(authorized =>
             {
                 // The form is only built while a request exists, so it never binds to null after
                 // the drawer closes.
@@ -127,7 +126,7 @@ public class AddCustomerContactDrawer : ComponentBase
         CreateCustomerContactRequest.CustomerPId = Customer.PublicId;
         var result = await CustomerContactService.Add(CreateCustomerContactRequest);
         
-        // Shows a notice on failure and, because of showOnSuccess, on success as well.
+        // Shows a notice on failure and, because of showSuccess, on success as well.
         SnackbarErrorHandler.ShowResult(result, "Contact Created", showSuccess: true);
 
         LoadOverlay = false;
