@@ -8,6 +8,8 @@ using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
 using PRIVETEC.Shared.Users;
 using PRIVETEC.Shared.RazorLib.Shared.ManagementMenu;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
+using PRIVETEC.Shared.RazorLib.Spectre_Library.Components;
 using PRIVETEC.Shared.RazorLib.OnboardPayroll.Components;
 using PRIVETEC.Shared.RazorLib.OnboardPayroll.CheckComponents;
 using PRIVETEC.Shared.RazorLib.Shared.Components;

@@ -11,6 +11,7 @@ using PRIVETEC.Shared.RazorLib.OnboardPayroll.CheckComponents;
 using PRIVETEC.Shared.RazorLib.OnboardPayroll.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.ManagementMenu;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 
 namespace PRIVETEC.Shared.RazorLib.Company.Menu;
 
