@@ -9,12 +9,9 @@ using PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC;
 using PRIVETEC.BusinessPortal.Shared.Authentication;
 using PRIVETEC.BusinessPortal.Shared.Payroll.Company;
 using PRIVETEC.BusinessPortal.Shared.Services.Users;
-using Blazored.SessionStorage;
 using MudBlazor;
-using MudBlazor.Services;
 using PRIVETEC.Shared.Client;
 using PRIVETEC.Shared.Client.Business;
-using PRIVETEC.Shared.Client.Handlers;
 using PRIVETEC.Shared.Client.Payroll.Company;
 using PRIVETEC.Shared.Client.Users;
 using PRIVETEC.Shared.Client.Store;
@@ -29,7 +26,6 @@ using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Merchant.Merchants;
 using PRIVETEC.Shared.Models.General;
 using PRIVETEC.Shared.RazorLib;
-using PRIVETEC.Shared.RazorLib.JsInterop;
 using PRIVETEC.Shared.Users;
 using Xunit;
 
@@ -61,12 +57,7 @@ public class LayoutTests
         services.AddTransient<IBusinessService, BusinessService>();
         services.AddTransient<ILoggedInUserService, LoggedInUserService>();
         services.AddTransient<ICompanyService, CompanyService>();
-        services.AddMudServices();
-        services.AddBlazoredSessionStorage();
-        services.AddTransient<ISnackbarErrorHandler, TestSnackbarErrorHandler>();
-        services.AddTransient<SessionStorageInterop>();
-        services.AddTransient<UpscopeInterop>();
-        services.AddTransient<BrandingConfig>();
+        services.InjectSharedRazorLibServices();
         services.InjectSharedClientServices();
         services.InjectSharedStoreServices();
         services.AddFluxor(o => o.ScanAssemblies(typeof(ISharedClientStoreMarker).Assembly));
@@ -116,10 +107,4 @@ public class LayoutTests
         single.WaitForAssertion(() => Assert.Contains("the page", single.Markup));
         Assert.Same(only, terminals.Value.SelectedMerchantTerminal);
     }
-}
-
-internal sealed class TestSnackbarErrorHandler : ISnackbarErrorHandler
-{
-    public void ShowResult<T>(PRIVETEC.Shared.Contracts.IHttpResult<T> httpResult, string successMessage = null, bool showSuccess = true) { }
-    public void ShowResult(PRIVETEC.Shared.Contracts.IHttpResult httpResult, string successMessage = null, bool showSuccess = true) { }
 }
