@@ -4,17 +4,18 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using MudBlazor;
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
 using PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC;
 using PRIVETEC.BusinessPortal.Shared.Authentication;
 using PRIVETEC.BusinessPortal.Shared.Payroll.Company;
 using PRIVETEC.BusinessPortal.Shared.Services.Users;
-using MudBlazor;
 using PRIVETEC.Shared.Client;
 using PRIVETEC.Shared.Client.Business;
 using PRIVETEC.Shared.Client.Payroll.Company;
 using PRIVETEC.Shared.Client.Users;
 using PRIVETEC.Shared.Client.Store;
+using PRIVETEC.Shared.Client.Store.Selectors;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantCase;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
@@ -26,6 +27,7 @@ using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Merchant.Merchants;
 using PRIVETEC.Shared.Models.General;
 using PRIVETEC.Shared.RazorLib;
+using PRIVETEC.Shared.RazorLib.Components;
 using PRIVETEC.Shared.Users;
 using Xunit;
 
@@ -94,7 +96,7 @@ public class LayoutTests
     }
 
     [Fact]
-    public async Task Picks_the_only_terminal_itself_so_the_page_shows_without_asking()
+    public async Task Picks_the_only_terminal_itself_and_asks_for_one_when_there_are_several()
     {
         await using var ctx = SignedIn();
         ctx.Services.GetRequiredService<IState<BusinessState>>().Value.SelectedBusiness = new BusinessModel { MerchantActivated = true };
@@ -106,5 +108,11 @@ public class LayoutTests
         var single = ctx.Render<MerchantTerminalLayout>(p => p.Add(x => x.Body, Page));
         single.WaitForAssertion(() => Assert.Contains("the page", single.Markup));
         Assert.Same(only, terminals.Value.SelectedMerchantTerminal);
+
+        ctx.Services.GetRequiredService<TerminalSelector>().Select(null);
+        terminals.Value.MerchantTerminals = new() { only, new MerchantTerminal { PublicId = Guid.NewGuid() } };
+        var several = ctx.Render<MerchantTerminalLayout>(p => p.Add(x => x.Body, Page));
+        several.WaitForAssertion(() => several.FindComponent<TerminalSelectPage>());
+        Assert.DoesNotContain("the page", several.Markup);
     }
 }
