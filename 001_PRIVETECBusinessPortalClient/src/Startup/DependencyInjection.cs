@@ -121,7 +121,7 @@ internal static class DependencyInjection
         services.AddTransient<IAccountService, BusinessPortal.Shared.Api.PRIVETEC.AccountService>();
         // All API clients are transient, so none of them keeps data between uses.
         services.AddTransient<IAddressService, BusinessPortal.Shared.Api.PRIVETEC.AddressService>();
-        services.AddTransient<IAuthorizationService, BusinessPortal.Shared.Api.PRIVETEC.AuthorizationService>();
+        services.AddTransient<BusinessPortal.Shared.Api.PRIVETEC.Interfaces.IAuthorizationService, BusinessPortal.Shared.Api.PRIVETEC.AuthorizationService>();
         services.AddTransient<IBillingStatementService, BusinessPortal.Shared.Api.PRIVETEC.BillingStatementService>();
         services.AddTransient<IBusinessService, BusinessPortal.Shared.Api.PRIVETEC.BusinessService>();
         services.AddTransient<IPayrollQuestionnaireService, BusinessPortal.Shared.Api.PRIVETEC.PayrollQuestionnaireService>();

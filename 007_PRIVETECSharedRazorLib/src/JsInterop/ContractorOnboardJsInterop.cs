@@ -61,7 +61,7 @@ public class ContractorOnboardJsInterop
     public async Task OnboardClosed()
     {
         // Reloads the contractor after onboarding so fields changed there show up in the store.
-        var response = await _contractorQueries.Get(Contractor.PublicId, includeQuery: false, forceRefresh: false);
+        var response = await _contractorQueries.Get(Contractor.PublicId);
 
         // When a contractor is selected, only the selection is replaced and the list is left as it
         // is.

@@ -60,7 +60,7 @@ public class EmployeeOnboardJsInterop
     public async Task OnboardClosed()
     {
         // Reloads the employee after onboarding so fields changed there show up in the store.
-        var response = await _employeeQueries.Get(Employee.PublicId, includeQuery: false, forceRefresh: false);
+        var response = await _employeeQueries.Get(Employee.PublicId);
 
         // When an employee is selected, only the selection is replaced and the list is left as it
         // is.

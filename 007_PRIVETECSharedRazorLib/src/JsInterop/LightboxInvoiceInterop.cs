@@ -73,7 +73,7 @@ public class LightboxInvoiceInterop
         var request = new InvoicePaymentRequest(
             InvoicePId,
             tokenResponse.Token,
-            SaveMerchantPaymentMethod: true,
+            SaveCardToken: true,
             tokenResponse.CardType);
 
         SetLoadOverlay.Invoke(true);
