@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.RazorLib.Merchant.Reports;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 
 namespace PRIVETEC.Shared.RazorLib.Merchant;
@@ -15,7 +16,7 @@ public class ReportsDisplay : ComponentBase
         // table is not created for users without the role.
         builder.OpenComponent<AuthorizationView<AuthRole>>(0);
         builder.AddComponentParameter(1, "Role", AuthRole.ViewMerchantReports);
-        builder.AddAttribute(2, "ChildContent", (RenderFragment)(view =>
+        builder.AddAttribute(2, "AuthorizedContent", (RenderFragment)(view =>
         {
             view.OpenComponent<MudPaper>(3);
             view.AddComponentParameter(4, "Elevation", 8);

@@ -14,6 +14,19 @@ public static class BusinessRoutes
         api.MapGet("Business/Get", (HttpContext context, PortalStore store) =>
             WithBusiness(context, store, business => Answers.Ok(business)));
 
+        // The business portal's user sees one business: theirs, when it passes the filter.
+        api.MapPost("Business/GetAll", (BusinessFilter? filter, HttpContext context, PortalStore store) =>
+            WithBusiness(context, store, business => Answers.Ok(new[] { business }
+                .Where(b => filter?.Status is null || b.Status == filter.Status)
+                .Where(b => filter?.CheckOnboardingStep is null || b.CheckOnboardingStep == filter.CheckOnboardingStep)
+                .Where(b => filter?.CreatedAfterDateUtc is null || b.DateCreatedUTC >= filter.CreatedAfterDateUtc)
+                .Where(b => filter?.CreatedBeforeDateUtc is null || b.DateCreatedUTC <= filter.CreatedBeforeDateUtc)
+                .ToList())));
+
+        // Businesses are added under a corporation or accountant, which the business portal's users are not.
+        api.MapPost("Business/Add", (HttpContext context) =>
+            SignedInUser.Of(context) is null ? Answers.Unauthorized() : Answers.Forbidden());
+
         api.MapPost("Business/Update", (BusinessModel request, HttpContext context, PortalStore store) =>
             WithBusiness(context, store, business =>
             {
@@ -74,6 +87,25 @@ public static class BusinessRoutes
                 if (request.Step == PRIVETEC.Shared.Enums.CheckOnboardingStep.Completed)
                     business.PayrollOnboardingCompletedDate ??= DateTime.UtcNow;
                 return Answers.Ok(business);
+            }));
+    }
+
+    /// <summary>
+    /// 006's TimekeepingService: PATCH {businessId}/timekeeping/code gives the business a new
+    /// six-digit time-clock code (BusinessModel.TimekeepingCode) and answers with it.
+    /// </summary>
+    public static void MapTimekeepingCode(WebApplication app)
+    {
+        app.MapPatch("/api/{businessId:guid}/timekeeping/code", (Guid businessId, HttpContext context, PortalStore store) =>
+            WithBusiness(context, store, business =>
+            {
+                if (business.PublicId != businessId) return Answers.Forbidden();
+                var taken = store.Businesses.Values.Select(b => b.TimekeepingCode).ToHashSet();
+                string code;
+                do code = System.Security.Cryptography.RandomNumberGenerator.GetInt32(0, 1_000_000).ToString("D6");
+                while (taken.Contains(code));
+                business.TimekeepingCode = code;
+                return Answers.Ok(code);
             }));
     }
 

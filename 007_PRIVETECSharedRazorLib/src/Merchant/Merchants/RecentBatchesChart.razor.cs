@@ -5,6 +5,7 @@ using PRIVETEC.Shared.DTOs;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Merchant.Batch;
 using PRIVETEC.Shared.RazorLib.Controls;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
@@ -66,7 +67,7 @@ public class RecentBatchesChart : ComponentBase
 		// and refresh button stay visible and LoadData runs for any user.
 		builder.OpenComponent<AuthorizationView<AuthRole>>(11);
 		builder.AddComponentParameter(12, "Role", AuthRole.ViewMerchantReports);
-		builder.AddComponentParameter(13, "ChildContent", (RenderFragment)RenderChart);
+		builder.AddComponentParameter(13, "AuthorizedContent", (RenderFragment)RenderChart);
 		builder.CloseComponent();
 	}
 
