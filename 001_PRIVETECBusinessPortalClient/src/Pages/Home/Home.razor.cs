@@ -41,10 +41,10 @@ public partial class _Home : SessionStateComponent
     /// is loaded.
     /// </summary>
     public bool ShowPayroll => BusinessState.Value.SelectedBusiness.PayrollActivated
-                               && BusinessState.Value.SelectedBusiness.CheckOnboardingStep != PayrollOnboardingStep.NotActivated;
+                               && BusinessState.Value.SelectedBusiness.CheckOnboardingStep != CheckOnboardingStep.NotStarted;
 
     public bool ShowMerchant => BusinessState.Value.SelectedBusiness.MerchantActivated
-                                && (BusinessState.Value.SelectedBusiness.MerchantOnboardingStatus == MerchantOnboardingStatus.OnboardingComplete);
+                                && (BusinessState.Value.SelectedBusiness.MerchantOnboardingStatus == MerchantOnboardingStatus.Completed);
 
     protected override async Task OnInitializedAsync()
     {
