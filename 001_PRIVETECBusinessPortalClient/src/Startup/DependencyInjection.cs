@@ -74,6 +74,9 @@ internal static class DependencyInjection
         
         // Third Party For Auth
         services.AddAuthorizationCore();
+        // App's not-found view checks the user outside AuthorizeRouteView, so the authentication
+        // state is cascaded to the whole app.
+        services.AddCascadingAuthenticationState();
     }
     
     private static void InjectInternal(IServiceCollection services)
