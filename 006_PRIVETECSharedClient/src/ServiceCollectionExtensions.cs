@@ -1,3 +1,4 @@
+using PRIVETEC.Shared.Client.Corporation;
 using PRIVETEC.Shared.Client.Merchant.ElavonBatch;
 using PRIVETEC.Shared.Client.Merchant.Analytics;
 using PRIVETEC.Shared.Client.Merchant.Customers;
@@ -7,16 +8,19 @@ using PRIVETEC.Shared.Client.Merchant.Lightbox;
 using PRIVETEC.Shared.Client.Merchant.Merchants;
 using PRIVETEC.Shared.Client.Merchant.StoredCards;
 using PRIVETEC.Shared.Client.Merchant.Transactions;
+using PRIVETEC.Shared.Client.Partner;
 using PRIVETEC.Shared.Client.Payroll.WorkersComp;
 using PRIVETEC.Shared.Client.Payroll.RetirementPlans;
 using PRIVETEC.Shared.Client.Payroll.PayrollReport;
 using PRIVETEC.Shared.Client.Payroll.Payroll;
 using PRIVETEC.Shared.Client.Timekeeping;
 using PRIVETEC.Shared.Client.Tracking;
+using PRIVETEC.Shared.Client.Users;
 using PRIVETEC.Shared.Client.Whitelabel;
 using Microsoft.Extensions.DependencyInjection;
 using PRIVETEC.Shared.Client.Merchant.Recurring;
 using PRIVETEC.Shared.Client.Merchant.Preauth;
+using PRIVETEC.Shared.HttpClients;
 
 namespace PRIVETEC.Shared.Client
 {
@@ -71,6 +75,14 @@ namespace PRIVETEC.Shared.Client
             services.AddTransient<IPayrollReportService, PayrollReportService>();
             services.AddTransient<ITimekeepingService, TimekeepingService>();
             services.AddTransient<ITimecardApprovalService, TimecardApprovalService>();
+            services.AddTransient<IUpcomingPayrollService, UpcomingPayrollService>();
+            services.AddTransient<ICorporationService, CorporationService>();
+            services.AddTransient<IPartnerService, PartnerService>();
+            // The corporation and partner user services ask for the ApiClient by key; it is the
+            // host's HttpClient under that name.
+            services.AddKeyedScoped(ClientSettings.ApiClient, (sp, _) => sp.GetRequiredService<HttpClient>());
+            services.AddTransient<ICorporationUserService, CorporationUserService>();
+            services.AddTransient<IPartnerUserService, PartnerUserService>();
             return services;
         }
     }

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC.Interfaces;
+using PRIVETEC.Shared.Account;
+using PRIVETEC.Shared.Client.Account;
 using PRIVETEC.Shared.Client.Services;
 using PRIVETEC.Shared.Models;
 
@@ -10,7 +12,7 @@ namespace PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC;
 /// Account calls for the signed-in user and for managing other users. Each call returns an
 /// HttpResult, so callers check success rather than catch exceptions.
 /// </summary>
-public class AccountService : ApiService, IAccountService
+public class AccountService : ApiService, IAccountService, IAccountEmailService, IAccountPasswordService
 {
     public AccountService(HttpClient httpClient)
         : base(httpClient) { }
@@ -50,4 +52,27 @@ public class AccountService : ApiService, IAccountService
 
     public async Task<HttpResult> UpdateEmail(NewEmailConfirmation newEmailConfirmation) =>
         await PostAsync("Account/UpdateEmail", newEmailConfirmation);
+
+    // IAccountEmailService and IAccountPasswordService: the same Account routes as above, each
+    // request put into the shape its route reads.
+    public async Task<HttpResult> ChangeEmailLink(ChangeEmailLinkRequest request) =>
+        await SendUpdateEmailConfirmation(new NewEmail { Password = request.Password!, UpdatedEmail = request.Email! });
+
+    /// <summary>
+    /// No route above takes a change-email link's PId, so this posts to its own action.
+    /// </summary>
+    public async Task<HttpResult> ChangeEmailConfirmation(ChangeEmailConfirmationRequest request) =>
+        await PostAsync("Account/ChangeEmailConfirmation", request);
+
+    public async Task<HttpResult> EmailConfirmation(EmailConfirmationRequest request) =>
+        await ConfirmEmail(new EmailConfirmationData(request.Id, request.Token));
+
+    public async Task<HttpResult> UpdatePassword(UpdatePasswordRequest request) =>
+        await UpdatePassword(new NewPassword { OldPassword = request.OldPassword, Password = request.Password, ConfirmPassword = request.ConfirmPassword });
+
+    public async Task<HttpResult> PasswordRecoveryLink(PasswordRecoveryLinkRequest request) =>
+        await SendPasswordResetLink(new SendPasswordResetLinkData(request.Email));
+
+    public async Task<HttpResult> PasswordRecoveryReset(PasswordRecoveryResetRequest request) =>
+        await ResetPassword(new ResetPasswordData { TokenId = request.Id, Token = request.Token, Password = request.Password, ConfirmPassword = request.ConfirmPassword });
 }

@@ -1,5 +1,6 @@
 using PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC.Interfaces;
 using PRIVETEC.Shared.Client.Services;
+using ClientPricing = PRIVETEC.Shared.Client.Pricing;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Models.Pricing;
 
@@ -8,11 +9,14 @@ namespace PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC;
 /// <summary>
 /// Read-only list of merchant pricing.
 /// </summary>
-public class MerchantPricingService : ApiService, IMerchantPricingService
+public class MerchantPricingService : ApiService, IMerchantPricingService, ClientPricing.IMerchantPricingService
 {
     public MerchantPricingService(HttpClient httpClient)
         : base(httpClient) { }
 
     public async Task<HttpResult<List<MerchantPricingModel>>> GetAll() =>
         await GetAsync<List<MerchantPricingModel>>("MerchantPricing/GetAll");
+
+    public async Task<HttpResult<List<MerchantPricingModel>>> GetByBusiness(Guid? businessPId) =>
+        await GetAsync<List<MerchantPricingModel>>("MerchantPricing/GetAll", $"businessPId={businessPId}");
 }
