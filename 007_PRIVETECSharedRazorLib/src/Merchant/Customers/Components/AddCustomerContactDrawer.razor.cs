@@ -4,6 +4,7 @@ using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Customers
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Merchant.Customers.Contact;
 using PRIVETEC.Shared.RazorLib.Merchant.Customers.Forms;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.Drawers;
 using Microsoft.AspNetCore.Components;
