@@ -95,19 +95,23 @@ public class ApexPointSeries<TItem> : ComponentBase where TItem : class
     [Parameter] public IEnumerable<TItem> Items { get; set; } = [];
     [Parameter] public Func<TItem, object?> XValue { get; set; } = _ => null;
     [Parameter] public Func<TItem, decimal?> YValue { get; set; } = _ => null;
+    [Parameter] public Func<IEnumerable<TItem>, decimal?>? YAggregate { get; set; }
     [Parameter] public SeriesType SeriesType { get; set; }
     [Parameter] public Func<DataPoint<TItem>, object>? OrderBy { get; set; }
     [Parameter] public Func<DataPoint<TItem>, object>? OrderByDescending { get; set; }
 
     protected override void OnParametersSet() => Chart?.AddSeries(this);
 
-    /// <summary>The series' points: items grouped by their X value, Y summed within each group.</summary>
+    /// <summary>
+    /// The series' points: items grouped by their X value, Y aggregated by YAggregate within each group,
+    /// or summed where it is not set.
+    /// </summary>
     public IEnumerable<DataPoint<TItem>> GetPoints()
     {
         var points = (Items ?? []).GroupBy(XValue).Select(g => new DataPoint<TItem>
         {
             X = g.Key,
-            Y = g.Sum(YValue),
+            Y = YAggregate is null ? g.Sum(YValue) : YAggregate(g),
             Items = g.ToList()
         });
         if (OrderBy is not null) points = points.OrderBy(OrderBy);
