@@ -48,6 +48,10 @@ public class App : ComponentBase, IDisposable
         builder.AddComponentParameter(8, "Found", (RenderFragment<RouteData>)RenderFound);
         builder.AddComponentParameter(9, "NotFound", (RenderFragment)RenderNotFound);
         builder.CloseComponent();
+
+        // MudBlazor 7 draws every popover (menus, selects, pickers) through this provider.
+        builder.OpenComponent<MudPopoverProvider>(10);
+        builder.CloseComponent();
     }
 
     private static RenderFragment RenderFound(RouteData routeData) => builder =>
