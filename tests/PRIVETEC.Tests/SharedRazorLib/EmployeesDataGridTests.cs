@@ -1,13 +1,6 @@
 using Bunit;
-using Fluxor;
-using Microsoft.Extensions.Configuration;
-using Microsoft.Extensions.DependencyInjection;
-using MudBlazor;
-using PRIVETEC.Shared.Client;
 using PRIVETEC.Shared.Client.Payroll.Employee;
-using PRIVETEC.Shared.Client.Store;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
-using PRIVETEC.Shared.RazorLib;
 using PRIVETEC.Shared.RazorLib.Employee.DataGrids;
 using PRIVETEC.Tests.Api;
 using Xunit;
@@ -33,22 +26,7 @@ public class EmployeesDataGridTests : IDisposable
         var eve = (await employees.Add(new EmployeeDto { FirstName = "Eve", LastName = "Example", Email = "eve@example.com" })).Data;
         var bob = (await employees.Add(new EmployeeDto { FirstName = "Bob", LastName = "Builder", Email = "bob@site.org" })).Data;
 
-        await using var ctx = new BunitContext();
-        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        ctx.AddAuthorization().SetAuthorized("ada");
-        ctx.Services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
-        ctx.Services.AddSingleton(http);
-        // The client's own registrations of the services the grid and its drawers use.
-        ctx.Services.AddTransient<IEmployeeService, EmployeeService>();
-        ctx.Services.AddTransient<PRIVETEC.Shared.Client.Payroll.Document.IDocumentService, PRIVETEC.BusinessPortal.Shared.Payroll.Document.DocumentService>();
-        ctx.Services.AddTransient<PRIVETEC.Shared.Client.Payroll.Workplace.IWorkplaceService, PRIVETEC.BusinessPortal.Shared.Payroll.Workplace.WorkplaceService>();
-        ctx.Services.AddTransient<PRIVETEC.Shared.Client.Payroll.Onboard.IOnboardService, PRIVETEC.BusinessPortal.Shared.Payroll.Onboard.OnboardService>();
-        ctx.Services.InjectSharedClientServices();
-        ctx.Services.InjectSharedStoreServices();
-        ctx.Services.InjectSharedRazorLibServices();
-        ctx.Services.AddFluxor(o => o.ScanAssemblies(typeof(ISharedClientStoreMarker).Assembly));
-        await ctx.Services.GetRequiredService<IStore>().InitializeAsync();
-        ctx.Render<MudPopoverProvider>();
+        await using var ctx = PayrollScreens.Context(http);
 
         var grid = ctx.Render<EmployeesDataGrid>();
         grid.WaitForAssertion(() =>

@@ -1,0 +1,42 @@
+using Bunit;
+using PRIVETEC.BusinessPortal.Shared.Payroll.Benefit;
+using PRIVETEC.Shared.Client.Payroll.Employee;
+using PRIVETEC.Shared.DTOs.Check.Benefit;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+using PRIVETEC.Shared.RazorLib.Benefit;
+using PRIVETEC.Tests.Api;
+using Xunit;
+
+namespace PRIVETEC.Tests.SharedRazorLib;
+
+/// <summary>
+/// /payroll/benefits: the assigned benefits tab pairs each benefit with its employee by the
+/// employee's Check id, and keeps a benefit whose employee is not in the list.
+/// </summary>
+public class BenefitsDisplayTests : IDisposable
+{
+    private readonly PortalApiFactory _api = new();
+
+    public void Dispose() => _api.Dispose();
+
+    [Fact]
+    public async Task Assigned_benefits_show_their_employee_and_one_without_a_known_employee_still_shows()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var eve = (await new EmployeeService(http).Add(new EmployeeDto { FirstName = "Eve", LastName = "Example", Email = "eve@example.com" })).Data;
+        var benefits = new EmployeeBenefitService(http);
+        await benefits.Create(new CheckBenefit(eve.CheckEmployeeId) { Description = "Dental plan" });
+        await benefits.Create(new CheckBenefit("emp_gone") { Description = "Vision plan" });
+
+        await using var ctx = PayrollScreens.Context(http);
+        var page = ctx.Render<BenefitsDisplay>();
+        page.WaitForAssertion(() => page.FindAll(".mud-tab").Single(t => t.TextContent.Contains("Employee Benefits")).Click());
+
+        page.WaitForAssertion(() =>
+        {
+            var rows = page.FindAll("tbody tr").Select(r => r.TextContent).ToList();
+            Assert.Contains(rows, r => r.Contains("Eve Example") && r.Contains("Dental plan"));
+            Assert.Contains(rows, r => r.Contains("Vision plan") && !r.Contains("Eve Example"));
+        });
+    }
+}
