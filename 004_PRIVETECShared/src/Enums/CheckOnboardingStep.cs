@@ -34,6 +34,9 @@ public enum CheckOnboardingStep
     [Description("Company Tax Details")]
     CompanyOnboard,
     
+    [Description("Pricing Agreement")]
+    PricingAgreement,
+
     [Description("Completed")]
     Completed
 }

@@ -19,6 +19,9 @@ public enum MerchantOnboardingStatus
     [Description("Awaiting Activation")]
     AwaitingActivation,
     
+    [Description("Pricing Agreement")]
+    PricingAgreement,
+
     [Description("Completed")]
     Completed,
 }

@@ -67,6 +67,6 @@ public class SnackbarErrorHandler : ISnackbarErrorHandler
         }
         
         // Display time grows with the error count: 3 field errors give 2500 + 3 × 1000 = 5500 ms.
-        _snackbar.Add(message, Severity.Error, config => config.VisibleStateDuration = 2500 + (httpError.InputErrors?.Count ?? 0) * 1000);
+        _snackbar.Add(new MarkupString(message), Severity.Error, config => config.VisibleStateDuration = 2500 + (httpError.InputErrors?.Count ?? 0) * 1000);
     }
 }

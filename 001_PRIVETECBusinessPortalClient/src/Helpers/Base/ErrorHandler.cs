@@ -82,7 +82,7 @@ namespace PRIVETEC.BusinessPortal.Client.Helpers.Base
                 formattedMessage = $"<div>{httpError.Message}</div>";
             }
 
-            _snackbar.Add(formattedMessage, Severity.Error, config =>
+            _snackbar.Add(new MarkupString(formattedMessage), Severity.Error, config =>
             {
                 // Allows 1 s more per input error. With 3 errors it stays visible for 2500 + 3000
                 // = 5500 ms, and with none for 2500 ms.
