@@ -85,12 +85,10 @@ public class AuthenticationHandler
         return response;
     }
 
-    /// <summary>
-    /// Session storage is not cleared here, so a stored token can still make
-    /// GetAuthenticationStateAsync report a signed-in user.
-    /// </summary>
-    public void Logout()
+    public async Task Logout()
     {
+        await _sessionStorageInterop.SetAccessToken(null);
+        await _sessionStorageInterop.SetRefreshToken(null);
         ((CustomAuthenticationStateProvider)_authenticationStateProvider).NotifyUserLogout();
         _httpClient.DefaultRequestHeaders.Authorization = null;
         _dispatcher.Dispatch(new AccessStore.ResetBusinessStateAction());

@@ -17,11 +17,11 @@ public partial class AccountOptionsMenu : ComponentBase
     [Inject]
     public ISnackbar Snackbar { get; set; }
 
-    public void ExecuteLogout()
+    public async Task ExecuteLogout()
     {
         try
         {
-            AuthenticationHandler.Logout();
+            await AuthenticationHandler.Logout();
             // The true argument forces a full page reload, dropping in-memory client state left
             // from the signed-out session.
             NavigationManager.NavigateTo(GeneralRoutes.Login.Url,

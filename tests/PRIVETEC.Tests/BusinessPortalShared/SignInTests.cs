@@ -101,6 +101,18 @@ public class SignInTests
     }
 
     [Fact]
+    public async Task Signing_out_leaves_no_token_to_sign_the_reloaded_page_in_again()
+    {
+        await _storage.SetAccessToken(CustomAuthenticationStateProviderTests.Jwt(DateTimeOffset.UtcNow.AddMinutes(15)));
+        await _storage.SetRefreshToken("refresh-1");
+
+        await _authenticationHandler.Logout();
+
+        Assert.False((await _authState.GetAuthenticationStateAsync()).User.Identity!.IsAuthenticated);
+        Assert.Null(await _storage.GetRefreshToken());
+    }
+
+    [Fact]
     public async Task Registering_signs_the_new_user_in()
     {
         var accessToken = CustomAuthenticationStateProviderTests.Jwt(DateTimeOffset.UtcNow.AddMinutes(15));
