@@ -51,7 +51,7 @@ namespace PRIVETEC.BusinessPortal.Client.Pages.Account.Options
         /// Re-runs validation on every read, so the button's Disabled state follows each keystroke
         /// because the fields are Immediate.
         /// </summary>
-        public bool CanSubmit => ModelValidator.Validate(LoggedInUser).Succeeded;
+        public bool CanSubmit => ModelValidator.Validate(new User(LoggedInUser)).Succeeded;
 
         protected override async Task OnInitializedAsync()
         {
