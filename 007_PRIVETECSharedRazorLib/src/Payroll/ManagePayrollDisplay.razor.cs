@@ -58,10 +58,10 @@ public partial class ManagePayrollDisplay : FluxorComponent, IDisposable
 
         LoadingData = true;
 
-        // Reads the status with useStore false, so the redirect is decided from fresh data, not
+        // Reads the status from the API, so the redirect is decided from fresh data, not
         // from a cached store value. Any status other than Draft sends the user to the review
         // page.
-        bool isPayPageCOmpleted = (await PayrollQueries.GetStatus(CheckPayrollId, useStore: false)).Data
+        bool isPayPageCOmpleted = (await PayrollQueries.GetStatus(CheckPayrollId)).Data
             != CheckPayrollStatus.Draft;
 
         if (isPayPageCOmpleted)

@@ -70,7 +70,7 @@ public class PreviewPayrollDisplay<TRole> : ComponentBase, IDisposable where TRo
 
         LoadingData = true;
 
-        var response = await PayrollQueries.Preview(CheckPayrollId, includeItemsAndErrors: true);
+        var response = await PayrollQueries.Preview(CheckPayrollId);
 
         // A failed preview sends the user back to the edit page, but execution continues, so
         // LoadingData is still reset below.

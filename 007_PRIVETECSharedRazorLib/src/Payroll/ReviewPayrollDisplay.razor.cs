@@ -87,7 +87,7 @@ public partial class ReviewPayrollDisplay : FluxorComponent, IDisposable
         {
             await NavigationInterop.NavigateTo(
                     response.Data.Url,
-                    target: "_blank");
+                    navigationTarget: "_blank");
         }
 
         LoadOverlay = false;

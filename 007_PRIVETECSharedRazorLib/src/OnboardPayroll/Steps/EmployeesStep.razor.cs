@@ -106,7 +106,7 @@ public class EmployeesStep : FluxorComponent
                 tabs.AddComponentParameter(27, "Text", "Employee Benefits");
                 tabs.AddAttribute(28, "ChildContent", (RenderFragment)(tab =>
                 {
-                    tab.OpenComponent<EmployeeBenefitsDataGrid>(29);
+                    tab.OpenComponent<Benefit.DataGrids.EmployeeBenefitsDataGrid>(29);
                     tab.AddComponentParameter(30, "ShowSimpleView", true);
                     tab.CloseComponent();
                 }));

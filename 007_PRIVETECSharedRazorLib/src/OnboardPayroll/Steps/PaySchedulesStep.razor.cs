@@ -63,11 +63,7 @@ public partial class PaySchedulesStep : FluxorComponent
     {
         LoadingData = true;
 
-        // With forceRefetch false, the query may reuse cached schedules. With throwError true, a
-        // failed fetch throws here, and LoadingData is then left true.
-        await PayScheduleQueries.GetAll(
-            forceRefetch: false, 
-            throwError: true);
+        await PayScheduleQueries.GetAll();
 
         LoadingData = false;
     }

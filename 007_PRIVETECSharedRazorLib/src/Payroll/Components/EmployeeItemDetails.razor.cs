@@ -1,3 +1,4 @@
+using PayrollCase = PRIVETEC.Shared.Client.Store.Store.Payroll.PayrollCase;
 using PRIVETEC.Shared.Client.Store.Store.Payroll;
 using PRIVETEC.Shared.DTOs.Check.Payroll;
 using PRIVETEC.Shared.Extensions;

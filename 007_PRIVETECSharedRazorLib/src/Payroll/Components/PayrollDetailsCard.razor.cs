@@ -55,8 +55,8 @@ public partial class PayrollDetailsCard : ComponentBase
 
         // Employee items are saved before contractor items, and both updates run even if the first
         // one fails.
-        var employeeResponse = await EmployeeItemCommands.Update(loadOverlay: false, save: true);
-        var contractorResponse = await ContractorItemCommands.Update(loadOverlay: false, save: true);
+        var employeeResponse = await EmployeeItemCommands.Update();
+        var contractorResponse = await ContractorItemCommands.Update();
 
         // Navigation to the preview happens only when both saves succeed; otherwise the user stays
         // on this card.
@@ -99,7 +99,7 @@ public partial class PayrollDetailsCard : ComponentBase
         // on the render that follows the event.
         LoadOverlay = true;
 
-        var response = await PayrollCommands.Delete(screenBusy: true);
+        var response = await PayrollCommands.Delete();
 
         if (response.Succeeded)
         {

@@ -163,8 +163,7 @@ public class PayrollsDataGrid : FluxorComponent
 
         var addPayrollResponseHttpResult = await PayrollCommands.Copy(
             payroll.Id,
-            updateState: false,
-            manageLoadingState: true);
+            updateState: false);
 
         if (addPayrollResponseHttpResult.Succeeded)
         {

@@ -73,8 +73,7 @@ public partial class ApprovePayrollDrawer<TRole> : ComponentBase
         var checkPayrollId = Payroll.Id;
         var response = await PayrollCommands.Approve(
             checkPayrollId: checkPayrollId,
-            showSnackbarMessage: true,
-            navigateToStatusAfter: true);
+            showSuccess: true);
 
         if (response.Succeeded)
         {

@@ -53,8 +53,7 @@ public partial class EditGetAllPayrollsRequestDrawer : ComponentBase
 
         var response = await PayrollQueries.GetAll(
             request: null,
-            reFetch: false,
-            showSnackbarMessage: true);
+            showSuccess: true);
 
         // On failure the drawer stays open with the edited copy, so the user can retry.
         if (response.Succeeded)

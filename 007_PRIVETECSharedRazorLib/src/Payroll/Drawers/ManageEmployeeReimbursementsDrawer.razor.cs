@@ -63,7 +63,7 @@ public partial class ManageEmployeeReimbursementsDrawer : ComponentBase
         await EmployeeReimbursementCommands.Add(
             request,
             showSuccess: true,
-            syncPayroll: true
+            updateState: true
         );
 
         LoadOverlay = false;
@@ -82,7 +82,7 @@ public partial class ManageEmployeeReimbursementsDrawer : ComponentBase
         await EmployeeReimbursementCommands.Remove(
             SelectedReimbursement.PublicId,
             showSuccess: true,
-            syncPayroll: true
+            updateState: true
         );
 
         // Clearing the selection after removal means a second submit from a stale dialog does

@@ -81,7 +81,7 @@ public class ContractorPaymentsSimpleTable : ComponentBase
         LoadOverlay = true;
         StateHasChanged();
 
-        await ContractorItemCommands.Update(loadAvailableContractors: true, loadAvailableDepartments: true);
+        await ContractorItemCommands.Update();
 
         LoadOverlay = false;
         StateHasChanged();
@@ -160,13 +160,11 @@ public class ContractorPaymentsSimpleTable : ComponentBase
         LoadOverlay = true;
 
         var addCommandContractorItemRequest = new AddContractorItemRequest(
-            payrollId: Payroll.PublicId,
-            contractorPublicId: payrollContractor.ContractorPId);
+            PayrollPId: Payroll.PublicId,
+            ContractorPId: payrollContractor.ContractorPId);
 
         await ContractorItemCommands.Add(
-            addCommandContractorItemRequest,
-            loadAvailableContractors: true,
-            loadAvailableDepartments: true);
+            addCommandContractorItemRequest);
 
         LoadOverlay = false;
     }

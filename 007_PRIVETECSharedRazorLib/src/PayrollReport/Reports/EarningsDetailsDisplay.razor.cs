@@ -87,13 +87,13 @@ public class EarningsDetailsDisplay : FluxorComponent
         LoadingData = true;
 
         if (PayrollReportState.Value.Payrolls == null)
-            await PayrollReportQueries.GetAll(retrieveFromMemory: false, storeInMemory: true);
+            await PayrollReportQueries.GetAll(updateState: true);
 		
         if (EarningCodeState.Value.EarningCodes == null)
-            await EarningCodeQueries.GetAll(enterpriseId: null, shareInCompany: false, storeInMemory: true);
+            await EarningCodeQueries.GetAll(businessPId: null, updateState: true);
 
 		if (WorkplaceState.Value.Workplaces == null)
-			await WorkplaceQueries.GetAll(retrieveFromMemory: false, storeInMemory: true);
+			await WorkplaceQueries.GetAll(updateState: true);
 
         LoadingData = false;
     }

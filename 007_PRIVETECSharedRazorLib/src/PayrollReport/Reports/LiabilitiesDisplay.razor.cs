@@ -128,7 +128,7 @@ public class LiabilitiesDisplay : ComponentBase
 
         if (PayrollReportState.Value.Payrolls is null)
         {
-            await PayrollReportQueries.GetAll(noCache: false, true);
+            await PayrollReportQueries.GetAll(false, true);
         }
         
         LoadingData = false;
@@ -139,9 +139,9 @@ public class LiabilitiesDisplay : ComponentBase
         LoadOverlay = true;
         StateHasChanged();
         
-        // The same query call is used as on first load, with noCache set to false. The new range
+        // The same query call is used as on first load, with the same arguments. The new range
         // reaches it only through the store.
-        await PayrollReportQueries.GetAll(noCache: false, true);
+        await PayrollReportQueries.GetAll(false, true);
 
         LoadOverlay = false;
         StateHasChanged();

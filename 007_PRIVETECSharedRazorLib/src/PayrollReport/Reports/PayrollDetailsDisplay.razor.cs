@@ -81,8 +81,8 @@ public class PayrollDetailsDisplay : FluxorComponent
         LoadingData = true;
         // Each list is fetched only when the store has none yet, so returning to the screen reuses
         // the cached state.
-        if (PayrollReportState.Value.Payrolls == null) await PayrollReportQueries.GetAll(forceLoad: false, http: true);
-        if (EarningCodeState.Value.EarningCodes == null) await EarningCodeQueries.GetAll(forceLoad: false, http: true);
+        if (PayrollReportState.Value.Payrolls == null) await PayrollReportQueries.GetAll();
+        if (EarningCodeState.Value.EarningCodes == null) await EarningCodeQueries.GetAll();
         LoadingData = false;
     }
 

@@ -60,9 +60,9 @@ public class AddEmployeeTimecardBreakChangeDialog : ComponentBase
     private async Task OnSubmit()
     {
         LoadOverlay = true;
-        // trackInStore lets the store reflect the new change request, and useToast reports the
+        // updateState lets the store reflect the new change request, and showSuccess reports the
         // outcome to the user.
-        var response = await EmployeeTimecardBreakCommands.AddChange(ChangeRequest, useToast: true, trackInStore: true);
+        var response = await EmployeeTimecardBreakCommands.AddChange(ChangeRequest, showSuccess: true, updateState: true);
         LoadOverlay = false;
 
         // On failure the dialog stays open so the user keeps their input and can retry.

@@ -57,7 +57,7 @@ public class AddEmployeeTimecardBreakDialog : ComponentBase
         LoadOverlay = true;
         // The dialog closes only when the command succeeds. On failure it stays open with the
         // entered values so the user can retry.
-        var response = await EmployeeTimecardBreakCommands.Add(TimecardBreak, useToast: true, trackInStore: true);
+        var response = await EmployeeTimecardBreakCommands.Add(TimecardBreak, showSuccess: true, updateState: true);
         LoadOverlay = false;
 
         if (response.Succeeded)

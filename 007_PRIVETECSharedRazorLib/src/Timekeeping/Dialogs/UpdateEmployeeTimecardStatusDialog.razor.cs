@@ -96,7 +96,7 @@ public partial class UpdateEmployeeTimecardStatusDialog
             : ModifiedReason;
 
         var response = await EmployeeTimecardCommands
-            .AddChange(ChangeRequest, preloadResult: true, blockSuccessToast: true);
+            .AddChange(ChangeRequest, updateState: true, showSuccess: false);
 
         LoadOverlay = false;
 

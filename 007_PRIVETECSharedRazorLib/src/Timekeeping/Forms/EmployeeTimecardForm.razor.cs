@@ -189,7 +189,7 @@ public class EmployeeTimecardForm : FluxorComponent
         var request = new GetAllEmployeesRequest();
         
         await EmployeeQueries.GetAll(
-            request, forceRefresh: false, cosmeticDelay: true);
+            request);
 
         LoadingEmployees = false;
         // Needed because this can run from OnInitializedAsync, where the loading flag must be

@@ -51,7 +51,7 @@ public class TimekeepingSettingsForm : ComponentBase
 	/// </summary>
 	private async Task<IEnumerable<DateTimeZone>> SearchTimezones(string value)
 	{
-		return TimezoneSearch.SearchTimezone(value, accountForWindowsTimezone: true);
+		return TimezoneSearch.SearchTimezone(value, true);
 	}
 	
 	/// <summary>
