@@ -180,7 +180,7 @@ public partial class ManagePayrollDisplay : FluxorComponent, IDisposable
         // runs.
         LoadOverlay = true;
         StateHasChanged();
-        var response = await EmployeeTimesheetQueries.GetAll(fetchData: true);
+        var response = await EmployeeTimesheetQueries.GetAll(true);
 
         if (response.Succeeded)
             TimesheetsLoaded = true;

@@ -1,6 +1,7 @@
 using PRIVETEC.Shared.Client.Store.Queries.Payroll.Document;
 using PRIVETEC.Shared.RazorLib.PayrollReport.DataGrids;
 using PRIVETEC.Shared.RazorLib.PayrollReport.Tables;
+using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.RazorLib.Shared.MenuArea;
 using Microsoft.AspNetCore.Components;

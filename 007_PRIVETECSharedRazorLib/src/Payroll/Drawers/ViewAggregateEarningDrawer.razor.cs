@@ -52,10 +52,7 @@ public class ViewAggregateEarningDrawer : ComponentBase
         StateHasChanged();
 
         var response = await EmployeeTimesheetQueries.Get(
-            employeeItem.Employee.EmployeePId,
-            includeEmployee: false,
-        	includeProject: false, 
-        	includeDateEntryList: true);
+            employeeItem.Employee.EmployeePId, true);
 
         // On a failed query the timesheet stays as it was, which is null after a close, and the
         // details render without it.

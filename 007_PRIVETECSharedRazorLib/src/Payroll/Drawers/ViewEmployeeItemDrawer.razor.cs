@@ -48,10 +48,7 @@ public class ViewEmployeeItemDrawer : ComponentBase
         StateHasChanged();
 
         var response = await EmployeeTimesheetQueries.Get(
-            employeeItem.Employee.EmployeePId,
-            includeEmployee: false,
-            includeProject: false,
-            includeDateEntryList: true);
+            employeeItem.Employee.EmployeePId, true);
 
         // A failed query leaves the timesheet unset and the details show without it.
         if (response.Succeeded)

@@ -172,7 +172,20 @@ public class EmployeePaymentsSimpleTable : EmployeePaymentsTableBase
             __builder2.AddMarkupContent(92, "\n                ");
             // This search box is bound to SearchString and updates it on every keystroke because
             // Immediate is true. The string argument is the magnifier icon path.
-            __Blazor.PRIVETEC.Shared.RazorLib.Payroll.Tables.EmployeePaymentsSimpleTable.TypeInference.CreateMudTextField_0<string>(__builder2, 93, 94, "mt-n5", 95, "Search by Employee Id or Name", 96, MudBlazor.Adornment.Start, 97, "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M15.5 14h-.79l-.28-.27C15.41 12.59 16 11.11 16 9.5 16 5.91 13.09 3 9.5 3S3 5.91 3 9.5 5.91 16 9.5 16c1.61 0 3.09-.59 4.23-1.57l.27.28v.79l5 4.99L20.49 19l-4.99-5zm-6 0C7.01 14 5 11.99 5 9.5S7.01 5 9.5 5 14 7.01 14 9.5 11.99 14 9.5 14z\"/>", 98, MudBlazor.Size.Medium, 99, MudBlazor.Color.Info, 100, true, 101, MudBlazor.Variant.Text, 102, MudBlazor.Margin.Dense, 103, true, 104, SearchString, 105, Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => SearchString = __value, SearchString)));
+            __builder2.OpenComponent<MudBlazor.MudTextField<string>>(93);
+            __builder2.AddComponentParameter(94, "Class", "mt-n5");
+            __builder2.AddComponentParameter(95, "Placeholder", "Search by Employee Id or Name");
+            __builder2.AddComponentParameter(96, "Adornment", MudBlazor.Adornment.Start);
+            __builder2.AddComponentParameter(97, "AdornmentIcon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M15.5 14h-.79l-.28-.27C15.41 12.59 16 11.11 16 9.5 16 5.91 13.09 3 9.5 3S3 5.91 3 9.5 5.91 16 9.5 16c1.61 0 3.09-.59 4.23-1.57l.27.28v.79l5 4.99L20.49 19l-4.99-5zm-6 0C7.01 14 5 11.99 5 9.5S7.01 5 9.5 5 14 7.01 14 9.5 11.99 14 9.5 14z\"/>");
+            __builder2.AddComponentParameter(98, "IconSize", MudBlazor.Size.Medium);
+            __builder2.AddComponentParameter(99, "AdornmentColor", MudBlazor.Color.Info);
+            __builder2.AddComponentParameter(100, "Immediate", true);
+            __builder2.AddComponentParameter(101, "Variant", MudBlazor.Variant.Text);
+            __builder2.AddComponentParameter(102, "Margin", MudBlazor.Margin.Dense);
+            __builder2.AddComponentParameter(103, "Clearable", true);
+            __builder2.AddComponentParameter(104, "Value", SearchString);
+            __builder2.AddComponentParameter(105, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => SearchString = __value, SearchString)));
+            __builder2.CloseComponent();
             __builder2.CloseElement();
         }));
         __builder.AddAttribute(106, "HeaderContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
