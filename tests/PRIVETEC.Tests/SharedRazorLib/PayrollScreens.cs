@@ -37,6 +37,8 @@ internal static class PayrollScreens
         services.AddTransient<IOnboardService, BusinessPortal.Shared.Payroll.Onboard.OnboardService>();
         services.AddTransient<IEmployeeBenefitService, EmployeeBenefitService>();
         services.AddTransient<ICompanyBenefitService, CompanyBenefitService>();
+        services.AddTransient<PRIVETEC.Shared.Client.Timekeeping.IEmployeeTimecardService, BusinessPortal.Shared.Timekeeping.Employee.EmployeeTimecardService>();
+        services.AddTransient<PRIVETEC.Shared.Client.Timekeeping.IEmployeeTimecardBreakService, BusinessPortal.Shared.Timekeeping.Employee.EmployeeTimecardBreakService>();
         services.InjectSharedClientServices();
         services.InjectSharedStoreServices();
         services.InjectSharedRazorLibServices();

@@ -1,0 +1,47 @@
+using Bunit;
+using Fluxor;
+using Microsoft.Extensions.DependencyInjection;
+using PRIVETEC.Shared.Client.Store.Store.Timekeeping.EmployeeTimecardCase.Actions;
+using PRIVETEC.Shared.Client.Timekeeping;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping.Employee;
+using PRIVETEC.Shared.Enums.Garridex.Payroll.Timekeeping;
+using PRIVETEC.Shared.RazorLib.Timekeeping.DataGrids;
+using PRIVETEC.Tests.Api;
+using Xunit;
+
+namespace PRIVETEC.Tests.SharedRazorLib;
+
+/// <summary>
+/// The timecards grid of /payroll/timekeeping: rows follow clock-in, a timecard still in progress
+/// can be neither approved nor denied, an approved one not approved again, a denied one not denied again.
+/// </summary>
+public class EmployeeTimecardsDataGridTests : IDisposable
+{
+    private readonly PortalApiFactory _api = new();
+
+    public void Dispose() => _api.Dispose();
+
+    [Fact]
+    public async Task Orders_by_clock_in_and_offers_approve_and_deny_by_status()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        await using var ctx = PayrollScreens.Context(http);
+        ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new UpdateEmployeeTimecardsAction(new()
+        {
+            new(TimecardStatus.Denied) { ClockIn = new DateTimeOffset(2026, 1, 3, 9, 0, 0, TimeSpan.Zero) },
+            new(TimecardStatus.InProgress) { ClockIn = new DateTimeOffset(2026, 1, 1, 9, 0, 0, TimeSpan.Zero) },
+            new(TimecardStatus.Approved) { ClockIn = new DateTimeOffset(2026, 1, 2, 9, 0, 0, TimeSpan.Zero) },
+        }));
+
+        var grid = ctx.Render<EmployeeTimecardsDataGrid>();
+
+        grid.WaitForAssertion(() => Assert.Equal(3, grid.FindAll("tbody tr.mud-table-row").Count));
+        var rows = grid.FindAll("tbody tr.mud-table-row");
+        // Each row's first cell holds view, approve and deny, in that order.
+        bool[] Disabled(int row) => rows[row].QuerySelectorAll("button.mud-fab")
+            .Select(b => b.HasAttribute("disabled")).ToArray();
+        Assert.Equal(new[] { false, true, true }, Disabled(0));   // in progress, 1 Jan
+        Assert.Equal(new[] { false, true, false }, Disabled(1));  // approved, 2 Jan
+        Assert.Equal(new[] { false, false, true }, Disabled(2));  // denied, 3 Jan
+    }
+}
