@@ -196,6 +196,7 @@ public partial class ManagePayrollDisplay : FluxorComponent, IDisposable
 
     void IDisposable.Dispose()
     {
+        base.Dispose();
         // remove current payroll from store
         Dispatcher.Dispatch(new UpdatePayrollAction(null));
     }

@@ -164,6 +164,7 @@ public partial class ReviewPayrollDisplay : FluxorComponent, IDisposable
     /// </summary>
     void IDisposable.Dispose()
     {
+        base.Dispose();
         Dispatcher.Dispatch(new SelectCheckPayrollAction(null));
     }
 }

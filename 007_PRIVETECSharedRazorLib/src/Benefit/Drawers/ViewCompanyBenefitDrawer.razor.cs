@@ -101,6 +101,7 @@ namespace PRIVETEC.Shared.RazorLib.Benefit.Drawers
 
         void IDisposable.Dispose()
         {
+            base.Dispose();
             // Disposal also clears the selection, so the drawer does not reopen on a stale
             // benefit.
             Dispatcher.Dispatch(new SelectCompanyBenefitAction(null));

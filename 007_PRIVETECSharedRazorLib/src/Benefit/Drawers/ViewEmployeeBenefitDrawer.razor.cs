@@ -174,6 +174,7 @@ public partial class ViewEmployeeBenefitDrawer : FluxorComponent, IDisposable
     /// </summary>
     void IDisposable.Dispose()
     {
+        base.Dispose();
         Dispatcher.Dispatch(new SelectEmployeeBenefitAction(null));
     }
 }

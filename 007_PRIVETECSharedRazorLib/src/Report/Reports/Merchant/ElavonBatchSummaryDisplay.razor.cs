@@ -55,6 +55,7 @@ public partial class ElavonBatchSummaryDisplay : FluxorComponent, IDisposable
 
     void IDisposable.Dispose()
     {
+        base.Dispose();
         // This clears the shared selection so the next screen does not show this batch.
         Dispatcher.Dispatch(new SelectAggregateElavonBatchAction(null));
     }
