@@ -1,4 +1,3 @@
-using Microsoft.Extensions.DependencyInjection;
 using PRIVETEC.Shared.Client.Middleware;
 using PRIVETEC.BusinessPortal.Client.Startup;
 using Fluxor;
@@ -50,11 +49,6 @@ public class Program
         // DEPENDENCY INJECTION CONFIG
 
         builder.Services.Inject();
-
-        // The shared store also registers queries and commands of the other portals, whose API
-        // services this app does not register; they are never resolved here, so the container is
-        // not checked for them when it is built (net8+ checks every registration in Development).
-        builder.ConfigureContainer(new DefaultServiceProviderFactory(new ServiceProviderOptions { ValidateOnBuild = false, ValidateScopes = true }));
 
         // FLUXOR CONFIGURATION
 
