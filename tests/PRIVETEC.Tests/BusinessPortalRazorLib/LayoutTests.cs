@@ -29,6 +29,7 @@ using PRIVETEC.Shared.Models.General;
 using PRIVETEC.Shared.RazorLib;
 using PRIVETEC.Shared.RazorLib.Components;
 using PRIVETEC.Shared.Users;
+using PRIVETEC.Tests.Api;
 using Xunit;
 
 namespace PRIVETEC.Tests.BusinessPortalRazorLib;
@@ -39,6 +40,8 @@ namespace PRIVETEC.Tests.BusinessPortalRazorLib;
 /// </summary>
 public class LayoutTests
 {
+    private static readonly PortalApiFactory Api = new();
+
     // A signed-in user holding the onboarding roles. Their token has not reached its refresh time,
     // so the layout's start goes straight to the business and the user already in the store.
     private static BunitContext SignedIn()
@@ -51,7 +54,8 @@ public class LayoutTests
 
         var services = ctx.Services;
         services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
-        services.AddSingleton(new HttpClient { BaseAddress = new Uri("https://localhost:5001/api/") });
+        // The terminal picker queries the API: the stand-in, run in-process.
+        services.AddSingleton(Api.Api());
         // LayoutBase asks the portal's own provider whether the token needs a refresh.
         services.AddScoped<AuthenticationStateProvider, CustomAuthenticationStateProvider>();
         services.AddScoped<AuthenticationHandler>();
