@@ -15,23 +15,23 @@ public static class CheckUI
     /// </summary>
     public static Color GetOnboardStatusColor(CheckOnboardStatus status) => status switch
     {
-        CheckOnboardStatus.NotStarted => Color.Error,
-        CheckOnboardStatus.Pending => Color.Warning,
+        CheckOnboardStatus.Blocking => Color.Error,
+        CheckOnboardStatus.NeedsAttention => Color.Warning,
         CheckOnboardStatus.Completed => Color.Success,
         _ => Color.Default
     };
 
     public static Color GetImplementationStatusColor(CheckImplementationStatus status) => status switch
     {
-        CheckImplementationStatus.ReadyForSetup => Color.Warning,
-        CheckImplementationStatus.WaitingOnSigning => Color.Info,
-        CheckImplementationStatus.Live => Color.Success,
+        CheckImplementationStatus.NeedsAttention => Color.Warning,
+        CheckImplementationStatus.InReview => Color.Info,
+        CheckImplementationStatus.Completed => Color.Success,
         _ => Color.Default,
     };
 
     public static Color GetStepStatusColor(StepStatus status) => status switch
     {
-        StepStatus.Normal => Color.Default,
+        StepStatus.NotStarted => Color.Default,
         StepStatus.InProgress => Color.Info,
         StepStatus.Completed => Color.Success,
         StepStatus.Failed => Color.Error,
@@ -44,9 +44,8 @@ public static class CheckUI
     public static Color GetPayrollStatusColor(CheckPayrollStatus? status) => status switch
     {
         CheckPayrollStatus.Processing => Color.Default,
-        CheckPayrollStatus.PendingApproval => Color.Warning,
-        CheckPayrollStatus.Processed => Color.Info,
-        CheckPayrollStatus.Completed => Color.Success,
+        CheckPayrollStatus.Pending => Color.Warning,
+        CheckPayrollStatus.Paid => Color.Success,
         CheckPayrollStatus.Void => Color.Error,
         _ => Color.Default,
     };
