@@ -25,12 +25,12 @@ public static class BillingRoutes
         api.MapGet("PayrollPricing/Get", (HttpContext context, PortalStore store) =>
             WithRecords(context, store, "PayrollPricing", records => Answers.Ok(records.Values.FirstOrDefault())));
 
+        // A portal with no white-label configuration gets an empty answer: BrandingConfig then keeps
+        // its own branding.
         api.MapGet("whitelabel/config", (PortalStore store) =>
         {
             lock (store.Gate)
-                return store.Collection(StandInRoutes.Whitelabel).Values.FirstOrDefault() is { } config
-                    ? Answers.Ok(config)
-                    : Answers.NotFound("A white-label configuration for this portal");
+                return Answers.Ok(store.Collection(StandInRoutes.Whitelabel).Values.FirstOrDefault());
         });
 
         api.MapGet("Tracking/LendingProcessInitiated", (string? action, HttpContext context, PortalStore store) =>
