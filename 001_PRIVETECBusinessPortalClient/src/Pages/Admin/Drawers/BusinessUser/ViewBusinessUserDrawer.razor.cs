@@ -1,9 +1,13 @@
 #nullable enable
+using PRIVETEC.BusinessPortal.Client.Helpers.Base;
 using PRIVETEC.BusinessPortal.Client.Shared.Components;
+using PRIVETEC.BusinessPortal.Client.Shared.Dialogs;
 using PRIVETEC.BusinessPortal.Client.Shared.Drawers;
 using PRIVETEC.BusinessPortal.Client.State;
 using PRIVETEC.Shared.Client.Store.Commands.Users;
 using PRIVETEC.Shared.Client.Store.Queries.Users;
+using PRIVETEC.Shared.Enums;
+using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Models.Account;
 using PRIVETEC.Shared.RazorLib.Shared.Dialogs;
 using Microsoft.AspNetCore.Components;
@@ -18,6 +22,8 @@ public partial class ViewBusinessUserDrawer : SessionStateComponent
     [Inject] public IDialogService DialogService { get; set; } = null!;
     [Inject] public BusinessUserCommands BusinessUserCommands { get; set; } = null!;
     [Inject] public BusinessUserQueries BusinessUserQueries { get; set; } = null!;
+    [Inject] public PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC.Interfaces.IAuthorizationService AuthorizationService { get; set; } = null!;
+    [Inject] public IErrorHandler ErrorHandler { get; set; } = null!;
 
     /// <summary>
     /// The selection lives in session state, so clearing it on close also empties this view for any
@@ -77,6 +83,39 @@ public partial class ViewBusinessUserDrawer : SessionStateComponent
         if ((await BusinessUserCommands.Update(BusinessUserCopy, true, true)).Succeeded)
             EditMode = false;
         LoadOverlay = false;
+        StateHasChanged();
+    }
+
+    /// <summary>
+    /// Offers the roles there are that the user lacks in AddRolesDialog.
+    /// </summary>
+    public async Task OpenAddRoles()
+    {
+        var roles = await AuthorizationService.GetAll();
+        ErrorHandler.ShowResult_Snackbar(roles, showSuccess: false);
+        if (!roles.Succeeded || BusinessUser is null)
+            return;
+
+        var parameters = new DialogParameters()
+        {
+            { "AddRole", new Func<User, List<AuthRole>, Task>(AddRoles) },
+            { "Roles", roles.Data },
+            { "EmployeeRoles", BusinessUser.Roles ?? [] },
+            { "Employee", new User(BusinessUser.ToLoggedInUser()) },
+        };
+
+        DialogService.Show<AddRolesDialog>("Add Roles", parameters);
+    }
+
+    /// <summary>
+    /// The answer holds the user's roles after the change, which the view then shows.
+    /// </summary>
+    public async Task AddRoles(User user, List<AuthRole> roles)
+    {
+        var result = await AuthorizationService.AddRoles(new UserRolesPair { UserId = user.Id, Roles = roles });
+        ErrorHandler.ShowResult_Snackbar(result, "Roles added");
+        if (result.Succeeded && BusinessUser is not null)
+            BusinessUser.Roles = result.Data!;
         StateHasChanged();
     }
 
