@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Net.Http.Json;
 using System.Reflection;
 using System.Text.Json.Nodes;
@@ -18,7 +19,7 @@ namespace PRIVETEC.Tests.BusinessPortalClient;
 /// <summary>
 /// The client's own screens as Program joins them: its registrations (Startup.DependencyInjection)
 /// and its Fluxor store over an HttpClient signed in to the in-process API stand-in, a user holding
-/// the given roles, and the popover, dialog and snackbar roots that the app's layout provides.
+/// the given roles, amounts in US dollars, and the popover, dialog and snackbar roots that the app's layout provides.
 /// </summary>
 internal sealed class ClientScreens : IAsyncDisposable
 {
@@ -28,6 +29,8 @@ internal sealed class ClientScreens : IAsyncDisposable
 
     public ClientScreens(HttpClient http, params AuthRole[] roles)
     {
+        // Amounts as the portal's users see them in the browser ($1,234.50).
+        CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("en-US");
         Context.JSInterop.Mode = JSRuntimeMode.Loose;
         var services = Context.Services;
         services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
