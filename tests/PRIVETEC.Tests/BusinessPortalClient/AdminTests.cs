@@ -37,4 +37,25 @@ public class AdminTests : IDisposable
         Assert.Contains("Manage Payroll", table.Markup);
         Assert.Equal([AuthRole.ManagePayroll], (await new AuthorizationService(http).Get(grace.Id)).Data);
     }
+
+    /// <summary>Add Roles pressed with no role picked closes the dialog and leaves the user's roles as they were.</summary>
+    [Fact]
+    public async Task AddRolesDialog_submitted_with_nothing_picked_changes_no_role()
+    {
+        var http = await _api.SignedIn("nothing@example.com");
+        var grace = (await new BusinessUserService(http).Add(new BusinessUserModel(await ClientScreens.BusinessId(http))
+            { FirstName = "Grace", LastName = "Hopper", Email = "grace@example.com", Phone = "555-987-6543", Roles = [AuthRole.ViewBilling] })).Data;
+        await using var screens = new ClientScreens(http, AuthRole.Admin);
+
+        var table = screens.Render<BusinessUsersTable>();
+        table.WaitForAssertion(() => Assert.Contains("Grace Hopper", table.Markup));
+        table.FindAll("tr").Single(row => row.TextContent.Contains("Grace Hopper")).QuerySelector("button")!.Click();
+        table.WaitForAssertion(() => Assert.Contains("User Roles", table.Markup));
+        table.FindAll("button").Single(button => button.TextContent.Trim() == "Add Roles").Click();
+        screens.Dialogs.WaitForAssertion(() => Assert.Contains("Manage Payroll", screens.Dialogs.Markup));
+        screens.Dialogs.FindAll("button").Single(button => button.TextContent.Trim() == "Add Roles").Click();
+
+        screens.Dialogs.WaitForAssertion(() => Assert.DoesNotContain("Manage Payroll", screens.Dialogs.Markup));
+        Assert.Equal([AuthRole.ViewBilling], (await new AuthorizationService(http).Get(grace.Id)).Data);
+    }
 }

@@ -48,8 +48,8 @@ public class AddRolesDialog : ComponentBase
     {
         // Chip Text holds the enum name from role.ToString(), so parsing it back gives the role;
         // chips with other text would fail to parse. SelectedChips stays null until the user
-        // selects something.
-        var selectedRoles = SelectedChips.Select(x => Enum.Parse(typeof(AuthRole), x)).Cast<AuthRole>().ToList();
+        // selects something, which adds no role.
+        var selectedRoles = (SelectedChips ?? []).Select(x => Enum.Parse(typeof(AuthRole), x)).Cast<AuthRole>().ToList();
         await AddRole(Employee, selectedRoles);
         // Closing happens only after AddRole finishes; an exception there leaves the dialog open.
         MudDialog.Close(DialogResult.Ok(true));
