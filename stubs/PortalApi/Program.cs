@@ -52,6 +52,7 @@ ContactDetailRoutes.Map(api);
 PayrollRoutes.Map(api);
 PayScheduleRoutes.Map(api);
 CustomerRoutes.Map(api);
+DocumentRoutes.Map(api);
 RecordRoutes.Map(api);
 RecordRoutes.MapEmployeeCodes(app);
 BusinessRoutes.MapTimekeepingCode(app);

@@ -28,10 +28,13 @@ public class OtherProductLayout : LayoutBase
     }
 
     /// <summary>
-    /// Overrides with an empty body, so LayoutBase never runs. No session refresh, business load,
-    /// user load or Upscope connect happens here.
+    /// Loads what LayoutBase does (the selected business, whose payroll company id the product pages
+    /// read) and shows the loader until that finishes, as MainLayout does.
     /// </summary>
     protected override async Task OnInitializedAsync()
     {
+        LoadingData = true;
+        await base.OnInitializedAsync();
+        LoadingData = false;
     }
 }

@@ -63,14 +63,6 @@ public static class RecordRoutes
         R("GET", "ContractorPayment/PaperCheck", Kind.NotHere), R("POST", "ContractorPayment/UpdateCheckNumber", Kind.NotHere),
         R("GET", "PayrollReport/EmployeeEarnings", Kind.NotHere), R("POST", "PayrollReport/Payrolls", Kind.NotHere),
 
-        // Documents come from the payroll provider
-        R("GET", "Document/CompanyAuthorizationDocuments", Kind.NotHere), R("GET", "Document/CompanyAuthorizationDocumentPdf", Kind.NotHere),
-        R("GET", "Document/CompanyTaxDocuments", Kind.NotHere), R("GET", "Document/CompanyTaxDocumentPdf", Kind.NotHere),
-        R("GET", "Document/EmployeeTaxDocuments", Kind.NotHere), R("GET", "Document/EmployeeTaxDocumentPdf", Kind.NotHere),
-        R("GET", "Document/ContractorTaxDocuments", Kind.NotHere), R("GET", "Document/ContractorTaxDocumentPdf", Kind.NotHere),
-        R("POST", "Document/EmployeeJournalCsv", Kind.NotHere), R("POST", "Document/ContractorJournalCsv", Kind.NotHere),
-        R("GET", "Document/W2PreviewCsv", Kind.NotHere), R("GET", "Document/W4ExemptStatusCsv", Kind.NotHere),
-
         // Onboarding and integration links open the payroll provider's components (a stand-in in the browser)
         R("GET", "Onboard/GetCompanyOnboardLink", Kind.Link), R("GET", "Onboard/GetBankAccountSetupLink", Kind.Link),
         R("GET", "Onboard/GetCompanyBankAccountSetupLink", Kind.Link), R("GET", "Onboard/GetFilingAuthorizationLink", Kind.Link),
