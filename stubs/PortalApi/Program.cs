@@ -25,6 +25,7 @@ builder.Services.ConfigureHttpJsonOptions(options => Json.Configure(options.Seri
 builder.Services.AddSingleton<PortalStore>();
 builder.Services.AddSingleton<TokenIssuer>();
 builder.Services.AddSingleton<Outbox>();
+builder.Services.AddSingleton<MerchantBook>();
 
 // The client runs on another localhost port (the DevServer), so its origin is allowed with the headers
 // it sends (Authorization, Content-Type) and credentials.
@@ -52,6 +53,7 @@ ContactDetailRoutes.Map(api);
 PayrollRoutes.Map(api);
 PayScheduleRoutes.Map(api);
 CustomerRoutes.Map(api);
+MerchantProcessingRoutes.Map(app, api);
 RecordRoutes.Map(api);
 RecordRoutes.MapEmployeeCodes(app);
 BusinessRoutes.MapTimekeepingCode(app);

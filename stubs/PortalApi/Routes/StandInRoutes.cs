@@ -33,6 +33,13 @@ public static class StandInRoutes
                     if (businessPId is not null) item["businessPId"] ??= businessPId.ToString();
                     records[id] = item;
                 }
+                // A merchant put in by the processor's boarding turns merchant services on for the business.
+                if (collection == "Merchant" && items.Count > 0 && store.Businesses.TryGetValue(businessPId!.Value, out var boarded))
+                {
+                    boarded.MerchantActivated = true;
+                    boarded.MerchantOnboardingStatus = PRIVETEC.Shared.Enums.MerchantOnboardingStatus.Completed;
+                    boarded.MerchantOnboardingCompletedDate ??= DateTime.UtcNow;
+                }
                 return Answers.Ok(items);
             }
         });
