@@ -33,21 +33,21 @@ public static class DocumentRoutes
 
     public static void Map(RouteGroupBuilder api)
     {
-        api.MapGet("Document/CompanyAuthorizationDocuments", (int? year, HttpContext context, PortalStore store) =>
+        api.MapGet("Document/CompanyAuthorizationDocuments", (string? year, HttpContext context, PortalStore store) =>
             WithBusiness(context, store, business => Answers.Ok(Listed<CheckCompanyAuthorizationDocument>(store, business, CheckDocumentCategory.CompanyAuthorizationDocument)
-                .Where(d => year is null || d.Year == year).ToList())));
+                .Where(d => Number(year) is not { } forYear || d.Year == forYear).ToList())));
 
-        api.MapGet("Document/CompanyTaxDocuments", (int? year, Quarter? quarter, HttpContext context, PortalStore store) =>
+        api.MapGet("Document/CompanyTaxDocuments", (string? year, string? quarter, HttpContext context, PortalStore store) =>
             WithBusiness(context, store, business => Answers.Ok(Listed<CheckCompanyTaxDocument>(store, business, CheckDocumentCategory.CompanyTaxDocument)
-                .Where(d => (year is null || d.Year == year) && (quarter is null || d.Quarter == quarter)).ToList())));
+                .Where(d => (Number(year) is not { } forYear || d.Year == forYear) && (!Enum.TryParse<Quarter>(quarter, true, out var inQuarter) || d.Quarter == inQuarter)).ToList())));
 
-        api.MapGet("Document/EmployeeTaxDocuments", (Guid? employeePId, int? year, HttpContext context, PortalStore store) =>
+        api.MapGet("Document/EmployeeTaxDocuments", (string? employeePId, string? year, HttpContext context, PortalStore store) =>
             WithBusiness(context, store, business => Answers.Ok(Listed<CheckEmployeeTaxDocument>(store, business, CheckDocumentCategory.EmployeeTaxDocument)
-                .Where(d => (employeePId is null || d.EmployeeDetails?.PublicId == employeePId) && (year is null || d.Year == year)).ToList())));
+                .Where(d => (!Guid.TryParse(employeePId, out var employee) || d.EmployeeDetails?.PublicId == employee) && (Number(year) is not { } forYear || d.Year == forYear)).ToList())));
 
-        api.MapGet("Document/ContractorTaxDocuments", (Guid? contractorPId, int? year, HttpContext context, PortalStore store) =>
+        api.MapGet("Document/ContractorTaxDocuments", (string? contractorPId, string? year, HttpContext context, PortalStore store) =>
             WithBusiness(context, store, business => Answers.Ok(Listed<CheckContractorTaxDocument>(store, business, CheckDocumentCategory.ContractorTaxDocument)
-                .Where(d => (contractorPId is null || d.ContractorDetails?.PublicId == contractorPId) && (year is null || d.Year == year)).ToList())));
+                .Where(d => (!Guid.TryParse(contractorPId, out var contractor) || d.ContractorDetails?.PublicId == contractor) && (Number(year) is not { } forYear || d.Year == forYear)).ToList())));
 
         foreach (var action in new[] { "CompanyAuthorizationDocumentPdf", "CompanyTaxDocumentPdf", "EmployeeTaxDocumentPdf", "ContractorTaxDocumentPdf" })
             api.MapGet($"Document/{action}", (string? documentId, HttpContext context, PortalStore store) =>
@@ -78,10 +78,10 @@ public static class DocumentRoutes
                 })))));
 
         // Box 1 (wages) of each employee's W-2 for the year, from the approved payrolls paid in it.
-        api.MapGet("Document/W2PreviewCsv", (int? year, bool? includeIds, HttpContext context, PortalStore store) =>
+        api.MapGet("Document/W2PreviewCsv", (string? year, bool? includeIds, HttpContext context, PortalStore store) =>
             WithBusiness(context, store, business =>
             {
-                var forYear = year ?? DateTime.UtcNow.Year;
+                var forYear = Number(year) ?? DateTime.UtcNow.Year;
                 var wages = EmployeeWages(store, business, forYear);
                 string[] header = ["year", "employee_name", "email", "wages_tips_other_compensation"];
                 return Csv(includeIds != false ? ["employee", .. header] : header,
@@ -94,10 +94,10 @@ public static class DocumentRoutes
 
         // The W-4 elections are made in the provider's onboarding, which the stand-in has not: none is
         // held, so each employee on the books that year reads as not exempt.
-        api.MapGet("Document/W4ExemptStatusCsv", (int? year, HttpContext context, PortalStore store) =>
+        api.MapGet("Document/W4ExemptStatusCsv", (string? year, HttpContext context, PortalStore store) =>
             WithBusiness(context, store, business =>
             {
-                var forYear = year ?? DateTime.UtcNow.Year;
+                var forYear = Number(year) ?? DateTime.UtcNow.Year;
                 return Csv(["year", "employee", "employee_name", "email", "w4_exempt"],
                     Records<EmployeeDto>(store, business, "Employee")
                         .Where(e => (e.StartDate?.Year ?? forYear) <= forYear && (e.TerminationDate?.Year ?? forYear) >= forYear)
@@ -234,6 +234,9 @@ public static class DocumentRoutes
         };
         return text.IndexOfAny([',', '"', '\n', '\r']) >= 0 ? $"\"{text.Replace("\"", "\"\"")}\"" : text;
     }
+
+    /// <summary>The client sends "year=" when it names none, which is no filter.</summary>
+    private static int? Number(string? text) => int.TryParse(text, out var number) ? number : null;
 
     private static string? Day(DateTime? date) => date?.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 
