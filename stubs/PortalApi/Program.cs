@@ -8,7 +8,7 @@
 // its log and to an outbox that GET /stand-in/outbox?to=ADDRESS lists (a mail server is not part of it
 // either). What other systems would put in (billing statements, pricing, white-label settings) goes in
 // through POST /stand-in/records/{collection}?businessPId=... (see Routes/StandInRoutes.cs). Calls that
-// need the payroll provider's engine, the card processor or its documents answer 501 saying so.
+// need the payroll provider's engine or the card processor answer 501 saying so.
 //
 // Start: dotnet run --project stubs/PortalApi   (https://localhost:5001; `dotnet dev-certs https` first)
 // Another address: --urls http://127.0.0.1:5081   or   ASPNETCORE_URLS=...

@@ -10,7 +10,7 @@ namespace PortalApi.Routes;
 /// business: Add stores a record under a new publicId, Get finds it by the query the client sends
 /// (xxxPId is a publicId), GetAll and Query list the business's records, Update replaces one, Delete and
 /// Remove drop it; Company, CheckQuestionnaire and TimekeepingSettings are one per business. A route whose answer would come from a system the stand-in has not (Check's payroll
-/// engine, Elavon's card processing, documents and paystubs) answers 501 with a message saying so.
+/// engine, Elavon's card processing, paystubs) answers 501 with a message saying so.
 /// </summary>
 public static class RecordRoutes
 {
@@ -285,7 +285,7 @@ public static class RecordRoutes
                 }
                 default:
                     return Answers.Fail(System.Net.HttpStatusCode.NotImplemented,
-                        $"{route.Path} needs a service the API stand-in does not have (payroll provider, card processor or documents)");
+                        $"{route.Path} needs a service the API stand-in does not have (payroll provider or card processor)");
             }
         }
     }
