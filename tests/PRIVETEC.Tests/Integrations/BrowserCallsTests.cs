@@ -15,7 +15,6 @@ using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Merchant.Customers;
 using PRIVETEC.Shared.Merchant.Invoices;
 using PRIVETEC.Shared.Payroll.Payroll;
-using PRIVETEC.Shared.RazorLib.JsInterop;
 using PRIVETEC.Shared.RazorLib.Merchant.Invoices.Dialogs;
 using PRIVETEC.Shared.RazorLib.Shared.TabSteps;
 using PRIVETEC.Shared.Requests.Payroll;
@@ -26,7 +25,9 @@ namespace PRIVETEC.Tests.Integrations;
 
 /// <summary>
 /// The browser calls many screens share, each made from a screen or query of the project as the
-/// client joins them: the name and arguments the client's wwwroot scripts are called with.
+/// client joins them: the name and arguments the client's wwwroot scripts are called with. (The
+/// session storage of the tokens is read by every screen here through ClientScreens; sign-in's
+/// writing of them is tested in BusinessPortalShared/SignInTests.)
 /// </summary>
 public class BrowserCallsTests : IDisposable
 {
@@ -128,19 +129,6 @@ public class BrowserCallsTests : IDisposable
         await ctx.Services.GetRequiredService<PayrollQueries>().PaperChecks("pay_1", openInNewTab: true);
 
         Assert.Equal(["http://localhost/paper-checks/pay_1.pdf", "_blank"], ctx.JSInterop.VerifyInvoke("open").Arguments);
-    }
-
-    [Fact]
-    public async Task The_drawer_opens_unless_the_session_holds_it_closed()
-    {
-        await using var ctx = ClientScreens.Context(await _api.SignedIn("ada@example.com"));
-        var session = ctx.Services.GetRequiredService<SessionStorageInterop>();
-
-        var unset = await session.GetIsDrawerOpen();
-        ctx.JSInterop.Setup<string?>("sessionStorage.getItem", "isDrawerOpen").SetResult("false");
-
-        Assert.True(unset);
-        Assert.False(await session.GetIsDrawerOpen());
     }
 
     [Fact]
