@@ -10,7 +10,7 @@ namespace PortalApi.Routes;
 /// business: Add stores a record under a new publicId, Get finds it by the query the client sends
 /// (xxxPId is a publicId), GetAll and Query list the business's records, Update replaces one, Delete and
 /// Remove drop it; Company, CheckQuestionnaire and TimekeepingSettings are one per business. A route whose answer would come from a system the stand-in has not (Check's payroll
-/// engine, Elavon's card processing, documents and paystubs) answers 501 with a message saying so.
+/// engine, Elavon's card processing, paystubs) answers 501 with a message saying so.
 /// </summary>
 public static class RecordRoutes
 {
@@ -63,14 +63,6 @@ public static class RecordRoutes
         R("GET", "ContractorPayment/PaperCheck", Kind.NotHere), R("POST", "ContractorPayment/UpdateCheckNumber", Kind.NotHere),
         R("GET", "PayrollReport/EmployeeEarnings", Kind.NotHere), R("POST", "PayrollReport/Payrolls", Kind.NotHere),
 
-        // Documents come from the payroll provider
-        R("GET", "Document/CompanyAuthorizationDocuments", Kind.NotHere), R("GET", "Document/CompanyAuthorizationDocumentPdf", Kind.NotHere),
-        R("GET", "Document/CompanyTaxDocuments", Kind.NotHere), R("GET", "Document/CompanyTaxDocumentPdf", Kind.NotHere),
-        R("GET", "Document/EmployeeTaxDocuments", Kind.NotHere), R("GET", "Document/EmployeeTaxDocumentPdf", Kind.NotHere),
-        R("GET", "Document/ContractorTaxDocuments", Kind.NotHere), R("GET", "Document/ContractorTaxDocumentPdf", Kind.NotHere),
-        R("POST", "Document/EmployeeJournalCsv", Kind.NotHere), R("POST", "Document/ContractorJournalCsv", Kind.NotHere),
-        R("GET", "Document/W2PreviewCsv", Kind.NotHere), R("GET", "Document/W4ExemptStatusCsv", Kind.NotHere),
-
         // Onboarding and integration links open the payroll provider's components (a stand-in in the browser)
         R("GET", "Onboard/GetCompanyOnboardLink", Kind.Link), R("GET", "Onboard/GetBankAccountSetupLink", Kind.Link),
         R("GET", "Onboard/GetCompanyBankAccountSetupLink", Kind.Link), R("GET", "Onboard/GetFilingAuthorizationLink", Kind.Link),
@@ -93,35 +85,14 @@ public static class RecordRoutes
         R("POST", "Contact/Update", Kind.Update), R("DELETE", "Contact/Delete", Kind.Delete),
         R("POST", "MerchantApplication/Create", Kind.Add), R("GET", "MerchantApplication/Get", Kind.Get), R("GET", "MerchantApplication/GetAll", Kind.GetAll),
         R("POST", "MerchantApplication/Update", Kind.Update), R("DELETE", "MerchantApplication/Delete", Kind.Delete),
-        R("POST", "CustomerContact/Add", Kind.Add), R("POST", "CustomerContact/Get", Kind.Get), R("POST", "CustomerContact/Query", Kind.GetAll),
-        R("POST", "CustomerContact/Update", Kind.Update), R("POST", "CustomerContact/Delete", Kind.Delete),
-        R("POST", "Invoice/Add", Kind.Add), R("POST", "Invoice/Get", Kind.Get), R("POST", "Invoice/Query", Kind.GetAll),
-        R("POST", "Invoice/Update", Kind.Update), R("POST", "Invoice/Delete", Kind.Delete),
-        R("POST", "Installment/Add", Kind.Add), R("POST", "Installment/Get", Kind.Get), R("POST", "Installment/Query", Kind.GetAll),
-        R("POST", "Installment/Update", Kind.Update), R("POST", "Installment/Delete", Kind.Delete),
-        R("POST", "Recurring/Add", Kind.Add), R("POST", "Recurring/Get", Kind.Get), R("POST", "Recurring/Query", Kind.GetAll),
-        R("POST", "Recurring/Update", Kind.Update), R("POST", "Recurring/Delete", Kind.Delete),
-        R("POST", "StoredCard/Add", Kind.Add), R("POST", "StoredCard/Get", Kind.Get), R("POST", "StoredCard/Query", Kind.GetAll),
-        R("POST", "StoredCard/Update", Kind.Update), R("POST", "StoredCard/Delete", Kind.Delete),
         R("POST", "Merchant/Query", Kind.GetAll), R("GET", "MerchantTerminal/Get", Kind.Get), R("POST", "MerchantTerminal/Query", Kind.GetAll),
         R("GET", "MerchantPricing/GetAll", Kind.GetAll),
-        R("POST", "Transaction/Query", Kind.GetAll), R("POST", "ElavonBatch/GetAll", Kind.GetAll), R("GET", "ElavonBatch/Get", Kind.Get),
-        R("POST", "ElavonBatchTransaction/GetAll", Kind.GetAll), R("POST", "ElavonBatchTransaction/Chargebacks", Kind.GetAll),
         R("GET", "Batch/Get", Kind.Get), R("POST", "Batch/GetAll", Kind.GetAll),
         R("POST", "CreditCard/Sale", Kind.NotHere), R("POST", "CreditCard/Return", Kind.NotHere), R("POST", "CreditCard/Void", Kind.NotHere),
-        R("POST", "Lightbox/Token", Kind.NotHere), R("POST", "Lightbox/Sale", Kind.NotHere), R("POST", "Lightbox/Preauthorize", Kind.NotHere),
         R("POST", "Preauth/Preauthorize", Kind.NotHere), R("POST", "Preauth/Complete", Kind.NotHere), R("POST", "Preauth/Increment", Kind.NotHere), R("POST", "Preauth/Delete", Kind.NotHere),
         R("POST", "Installment/Submit", Kind.NotHere), R("POST", "Recurring/Submit", Kind.NotHere),
-        R("POST", "Invoice/GetPaymentLink", Kind.NotHere), R("POST", "Invoice/SendPaymentLink", Kind.NotHere),
-        R("POST", "InvoicePayment/Get", Kind.NotHere), R("POST", "InvoicePayment/Token", Kind.NotHere), R("POST", "InvoicePayment/Pay", Kind.NotHere),
-        R("POST", "Transaction/SendEmailReceipt", Kind.NotHere),
-        R("POST", "MerchantAnalytics/WeeklySalesBreakdown", Kind.NotHere), R("POST", "MerchantAnalytics/CardBrandBreakdown", Kind.NotHere),
-        R("POST", "MerchantAnalytics/ChargebackResolutionBreakdown", Kind.NotHere),
+        R("POST", "Installment/Update", Kind.NotHere), R("POST", "Recurring/Update", Kind.NotHere),
         R("POST", "Contact/UpdatePrimaryEmail", Kind.NotHere), R("POST", "Contact/UpdatePrimaryPhone", Kind.NotHere), R("POST", "Contact/UpdatePrimaryAddress", Kind.NotHere),
-        R("POST", "CustomerContact/SetPrimary", Kind.SetPrimary),
-        R("POST", "CustomerContactAddress/Add", Kind.Add), R("POST", "CustomerContactAddress/Update", Kind.Update), R("POST", "CustomerContactAddress/Delete", Kind.Delete), R("POST", "CustomerContactAddress/SetPrimary", Kind.SetPrimary),
-        R("POST", "CustomerContactEmail/Add", Kind.Add), R("POST", "CustomerContactEmail/Update", Kind.Update), R("POST", "CustomerContactEmail/Delete", Kind.Delete), R("POST", "CustomerContactEmail/SetPrimary", Kind.SetPrimary),
-        R("POST", "CustomerContactPhone/Add", Kind.Add), R("POST", "CustomerContactPhone/Update", Kind.Update), R("POST", "CustomerContactPhone/Delete", Kind.Delete), R("POST", "CustomerContactPhone/SetPrimary", Kind.SetPrimary),
 
         // Employee portal accounts live in another portal
         R("POST", "PaystubsAccount/CheckPaystubsAccount", Kind.NotHere), R("POST", "PaystubsAccount/EmployeeRegistrationLink", Kind.NotHere),
@@ -293,7 +264,7 @@ public static class RecordRoutes
                 }
                 default:
                     return Answers.Fail(System.Net.HttpStatusCode.NotImplemented,
-                        $"{route.Path} needs a service the API stand-in does not have (payroll provider, card processor or documents)");
+                        $"{route.Path} needs a service the API stand-in does not have (payroll provider or card processor)");
             }
         }
     }
