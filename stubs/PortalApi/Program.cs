@@ -51,6 +51,7 @@ PlaidRoutes.Map(api);
 ContactDetailRoutes.Map(api);
 PayrollRoutes.Map(api);
 PayScheduleRoutes.Map(api);
+PayrollEngineRoutes.Map(app);
 CustomerRoutes.Map(api);
 RecordRoutes.Map(api);
 RecordRoutes.MapEmployeeCodes(app);

@@ -17,7 +17,8 @@ public static class PayScheduleRoutes
 
     public static void Map(RouteGroupBuilder api)
     {
-        api.MapGet("PaySchedule/Paydays", (Guid? paySchedulePId, DateTime? startDate, HttpContext context, PortalStore store) =>
+        // The client sends startDate= (empty) when it has none, so it is read as text.
+        api.MapGet("PaySchedule/Paydays", (Guid? paySchedulePId, string? startDate, HttpContext context, PortalStore store) =>
         {
             var me = SignedInUser.Of(context);
             if (me is null) return Answers.Unauthorized();
@@ -30,7 +31,7 @@ public static class PayScheduleRoutes
                     : null;
             }
             if (schedule is null) return Answers.NotFound("The pay schedule");
-            return Answers.Ok(Paydays(schedule, DateOnly.FromDateTime(startDate ?? DateTime.UtcNow)));
+            return Answers.Ok(Paydays(schedule, DateOnly.FromDateTime(DateTime.TryParse(startDate, out var start) ? start : DateTime.UtcNow)));
         });
     }
 

@@ -15,9 +15,9 @@ namespace PortalApi.Routes;
 /// engine: a payroll is created (the portal's PayrollDto with the provider's CheckPayroll beside it, as
 /// a draft), read with the business's active workers and earning codes, given its workers (employee
 /// and contractor items), listed, changed while a draft,
-/// approved (pending) and reopened, copied and deleted. Computing a payroll (preview, paper checks)
-/// needs the provider's engine, which the stand-in has not; those routes stay in RecordRoutes and
-/// answer 501.
+/// approved (pending, computed by PayrollEngineRoutes) and reopened, copied and deleted. Paper checks
+/// need the provider's check printing, which the stand-in has not; that route stays in RecordRoutes and
+/// answers 501.
 /// </summary>
 public static class PayrollRoutes
 {
@@ -140,7 +140,7 @@ public static class PayrollRoutes
     }
 
     /// <summary>The business's active employees as a payroll lists them.</summary>
-    private static IEnumerable<PayrollEmployee> PayrollEmployees(PortalStore store, Guid business) =>
+    internal static IEnumerable<PayrollEmployee> PayrollEmployees(PortalStore store, Guid business) =>
         Records<EmployeeDto>(store, business, "Employee")
             .Where(e => e.Active && e.PublicId is not null)
             .Select(e => new PayrollEmployee(e.PublicId!.Value, e.CheckEmployeeId, $"{e.FirstName} {e.LastName}".Trim(), e.Email, e.Residence,
@@ -148,7 +148,7 @@ public static class PayrollRoutes
                 (e.Workplaces ?? []).Where(w => w.PublicId is not null).Select(w => w.ToPayrollWorkplace()).ToList()));
 
     /// <summary>The business's contractors as a payroll lists them.</summary>
-    private static IEnumerable<PayrollContractor> PayrollContractors(PortalStore store, Guid business) =>
+    internal static IEnumerable<PayrollContractor> PayrollContractors(PortalStore store, Guid business) =>
         Records<ContractorDto>(store, business, "Contractor")
             .Where(c => c.PublicId is not null)
             .Select(c => new PayrollContractor(c.PublicId!.Value, c.CheckContractorId, $"{c.FirstName} {c.LastName}".Trim(), c.BusinessName, c.Email, c.Address,
@@ -159,7 +159,7 @@ public static class PayrollRoutes
     /// The records RecordRoutes keeps for the business, read as the shared DTO they were sent as (one
     /// that does not read as it is left out).
     /// </summary>
-    private static IEnumerable<T> Records<T>(PortalStore store, Guid business, string collection)
+    internal static IEnumerable<T> Records<T>(PortalStore store, Guid business, string collection)
     {
         foreach (var record in store.Collection($"{business}/{collection}").Values)
         {
@@ -195,7 +195,7 @@ public static class PayrollRoutes
         return Answers.Ok();
     }
 
-    private static IResult WithDraft(HttpContext context, PortalStore store, Guid? payrollPId, Func<UserAccount, PayrollRecord, IResult> answer) =>
+    internal static IResult WithDraft(HttpContext context, PortalStore store, Guid? payrollPId, Func<UserAccount, PayrollRecord, IResult> answer) =>
         WithPayrolls(context, store, (me, payrolls) =>
         {
             var payroll = payrolls.Values.FirstOrDefault(p => p.Dto.PublicId == payrollPId);
@@ -219,6 +219,7 @@ public static class PayrollRoutes
             if (SignedInUser.Of(context)!.Profile.Roles?.Contains(AuthRole.ApprovePayroll) != true) return Answers.Forbidden();
             if (payroll.Check.Status != CheckPayrollStatus.Draft) return Answers.BadRequest("Only a draft payroll can be approved");
             if (payroll.Check.ApprovalDeadline is { } deadline && deadline < DateTime.UtcNow) return Answers.BadRequest("The approval deadline for this payroll has passed");
+            PayrollEngineRoutes.Compute(store, payroll);
             payroll.Check.Status = CheckPayrollStatus.Pending;
             payroll.Check.ApprovedAt = DateTime.UtcNow;
             return Answers.Ok(payroll.Check);
@@ -290,7 +291,7 @@ public static class PayrollRoutes
         };
     }
 
-    private static IResult WithPayrolls(HttpContext context, PortalStore store, Func<UserAccount, Dictionary<string, PayrollRecord>, IResult> answer)
+    internal static IResult WithPayrolls(HttpContext context, PortalStore store, Func<UserAccount, Dictionary<string, PayrollRecord>, IResult> answer)
     {
         var me = SignedInUser.Of(context);
         if (me is null) return Answers.Unauthorized();
@@ -303,7 +304,7 @@ public static class PayrollRoutes
         }
     }
 
-    private static IResult WithPayroll(HttpContext context, PortalStore store, string? checkPayrollId, Func<PayrollRecord, IResult> answer) =>
+    internal static IResult WithPayroll(HttpContext context, PortalStore store, string? checkPayrollId, Func<PayrollRecord, IResult> answer) =>
         WithPayrolls(context, store, (me, payrolls) =>
             checkPayrollId is not null && payrolls.TryGetValue(checkPayrollId, out var payroll) ? answer(payroll) : Answers.NotFound("The payroll"));
 }

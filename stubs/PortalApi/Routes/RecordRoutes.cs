@@ -26,7 +26,7 @@ public static class RecordRoutes
     public static readonly Route[] Routes =
     [
         // Payroll company and its setup
-        R("POST", "Company/Add", Kind.SaveSingle), R("GET", "Company/Get", Kind.Single), R("POST", "Company/Update", Kind.SaveSingle),
+        R("POST", "Company/Add", Kind.SaveSingle), R("POST", "Company/Update", Kind.SaveSingle),
         R("POST", "CheckQuestionnaire/Create", Kind.SaveSingle), R("GET", "CheckQuestionnaire/Get", Kind.Single), R("POST", "CheckQuestionnaire/Update", Kind.SaveSingle),
         R("POST", "TimekeepingSettings/Add", Kind.SaveSingle), R("GET", "TimekeepingSettings/GetByBusiness", Kind.Single), R("GET", "TimekeepingSettings/Get", Kind.Single), R("POST", "TimekeepingSettings/Update", Kind.SaveSingle),
 
@@ -54,14 +54,9 @@ public static class RecordRoutes
         R("GET", "EmployeeDeduction/GetAllByEmployee", Kind.GetAll), R("POST", "EmployeeDeduction/Update", Kind.Update), R("DELETE", "EmployeeDeduction/Delete", Kind.Delete),
 
         // Payrolls and their items (PayrollRoutes serves the rest of Payroll/)
-        R("GET", "Payroll/Preview", Kind.NotHere),
         R("GET", "Payroll/PaperChecks", Kind.NotHere),
-        R("POST", "EmployeePayment/Add", Kind.Add), R("DELETE", "EmployeePayment/Remove", Kind.Delete), R("GET", "EmployeePayment/Remove", Kind.Delete),
-        R("POST", "EmployeeReimbursement/Add", Kind.Add), R("GET", "EmployeeReimbursement/Remove", Kind.Delete),
-        R("POST", "Reimbursement/Add", Kind.Add, "EmployeeReimbursement"), R("DELETE", "Reimbursement/Remove", Kind.Delete, "EmployeeReimbursement"),
         R("GET", "PayrollItem/PaperCheck", Kind.NotHere), R("POST", "PayrollItem/UpdateCheckNumber", Kind.NotHere),
         R("GET", "ContractorPayment/PaperCheck", Kind.NotHere), R("POST", "ContractorPayment/UpdateCheckNumber", Kind.NotHere),
-        R("GET", "PayrollReport/EmployeeEarnings", Kind.NotHere), R("POST", "PayrollReport/Payrolls", Kind.NotHere),
 
         // Documents come from the payroll provider
         R("GET", "Document/CompanyAuthorizationDocuments", Kind.NotHere), R("GET", "Document/CompanyAuthorizationDocumentPdf", Kind.NotHere),

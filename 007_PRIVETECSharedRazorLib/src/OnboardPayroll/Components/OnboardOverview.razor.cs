@@ -89,16 +89,18 @@ public class OnboardOverview : ComponentBase
             return;
         
         var panels = _tabSteps.TabStepPanels;
-        // Indexes follow the panel order built in RenderPanels. Unmapped steps such as NotStarted fall
-        // back to the first panel; the tax forms panel (index 4) has no step of its own.
+        // Indexes follow the panel order built in RenderPanels; the implementation panel (index 6)
+        // serves the company onboarding step and a completed one still in review. Unmapped steps
+        // such as NotStarted fall back to the first panel.
         _tabSteps.ActivateTab(Business.CheckOnboardingStep switch
         {
             CheckOnboardingStep.Questionnaire => panels[0],
             CheckOnboardingStep.CompanyInfo => panels[1],
             CheckOnboardingStep.Workplaces => panels[2],
             CheckOnboardingStep.PaySchedules => panels[3],
-            CheckOnboardingStep.Employees => panels[5],
-            CheckOnboardingStep.Contractors => panels[6],
+            CheckOnboardingStep.Employees => panels[4],
+            CheckOnboardingStep.Contractors => panels[5],
+            CheckOnboardingStep.CompanyOnboard or CheckOnboardingStep.Completed => panels[6],
             _ => panels.FirstOrDefault()!
         });
         StateHasChanged();

@@ -26,6 +26,7 @@ public partial class ImplementationStep : FluxorComponent
 
     [Inject] public NavigationManager NavigationManager { get; set; } = null!;
     [Inject] public LoggedInUserQueries LoggedInUserQueries { get; set; } = null!;
+    [Inject] public PRIVETEC.Shared.Client.Store.Queries.Payroll.Company.CompanyQueries CompanyQueries { get; set; } = null!;
     [Inject] public CompanyOnboardJsInterop CompanyOnboardJsInterop { get; set; } = null!;
     [Inject] public IState<BusinessState> BusinessState { get; set; } = null!;
     [Inject] public IState<CompanyState> CompanyState { get; set; } = null!;
@@ -100,8 +101,10 @@ public partial class ImplementationStep : FluxorComponent
     private async Task CompleteOnboarding()
     {
         // The step is recorded as completed before navigating; if the update throws, navigation
-        // never happens.
+        // never happens. The company is fetched again so that the payroll layout reads its
+        // implementation status as it stands now, not as it was when onboarding began.
         await UpdateCheckOnboardingStep.Invoke(CheckOnboardingStep.Completed);
+        await CompanyQueries.Get();
         NavigationManager.NavigateTo(PayrollRoutes.Home.Url);
     }
 
