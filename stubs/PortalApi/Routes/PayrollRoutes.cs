@@ -37,8 +37,15 @@ public static class PayrollRoutes
                 return Answers.Ok(new AddPayrollResponse(payroll.Dto, payroll.Check));
             }));
 
+        // The payroll with the business's workers that can be put on it and its earning codes.
         api.MapGet("Payroll/Get", (string? checkPayrollId, HttpContext context, PortalStore store) =>
-            WithPayroll(context, store, checkPayrollId, payroll => Answers.Ok(payroll.Dto)));
+            WithPayroll(context, store, checkPayrollId, payroll =>
+            {
+                payroll.Dto.AvailableEmployees = PayrollEmployees(store, payroll.Dto.BusinessPId).ToList();
+                payroll.Dto.AvailableContractors = PayrollContractors(store, payroll.Dto.BusinessPId).ToList();
+                payroll.Dto.EarningCodes = Records<EarningCodeDto>(store, payroll.Dto.BusinessPId, "EarningCode").ToList();
+                return Answers.Ok(payroll.Dto);
+            }));
 
         api.MapGet("Payroll/GetCheckPayroll", (string? checkPayrollId, HttpContext context, PortalStore store) =>
             WithPayroll(context, store, checkPayrollId, payroll =>

@@ -274,7 +274,8 @@ public static class RecordRoutes
                 }
                 case Kind.Link:
                 {
-                    var subject = query.Values.FirstOrDefault(v => !string.IsNullOrWhiteSpace(v)) ?? businessId;
+                    // The link names the worker or business it is for (the signer title the client may send is not one).
+                    var subject = query.Values.FirstOrDefault(v => Guid.TryParse(v, out _)) ?? businessId;
                     return Answers.Ok(new { url = ComponentUrl(context, route, subject) });
                 }
                 case Kind.SendLink:
