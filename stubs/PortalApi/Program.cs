@@ -52,6 +52,7 @@ PlaidRoutes.Map(api);
 ContactDetailRoutes.Map(api);
 PayrollRoutes.Map(api);
 PayScheduleRoutes.Map(api);
+PayrollEngineRoutes.Map(app);
 CustomerRoutes.Map(api);
 DocumentRoutes.Map(api);
 MerchantProcessingRoutes.Map(app, api);

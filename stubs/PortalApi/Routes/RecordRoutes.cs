@@ -26,7 +26,7 @@ public static class RecordRoutes
     public static readonly Route[] Routes =
     [
         // Payroll company and its setup
-        R("POST", "Company/Add", Kind.SaveSingle), R("GET", "Company/Get", Kind.Single), R("POST", "Company/Update", Kind.SaveSingle),
+        R("POST", "Company/Add", Kind.SaveSingle), R("POST", "Company/Update", Kind.SaveSingle),
         R("POST", "CheckQuestionnaire/Create", Kind.SaveSingle), R("GET", "CheckQuestionnaire/Get", Kind.Single), R("POST", "CheckQuestionnaire/Update", Kind.SaveSingle),
         R("POST", "TimekeepingSettings/Add", Kind.SaveSingle), R("GET", "TimekeepingSettings/GetByBusiness", Kind.Single), R("GET", "TimekeepingSettings/Get", Kind.Single), R("POST", "TimekeepingSettings/Update", Kind.SaveSingle),
 
@@ -54,14 +54,9 @@ public static class RecordRoutes
         R("GET", "EmployeeDeduction/GetAllByEmployee", Kind.GetAll), R("POST", "EmployeeDeduction/Update", Kind.Update), R("DELETE", "EmployeeDeduction/Delete", Kind.Delete),
 
         // Payrolls and their items (PayrollRoutes serves the rest of Payroll/)
-        R("GET", "Payroll/Preview", Kind.NotHere),
         R("GET", "Payroll/PaperChecks", Kind.NotHere),
-        R("POST", "EmployeePayment/Add", Kind.Add), R("DELETE", "EmployeePayment/Remove", Kind.Delete), R("GET", "EmployeePayment/Remove", Kind.Delete),
-        R("POST", "EmployeeReimbursement/Add", Kind.Add), R("GET", "EmployeeReimbursement/Remove", Kind.Delete),
-        R("POST", "Reimbursement/Add", Kind.Add, "EmployeeReimbursement"), R("DELETE", "Reimbursement/Remove", Kind.Delete, "EmployeeReimbursement"),
         R("GET", "PayrollItem/PaperCheck", Kind.NotHere), R("POST", "PayrollItem/UpdateCheckNumber", Kind.NotHere),
         R("GET", "ContractorPayment/PaperCheck", Kind.NotHere), R("POST", "ContractorPayment/UpdateCheckNumber", Kind.NotHere),
-        R("GET", "PayrollReport/EmployeeEarnings", Kind.NotHere), R("POST", "PayrollReport/Payrolls", Kind.NotHere),
 
         // Onboarding and integration links open the payroll provider's components (a stand-in in the browser)
         R("GET", "Onboard/GetCompanyOnboardLink", Kind.Link), R("GET", "Onboard/GetBankAccountSetupLink", Kind.Link),
@@ -250,7 +245,8 @@ public static class RecordRoutes
                 }
                 case Kind.Link:
                 {
-                    var subject = query.Values.FirstOrDefault(v => !string.IsNullOrWhiteSpace(v)) ?? businessId;
+                    // The link names the worker or business it is for (the signer title the client may send is not one).
+                    var subject = query.Values.FirstOrDefault(v => Guid.TryParse(v, out _)) ?? businessId;
                     return Answers.Ok(new { url = ComponentUrl(context, route, subject) });
                 }
                 case Kind.SendLink:
