@@ -254,6 +254,8 @@ public static class MerchantProcessingRoutes
         IResult Open(LightboxTokenRequest request, TransactionType type, HttpContext context, PortalStore store) =>
             Signed(context, store, business =>
             {
+                // The plans' TokenRequest() leaves the type out: on Lightbox/Token the route names it.
+                if (type == TransactionType.CCGetToken) request.TransactionType ??= type;
                 var errors = Checks.Fluent(request.ValidationResult);
                 if (errors.Count > 0) return Answers.BadRequest("The payment request has errors", errors);
                 if (Terminal(store, business, request.TerminalPId) is null) return Answers.NotFound("The terminal");
@@ -397,7 +399,9 @@ public static class MerchantProcessingRoutes
         {
             BusinessPId = business, TerminalPId = terminalPId, CustomerPId = customerPId, Mid = mid,
             TransactionId = Guid.NewGuid().ToString(), ResultMessage = TransactionExtensions.APPROVAL,
-            TransactionType = type, TransactionStatus = TransactionStatus.Open, IsVoidable = type == TransactionType.CCSale,
+            // Recorded as the gateway's transaction query lists it (SALE, AUTHONLY), which is what the pages read.
+            TransactionType = type == TransactionType.CCAuthOnly ? TransactionType.Preauth : TransactionType.Sale,
+            TransactionStatus = type == TransactionType.CCAuthOnly ? TransactionStatus.PreAuth : TransactionStatus.Open, IsVoidable = type == TransactionType.CCSale,
             TotalAmount = total, SalesTax = salesTax, InvoiceNumber = invoiceNumber, Description = description,
             Email = holder.Email, FirstName = holder.FirstName, LastName = holder.LastName, Street1 = holder.Street1, Street2 = holder.Street2,
             City = holder.City, Zipcode = holder.Zipcode, State = holder.State, Country = holder.Country,
@@ -550,7 +554,12 @@ public static class MerchantProcessingRoutes
 
         api.MapPost("Invoice/GetPaymentLink", (InvoicePaymentLinkRequest request, HttpContext context, PortalStore store) =>
             WithInvoice(context, store, request.InvoicePId, (_, invoice) =>
-                Answers.Ok(new InvoicePaymentLinkResponse($"{AccountRoutes.ClientOrigin(context)}/pay-invoice/{invoice.PublicId}"))));
+            {
+                if (invoice.Status == InvoiceStatus.Paid) return Answers.BadRequest("The invoice is paid");
+                // A link handed out opens the invoice to payment, as sending it does.
+                if (invoice.Status == InvoiceStatus.Draft) invoice.Status = InvoiceStatus.Pending;
+                return Answers.Ok(new InvoicePaymentLinkResponse($"{AccountRoutes.ClientOrigin(context)}/pay-invoice/{invoice.PublicId}"));
+            }));
 
         api.MapPost("Invoice/SendPaymentLink", (InvoicePaymentLinkRequest request, HttpContext context, PortalStore store, Outbox outbox) =>
             WithInvoice(context, store, request.InvoicePId, (_, invoice) =>
@@ -613,6 +622,9 @@ public static class MerchantProcessingRoutes
                 invoice.TransactionId = recorded.TransactionId;
                 invoice.DatePaidUtc = DateTimeOffset.UtcNow;
                 if (request.SaveCardToken) StoreCard(book, card, invoice.TerminalPId, invoice.CustomerPId);
+                if (!string.IsNullOrWhiteSpace(card.Holder.Email))
+                    context.RequestServices.GetRequiredService<Outbox>().Send(card.Holder.Email, $"Invoice {invoice.InvoiceNumber} paid",
+                        $"{invoice.Total:C} was paid with card {card.Masked}, transaction {recorded.TransactionId}.");
                 return Answers.Ok(new InvoicePaymentResponse(recorded.ResultMessage!.TransactionStatus()));
             }
         });
@@ -713,12 +725,12 @@ public static class MerchantProcessingRoutes
         var name = store.Businesses.GetValueOrDefault(business) is { } b ? b.DBAName ?? b.LegalName : null;
         return book.Transactions
             .Where(t => t.BusinessPId == business && t.ResponseStatus() == TransactionResponseStatus.Approved
-                && t.TransactionType is TransactionType.CCSale or TransactionType.CCReturn)
+                && t.TransactionType is TransactionType.Sale or TransactionType.Return)
             .Select(t => new BatchTransactionModel
             {
                 PublicId = Guid.Parse(t.TransactionId!), Merchant = name, MerchantId = t.Mid, TransactionDate = t.TransactionTimeUtc,
-                PaymentDate = t.TransactionTimeUtc!.Value.Date, Amount = t.TransactionType == TransactionType.CCReturn ? -t.TotalAmount : t.TotalAmount,
-                CardType = t.CardBrand?.ToString(), CardNumber = t.MaskedCardNumber, ChargeType = t.TransactionType?.ToString(),
+                PaymentDate = t.TransactionTimeUtc!.Value.Date, Amount = t.TransactionType == TransactionType.Return ? -t.TotalAmount : t.TotalAmount,
+                CardPlan = t.CardBrand?.ToString(), CardType = t.CardType?.ToString(), CardNumber = t.MaskedCardNumber, ChargeType = t.TransactionType?.ToString(),
                 ReferenceNumber = t.TransactionId, MerchantReference = t.InvoiceNumber, TerminalId = t.TerminalPId?.ToString(), CurrencyCode = "USD",
             });
     }
@@ -733,7 +745,7 @@ public static class MerchantProcessingRoutes
             yield return (new BatchTransactionModel
             {
                 PublicId = Guid.TryParse(report["publicId"]?.ToString(), out var reportId) ? reportId : Guid.NewGuid(), Merchant = sale.Merchant, MerchantId = sale.MerchantId,
-                TransactionDate = sale.TransactionDate, PaymentDate = DateTime.UtcNow.Date, Amount = -sale.Amount, CardType = sale.CardType, CardNumber = sale.CardNumber,
+                TransactionDate = sale.TransactionDate, PaymentDate = DateTime.UtcNow.Date, Amount = -sale.Amount, CardPlan = sale.CardPlan, CardType = sale.CardType, CardNumber = sale.CardNumber,
                 ChargeType = "Chargeback", ReferenceNumber = sale.ReferenceNumber, ChargebackControlNumber = report["publicId"]?.ToString(),
                 ChargebackReasonCode = report["reasonCode"]?.ToString() ?? "", ChargebackReasonDescription = report["reasonDescription"]?.ToString() ?? "",
                 CurrencyCode = "USD",
@@ -814,7 +826,7 @@ public static class MerchantProcessingRoutes
         api.MapPost("MerchantAnalytics/CardBrandBreakdown", (CardBrandBreakdownRequest request, HttpContext context, PortalStore store) =>
             Signed(context, store, business => Answers.Ok(new CardBrandBreakdown(Settled(store, Book(context), business)
                 .Where(t => t.Amount > 0 && InMerchants(request.MerchantIds, t.MerchantId))
-                .GroupBy(t => t.CardType ?? "")
+                .GroupBy(t => t.CardPlan ?? "")
                 .Select(g => new CardBrandBreakdownItem(g.Key, g.Sum(t => t.Amount ?? 0), g.Count()))
                 .OrderByDescending(i => i.Amount)
                 .ToList()))));
