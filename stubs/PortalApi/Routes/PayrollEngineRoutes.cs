@@ -166,6 +166,7 @@ public static class PayrollEngineRoutes
         {
             var item = entry.ToCheckPayrollItem(check.Id);
             item.Id = $"itm_{entry.PublicId:N}"[..24];
+            item.EmployeeDetails = new CheckPayrollItem.Employee(entry.Employee!.EmployeePId, entry.Employee.Name, entry.Employee.Email ?? string.Empty);
             item.Status = check.Status;
             var gross = item.Earnings.Sum(e => e.Amount ?? 0);
             item.Benefits = offCycle?.ApplyBenefits == false ? [] : benefits
@@ -194,6 +195,7 @@ public static class PayrollEngineRoutes
         {
             var payment = entry.ToCheckContractorPayment(check.Id);
             payment.Id = $"ctp_{entry.PublicId:N}"[..24];
+            payment.ContractorDetails = new CheckContractorPayment.Contractor(entry.Contractor.ContractorPId, entry.Contractor.Name, entry.Contractor.Email ?? string.Empty);
             payment.WorkplaceId = entry.Workplace?.CheckWorkplaceId;
             payment.Status = check.Status;
             return payment;

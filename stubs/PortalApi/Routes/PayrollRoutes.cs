@@ -108,6 +108,11 @@ public static class PayrollRoutes
                 if (payroll.Dto.EmployeeItems.Any(i => i.Employee?.EmployeePId == employee.EmployeePId)) return Answers.BadRequest("The employee is already on this payroll");
                 var paymentMethod = Records<EmployeeDto>(store, payroll.Dto.BusinessPId, "Employee").First(e => e.PublicId == employee.EmployeePId).PaymentMethod;
                 var item = new PayrollEmployeeItemDto { PublicId = Guid.NewGuid(), PayrollPId = payroll.Dto.PublicId, Employee = employee, PaymentMethod = paymentMethod ?? default };
+                // The item starts with one payment at the employee's first workplace and default wage, the
+                // line the payroll tables show and take hours on.
+                var payment = new PayrollEmployeePaymentDto { PublicId = Guid.NewGuid(), EmployeeItemPId = item.PublicId, Workplace = employee.Workplaces.FirstOrDefault() };
+                item.LoadWageInformation(payment);
+                item.AddEmployeePayment(payment);
                 payroll.Dto.EmployeeItems.Add(item);
                 return Answers.Ok(item);
             }));
@@ -226,8 +231,8 @@ public static class PayrollRoutes
             if (SignedInUser.Of(context)!.Profile.Roles?.Contains(AuthRole.ApprovePayroll) != true) return Answers.Forbidden();
             if (payroll.Check.Status != CheckPayrollStatus.Draft) return Answers.BadRequest("Only a draft payroll can be approved");
             if (payroll.Check.ApprovalDeadline is { } deadline && deadline < DateTime.UtcNow) return Answers.BadRequest("The approval deadline for this payroll has passed");
-            PayrollEngineRoutes.Compute(store, payroll);
             payroll.Check.Status = CheckPayrollStatus.Pending;
+            PayrollEngineRoutes.Compute(store, payroll);
             payroll.Check.ApprovedAt = DateTime.UtcNow;
             return Answers.Ok(payroll.Check);
         });
