@@ -53,6 +53,8 @@ ContactDetailRoutes.Map(api);
 PayrollRoutes.Map(api);
 PayScheduleRoutes.Map(api);
 PayrollEngineRoutes.Map(app);
+PaystubRoutes.Map(api);
+BenefitRoutes.Map(api);
 CustomerRoutes.Map(api);
 DocumentRoutes.Map(api);
 MerchantProcessingRoutes.Map(app, api);

@@ -10,7 +10,7 @@ namespace PortalApi.Routes;
 /// business: Add stores a record under a new publicId, Get finds it by the query the client sends
 /// (xxxPId is a publicId), GetAll and Query list the business's records, Update replaces one, Delete and
 /// Remove drop it; Company, CheckQuestionnaire and TimekeepingSettings are one per business. A route whose answer would come from a system the stand-in has not (Check's payroll
-/// engine, Elavon's card processing, paystubs) answers 501 with a message saying so.
+/// engine, Elavon's card processing) answers 501 with a message saying so.
 /// </summary>
 public static class RecordRoutes
 {
@@ -33,11 +33,9 @@ public static class RecordRoutes
         // Workers
         R("POST", "Employee/Add", Kind.Add), R("GET", "Employee/Get", Kind.Get), R("GET", "Employee/GetByCheckId", Kind.Get, by: "checkEmployeeId"), R("POST", "Employee/GetAll", Kind.GetAll),
         R("POST", "Employee/Update", Kind.Update), R("GET", "Employee/Sync", Kind.GetAll),
-        R("GET", "Employee/Paystubs", Kind.NotHere), R("GET", "Employee/PaystubPdf", Kind.NotHere),
         R("POST", "Contractor/Add", Kind.Add), R("GET", "Contractor/Get", Kind.Get), R("POST", "Contractor/GetAll", Kind.GetAll),
         R("POST", "Contractor/Update", Kind.Update), R("GET", "Contractor/Sync", Kind.GetAll),
         R("GET", "Contractor/GetByCheckId", Kind.Get, by: "checkContractorId"),
-        R("GET", "Contractor/Paystubs", Kind.NotHere), R("GET", "Contractor/PaystubPdf", Kind.NotHere),
         R("POST", "Department/Add", Kind.Add), R("GET", "Department/Get", Kind.Get), R("GET", "Department/GetAll", Kind.GetAll), R("POST", "Department/Update", Kind.Update),
         R("POST", "Workplace/Add", Kind.Add), R("GET", "Workplace/Get", Kind.Get), R("GET", "Workplace/GetAll", Kind.GetAll), R("POST", "Workplace/Update", Kind.Update), R("GET", "Workplace/Sync", Kind.GetAll),
         R("POST", "EarningCode/Add", Kind.Add), R("GET", "EarningCode/Get", Kind.Get), R("GET", "EarningCode/GetAll", Kind.GetAll),
@@ -45,13 +43,7 @@ public static class RecordRoutes
         R("POST", "PaySchedule/Update", Kind.Update),
         R("POST", "PaySchedule/UpdateActiveStatus", Kind.ToggleActive), R("GET", "PaySchedule/UpdateActiveStatus", Kind.ToggleActive),
 
-        // Benefits and deductions
-        R("POST", "CompanyBenefit/Add", Kind.Add), R("GET", "CompanyBenefit/Get", Kind.Get), R("GET", "CompanyBenefit/GetAll", Kind.GetAll),
-        R("POST", "CompanyBenefit/Update", Kind.Update), R("DELETE", "CompanyBenefit/Delete", Kind.Delete),
-        R("POST", "EmployeeBenefit/Add", Kind.Add), R("GET", "EmployeeBenefit/Get", Kind.Get), R("GET", "EmployeeBenefit/GetAll", Kind.GetAll),
-        R("GET", "EmployeeBenefit/GetAllByEmployee", Kind.GetAll), R("POST", "EmployeeBenefit/Update", Kind.Update), R("DELETE", "EmployeeBenefit/Delete", Kind.Delete),
-        R("POST", "EmployeeDeduction/Add", Kind.Add), R("GET", "EmployeeDeduction/Get", Kind.Get), R("GET", "EmployeeDeduction/GetAll", Kind.GetAll),
-        R("GET", "EmployeeDeduction/GetAllByEmployee", Kind.GetAll), R("POST", "EmployeeDeduction/Update", Kind.Update), R("DELETE", "EmployeeDeduction/Delete", Kind.Delete),
+        // Benefits and deductions: BenefitRoutes
 
         // Payrolls and their items (PayrollRoutes serves the rest of Payroll/)
         R("GET", "Payroll/PaperChecks", Kind.NotHere),

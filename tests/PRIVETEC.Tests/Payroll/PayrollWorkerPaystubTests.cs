@@ -1,0 +1,58 @@
+using Bunit;
+using Fluxor;
+using Microsoft.Extensions.DependencyInjection;
+using PRIVETEC.Shared.Client.Payroll.Employee;
+using PRIVETEC.Shared.Client.Payroll.Payroll;
+using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase.Actions;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Workplace;
+using PRIVETEC.Shared.Enums.Check;
+using PRIVETEC.Shared.Payroll.Payroll;
+using PRIVETEC.Shared.Payroll.Wage;
+using PRIVETEC.Shared.RazorLib.Employee.DataGrids;
+using PRIVETEC.Shared.Requests.Payroll;
+using PRIVETEC.Tests.Api;
+using PRIVETEC.Tests.SharedRazorLib;
+using Xunit;
+
+namespace PRIVETEC.Tests.Payroll;
+
+/// <summary>
+/// The Paystubs tab of /payroll/employees/{id}: once a payroll with the employee is approved, the
+/// selected employee's paystubs grid loads it through the store's query and shows its pay.
+/// </summary>
+public class PayrollWorkerPaystubTests : IDisposable
+{
+    private readonly PortalApiFactory _api = new();
+
+    public void Dispose() => _api.Dispose();
+
+    [Fact]
+    public async Task An_approved_payroll_shows_as_a_paystub_of_the_employee()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var employee = (await new EmployeeService(http).Add(new EmployeeDto
+        {
+            FirstName = "Grace", LastName = "Hopper", Email = "grace@example.com",
+            WageDetails = new() { PayRate = 30, WagePeriod = WagePeriod.Hourly },
+            Workplaces = [new WorkplaceDto { PublicId = Guid.NewGuid(), Name = "Main Office" }],
+        })).Data;
+        var payrolls = new PayrollService(http);
+        var payroll = (await payrolls.Add(new AddPayrollRequest
+        {
+            PeriodStart = new DateOnly(2030, 3, 1), PeriodEnd = new DateOnly(2030, 3, 14), Payday = new DateOnly(2030, 3, 18),
+            Deadline = new DateTimeOffset(2030, 3, 16, 0, 0, 0, TimeSpan.Zero), Type = CheckPayrollType.Regular, Frequency = CheckPayFrequency.Biweekly,
+        })).Data;
+        var item = (await new EmployeeItemService(http).Add(new AddEmployeeItemRequest(payroll.Payroll.PublicId, employee.PublicId!.Value))).Data;
+        item.Payments[0].RegularHours = 8;
+        await new EmployeeItemService(http).Update(new UpdateEmployeeItemsRequest([item]));
+        await payrolls.Approve(payroll.CheckPayroll.Id);
+
+        await using var ctx = PayrollScreens.Context(http);
+        ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new SelectEmployeeAction(employee));
+        var grid = ctx.Render<EmployeePaystubsDataGrid>(p => p.Add(g => g.Employee, employee));
+
+        grid.WaitForAssertion(() => Assert.Contains("Mar 18, 2030", grid.Markup));
+        Assert.Contains(240m.ToString("C"), grid.Markup);
+    }
+}
