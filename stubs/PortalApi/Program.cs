@@ -53,6 +53,7 @@ ContactDetailRoutes.Map(api);
 PayrollRoutes.Map(api);
 PayScheduleRoutes.Map(api);
 PayrollEngineRoutes.Map(app);
+PaperCheckRoutes.Map(app);
 CustomerRoutes.Map(api);
 DocumentRoutes.Map(api);
 MerchantProcessingRoutes.Map(app, api);

@@ -243,7 +243,7 @@ public static class DocumentRoutes
     private static string Money(decimal amount) => amount.ToString("$#,##0.00", CultureInfo.InvariantCulture);
 
     /// <summary>A one-page PDF that shows the given lines of text (Helvetica, top to bottom).</summary>
-    private static byte[] Pdf(IReadOnlyList<string> lines)
+    internal static byte[] Pdf(IReadOnlyList<string> lines)
     {
         static string Escape(string text) => new string(text.Select(c => c < 32 || c > 126 ? '?' : c).ToArray()).Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)");
         var content = new StringBuilder("BT /F1 12 Tf 16 TL 56 760 Td");

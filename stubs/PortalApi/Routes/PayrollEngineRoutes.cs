@@ -221,8 +221,14 @@ public static class PayrollEngineRoutes
         };
         totals.EmployeeNet = totals.EmployeeGross - totals.EmployeeTaxes - totals.EmployeeBenefits - totals.PostTaxDeductions;
         totals.ContractorNet = totals.ContractorGross;
-        totals.Liability = totals.EmployeeTaxes + totals.CompanyTaxes + totals.EmployeeBenefits + totals.CompanyBenefits + totals.PostTaxDeductions;
-        totals.CashRequirement = totals.EmployeeNet + totals.EmployeeReimbursements + totals.ContractorNet + totals.ContractorReimbursements + totals.Liability;
+        // Liability is all the payroll costs the company; the cash withdrawn leaves out what it pays itself: paper
+        // checks, benefits (no benefit is managed by the provider here) and unmanaged deductions.
+        totals.Liability = totals.EmployeeNet + totals.EmployeeReimbursements + totals.ContractorNet + totals.ContractorReimbursements
+            + totals.EmployeeTaxes + totals.CompanyTaxes + totals.EmployeeBenefits + totals.CompanyBenefits + totals.PostTaxDeductions;
+        totals.CashRequirement = totals.Liability - totals.EmployeeBenefits - totals.CompanyBenefits
+            - check.Items.Sum(i => i.Deductions?.Where(d => !d.Managed).Sum(d => d.Amount ?? 0) ?? 0)
+            - check.Items.Where(i => i.PaymentMethod == CheckPaymentMethod.Manual).Sum(i => (i.NetPay ?? 0) + (i.Reimbursements?.Sum(r => r.Amount ?? 0) ?? 0))
+            - check.ContractorPayments.Where(p => p.PaymentMethod == CheckPaymentMethod.Manual).Sum(p => (p.Amount ?? 0) + (p.Reimbursement ?? 0));
         return totals;
     }
 

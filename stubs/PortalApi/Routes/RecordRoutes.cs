@@ -53,10 +53,7 @@ public static class RecordRoutes
         R("POST", "EmployeeDeduction/Add", Kind.Add), R("GET", "EmployeeDeduction/Get", Kind.Get), R("GET", "EmployeeDeduction/GetAll", Kind.GetAll),
         R("GET", "EmployeeDeduction/GetAllByEmployee", Kind.GetAll), R("POST", "EmployeeDeduction/Update", Kind.Update), R("DELETE", "EmployeeDeduction/Delete", Kind.Delete),
 
-        // Payrolls and their items (PayrollRoutes serves the rest of Payroll/)
-        R("GET", "Payroll/PaperChecks", Kind.NotHere),
-        R("GET", "PayrollItem/PaperCheck", Kind.NotHere), R("POST", "PayrollItem/UpdateCheckNumber", Kind.NotHere),
-        R("GET", "ContractorPayment/PaperCheck", Kind.NotHere), R("POST", "ContractorPayment/UpdateCheckNumber", Kind.NotHere),
+        // Payrolls and their items: PayrollRoutes, PayrollEngineRoutes and PaperCheckRoutes serve them
 
         // Onboarding and integration links open the payroll provider's components (a stand-in in the browser)
         R("GET", "Onboard/GetCompanyOnboardLink", Kind.Link), R("GET", "Onboard/GetBankAccountSetupLink", Kind.Link),
