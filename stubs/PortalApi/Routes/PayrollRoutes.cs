@@ -312,6 +312,13 @@ public static class PayrollRoutes
             var key = me.Profile.BusinessPId ?? Guid.Empty;
             if (!store.Payrolls.TryGetValue(key, out var payrolls))
                 store.Payrolls[key] = payrolls = new Dictionary<string, PayrollRecord>();
+            // The provider pays an approved payroll on its payday (the reports count paid payrolls only).
+            foreach (var paid in payrolls.Values.Where(p => p.Check.Status == CheckPayrollStatus.Pending && p.Check.Payday <= DateTime.UtcNow.Date))
+            {
+                paid.Check.Status = CheckPayrollStatus.Paid;
+                paid.Check.Items.ForEach(i => i.Status = CheckPayrollStatus.Paid);
+                paid.Check.ContractorPayments.ForEach(c => c.Status = CheckPayrollStatus.Paid);
+            }
             return answer(me, payrolls);
         }
     }
