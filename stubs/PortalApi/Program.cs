@@ -55,6 +55,7 @@ PayScheduleRoutes.Map(api);
 PayrollEngineRoutes.Map(app);
 PaystubRoutes.Map(api);
 BenefitRoutes.Map(api);
+PaperCheckRoutes.Map(app);
 CustomerRoutes.Map(api);
 DocumentRoutes.Map(api);
 MerchantProcessingRoutes.Map(app, api);

@@ -45,10 +45,7 @@ public static class RecordRoutes
 
         // Benefits and deductions: BenefitRoutes
 
-        // Payrolls and their items (PayrollRoutes serves the rest of Payroll/)
-        R("GET", "Payroll/PaperChecks", Kind.NotHere),
-        R("GET", "PayrollItem/PaperCheck", Kind.NotHere), R("POST", "PayrollItem/UpdateCheckNumber", Kind.NotHere),
-        R("GET", "ContractorPayment/PaperCheck", Kind.NotHere), R("POST", "ContractorPayment/UpdateCheckNumber", Kind.NotHere),
+        // Payrolls and their items: PayrollRoutes, PayrollEngineRoutes and PaperCheckRoutes serve them
 
         // Onboarding and integration links open the payroll provider's components (a stand-in in the browser)
         R("GET", "Onboard/GetCompanyOnboardLink", Kind.Link), R("GET", "Onboard/GetBankAccountSetupLink", Kind.Link),
