@@ -57,6 +57,7 @@ CustomerRoutes.Map(api);
 DocumentRoutes.Map(api);
 MerchantProcessingRoutes.Map(app, api);
 RecordRoutes.Map(api);
+TimekeepingRoutes.Map(api);
 RecordRoutes.MapEmployeeCodes(app);
 BusinessRoutes.MapTimekeepingCode(app);
 StandInRoutes.Map(app);

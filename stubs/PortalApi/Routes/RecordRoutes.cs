@@ -67,12 +67,9 @@ public static class RecordRoutes
         R("GET", "BenefitsProvider/GetComponentLink", Kind.Link), R("GET", "RetirementPlans/GetIntegrationLink", Kind.Link),
         R("GET", "WorkersComp/GetIntegrationLink", Kind.Link),
         R("GET", "Onboard/SendEmployeeOnboardLink", Kind.SendLink, "Employee"), R("GET", "Onboard/SendContractorOnboardLink", Kind.SendLink, "Contractor"),
-        R("POST", "TimecardApproval/ApproveEmployeeTimecards", Kind.NotHere),
 
         // Timekeeping
-        R("POST", "EmployeeTimecard/Add", Kind.Add), R("GET", "EmployeeTimecard/Get", Kind.Get), R("POST", "EmployeeTimecard/GetAll", Kind.GetAll),
-        R("POST", "EmployeeTimecard/AddChange", Kind.Add, "EmployeeTimecardChange"),
-        R("POST", "EmployeeTimecardBreak/Add", Kind.Add), R("POST", "EmployeeTimecardBreak/AddChange", Kind.Add, "EmployeeTimecardBreakChange"),
+        R("POST", "EmployeeTimecard/Add", Kind.Add), R("GET", "EmployeeTimecard/Get", Kind.Get),
         R("GET", "EmployeeTimesheet/Get", Kind.Get), R("GET", "EmployeeTimesheet/GetAll", Kind.GetAll),
 
         // Merchant services
