@@ -9,7 +9,8 @@ namespace PortalApi.Routes;
 /// the request's employee, workplace and period (clock-in within the period's days). A break, a
 /// timecard change and a break change are kept on their timecard (its timecardBreaks, timecardChanges
 /// and the break's timecardBreakChanges, with the original values beside the new ones), the new values
-/// take effect, and the timecard is answered, as the client expects. All in memory.
+/// take effect, and the timecard is answered, as the client expects. Each timecard answered carries its
+/// employee and workplace, as the screens read them. All in memory.
 /// </summary>
 public static class TimekeepingRoutes
 {
@@ -30,7 +31,7 @@ public static class TimekeepingRoutes
                     .ToList();
                 foreach (var timecard in approved)
                     timecard["status"] = Approved;
-                return Answers.Ok(approved);
+                return Answers.Ok(approved.Select(t => Joined(store, me.Profile.BusinessPId, t)).ToList());
             }
         });
 
@@ -46,6 +47,7 @@ public static class TimekeepingRoutes
                 return Answers.Ok(store.Collection($"{me.Profile.BusinessPId}/EmployeeTimecard").Values
                     .Where(t => Same(t, "employeePId") && Same(t, "workplacePId"))
                     .Where(t => t["clockIn"]?.GetValue<DateTimeOffset>() is not { } clockIn || ((start is null || clockIn >= start) && (end is null || clockIn < end)))
+                    .Select(t => Joined(store, me.Profile.BusinessPId, t))
                     .ToList());
         });
         api.MapPost("EmployeeTimecardBreak/Add", (JsonObject timecardBreak, HttpContext context, PortalStore store) =>
@@ -100,8 +102,18 @@ public static class TimekeepingRoutes
             if (timecardId is null || !store.Collection($"{me.Profile.BusinessPId}/EmployeeTimecard").TryGetValue(timecardId, out var timecard))
                 return Answers.NotFound("The timecard");
             change(timecard);
-            return Answers.Ok(timecard);
+            return Answers.Ok(Joined(store, me.Profile.BusinessPId, timecard));
         }
+    }
+
+    /// <summary>The timecard with its employee and workplace as the business holds them now.</summary>
+    private static JsonObject Joined(PortalStore store, Guid? businessId, JsonObject timecard)
+    {
+        foreach (var (member, collection) in new[] { ("employee", "Employee"), ("workplace", "Workplace") })
+            timecard[member] = timecard[member + "PId"]?.ToString() is { } id && store.Collection($"{businessId}/{collection}").TryGetValue(id, out var record)
+                ? record.DeepClone()
+                : null;
+        return timecard;
     }
 
     private static JsonArray Array(JsonObject owner, string member) =>
