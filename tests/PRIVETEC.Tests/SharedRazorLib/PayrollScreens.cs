@@ -10,6 +10,7 @@ using PRIVETEC.Shared.Client.Payroll.Benefit;
 using PRIVETEC.Shared.Client.Payroll.Document;
 using PRIVETEC.Shared.Client.Payroll.Employee;
 using PRIVETEC.Shared.Client.Payroll.Onboard;
+using PRIVETEC.Shared.Client.Payroll.PaySchedule;
 using PRIVETEC.Shared.Client.Payroll.Workplace;
 using PRIVETEC.Shared.Client.Store;
 using PRIVETEC.Shared.RazorLib;
@@ -39,6 +40,9 @@ internal static class PayrollScreens
         services.AddTransient<ICompanyBenefitService, CompanyBenefitService>();
         services.AddTransient<PRIVETEC.Shared.Client.Timekeeping.IEmployeeTimecardService, BusinessPortal.Shared.Timekeeping.Employee.EmployeeTimecardService>();
         services.AddTransient<PRIVETEC.Shared.Client.Timekeeping.IEmployeeTimecardBreakService, BusinessPortal.Shared.Timekeeping.Employee.EmployeeTimecardBreakService>();
+        services.AddTransient<IPayScheduleService, BusinessPortal.Shared.Payroll.PaySchedule.PayScheduleService>();
+        services.AddTransient<PRIVETEC.Shared.Client.Timekeeping.IEmployeeTimesheetService, BusinessPortal.Shared.Timekeeping.Employee.EmployeeTimesheetService>();
+        services.AddTransient<PRIVETEC.Shared.Client.Timekeeping.ITimekeepingSettingsService, BusinessPortal.Shared.Timekeeping.TimekeepingSettingsService>();
         services.InjectSharedClientServices();
         services.InjectSharedStoreServices();
         services.InjectSharedRazorLibServices();
