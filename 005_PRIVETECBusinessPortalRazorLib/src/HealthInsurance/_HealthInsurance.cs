@@ -10,6 +10,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.HealthInsurance;
 /// Health-insurance page. It uses OtherProductLayout, so it renders with no app bar and no main
 /// padding, and that layout loads no user or business data first.
 /// </summary>
+[Authorize]
 [Layout(typeof(OtherProductLayout))]
 [Route("/health-insurance")]
 public class _HealthInsurance : ComponentBase

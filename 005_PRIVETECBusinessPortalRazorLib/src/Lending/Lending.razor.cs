@@ -8,6 +8,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Lending;
 /// Lending page with no role check of its own. Any gating comes from MainLayout or from
 /// LendingDisplay itself.
 /// </summary>
+[Authorize]
 [Layout(typeof(MainLayout))]
 [Route("/lending")]
 public class _Lending : ComponentBase

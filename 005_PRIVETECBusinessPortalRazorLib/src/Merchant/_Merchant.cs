@@ -9,6 +9,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant;
 /// Merchant home page; it only hosts MerchantDisplay inside the merchant layout.
 /// </summary>
 [Route("/merchant")]
+[Authorize]
 [Layout(typeof(MerchantLayout))]
 public class _Merchant : ComponentBase
 {

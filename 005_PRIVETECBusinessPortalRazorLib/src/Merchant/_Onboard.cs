@@ -7,6 +7,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant;
 /// Reserves the onboarding route in the merchant layout; the page renders no body of its own.
 /// </summary>
 [Route("/merchant/onboard")]
+[Authorize]
 [Layout(typeof(MerchantLayout))]
 public class _Onboard : ComponentBase
 {

@@ -9,6 +9,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant;
 /// Reports landing page; it renders ReportsDisplay with no role check at this level.
 /// </summary>
 [Route("/merchant/reports")]
+[Authorize]
 [Layout(typeof(MerchantLayout))]
 public class _Reports : ComponentBase
 {

@@ -13,6 +13,7 @@ using Microsoft.AspNetCore.Components.Forms;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll;
 
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/onboard")]
 public partial class _Onboard : ComponentBase

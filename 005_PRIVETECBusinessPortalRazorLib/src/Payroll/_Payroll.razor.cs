@@ -11,6 +11,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll;
 /// Literal routes such as /payroll/onboard and /payroll/reports win over /payroll/{CheckPayrollId},
 /// so they never bind as payroll ids.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll")]
 public class _Payroll : ComponentBase

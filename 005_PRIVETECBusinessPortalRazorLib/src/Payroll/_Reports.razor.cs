@@ -14,6 +14,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll;
 /// <summary>
 /// The index page is not wrapped in AuthorizationView.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/reports")]
 public class _Reports : ComponentBase

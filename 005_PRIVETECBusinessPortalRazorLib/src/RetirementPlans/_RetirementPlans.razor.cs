@@ -13,6 +13,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.RetirementPlans;
 /// <summary>
 /// Shares the ManageBenefits role and OtherProductLayout with the workers' compensation page.
 /// </summary>
+[Authorize]
 [Layout(typeof(OtherProductLayout))]
 [Route("/retirement-plans")]
 public class _RetirementPlans : ComponentBase

@@ -10,6 +10,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Timekeeping;
 /// <summary>
 /// Not gated by a role here. Any access limits are left to TimekeepingDisplay or the layout.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/timekeeping")]
 public class _Timekeeping : ComponentBase

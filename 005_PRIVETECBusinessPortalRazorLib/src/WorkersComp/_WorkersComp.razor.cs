@@ -15,6 +15,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.WorkersComp;
 /// Gated by ManageBenefits, the same role as the retirement plans page, so both benefit pages open
 /// for the same users.
 /// </summary>
+[Authorize]
 [Layout(typeof(OtherProductLayout))]
 [Route("/workers-compensation")]
 public class _WorkersComp : ComponentBase

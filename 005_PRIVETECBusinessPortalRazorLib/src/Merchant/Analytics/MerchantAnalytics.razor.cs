@@ -10,6 +10,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Analytics;
 /// Page for merchant analytics, wrapped in the main layout. The display renders only when the user
 /// holds the ViewMerchantAnalytics role.
 /// </summary>
+[Authorize]
 [Layout(typeof(MainLayout))]
 [Route("/merchant/analytics")]
 public class _Analytics : ComponentBase

@@ -12,6 +12,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Customers;
 /// Customer detail page, gated by ViewCustomer; actions inside it need their own roles.
 /// </summary>
 [Route("/merchant/customers/{CustomerPId:guid}")]
+[Authorize]
 [Layout(typeof(MerchantTerminalLayout))]
 public class _Customer : ComponentBase
 {

@@ -11,6 +11,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Customers;
 /// Customer list page, shown only to users with the ViewCustomer role.
 /// </summary>
 [Route("/merchant/customers")]
+[Authorize]
 [Layout(typeof(MerchantTerminalLayout))]
 public class _Customers : ComponentBase
 {

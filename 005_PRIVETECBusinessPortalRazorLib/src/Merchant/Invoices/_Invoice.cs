@@ -10,6 +10,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Invoices;
 
 [Route("/merchant/invoices/{InvoicePId:guid}")]
 [Route("/merchant/customers/{CustomerPId:guid}/invoices/{InvoicePId:guid}")]
+[Authorize]
 [Layout(typeof(MerchantTerminalLayout))]
 public partial class _Invoice : ComponentBase
 {

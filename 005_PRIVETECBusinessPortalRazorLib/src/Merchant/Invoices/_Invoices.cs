@@ -13,6 +13,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Invoices;
 /// </summary>
 [Route("/merchant/invoices")]
 [Route("/merchant/customers/{CustomerPId:guid}/invoices")]
+[Authorize]
 [Layout(typeof(MerchantTerminalLayout))]
 public class _Invoices : ComponentBase
 {

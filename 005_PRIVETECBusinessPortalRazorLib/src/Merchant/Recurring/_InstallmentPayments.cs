@@ -11,6 +11,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Recurring;
 /// Installment plans page, shown only to users with the ViewInstallment role.
 /// </summary>
 [Route("/merchant/installments")]
+[Authorize]
 [Layout(typeof(MerchantTerminalLayout))]
 public class _InstallmentPayments : ComponentBase
 {

@@ -12,6 +12,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Recurring;
 /// ViewRecurring role.
 /// </summary>
 [Route("/merchant/subscriptions")]
+[Authorize]
 [Layout(typeof(MerchantTerminalLayout))]
 public class _RecurringPayments : ComponentBase
 {

@@ -11,6 +11,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Reports;
 /// Batch list report, gated by the ViewMerchantReports role.
 /// </summary>
 [Route("/merchant/reports/batches")]
+[Authorize]
 [Layout(typeof(MerchantLayout))]
 public class _BatchesReport : ComponentBase
 {

@@ -13,6 +13,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Reports;
 /// falls through to no match.
 /// </summary>
 [Route("/merchant/reports/batches/{BatchPId:guid}")]
+[Authorize]
 [Layout(typeof(MerchantLayout))]
 public class _BatchesReportDetails : ComponentBase
 {

@@ -11,6 +11,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.Reports;
 /// Chargeback report page; it is gated by the ViewMerchantReports role, the same role as the batch pages.
 /// </summary>
 [Route("/merchant/reports/chargebacks")]
+[Authorize]
 [Layout(typeof(MerchantLayout))]
 public class _ChargebacksReport : ComponentBase
 {

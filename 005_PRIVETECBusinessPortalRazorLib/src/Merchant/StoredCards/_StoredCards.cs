@@ -11,6 +11,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Merchant.StoredCards;
 /// Stored cards page, shown only to users holding the ViewStoredCard role.
 /// </summary>
 [Route("/merchant/cards")]
+[Authorize]
 [Layout(typeof(MerchantTerminalLayout))]
 public class _StoredCards : ComponentBase
 {

@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Benefit;
 
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/benefits")]
 public partial class _Benefit : ComponentBase

@@ -7,6 +7,7 @@ using PRIVETEC.Shared.Enums;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Company;
 
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/company")]
 public partial class _Company : ComponentBase

@@ -9,6 +9,7 @@ using Microsoft.AspNetCore.Components.Authorization;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Contractor;
 
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/contractors/{ContractorPId:guid}")]
 public partial class _Contractor : ComponentBase, IDisposable

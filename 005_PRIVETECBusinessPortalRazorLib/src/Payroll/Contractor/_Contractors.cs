@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Contractor;
 
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/contractors")]
 public partial class _Contractors : ComponentBase

@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Components;
 
 namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Deduction;
 
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/deductions")]
 public partial class _Deductions : ComponentBase

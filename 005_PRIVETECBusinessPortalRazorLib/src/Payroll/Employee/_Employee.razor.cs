@@ -16,6 +16,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Employee;
 /// The :guid constraint means non-guid segments do not match this route, so EmployeePId is set
 /// whenever the page renders.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/employees/{EmployeePId:guid}")]
 public class _Employee : ComponentBase, IDisposable

@@ -10,6 +10,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Employee;
 /// <summary>
 /// The list is gated by ManageEmployees, the same role as the detail page.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/employees")]
 public class _Employees : ComponentBase

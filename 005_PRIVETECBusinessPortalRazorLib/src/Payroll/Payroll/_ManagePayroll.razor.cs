@@ -11,6 +11,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Payroll;
 /// Catch-all for a single payroll id under /payroll. Literal siblings such as onboard, reports and
 /// timekeeping take precedence.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/{CheckPayrollId}")]
 public class _ManagePayroll : ComponentBase

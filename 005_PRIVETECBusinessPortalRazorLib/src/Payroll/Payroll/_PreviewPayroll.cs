@@ -15,6 +15,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Payroll;
 /// "reports" never lands on the manage page, because Blazor prefers literal route segments over
 /// parameters.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/{CheckPayrollId}/preview")]
 public class _PreviewPayroll : ComponentBase

@@ -10,6 +10,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Payroll;
 /// <summary>
 /// Review of one payroll, gated by ManagePayroll like the manage and preview pages.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/{CheckPayrollId}/review")]
 public class _ReviewPayroll : ComponentBase

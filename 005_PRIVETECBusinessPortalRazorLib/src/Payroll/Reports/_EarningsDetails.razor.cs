@@ -11,6 +11,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Reports;
 /// Every report subpage is gated by ViewReports, matching the role the reports index passes for
 /// report content.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/reports/earnings-details")]
 public class _EarningsDetails : ComponentBase

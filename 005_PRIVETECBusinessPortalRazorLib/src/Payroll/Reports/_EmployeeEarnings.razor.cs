@@ -10,6 +10,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Reports;
 /// <summary>
 /// Gated by ViewReports like the other report subpages, so access stays consistent across reports.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/reports/employee-earnings")]
 public class _EmployeeEarnings : ComponentBase

@@ -11,6 +11,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Reports;
 /// Gated by ViewReports. This page is distinct from workplace-liabilities, which has its own route
 /// and display.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/reports/liabilities")]
 public class _Liabilities : ComponentBase

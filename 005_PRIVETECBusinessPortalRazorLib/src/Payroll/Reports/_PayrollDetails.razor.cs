@@ -10,6 +10,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Reports;
 /// <summary>
 /// Gated by ViewReports like the other report subpages.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/reports/payroll-details")]
 public class _PayrollDetails : ComponentBase

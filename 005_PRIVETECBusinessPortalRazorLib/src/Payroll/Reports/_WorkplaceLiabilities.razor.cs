@@ -10,6 +10,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Reports;
 /// <summary>
 /// Gated by ViewReports. This page is distinct from the liabilities report.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/reports/workplace-liabilities")]
 public class _WorkplaceLiabilities : ComponentBase

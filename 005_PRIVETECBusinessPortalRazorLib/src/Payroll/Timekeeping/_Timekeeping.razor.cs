@@ -10,6 +10,7 @@ namespace PRIVETEC.BusinessPortal.RazorLib.Payroll.Timekeeping;
 /// <summary>
 /// Same display as the /timekeeping route, under the payroll layout.
 /// </summary>
+[Authorize]
 [Layout(typeof(PayrollLayout))]
 [Route("/payroll/timekeeping")]
 public class _Timekeeping : ComponentBase
