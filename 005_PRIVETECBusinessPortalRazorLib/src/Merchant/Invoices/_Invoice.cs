@@ -26,10 +26,11 @@ public partial class _Invoice : ComponentBase
     public Guid? InvoicePId { get; set; }
 
     /// <summary>
-    /// Not a route parameter, so it keeps its default of false: the page shows the invoice on its
-    /// own, not inside a customer's tab.
+    /// True on the customer-scoped route (the customer's invoice list links there), as
+    /// InvoicesDisplay reads it: InvoiceDisplay then works in the customer's store and returns to
+    /// the customer's invoices.
     /// </summary>
-    public bool CustomerRequest { get; set; }
+    public bool CustomerRequest => CustomerPId is not null;
 
     /// <summary>
     /// Both ids pass through unchanged, so InvoiceDisplay decides how to treat a missing
