@@ -1,3 +1,4 @@
+// Part of the stand-in for the portal's API (see Program.cs), not the real API.
 namespace PortalApi;
 
 /// <summary>

@@ -1,3 +1,4 @@
+// Part of the stand-in for the portal's API (see Program.cs), not the real API.
 using System.Text.Json;
 using PRIVETEC.Shared.DTOs.Check.Payroll;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Contractor;

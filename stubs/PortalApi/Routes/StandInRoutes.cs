@@ -1,3 +1,4 @@
+// Part of the stand-in for the portal's API (see Program.cs), not the real API.
 using System.Text.Json.Nodes;
 
 namespace PortalApi.Routes;
