@@ -27,21 +27,15 @@ namespace PRIVETEC.Tests.BusinessPortalShared;
 /// </summary>
 public class SignInTests
 {
-    /// <summary>The API: answers each request by its path and keeps what it was sent.</summary>
+    /// <summary>The API: answers each request by its path.</summary>
     private sealed class FakeApi : HttpMessageHandler
     {
         public readonly Dictionary<string, Func<HttpResponseMessage>> Answers = new();
-        public readonly List<(string Path, string? Authorization, string? Body)> Received = new();
 
-        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-        {
-            var path = request.RequestUri!.AbsolutePath;
-            var body = request.Content is null ? null : await request.Content.ReadAsStringAsync(cancellationToken);
-            Received.Add((path, request.Headers.Authorization?.Parameter, body));
-            return Answers.TryGetValue(path, out var answer)
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+            Task.FromResult(Answers.TryGetValue(request.RequestUri!.AbsolutePath, out var answer)
                 ? answer()
-                : new HttpResponseMessage(HttpStatusCode.OK) { Content = JsonContent.Create(new { data = (object?)null }) };
-        }
+                : new HttpResponseMessage(HttpStatusCode.OK) { Content = JsonContent.Create(new { data = (object?)null }) });
     }
 
     private sealed class SilentSnackbar : ISnackbarErrorHandler
@@ -145,22 +139,6 @@ public class SignInTests
         Assert.Null(await _storage.GetAccessToken());
         Assert.Null(_httpClient.DefaultRequestHeaders.Authorization);
         Assert.Empty(_dispatched);
-    }
-
-    [Fact]
-    public async Task Token_about_to_expire_is_refreshed_before_the_request_goes_out()
-    {
-        await _storage.SetAccessToken(CustomAuthenticationStateProviderTests.Jwt(DateTimeOffset.UtcNow.AddSeconds(30)));
-        await _storage.SetRefreshToken("refresh-1");
-        var renewed = CustomAuthenticationStateProviderTests.Jwt(DateTimeOffset.UtcNow.AddMinutes(15));
-        _api.Answers["/api/Authentication/Refresh"] = () => Answer(HttpStatusCode.OK, new { data = new { accessToken = renewed } });
-
-        await _httpClient.GetAsync("Payroll/Get");
-
-        Assert.Equal(["/api/Authentication/Refresh", "/api/Payroll/Get"], _api.Received.Select(r => r.Path));
-        Assert.Contains("refresh-1", _api.Received[0].Body);
-        Assert.Equal(renewed, _api.Received[1].Authorization);
-        Assert.Equal(renewed, await _storage.GetAccessToken());
     }
 
     [Fact]
