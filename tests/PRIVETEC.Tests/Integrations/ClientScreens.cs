@@ -14,7 +14,8 @@ namespace PRIVETEC.Tests.Integrations;
 /// A signed-in user's screens with the services the client's Program registers (its own
 /// DependencyInjection), over an HttpClient to the in-process API stand-in; browser calls go to
 /// bunit's JS runtime, which records them. The session holds the user's access token, as after
-/// signing in, so the portal's own authentication state provider reads the user and roles from it.
+/// signing in, so the portal's own authentication state provider reads the user and roles from it;
+/// an HttpClient without a token gives a signed-out session.
 /// </summary>
 internal static class ClientScreens
 {
@@ -22,7 +23,7 @@ internal static class ClientScreens
     {
         var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        ctx.JSInterop.Setup<string?>("sessionStorage.getItem", "accessToken").SetResult(JsonSerializer.Serialize(http.DefaultRequestHeaders.Authorization!.Parameter));
+        ctx.JSInterop.Setup<string?>("sessionStorage.getItem", "accessToken").SetResult(JsonSerializer.Serialize(http.DefaultRequestHeaders.Authorization?.Parameter));
 
         var services = ctx.Services;
         services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());

@@ -1,11 +1,8 @@
-using System.Reflection;
 using Bunit;
-using Fluxor;
 using Microsoft.AspNetCore.Components;
-using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using PRIVETEC.Tests.Api;
-using Toolbelt.Blazor.Extensions.DependencyInjection;
+using PRIVETEC.Tests.Integrations;
 using Xunit;
 
 namespace PRIVETEC.Tests.Startup;
@@ -19,18 +16,7 @@ public class SignedOutTests
     [Fact]
     public async Task Signed_out_any_route_leads_to_login()
     {
-        await using var ctx = new BunitContext();
-        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        var services = ctx.Services;
-        services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
-        services.AddSingleton(new PortalApiFactory().Api());
-        services.AddHttpClientInterceptor();
-        var program = typeof(PRIVETEC.BusinessPortal.Client.Program).Assembly;
-        program.GetType("PRIVETEC.BusinessPortal.Client.Startup.DependencyInjection")!
-            .GetMethod("Inject", BindingFlags.NonPublic | BindingFlags.Static)!
-            .Invoke(null, [services]);
-        services.AddFluxor(o => o.ScanAssemblies(program, typeof(PRIVETEC.Shared.Client.Store.ISharedClientStoreMarker).Assembly));
-        ctx.AddAuthorization();
+        await using var ctx = ClientScreens.Context(new PortalApiFactory().Api());
         var navigation = ctx.Services.GetRequiredService<NavigationManager>();
 
         foreach (var route in new[] { "/merchant/customers", "/no-such-page" })
