@@ -44,8 +44,8 @@ namespace PRIVETEC.BusinessPortal.Client.Shared.Auth
                 __builder2.AddComponentParameter(5, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
 
                     // Both branches render the same AuthorizeView with the same comma-joined Roles
-                    // string, so RequiresAll does not change the check made here. AuthorizeView
-                    // grants access when the user has any listed role.
+                    // string, and AuthorizeView grants access when the user has any listed role;
+                    // with RequiresAll the Authorized branch also checks that the user has every one.
                     if (RequiresAll)
                     {
 
@@ -57,7 +57,9 @@ namespace PRIVETEC.BusinessPortal.Client.Shared.Auth
                             __builder4.OpenComponent<Microsoft.AspNetCore.Components.CascadingValue<AuthenticationState>>(9);
                             __builder4.AddComponentParameter(10, "Value", context);
                             __builder4.AddComponentParameter(11, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
-                                __builder5.AddContent(12, AuthorizedContent);
+                                // A user lacking any listed role gets NotAuthorizedContent (OfType
+                                // leaves out an unset Role).
+                                __builder5.AddContent(12, (Roles ?? new[] { Role }.OfType<AuthRole>()).All(role => context.User.IsInRole(role.ToString())) ? AuthorizedContent : NotAuthorizedContent);
                             }
                             ));
                             __builder4.CloseComponent();

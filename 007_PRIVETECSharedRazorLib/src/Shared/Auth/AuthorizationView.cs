@@ -23,8 +23,8 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                 __builder2.AddComponentParameter(4, "Value", Role);
                 __builder2.AddAttribute(5, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     // Both branches pass the same comma list to AuthorizeView, which grants access
-                    // when the user holds any one of the roles; the flag changes only what the
-                    // notice says.
+                    // when the user holds any one of the roles; with RequiresAll its Authorized
+                    // branch also checks that the user holds every one of them.
                     if (RequiresAll)
                     {
                         __builder3.OpenComponent<global::Microsoft.AspNetCore.Components.Authorization.AuthorizeView>(6);
@@ -37,7 +37,21 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                             __builder4.OpenComponent<global::Microsoft.AspNetCore.Components.CascadingValue<global::Microsoft.AspNetCore.Components.Authorization.AuthenticationState>>(9);
                             __builder4.AddComponentParameter(10, "Value", (object)(context));
                             __builder4.AddAttribute(11, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
-                                __builder5.AddContent(12, AuthorizedContent ?? ChildContent);
+                                // A user lacking any listed role gets the not-authorized content.
+                                if ((Roles ?? new TRole[] { Role }).All(role => context.User.IsInRole(role.ToString())))
+                                {
+                                    __builder5.AddContent(12, AuthorizedContent ?? ChildContent);
+                                }
+                                else if (NotAuthorizedContent != null)
+                                {
+                                    __builder5.AddContent(38, NotAuthorizedContent);
+                                }
+                                else
+                                {
+                                    __builder5.OpenComponent<global::PRIVETEC.Shared.RazorLib.Shared.Auth.RequiresRole<TRole>>(39);
+                                    __builder5.AddComponentParameter(40, "RequiresAll", (object)(RequiresAll));
+                                    __builder5.CloseComponent();
+                                }
                             }
                             ));
                             __builder4.CloseComponent();
