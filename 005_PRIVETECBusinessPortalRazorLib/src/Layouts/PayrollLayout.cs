@@ -90,6 +90,7 @@ public partial class PayrollLayout : LayoutBase
                             __builder4.AddComponentParameter(11, "UrlRoute", PayrollRoutes.Onboard);
                             __builder4.CloseComponent();
                         }));
+                        __builder3.AddAttribute(13, "NotAuthorizedContent", (RenderFragment)((__builder4) => { }));
                         __builder3.CloseComponent();
                     }
                 }
