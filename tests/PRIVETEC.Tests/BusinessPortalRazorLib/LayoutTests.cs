@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
+using System.Text.Json;
 using PRIVETEC.BusinessPortal.RazorLib.Layouts;
 using PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC;
 using PRIVETEC.BusinessPortal.Shared.Authentication;
@@ -42,15 +43,20 @@ public class LayoutTests
 {
     private static readonly PortalApiFactory Api = new();
 
-    // A signed-in user holding the onboarding roles. Their token has not reached its refresh time,
-    // so the layout's start goes straight to the business and the user already in the store.
+    // A signed-in user holding every onboarding role: the session holds a newly registered owner's
+    // token (the stand-in gives an owner every role), which the portal's provider reads the user's
+    // roles from. Their token has not reached its refresh time, so the layout's start goes straight
+    // to the business and the user already in the store.
     private static BunitContext SignedIn()
     {
         var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        var owner = Api.SignedIn($"{Guid.NewGuid():N}@example.com").GetAwaiter().GetResult();
+        ctx.JSInterop.Setup<string?>("sessionStorage.getItem", "accessToken").SetResult(JsonSerializer.Serialize(owner.DefaultRequestHeaders.Authorization!.Parameter));
         var auth = ctx.AddAuthorization();
         auth.SetAuthorized("ann");
-        auth.SetRoles(nameof(AuthRole.OnboardCompany), nameof(AuthRole.ManageCompany));
+        auth.SetRoles(nameof(AuthRole.OnboardCompany), nameof(AuthRole.ManageCompany), nameof(AuthRole.ManageEmployees),
+            nameof(AuthRole.ManageContractors), nameof(AuthRole.ManageBenefits), nameof(AuthRole.ManageDeductions));
 
         var services = ctx.Services;
         services.AddSingleton<IConfiguration>(new ConfigurationBuilder().Build());
