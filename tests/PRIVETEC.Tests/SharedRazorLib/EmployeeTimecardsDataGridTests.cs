@@ -6,6 +6,7 @@ using PRIVETEC.Shared.Client.Timekeeping;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping.Employee;
 using PRIVETEC.Shared.Enums.Garridex.Payroll.Timekeeping;
 using PRIVETEC.Shared.RazorLib.Timekeeping.DataGrids;
+using PRIVETEC.Shared.RazorLib.Timekeeping.Forms;
 using PRIVETEC.Tests.Api;
 using Xunit;
 
@@ -13,7 +14,8 @@ namespace PRIVETEC.Tests.SharedRazorLib;
 
 /// <summary>
 /// The timecards grid of /payroll/timekeeping: rows follow clock-in, a timecard still in progress
-/// can be neither approved nor denied, an approved one not approved again, a denied one not denied again.
+/// can be neither approved nor denied, an approved one not approved again, a denied one not denied again;
+/// a timecard added from the grid with clock-in and clock-out awaits approval.
 /// </summary>
 public class EmployeeTimecardsDataGridTests : IDisposable
 {
@@ -43,5 +45,25 @@ public class EmployeeTimecardsDataGridTests : IDisposable
         Assert.Equal(new[] { false, true, true }, Disabled(0));   // in progress, 1 Jan
         Assert.Equal(new[] { false, true, false }, Disabled(1));  // approved, 2 Jan
         Assert.Equal(new[] { false, false, true }, Disabled(2));  // denied, 3 Jan
+    }
+
+    [Fact]
+    public async Task A_timecard_added_from_the_grid_can_be_approved()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        await using var ctx = PayrollScreens.Context(http);
+        ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new UpdateEmployeeTimecardsAction(new()));
+        var grid = ctx.Render<EmployeeTimecardsDataGrid>();
+
+        // The header's first button is Add Timecard; the clock times are what its form fills in.
+        grid.FindAll("thead button.mud-fab")[0].Click();
+        var form = grid.FindComponent<EmployeeTimecardForm>();
+        form.Instance.Timecard.ClockIn = new DateTimeOffset(2026, 1, 5, 9, 0, 0, TimeSpan.Zero);
+        form.Instance.Timecard.ClockOut = new DateTimeOffset(2026, 1, 5, 17, 30, 0, TimeSpan.Zero);
+        await grid.InvokeAsync(form.Instance.OnSubmitAsync);
+
+        grid.WaitForAssertion(() => Assert.Single(grid.FindAll("tbody tr.mud-table-row")));
+        var approve = grid.Find("tbody tr.mud-table-row").QuerySelectorAll("button.mud-fab")[1];
+        Assert.False(approve.HasAttribute("disabled"));
     }
 }

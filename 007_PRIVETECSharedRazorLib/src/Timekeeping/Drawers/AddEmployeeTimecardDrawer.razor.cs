@@ -33,11 +33,11 @@ public class AddEmployeeTimecardDrawer : FluxorComponent
 
     private bool IsOpen
     {
-        // Setting true always starts a fresh draft with Complete status, discarding any earlier
+        // Setting true always starts a fresh draft with Pending status, discarding any earlier
         // unsaved input; setting false drops the draft.
         get => Timecard is not null;
         set => Timecard = value
-            ? new EmployeeTimecardDto(TimecardStatus.InProgress)
+            ? new EmployeeTimecardDto(TimecardStatus.Pending)
             : null;
     }
 
