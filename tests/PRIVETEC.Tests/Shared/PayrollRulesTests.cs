@@ -2,6 +2,7 @@ using PRIVETEC.Shared.DTOs.Check.Company;
 using PRIVETEC.Shared.DTOs.Check.Contractor;
 using PRIVETEC.Shared.DTOs.Check.Payroll;
 using PRIVETEC.Shared.Enums.Check;
+using PRIVETEC.Shared.Payroll.Payroll;
 using PRIVETEC.Shared.Responses.Check;
 using Xunit;
 
@@ -50,5 +51,27 @@ public class PayrollRulesTests
         var result = new CheckPayScheduleValidator().Validate(schedule);
 
         Assert.Contains(result.Errors, e => e.ErrorMessage == CheckPayScheduleValidator.SECOND_PAYDAY_REQUIRED);
+    }
+
+    [Fact]
+    public void A_new_payroll_needs_the_fields_the_add_payroll_form_marks_required()
+    {
+        // What the Add Payroll drawer opens with; its Start Payroll button follows ValidationResult.
+        var request = new AddPayrollRequest { BusinessPId = Guid.NewGuid(), ProcessingPeriod = CheckProcessingPeriod.FourDay };
+
+        Assert.Equal(
+            [PayrollRequestValidator.TYPE_REQUIRED, PayrollRequestValidator.PAY_PERIOD_REQUIRED, PayrollRequestValidator.PAY_PERIOD_REQUIRED, PayrollRequestValidator.PAYDAY_REQUIRED],
+            request.ValidationResult.Errors.Select(e => e.ErrorMessage));
+
+        request.Type = CheckPayrollType.OffCycle;
+        request.PeriodStart = new DateOnly(2030, 1, 1);
+        request.PeriodEnd = new DateOnly(2030, 1, 14);
+        request.Payday = new DateOnly(2030, 1, 18);
+        Assert.Equal([PayrollRequestValidator.FREQUENCY_REQUIRED], request.ValidationResult.Errors.Select(e => e.ErrorMessage));
+
+        request.Frequency = CheckPayFrequency.Biweekly;
+        Assert.True(request.ValidationResult.IsValid);
+        request.BusinessPId = Guid.Empty;
+        Assert.Equal([PayrollRequestValidator.BUSINESS_REQUIRED], request.ValidationResult.Errors.Select(e => e.ErrorMessage));
     }
 }

@@ -11,9 +11,30 @@ public class PayrollRequestValidator : AbstractValidator<IPayrollRequest>
 {
     public const int PAYROLL_ID_MAX_LENGTH = 128;
     public const string BUSINESS_REQUIRED = "Business is required";
+    public const string TYPE_REQUIRED = "Payroll Type is required";
+    public const string FREQUENCY_REQUIRED = "Payroll Frequency is required";
+    public const string PAY_PERIOD_REQUIRED = "Pay Period is required";
+    public const string PAYDAY_REQUIRED = "Payday is required";
     
     public PayrollRequestValidator()
     {
+        // Only an add request names its business.
+        RuleFor(x => x)
+            .Must(x => x is not AddPayrollRequest add || add.BusinessPId != Guid.Empty)
+            .WithMessage(BUSINESS_REQUIRED);
+        RuleFor(x => x.Type).NotNull()
+            .WithMessage(TYPE_REQUIRED);
+        // A regular payroll takes its frequency from its pay schedule.
+        RuleFor(x => x.Frequency).NotNull()
+            .When(x => x.Type == CheckPayrollType.OffCycle)
+            .WithMessage(FREQUENCY_REQUIRED);
+        // A regular payroll takes its pay period and payday from the payday picked.
+        RuleFor(x => x.PeriodStart).NotNull()
+            .WithMessage(PAY_PERIOD_REQUIRED);
+        RuleFor(x => x.PeriodEnd).NotNull()
+            .WithMessage(PAY_PERIOD_REQUIRED);
+        RuleFor(x => x.Payday).NotNull()
+            .WithMessage(PAYDAY_REQUIRED);
     }
 
     /// <summary>
