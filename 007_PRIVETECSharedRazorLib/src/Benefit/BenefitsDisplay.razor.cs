@@ -1,4 +1,6 @@
+using PRIVETEC.Shared.Client.Store.Queries.Payroll.Benefit;
 using PRIVETEC.Shared.Client.Store.Queries.Payroll.Employee;
+using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeBenefitCase;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase;
 using PRIVETEC.Shared.Requests.Payroll.Employee;
 using Fluxor;
@@ -12,6 +14,10 @@ public partial class BenefitsDisplay : ComponentBase
     public IState<EmployeeState> EmployeeState { get; set; } = null!;
     [Inject]
     public EmployeeQueries EmployeeQueries { get; set; } = null!;
+    [Inject]
+    public IState<EmployeeBenefitState> EmployeeBenefitState { get; set; } = null!;
+    [Inject]
+    public EmployeeBenefitQueries EmployeeBenefitQueries { get; set; } = null!;
 
     private bool LoadingData { get; set; }
 
@@ -23,16 +29,17 @@ public partial class BenefitsDisplay : ComponentBase
 
     private async Task LoadData()
     {
-        // Employees already in state are reused without a new request, and the spinner never
-        // shows.
-        if (EmployeeState.Value.Employees is not null)
-            return;
-        
         // While this is true the markup shows the spinner instead of the cards and tabs.
         LoadingData = true;
-        
-        await EmployeeQueries.GetAll(null, false, true);
-        
+
+        // Employees and employee benefits already in state are reused without a new request.
+        if (EmployeeState.Value.Employees is null)
+            await EmployeeQueries.GetAll(null, false, true);
+
+        // The cards count the employee benefits, so they are loaded before the cards show.
+        if (EmployeeBenefitState.Value.EmployeeBenefits is null)
+            await EmployeeBenefitQueries.GetAll(showSuccess: false, updateState: true);
+
         LoadingData = false;
     }
 }

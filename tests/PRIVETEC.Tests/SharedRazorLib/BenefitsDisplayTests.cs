@@ -11,7 +11,8 @@ namespace PRIVETEC.Tests.SharedRazorLib;
 
 /// <summary>
 /// /payroll/benefits: the assigned benefits tab pairs each benefit with its employee by the
-/// employee's Check id, and keeps a benefit whose employee is not in the list.
+/// employee's Check id, and keeps a benefit whose employee is not in the list; the cards count the
+/// assigned benefits on first load.
 /// </summary>
 public class BenefitsDisplayTests : IDisposable
 {
@@ -38,5 +39,20 @@ public class BenefitsDisplayTests : IDisposable
             Assert.Contains(rows, r => r.Contains("Eve Example") && r.Contains("Dental plan"));
             Assert.Contains(rows, r => r.Contains("Vision plan") && !r.Contains("Eve Example"));
         });
+    }
+
+    [Fact]
+    public async Task The_cards_count_the_assigned_benefits_on_first_load()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var eve = (await new EmployeeService(http).Add(new EmployeeDto { FirstName = "Eve", LastName = "Example", Email = "eve@example.com" })).Data;
+        await new EmployeeBenefitService(http).Create(new CheckBenefit(eve.CheckEmployeeId) { Description = "Dental plan" });
+
+        await using var ctx = PayrollScreens.Context(http);
+        var page = ctx.Render<BenefitsDisplay>();
+
+        string Card(string title) => page.FindAll(".mud-paper.pa-6").Single(c => c.Children[0].TextContent == title).Children[1].TextContent;
+        page.WaitForAssertion(() => Assert.Equal("1", Card("Employee Benefits")));
+        Assert.Equal("1", Card("Employees w/Benefits"));
     }
 }
