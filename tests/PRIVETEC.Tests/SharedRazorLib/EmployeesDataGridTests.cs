@@ -2,6 +2,7 @@ using Bunit;
 using PRIVETEC.Shared.Client.Payroll.Employee;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
 using PRIVETEC.Shared.RazorLib.Employee.DataGrids;
+using PRIVETEC.Shared.RazorLib.Employee.Forms;
 using PRIVETEC.Tests.Api;
 using Xunit;
 
@@ -10,7 +11,7 @@ namespace PRIVETEC.Tests.SharedRazorLib;
 /// <summary>
 /// The employees list of /payroll/employees: the grid loads the business's employees through the
 /// store's query against the API stand-in, and its search box narrows them by name, e-mail or the
-/// start of the id.
+/// start of the id; an employee edited from the grid keeps the time-clock code.
 /// </summary>
 public class EmployeesDataGridTests : IDisposable
 {
@@ -48,5 +49,26 @@ public class EmployeesDataGridTests : IDisposable
         // Only the start of the id is matched, not a piece from its middle.
         Search(bob.PublicId.ToString()![9..18]);
         grid.WaitForAssertion(() => Assert.DoesNotContain("Bob Builder", grid.Markup));
+    }
+
+    [Fact]
+    public async Task Editing_an_employee_keeps_the_time_clock_code()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var employees = new EmployeeService(http);
+        var eve = (await employees.Add(new EmployeeDto { FirstName = "Eve", LastName = "Example", Email = "eve@example.com" })).Data;
+        var code = (await employees.RegenerateCode(new(), eve.BusinessPId, eve.PublicId)).Data;
+
+        await using var ctx = PayrollScreens.Context(http);
+        var grid = ctx.Render<EmployeesDataGrid>();
+        grid.WaitForAssertion(() => Assert.Contains(code, grid.Markup));
+
+        // Quick View, then Edit Mode, then the form's Update Employee.
+        grid.Find("tbody tr.mud-table-row button.mud-fab").Click();
+        grid.WaitForElement("input[type=checkbox]").Change(true);
+        var form = grid.WaitForComponent<EmployeeForm>();
+        await grid.InvokeAsync(form.Instance.OnSubmitAsync);
+
+        Assert.Equal(code, (await employees.Get(eve.PublicId)).Data.Code);
     }
 }

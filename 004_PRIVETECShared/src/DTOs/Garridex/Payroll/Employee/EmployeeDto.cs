@@ -147,6 +147,7 @@ public class EmployeeDto : IDbObject, IValidatableObject
             Department = Department?.Copy(),
             Workplaces = Workplaces.Select(x => x.Copy()).ToList(),
             CheckEmployeeId = CheckEmployeeId,
+            Code = Code,
             PrimaryWorkplacePId = PrimaryWorkplacePId,
             Active = Active,
             PaymentMethod = PaymentMethod,
