@@ -120,7 +120,8 @@ namespace PRIVETEC.Shared.RazorLib.Department.Drawers
 
         /// <summary>
         /// Saves the edit copy, never the shown record, so cancelling edit mode drops unsaved
-        /// changes; on success edit mode turns off, on failure the copy stays for another try.
+        /// changes; on success the drawer shows the saved copy and edit mode turns off, on failure
+        /// the copy stays for another try.
         /// </summary>
         private async Task Update()
         {
@@ -135,6 +136,7 @@ namespace PRIVETEC.Shared.RazorLib.Department.Drawers
 
             if (result.Succeeded)
             {
+                Department = DepartmentCopy;
                 EditMode = false;
             }
 
