@@ -60,7 +60,7 @@ public class PayrollRulesTests
         var request = new AddPayrollRequest { BusinessPId = Guid.NewGuid(), ProcessingPeriod = CheckProcessingPeriod.FourDay };
 
         Assert.Equal(
-            [PayrollRequestValidator.TYPE_REQUIRED, PayrollRequestValidator.PAY_PERIOD_REQUIRED, PayrollRequestValidator.PAY_PERIOD_REQUIRED, PayrollRequestValidator.PAYDAY_REQUIRED],
+            [PayrollRequestValidator.TYPE_REQUIRED, PayrollRequestValidator.PERIOD_START_REQUIRED, PayrollRequestValidator.PERIOD_END_REQUIRED, PayrollRequestValidator.PAYDAY_REQUIRED],
             request.ValidationResult.Errors.Select(e => e.ErrorMessage));
 
         request.Type = CheckPayrollType.OffCycle;

@@ -13,7 +13,8 @@ public class PayrollRequestValidator : AbstractValidator<IPayrollRequest>
     public const string BUSINESS_REQUIRED = "Business is required";
     public const string TYPE_REQUIRED = "Payroll Type is required";
     public const string FREQUENCY_REQUIRED = "Payroll Frequency is required";
-    public const string PAY_PERIOD_REQUIRED = "Pay Period is required";
+    public const string PERIOD_START_REQUIRED = "Pay Period start is required";
+    public const string PERIOD_END_REQUIRED = "Pay Period end is required";
     public const string PAYDAY_REQUIRED = "Payday is required";
     
     public PayrollRequestValidator()
@@ -30,9 +31,9 @@ public class PayrollRequestValidator : AbstractValidator<IPayrollRequest>
             .WithMessage(FREQUENCY_REQUIRED);
         // A regular payroll takes its pay period and payday from the payday picked.
         RuleFor(x => x.PeriodStart).NotNull()
-            .WithMessage(PAY_PERIOD_REQUIRED);
+            .WithMessage(PERIOD_START_REQUIRED);
         RuleFor(x => x.PeriodEnd).NotNull()
-            .WithMessage(PAY_PERIOD_REQUIRED);
+            .WithMessage(PERIOD_END_REQUIRED);
         RuleFor(x => x.Payday).NotNull()
             .WithMessage(PAYDAY_REQUIRED);
     }
