@@ -57,7 +57,7 @@ public class EmployeeTimecardsDataGridTests : IDisposable
 
         // The header's first button is Add Timecard; the clock times are what its form fills in.
         grid.FindAll("thead button.mud-fab")[0].Click();
-        var form = grid.FindComponent<EmployeeTimecardForm>();
+        var form = grid.WaitForComponent<EmployeeTimecardForm>();
         form.Instance.Timecard.ClockIn = new DateTimeOffset(2026, 1, 5, 9, 0, 0, TimeSpan.Zero);
         form.Instance.Timecard.ClockOut = new DateTimeOffset(2026, 1, 5, 17, 30, 0, TimeSpan.Zero);
         await grid.InvokeAsync(form.Instance.OnSubmitAsync);

@@ -65,7 +65,8 @@ public class EmployeesDataGridTests : IDisposable
 
         // Quick View, then Edit Mode, then the form's Update Employee.
         grid.Find("tbody tr.mud-table-row button.mud-fab").Click();
-        grid.WaitForElement("input[type=checkbox]").Change(true);
+        grid.WaitForAssertion(() => Assert.Contains(eve.PublicId.ToString()!, grid.Markup));
+        grid.Find(".mud-switch input").Change(true);
         var form = grid.WaitForComponent<EmployeeForm>();
         await grid.InvokeAsync(form.Instance.OnSubmitAsync);
 
