@@ -33,10 +33,10 @@ public class StoredCardsDataCards : FluxorComponent
 	private string StoredCardsValidCount => StoredCards.Count(x => x.Status is StoredCardStatus.Valid or StoredCardStatus.Expiring) + " / " + StoredCardsCount;
 
 	/// <summary>
-	/// This counts only cards with Invalid status, which the chip tooltip describes as past
-	/// expiration.
+	/// This counts only cards with Expiring status, which the chip tooltip warns are expiring
+	/// soon.
 	/// </summary>
-	private string StoredCardsExpiringCount => StoredCards.Count(x => x.Status is StoredCardStatus.Expired).ToString();
+	private string StoredCardsExpiringCount => StoredCards.Count(x => x.Status is StoredCardStatus.Expiring).ToString();
 
 	/// <summary>
 	/// The sequence numbers are fixed literals so the diff algorithm can match frames between
