@@ -67,7 +67,8 @@ public static class StoredCardExtensions
             City = storedCard.Address.City,
             Zipcode = storedCard.Address.Zipcode,
             State = storedCard.Address.State,
-            Country = storedCard.Address.Country
+            Country = storedCard.Address.Country,
+            ExpirationDate = storedCard.ExpirationDate
         };
 
     /// <summary>
