@@ -9,4 +9,5 @@ public enum InvoiceStatus
     Pending,
     Paid,
     Overdue,
+    Sent,
 }

@@ -30,10 +30,12 @@ using PRIVETEC.Shared.Enums;
 public class InvoiceActionBar : ComponentBase
 {
     /// <summary>
-    /// Only the customer store is injected. The invoice store is written only through dispatched
-    /// actions, which matches the one-way sync described above.
+    /// Both stores are injected, so that a delete builds each one's list from its own state. The
+    /// invoice store is written only through dispatched actions, which matches the one-way sync
+    /// described above.
     /// </summary>
     [Inject] private IState<CustomerState> CustomerState { get; set; } = null!;
+    [Inject] private IState<Client.Store.Store.Merchant.InvoiceCase.InvoiceState> InvoiceState { get; set; } = null!;
     [Inject] private ISnackbarErrorHandler SnackbarErrorHandler { get; set; } = null!;
     [Inject] private IInvoiceService InvoiceService { get; set; } = null!;
     [Inject] private IDialogService DialogService { get; set; } = null!;
@@ -47,11 +49,11 @@ public class InvoiceActionBar : ComponentBase
     [Parameter, EditorRequired] public Func<bool, Task> SetToggleEditMode { get; set; } = null!;
 
     /// <summary>
-    /// A payment link or send needs a valid invoice that has not been sent yet. Edit and delete
+    /// A payment link or send needs a valid invoice whose status is not Sent. Edit and delete
     /// check only the Sent status.
     /// </summary>
     private bool CannotSendInvoice
-        => !Invoice.ValidationResult.IsValid || Invoice.Status == InvoiceStatus.Pending;
+        => !Invoice.ValidationResult.IsValid || Invoice.Status == InvoiceStatus.Sent;
     private bool LoadOverlay { get; set; }
     
     /// <summary>
@@ -105,9 +107,9 @@ public class InvoiceActionBar : ComponentBase
         BuildAction(builder, 11, AuthRole.SendInvoice, "Send Invoice", Icons.Material.Filled.Send,
             Color.Primary, CannotSendInvoice, EventCallback.Factory.Create<MouseEventArgs>(this, ConfirmSend));
         BuildAction(builder, 12, AuthRole.UpdateInvoice, "Edit Invoice", Icons.Material.Filled.Edit,
-            Color.Info, Invoice.Status == InvoiceStatus.Pending, EventCallback.Factory.Create<MouseEventArgs>(this, ToggleEditMode));
+            Color.Info, Invoice.Status == InvoiceStatus.Sent, EventCallback.Factory.Create<MouseEventArgs>(this, ToggleEditMode));
         BuildAction(builder, 13, AuthRole.DeleteInvoice, "Delete Invoice", Icons.Material.Filled.Delete,
-            Color.Error, Invoice.Status == InvoiceStatus.Pending, EventCallback.Factory.Create<MouseEventArgs>(this, ConfirmDelete));
+            Color.Error, Invoice.Status == InvoiceStatus.Sent, EventCallback.Factory.Create<MouseEventArgs>(this, ConfirmDelete));
     }
 
     /// <summary>
@@ -157,8 +159,8 @@ public class InvoiceActionBar : ComponentBase
         };
     
     /// <summary>
-    /// Only a draft asks for confirmation, because getting a link moves it to pending and locks
-    /// editing. For other statuses the link is fetched straight away.
+    /// Only a draft asks for confirmation, because getting a link moves it to pending. For other
+    /// statuses the link is fetched straight away.
     /// </summary>
     private async Task ConfirmLink()
     {
@@ -330,12 +332,11 @@ public class InvoiceActionBar : ComponentBase
         // selected in no store once navigation leaves this page.
         CustomerState.Value.SelectedInvoice = null;
         CustomerState.Value.SelectedInvoice = null;
-        // Both lists are built from CustomerState, so the invoice store receives the customer's
-        // invoices and not its own list. If Invoices is null, both results are null and that null
-        // is dispatched as is.
+        // Each store's list is built from its own state. If a store's Invoices is null, its result
+        // is null and that null is dispatched as is.
         var invoices1 = CustomerState.Value.Invoices?.Delete(x => x.PublicId == Invoice.PublicId);
 
-        var invoices2 = CustomerState.Value.Invoices?.Delete(x => x.PublicId == Invoice.PublicId);
+        var invoices2 = InvoiceState.Value.Invoices?.Delete(x => x.PublicId == Invoice.PublicId);
         
         Dispatcher.Dispatch(new UpdateCustomerInvoicesAction(invoices1));
         Dispatcher.Dispatch(new Client.Store.Store.Merchant.InvoiceCase.Actions.UpdateInvoicesAction(invoices2));
