@@ -149,8 +149,9 @@ public class NumericField : ComponentBase
         builder.AddAttribute(13, "HideSpinButtons", HideSpinButtons);
         builder.AddAttribute(14, "OnBlur", EventCallback.Factory.Create<FocusEventArgs>(this, new Action(OnBlur)));
         // With Immediate set, unrounded values reach the parent while the user is typing. Rounding
-        // only happens once the field loses focus.
-        builder.AddAttribute(15, "Immediate", true);
+        // only happens once the field loses focus. A floor above zero would raise the first digits
+        // typed to it (50 over a floor of 40 would become 400), so such a field updates on leaving.
+        builder.AddAttribute(15, "Immediate", !(MinValue > 0));
         builder.AddAttribute(16, "Value", Value);
         builder.AddAttribute(17, "ValueChanged", EventCallback.Factory.Create<decimal?>(this, value => { Value = value; }));
         builder.CloseComponent();
