@@ -1,6 +1,7 @@
 using System.Net.Http.Json;
 using System.Text.Json.Nodes;
 using Bunit;
+using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
@@ -8,9 +9,13 @@ using MudBlazor;
 using PRIVETEC.BusinessPortal.RazorLib.Merchant.Invoices;
 using PRIVETEC.Shared.Client.Merchant.Customers;
 using PRIVETEC.Shared.Client.Merchant.Invoices;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.InvoiceCase;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase.Actions;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Merchant.Customers;
 using PRIVETEC.Shared.Merchant.Invoices;
+using PRIVETEC.Shared.Merchant.Merchants;
 using PRIVETEC.Shared.RazorLib.Shared.Dialogs;
 using PRIVETEC.Tests.Api;
 using PRIVETEC.Tests.Integrations;
@@ -26,40 +31,113 @@ public class InvoicePageTests
 {
     private static readonly PortalApiFactory Api = new();
 
-    [Fact]
-    public async Task Deleting_an_invoice_returns_to_the_list_of_the_route_it_was_opened_by()
+    // A signed-in user's business boarded for merchant services, with one terminal.
+    private static async Task<(HttpClient Http, Guid TerminalPId)> Merchant(string email)
     {
-        var http = await Api.SignedIn("invoice-page@example.com");
+        var http = await Api.SignedIn(email);
         var business = (await http.GetFromJsonAsync<JsonObject>("Business/Get"))!["data"]!["publicId"]!.ToString();
         var root = Api.CreateClient();
         await root.PostAsJsonAsync($"/stand-in/records/Merchant?businessPId={business}", new { mid = "8012345678" });
         var terminal = await (await root.PostAsJsonAsync($"/stand-in/records/MerchantTerminal?businessPId={business}", new { mid = "8012345678", terminalName = "Front Desk" }))
             .Content.ReadFromJsonAsync<JsonObject>();
-        var terminalPId = Guid.Parse(terminal!["data"]![0]!["publicId"]!.ToString());
-        var request = new CreateCustomerRequest { Name = "Grace Hopper" };
-        request.PrimaryEmail.Email = "grace@example.com";
+        return (http, Guid.Parse(terminal!["data"]![0]!["publicId"]!.ToString()));
+    }
+
+    private static async Task<Customer> Customer(HttpClient http, string name, string email)
+    {
+        var request = new CreateCustomerRequest { Name = name };
+        request.PrimaryEmail.Email = email;
         request.PrimaryPhone.Phone = "512 555 0123";
         request.PrimaryAddress.Street1 = "2 Navy Way"; request.PrimaryAddress.City = "Arlington";
         request.PrimaryAddress.Zipcode = "22201"; request.PrimaryAddress.State = USState.TX;
-        var customer = (await new CustomerService(http).Add(request)).Data!;
+        return (await new CustomerService(http).Add(request)).Data!;
+    }
+
+    // Opens the invoice's page by the route it names and deletes it through the action bar.
+    private static async Task OpenAndDelete(BunitContext ctx, IRenderedComponent<MudDialogProvider> dialogs, Invoice invoice, Guid? customerPId)
+    {
+        var page = ctx.Render<_Invoice>(p => p.Add(x => x.CustomerPId, customerPId).Add(x => x.InvoicePId, invoice.PublicId));
+        page.WaitForAssertion(() => Assert.Contains($"Invoice #{invoice.InvoiceNumber}", page.Markup));
+        await page.Find("button.mud-fab-error").ClickAsync(new MouseEventArgs());
+        dialogs.WaitForAssertion(() => dialogs.FindComponent<ConfirmDialog>());
+        // Confirm, as the dialog's button does once the invoice id is typed.
+        await dialogs.InvokeAsync(dialogs.FindComponents<ConfirmDialog>().Last().Instance.SubmitActionAsync);
+    }
+
+    [Fact]
+    public async Task Deleting_an_invoice_returns_to_the_list_of_the_route_it_was_opened_by()
+    {
+        var (http, terminalPId) = await Merchant("invoice-page@example.com");
+        var customer = await Customer(http, "Grace Hopper", "grace@example.com");
 
         await using var ctx = ClientScreens.Context(http);
         var dialogs = ctx.Render<MudDialogProvider>();
         var navigation = ctx.Services.GetRequiredService<NavigationManager>();
 
-        async Task<string> OpenAndDelete(Guid? customerPId)
+        async Task<string> AddAndDelete(Guid? customerPId)
         {
             var invoice = (await new InvoiceService(http).Add(new CreateInvoiceRequest(terminalPId, customer.PublicId))).Data!;
-            var page = ctx.Render<_Invoice>(p => p.Add(x => x.CustomerPId, customerPId).Add(x => x.InvoicePId, invoice.PublicId));
-            page.WaitForAssertion(() => Assert.Contains($"Invoice #{invoice.InvoiceNumber}", page.Markup));
-            await page.Find("button.mud-fab-error").ClickAsync(new MouseEventArgs());
-            dialogs.WaitForAssertion(() => dialogs.FindComponent<ConfirmDialog>());
-            // Confirm, as the dialog's button does once the invoice id is typed.
-            await dialogs.InvokeAsync(dialogs.FindComponents<ConfirmDialog>().Last().Instance.SubmitActionAsync);
+            await OpenAndDelete(ctx, dialogs, invoice, customerPId);
             return new Uri(navigation.Uri).AbsolutePath;
         }
 
-        Assert.Equal("/merchant/invoices", await OpenAndDelete(null));
-        Assert.Equal($"/merchant/customers/{customer.PublicId}/invoices", await OpenAndDelete(customer.PublicId));
+        Assert.Equal("/merchant/invoices", await AddAndDelete(null));
+        Assert.Equal($"/merchant/customers/{customer.PublicId}/invoices", await AddAndDelete(customer.PublicId));
+    }
+
+    // After Send Invoice the invoice is Pending (not Sent, which nothing sets), so every button of its
+    // action bar stays enabled: it can be sent again, its link got again, edited or deleted.
+    [Fact]
+    public async Task A_sent_invoice_can_be_sent_again()
+    {
+        var (http, terminalPId) = await Merchant("invoice-send@example.com");
+        var customer = await Customer(http, "Grace Hopper", "grace@example.com");
+        var invoices = new InvoiceService(http);
+        var invoice = (await invoices.Add(new CreateInvoiceRequest(terminalPId, customer.PublicId))).Data!;
+        invoice.DueDate = DateTime.Today.AddDays(30);
+        invoice.LineItems = [new() { UnitDescription = "Consulting", Units = 2, UnitPrice = 50m }];
+        await invoices.Update(invoice);
+
+        await using var ctx = ClientScreens.Context(http);
+        var dialogs = ctx.Render<MudDialogProvider>();
+        var page = ctx.Render<_Invoice>(p => p.Add(x => x.InvoicePId, invoice.PublicId));
+        page.WaitForAssertion(() => Assert.Equal(4, page.FindAll("button.mud-fab:not([disabled])").Count));
+        await page.FindAll("button.mud-fab-primary")[1].ClickAsync(new MouseEventArgs());
+        dialogs.WaitForAssertion(() => dialogs.FindComponent<ConfirmDialog>());
+        await dialogs.InvokeAsync(dialogs.FindComponent<ConfirmDialog>().Instance.SubmitActionAsync);
+
+        Assert.Equal(InvoiceStatus.Pending, (await invoices.Get(new QueryInvoiceRequest(invoice.PublicId))).Data!.Status);
+        page.WaitForAssertion(() => Assert.Equal(4, page.FindAll("button.mud-fab:not([disabled])").Count));
+    }
+
+    // Deleting from /merchant/invoices/{id} after a customer's invoice list was opened: Manage
+    // Invoices keeps every invoice but the deleted one, and so does the customer's list.
+    [Fact]
+    public async Task Deleting_an_invoice_keeps_every_other_invoice_in_each_list()
+    {
+        var (http, terminalPId) = await Merchant("invoice-lists@example.com");
+        var grace = await Customer(http, "Grace Hopper", "grace@example.com");
+        var alan = await Customer(http, "Alan Turing", "alan@example.com");
+        var invoices = new InvoiceService(http);
+        async Task<Guid?> Add(Customer customer) => (await invoices.Add(new CreateInvoiceRequest(terminalPId, customer.PublicId))).Data!.PublicId;
+        var deleted = await Add(grace);
+        var graces = await Add(grace);
+        var alans = await Add(alan);
+
+        await using var ctx = ClientScreens.Context(http);
+        var dialogs = ctx.Render<MudDialogProvider>();
+        ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new SelectMerchantTerminalAction(new MerchantTerminal { PublicId = terminalPId }));
+        var invoiceState = ctx.Services.GetRequiredService<IState<InvoiceState>>();
+        var customerState = ctx.Services.GetRequiredService<IState<CustomerState>>();
+        Guid?[] Ids(List<Invoice>? list) => list?.Select(i => i.PublicId).Order().ToArray() ?? [];
+
+        var all = ctx.Render<_Invoices>();
+        all.WaitForAssertion(() => Assert.Equal(3, invoiceState.Value.Invoices?.Count));
+        var customers = ctx.Render<_Invoices>(p => p.Add(x => x.CustomerPId, grace.PublicId));
+        customers.WaitForAssertion(() => Assert.Equal(2, customerState.Value.Invoices?.Count));
+        await OpenAndDelete(ctx, dialogs, (await invoices.Get(new QueryInvoiceRequest(deleted))).Data!, null);
+
+        Assert.Equal(new[] { graces, alans }.Order(), Ids(invoiceState.Value.Invoices));
+        Assert.Equal([graces], Ids(customerState.Value.Invoices));
     }
 }

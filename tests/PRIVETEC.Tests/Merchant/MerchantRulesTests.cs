@@ -141,4 +141,21 @@ public class MerchantRulesTests
         Assert.Equal(StoredCardStatus.Expired, new StoredCard { ExpirationDate = thisMonth.AddMonths(-1) }.Status);
         Assert.Equal(StoredCardStatus.Expired, new StoredCard().Status);
     }
+
+    // A stored card's Edit Mode starts from the update request built from the card: it carries the
+    // card's expiry, so the request is valid (and Update enabled) before anything is typed.
+    [Fact]
+    public void The_update_request_built_from_a_stored_card_carries_its_expiry()
+    {
+        var card = new StoredCard
+        {
+            ExpirationDate = DateTime.Today.AddYears(1), FirstName = "Grace", LastName = "Hopper", Email = "grace@example.com",
+            Address = new("2 Navy Way", null, "Arlington", "22201", PRIVETEC.Shared.Enums.USState.TX, PRIVETEC.Shared.Enums.Country.US),
+        };
+
+        var request = card.UpdateStoredCardRequest();
+
+        Assert.Equal(card.ExpirationDate, request.ExpirationDate);
+        Assert.Empty(Messages(request.ValidationResult));
+    }
 }
