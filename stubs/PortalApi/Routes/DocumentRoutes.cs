@@ -143,7 +143,7 @@ public static class DocumentRoutes
         var company = store.Collection($"{business}/Company").Values.FirstOrDefault();
         var companyId = company?["id"]?.ToString();
         if (companyId is null) return;
-        var companyName = company!["company"]?["legal_name"]?.ToString() ?? store.Businesses.GetValueOrDefault(business)?.LegalName;
+        var companyName = company!["legal_name"]?.ToString() ?? store.Businesses.GetValueOrDefault(business)?.LegalName;
         var today = DateTime.UtcNow.Date;
 
         void Keep(string key, CheckDocument document, params string[] lines)

@@ -191,6 +191,8 @@ public static class RecordRoutes
                     return Answers.Ok(records.Values.FirstOrDefault());
                 case Kind.SaveSingle:
                 {
+                    // Company/Add is sent 004's CreateCompanyRequest {businessPId, company}: the company it carries is kept.
+                    if (route.Path == "Company/Add") body = (body as JsonObject)?["company"]?.DeepClone();
                     if (body is not JsonObject item) return Answers.BadRequest("The request has no body");
                     var existing = records.Values.FirstOrDefault();
                     item["publicId"] = existing is null ? Guid.NewGuid().ToString() : Id(existing);
