@@ -280,6 +280,8 @@ public static class PayrollRoutes
         if (periodStart is not null) dto.PeriodStart = periodStart.Value;
         if (periodEnd is not null) dto.PeriodEnd = periodEnd.Value;
         if (deadline is not null) dto.Deadline = deadline.Value;
+        // None sent (the off-cycle form sends none): it can be approved until the end of its payday, no later.
+        else if (payday is not null) dto.Deadline = new DateTimeOffset(payday.Value.ToDateTime(TimeOnly.MaxValue), TimeSpan.Zero);
         if (payday is not null) dto.Payday = payday.Value;
         dto.ProcessingPeriod = processingPeriod;
         dto.Type = type;
