@@ -1,6 +1,7 @@
 // Part of the stand-in for the portal's API (see Program.cs), not the real API.
 using System.Globalization;
 using System.Text.Json;
+using PRIVETEC.Shared.DTOs.Check.Company;
 using PRIVETEC.Shared.DTOs.Check.Paystub;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Contractor;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
@@ -14,9 +15,9 @@ namespace PortalApi.Routes;
 /// Contractor/Paystubs, Contractor/PaystubPdf as 006's EmployeeService and 003's ContractorService call
 /// them). A paystub is read from the business's approved payrolls (any that is no longer a draft): the
 /// worker's item or contractor payment as PayrollEngineRoutes computed it at approval, with year-to-date
-/// sums over the same worker's paystubs of that calendar year up to its payday. No tax is computed (as in
-/// PayrollEngineRoutes), so the tax lists are empty and count as 0. The PDF is a one-page text PDF of the
-/// paystub's lines.
+/// sums over the same worker's paystubs of that calendar year up to its payday; each names the payroll
+/// company the stand-in holds. No tax is computed (as in PayrollEngineRoutes), so the tax lists are empty
+/// and count as 0. The PDF is a one-page text PDF of the paystub's lines.
 /// </summary>
 public static class PaystubRoutes
 {
@@ -24,13 +25,13 @@ public static class PaystubRoutes
     {
         api.MapGet("Employee/Paystubs", (Guid? employeePId, HttpContext context, PortalStore store) =>
             PayrollRoutes.WithPayrolls(context, store, (me, payrolls) =>
-                EmployeeExists(store, me, employeePId) ? Answers.Ok(EmployeePaystubs(payrolls.Values, employeePId)) : Answers.NotFound("The employee")));
+                EmployeeExists(store, me, employeePId) ? Answers.Ok(EmployeePaystubs(payrolls.Values, employeePId, Company(store, me))) : Answers.NotFound("The employee")));
 
         api.MapGet("Employee/PaystubPdf", (Guid? employeePId, string? payrollId, HttpContext context, PortalStore store) =>
             PayrollRoutes.WithPayrolls(context, store, (me, payrolls) =>
             {
                 if (!EmployeeExists(store, me, employeePId)) return Answers.NotFound("The employee");
-                var stub = EmployeePaystubs(payrolls.Values, employeePId).FirstOrDefault(p => p.PayrollId == payrollId);
+                var stub = EmployeePaystubs(payrolls.Values, employeePId, Company(store, me)).FirstOrDefault(p => p.PayrollId == payrollId);
                 if (stub is null) return Answers.NotFound("The paystub");
                 var s = stub.Summary;
                 var lines = new List<string> { "Paystub", "", $"Employee: {Name(payrolls.Values, payrollId, employeePId)}" };
@@ -48,13 +49,13 @@ public static class PaystubRoutes
 
         api.MapGet("Contractor/Paystubs", (Guid? contractorPId, HttpContext context, PortalStore store) =>
             PayrollRoutes.WithPayrolls(context, store, (me, payrolls) =>
-                ContractorExists(store, me, contractorPId) ? Answers.Ok(ContractorPaystubs(payrolls.Values, contractorPId)) : Answers.NotFound("The contractor")));
+                ContractorExists(store, me, contractorPId) ? Answers.Ok(ContractorPaystubs(payrolls.Values, contractorPId, Company(store, me))) : Answers.NotFound("The contractor")));
 
         api.MapGet("Contractor/PaystubPdf", (Guid? contractorPId, string? payrollId, HttpContext context, PortalStore store) =>
             PayrollRoutes.WithPayrolls(context, store, (me, payrolls) =>
             {
                 if (!ContractorExists(store, me, contractorPId)) return Answers.NotFound("The contractor");
-                var stub = ContractorPaystubs(payrolls.Values, contractorPId).FirstOrDefault(p => p.PayrollId == payrollId);
+                var stub = ContractorPaystubs(payrolls.Values, contractorPId, Company(store, me)).FirstOrDefault(p => p.PayrollId == payrollId);
                 if (stub is null) return Answers.NotFound("The paystub");
                 var name = payrolls.Values.Where(p => p.Check.Id == payrollId).SelectMany(p => p.Check.ContractorPayments)
                     .FirstOrDefault(c => c.ContractorDetails?.PublicId == contractorPId)?.ContractorDetails?.Name;
@@ -68,7 +69,7 @@ public static class PaystubRoutes
     }
 
     /// <summary>The employee's paystubs, newest payday first.</summary>
-    private static List<CheckEmployeePaystub> EmployeePaystubs(IEnumerable<PayrollRecord> payrolls, Guid? employeePId)
+    private static List<CheckEmployeePaystub> EmployeePaystubs(IEnumerable<PayrollRecord> payrolls, Guid? employeePId, CheckCompany company)
     {
         var stubs = new List<CheckEmployeePaystub>();
         foreach (var payroll in Approved(payrolls))
@@ -84,7 +85,7 @@ public static class PaystubRoutes
             var benefits = (item.Benefits ?? []).Select(b => new CheckEmployeePaystub.PaystubBenefit { Type = b.Type, Amount = b.EmployeeContribution, Description = b.Description }).ToList();
             var stub = new CheckEmployeePaystub
             {
-                PayrollId = payroll.Check.Id, Payday = payroll.Check.Payday!.Value,
+                PayrollId = payroll.Check.Id, Payday = payroll.Check.Payday!.Value, Company = company,
                 PeriodStart = payroll.Check.PeriodStart ?? default, PeriodEnd = payroll.Check.PeriodEnd ?? default,
                 Earnings = earnings,
                 Reimbursements = (item.Reimbursements ?? []).Select(r => new CheckEmployeePaystub.PaystubReimbursement { Code = r.Code, Amount = r.Amount, Description = r.Description }).ToList(),
@@ -118,7 +119,7 @@ public static class PaystubRoutes
     }
 
     /// <summary>The contractor's paystubs (one per payment), newest payday first.</summary>
-    private static List<CheckContractorPaystub> ContractorPaystubs(IEnumerable<PayrollRecord> payrolls, Guid? contractorPId)
+    private static List<CheckContractorPaystub> ContractorPaystubs(IEnumerable<PayrollRecord> payrolls, Guid? contractorPId, CheckCompany company)
     {
         var stubs = new List<CheckContractorPaystub>();
         foreach (var payroll in Approved(payrolls))
@@ -128,7 +129,7 @@ public static class PaystubRoutes
             var earlier = stubs.Where(s => s.Payday.Year == payroll.Check.Payday!.Value.Year).ToList();
             stubs.Add(new CheckContractorPaystub
             {
-                PayrollId = payroll.Check.Id, Payday = payroll.Check.Payday!.Value,
+                PayrollId = payroll.Check.Id, Payday = payroll.Check.Payday!.Value, Company = company,
                 PeriodStart = payroll.Check.PeriodStart ?? default, PeriodEnd = payroll.Check.PeriodEnd ?? default,
                 Amount = payment.Amount ?? 0, AmountYTD = (payment.Amount ?? 0) + earlier.Sum(p => p.Amount ?? 0),
                 Reimbursement = payment.Reimbursement ?? 0, ReimbursementYTD = (payment.Reimbursement ?? 0) + earlier.Sum(p => p.Reimbursement ?? 0),
@@ -143,6 +144,10 @@ public static class PaystubRoutes
     /// <summary>The payrolls that are no longer drafts, oldest payday first.</summary>
     private static IEnumerable<PayrollRecord> Approved(IEnumerable<PayrollRecord> payrolls) =>
         payrolls.Where(p => p.Check.Status != CheckPayrollStatus.Draft && p.Check.Payday is not null).OrderBy(p => p.Check.Payday);
+
+    /// <summary>The payroll company the stand-in holds for the business, which each paystub names.</summary>
+    private static CheckCompany Company(PortalStore store, UserAccount me) =>
+        PayrollRoutes.Records<CheckCompany>(store, me.Profile.BusinessPId ?? Guid.Empty, "Company").FirstOrDefault() ?? new();
 
     private static bool EmployeeExists(PortalStore store, UserAccount me, Guid? employeePId) =>
         PayrollRoutes.Records<EmployeeDto>(store, me.Profile.BusinessPId ?? Guid.Empty, "Employee").Any(e => e.PublicId == employeePId);
