@@ -54,6 +54,7 @@ PayrollRoutes.Map(api);
 PayScheduleRoutes.Map(api);
 PayrollEngineRoutes.Map(app);
 PaystubRoutes.Map(api);
+WorkerRoutes.Map(app);
 BenefitRoutes.Map(api);
 PaperCheckRoutes.Map(app);
 CustomerRoutes.Map(api);

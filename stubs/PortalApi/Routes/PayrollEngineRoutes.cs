@@ -78,6 +78,9 @@ public static class PayrollEngineRoutes
         {
             lock (store.Gate)
             {
+                // A worker's onboarding link names the worker: their steps (WorkerRoutes) are done.
+                if (WorkerRoutes.EmployerOf(store, subject) is { } employer)
+                    store.Collection($"{employer}/OnboardStep")[subject] = new JsonObject { ["worker"] = subject, ["doneUTC"] = DateTime.UtcNow };
                 if (!Guid.TryParse(subject, out var business) || !store.Businesses.ContainsKey(business))
                     return Answers.Ok();
                 foreach (var step in StepsOfLink.GetValueOrDefault(action) ?? [])

@@ -76,9 +76,7 @@ public static class RecordRoutes
         R("POST", "Installment/Update", Kind.NotHere), R("POST", "Recurring/Update", Kind.NotHere),
         R("POST", "Contact/UpdatePrimaryEmail", Kind.NotHere), R("POST", "Contact/UpdatePrimaryPhone", Kind.NotHere), R("POST", "Contact/UpdatePrimaryAddress", Kind.NotHere),
 
-        // Employee portal accounts live in another portal
-        R("POST", "PaystubsAccount/CheckPaystubsAccount", Kind.NotHere), R("POST", "PaystubsAccount/EmployeeRegistrationLink", Kind.NotHere),
-        R("POST", "PaystubsAccount/ContractorRegistrationLink", Kind.NotHere), R("GET", "PaystubsUser/CheckForUser", Kind.NotHere),
+        // Employee portal accounts live in another portal: WorkerRoutes
 
         // Users of corporations and partners
         R("POST", "CorporationUser/Add", Kind.Add), R("GET", "CorporationUser/Get", Kind.Get), R("GET", "CorporationUser/GetAll", Kind.GetAll),
@@ -161,10 +159,10 @@ public static class RecordRoutes
                     var found = route.By is null
                         ? Find(records, query, body)
                         : records.Values.FirstOrDefault(r => query.Values.FirstOrDefault() is { } value && r[route.By]?.ToString() == value);
-                    return found is null ? Answers.NotFound(route.Collection!) : Answers.Ok(found);
+                    return found is null ? Answers.NotFound(route.Collection!) : Answers.Ok(WorkerRoutes.WithDetails(store, businessId, route.Collection, found));
                 }
                 case Kind.GetAll:
-                    return Answers.Ok(records.Values.Where(r => Matches(r, query)).ToList());
+                    return Answers.Ok(records.Values.Where(r => Matches(r, query)).Select(r => WorkerRoutes.WithDetails(store, businessId, route.Collection, r)).ToList());
                 case Kind.Update:
                 {
                     var items = body is JsonArray array ? array.OfType<JsonObject>().ToList() : body is JsonObject one ? [one] : [];
