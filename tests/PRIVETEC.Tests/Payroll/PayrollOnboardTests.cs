@@ -42,4 +42,21 @@ public class PayrollOnboardTests : IDisposable
         Assert.Equal(CheckOnboardStatus.Completed, after.Onboard!.Status);
         Assert.Equal(CheckImplementationStatus.Completed, after.Implementation!.Status);
     }
+
+    [Fact]
+    public async Task The_company_sent_at_onboarding_is_the_one_read_back()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var companies = new CompanyService(http);
+        var business = (await new BusinessService(http).Get(null)).Data;
+        await companies.Add(new CreateCompanyRequest(business.PublicId, new CheckCompany
+        {
+            LegalName = "Difference Engines Inc", TradeName = "Engines", Email = "office@engines.example", Address = new() { City = "London" },
+        }));
+
+        var company = (await companies.Get(business.PublicId)).Data;
+
+        Assert.Equal(("Difference Engines Inc", "Engines", "office@engines.example", "London"), (company.LegalName, company.TradeName, company.Email, company.Address.City));
+        Assert.StartsWith("com_", company.Id);
+    }
 }

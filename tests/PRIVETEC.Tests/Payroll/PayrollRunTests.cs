@@ -61,4 +61,23 @@ public class PayrollRunTests : IDisposable
         Assert.Equal(CheckPayrollStatus.Pending, approved.Data.Status);
         Assert.Equal(230, Assert.Single(Assert.Single(reported.Data).Items).NetPay);
     }
+
+    [Fact]
+    public async Task An_off_cycle_payroll_sent_without_a_deadline_is_approved_and_paid_on_its_payday_today()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var payrolls = new PayrollService(http);
+        var today = DateOnly.FromDateTime(DateTime.UtcNow);
+        var payroll = (await payrolls.Add(new AddPayrollRequest
+        {
+            PeriodStart = today.AddDays(-13), PeriodEnd = today, Payday = today, Type = CheckPayrollType.OffCycle, Frequency = CheckPayFrequency.Biweekly,
+        })).Data;
+
+        var approved = await payrolls.Approve(payroll.CheckPayroll.Id);
+        var reported = await new PayrollReportService(http).Payrolls(new GetAllPayrollRequest());
+
+        Assert.True(approved.Succeeded, approved.Error?.Message);
+        Assert.Equal(today, DateOnly.FromDateTime(payroll.CheckPayroll.ApprovalDeadline!.Value));
+        Assert.Equal(CheckPayrollStatus.Paid, Assert.Single(reported.Data).Status);
+    }
 }

@@ -1,7 +1,10 @@
 using Bunit;
 using Fluxor;
 using Microsoft.Extensions.DependencyInjection;
+using PRIVETEC.BusinessPortal.Shared.Payroll.Company;
 using PRIVETEC.Shared.Client.Payroll.Employee;
+using PRIVETEC.Shared.Company;
+using PRIVETEC.Shared.DTOs.Check.Company;
 using PRIVETEC.Shared.Client.Payroll.Payroll;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase.Actions;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
@@ -19,7 +22,8 @@ namespace PRIVETEC.Tests.Payroll;
 
 /// <summary>
 /// The Paystubs tab of /payroll/employees/{id}: once a payroll with the employee is approved, the
-/// selected employee's paystubs grid loads it through the store's query and shows its pay.
+/// selected employee's paystubs grid loads it through the store's query and shows its pay; the paystub
+/// (its drawer) names the payroll company.
 /// </summary>
 public class PayrollWorkerPaystubTests : IDisposable
 {
@@ -31,6 +35,7 @@ public class PayrollWorkerPaystubTests : IDisposable
     public async Task An_approved_payroll_shows_as_a_paystub_of_the_employee()
     {
         var http = await _api.SignedIn("ada@example.com");
+        await new CompanyService(http).Add(new CreateCompanyRequest(null, new CheckCompany { LegalName = "Difference Engines Inc" }));
         var employee = (await new EmployeeService(http).Add(new EmployeeDto
         {
             FirstName = "Grace", LastName = "Hopper", Email = "grace@example.com",
@@ -54,5 +59,6 @@ public class PayrollWorkerPaystubTests : IDisposable
 
         grid.WaitForAssertion(() => Assert.Contains("Mar 18, 2030", grid.Markup));
         Assert.Contains(240m.ToString("C"), grid.Markup);
+        Assert.Equal("Difference Engines Inc", Assert.Single((await new EmployeeService(http).Paystubs(employee.PublicId)).Data).Company.LegalName);
     }
 }
