@@ -26,7 +26,7 @@ public class HomeTests : IDisposable
     private async Task<HttpClient> BusinessInPayrollOnboarding(string email, CheckOnboardingStep step)
     {
         var http = await _api.SignedIn(email);
-        await http.PostAsJsonAsync("Company/Add", new { legalName = "Analytical Engines LLC" });
+        await http.PostAsJsonAsync("Company/Add", new { company = new { legal_name = "Analytical Engines LLC" } });
         await http.PostAsJsonAsync("Business/UpdatePayrollStep", new { businessPId = await ClientScreens.BusinessId(http), step = (int)step });
         await http.PostAsJsonAsync("Employee/Add", new { firstName = "Charles", lastName = "Babbage", active = true });
         await http.PostAsJsonAsync("Employee/Add", new { firstName = "Mary", lastName = "Somerville", active = true });
