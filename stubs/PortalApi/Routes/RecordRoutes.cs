@@ -150,9 +150,9 @@ public static class RecordRoutes
                 case Kind.Add:
                 {
                     if (body is JsonArray many)
-                        return Answers.Ok(many.OfType<JsonObject>().Select(item => Insert(records, item, businessId, route.Collection)).ToList());
+                        return Answers.Ok(many.OfType<JsonObject>().Select(item => WorkerRoutes.WithDetails(store, businessId, route.Collection, Insert(records, item, businessId, route.Collection))).ToList());
                     if (body is not JsonObject item) return Answers.BadRequest("The request has no body");
-                    return Answers.Ok(Insert(records, item, businessId, route.Collection));
+                    return Answers.Ok(WorkerRoutes.WithDetails(store, businessId, route.Collection, Insert(records, item, businessId, route.Collection)));
                 }
                 case Kind.Get:
                 {
@@ -172,7 +172,7 @@ public static class RecordRoutes
                         var id = Id(item);
                         if (id is null || !records.ContainsKey(id)) return Answers.NotFound(route.Collection!);
                         item["businessPId"] ??= businessId;
-                        records[id] = item;
+                        records[id] = WorkerRoutes.WithDetails(store, businessId, route.Collection, item);
                     }
                     return body is JsonArray ? Answers.Ok(items) : Answers.Ok(items[0]);
                 }

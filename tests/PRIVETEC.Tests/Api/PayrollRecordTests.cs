@@ -62,6 +62,7 @@ public class PayrollRecordTests : IDisposable
 
         Assert.Equal((employee.CheckEmployeeId, "Eve"), (before.Id, before.FirstName));
         Assert.Equal(CheckOnboardStatus.Blocking, before.Onboard!.Status);
+        Assert.Equal(CheckOnboardStatus.Blocking, employee.Details!.Onboard!.Status);
         Assert.Equal(["ssn", "withholdings", "payment_method"], before.Onboard.RemainingSteps);
         Assert.Equal(CheckOnboardStatus.Completed, after.Onboard!.Status);
         Assert.Equal("Babbage & Co", business.BusinessName);
