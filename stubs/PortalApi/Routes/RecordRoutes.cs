@@ -76,9 +76,7 @@ public static class RecordRoutes
         R("POST", "Installment/Update", Kind.NotHere), R("POST", "Recurring/Update", Kind.NotHere),
         R("POST", "Contact/UpdatePrimaryEmail", Kind.NotHere), R("POST", "Contact/UpdatePrimaryPhone", Kind.NotHere), R("POST", "Contact/UpdatePrimaryAddress", Kind.NotHere),
 
-        // Employee portal accounts live in another portal
-        R("POST", "PaystubsAccount/CheckPaystubsAccount", Kind.NotHere), R("POST", "PaystubsAccount/EmployeeRegistrationLink", Kind.NotHere),
-        R("POST", "PaystubsAccount/ContractorRegistrationLink", Kind.NotHere), R("GET", "PaystubsUser/CheckForUser", Kind.NotHere),
+        // Employee portal accounts live in another portal: WorkerRoutes
 
         // Users of corporations and partners
         R("POST", "CorporationUser/Add", Kind.Add), R("GET", "CorporationUser/Get", Kind.Get), R("GET", "CorporationUser/GetAll", Kind.GetAll),
@@ -152,19 +150,19 @@ public static class RecordRoutes
                 case Kind.Add:
                 {
                     if (body is JsonArray many)
-                        return Answers.Ok(many.OfType<JsonObject>().Select(item => Insert(records, item, businessId, route.Collection)).ToList());
+                        return Answers.Ok(many.OfType<JsonObject>().Select(item => WorkerRoutes.WithDetails(store, businessId, route.Collection, Insert(records, item, businessId, route.Collection))).ToList());
                     if (body is not JsonObject item) return Answers.BadRequest("The request has no body");
-                    return Answers.Ok(Insert(records, item, businessId, route.Collection));
+                    return Answers.Ok(WorkerRoutes.WithDetails(store, businessId, route.Collection, Insert(records, item, businessId, route.Collection)));
                 }
                 case Kind.Get:
                 {
                     var found = route.By is null
                         ? Find(records, query, body)
                         : records.Values.FirstOrDefault(r => query.Values.FirstOrDefault() is { } value && r[route.By]?.ToString() == value);
-                    return found is null ? Answers.NotFound(route.Collection!) : Answers.Ok(found);
+                    return found is null ? Answers.NotFound(route.Collection!) : Answers.Ok(WorkerRoutes.WithDetails(store, businessId, route.Collection, found));
                 }
                 case Kind.GetAll:
-                    return Answers.Ok(records.Values.Where(r => Matches(r, query)).ToList());
+                    return Answers.Ok(records.Values.Where(r => Matches(r, query)).Select(r => WorkerRoutes.WithDetails(store, businessId, route.Collection, r)).ToList());
                 case Kind.Update:
                 {
                     var items = body is JsonArray array ? array.OfType<JsonObject>().ToList() : body is JsonObject one ? [one] : [];
@@ -174,7 +172,7 @@ public static class RecordRoutes
                         var id = Id(item);
                         if (id is null || !records.ContainsKey(id)) return Answers.NotFound(route.Collection!);
                         item["businessPId"] ??= businessId;
-                        records[id] = item;
+                        records[id] = WorkerRoutes.WithDetails(store, businessId, route.Collection, item);
                     }
                     return body is JsonArray ? Answers.Ok(items) : Answers.Ok(items[0]);
                 }
@@ -191,6 +189,8 @@ public static class RecordRoutes
                     return Answers.Ok(records.Values.FirstOrDefault());
                 case Kind.SaveSingle:
                 {
+                    // Company/Add is sent 004's CreateCompanyRequest {businessPId, company}: the company it carries is kept.
+                    if (route.Path == "Company/Add") body = (body as JsonObject)?["company"]?.DeepClone();
                     if (body is not JsonObject item) return Answers.BadRequest("The request has no body");
                     var existing = records.Values.FirstOrDefault();
                     item["publicId"] = existing is null ? Guid.NewGuid().ToString() : Id(existing);
