@@ -83,7 +83,7 @@ public static class TimekeepingRoutes
             {
                 var timecardBreak = Array(timecard, "timecardBreaks").OfType<JsonObject>().First(b => b["publicId"]?.ToString() == breakId);
                 var change = Change(request, breakId!, "timecardBreakPId");
-                foreach (var (member, original) in new[] { ("type", "originalType"), ("breakStart", "originalBreakStart"), ("breakEnd", "originalBreakEnd") })
+                foreach (var (member, original) in new[] { ("type", "originalType"), ("acceptedStatus", "originalAcceptedStatus"), ("breakStart", "originalBreakStart"), ("breakEnd", "originalBreakEnd") })
                 {
                     change[original] = timecardBreak[member]?.DeepClone();
                     timecardBreak[member] = request["new" + char.ToUpperInvariant(member[0]) + member[1..]]?.DeepClone();
