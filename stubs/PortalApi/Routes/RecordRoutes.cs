@@ -60,7 +60,7 @@ public static class RecordRoutes
 
         // Timekeeping
         R("POST", "EmployeeTimecard/Add", Kind.Add), R("GET", "EmployeeTimecard/Get", Kind.Get),
-        R("GET", "EmployeeTimesheet/Get", Kind.Get), R("GET", "EmployeeTimesheet/GetAll", Kind.GetAll),
+        // EmployeeTimesheet/Get and GetAll: TimekeepingRoutes works them out of the approved timecards
 
         // Merchant services
         R("POST", "Contact/Create", Kind.Add), R("GET", "Contact/Get", Kind.Get), R("GET", "Contact/GetAll", Kind.GetAll),

@@ -1,5 +1,11 @@
 // Part of the stand-in for the portal's API (see Program.cs), not the real API.
 using System.Text.Json.Nodes;
+using NodaTime;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping.Employee;
+using PRIVETEC.Shared.Enums.Garridex.Payroll.Timekeeping;
+using PRIVETEC.Shared.Models.Payroll.Timekeeping;
 
 namespace PortalApi.Routes;
 
@@ -91,7 +97,48 @@ public static class TimekeepingRoutes
                 Array(timecardBreak, "timecardBreakChanges").Add(change);
             });
         });
+
+        api.MapGet("EmployeeTimesheet/Get", (Guid? employeePId, Guid? payrollPId, bool? adjustPeriodStart, HttpContext context, PortalStore store) =>
+            Timesheets(context, store, payrollPId, adjustPeriodStart ?? true, employeePId, sheets =>
+                sheets.Count == 0 ? Answers.NotFound("The employee") : Answers.Ok(sheets[0])));
+        api.MapGet("EmployeeTimesheet/GetAll", (Guid? payrollPId, bool? adjustPeriodStart, HttpContext context, PortalStore store) =>
+            Timesheets(context, store, payrollPId, adjustPeriodStart ?? true, null, Answers.Ok));
     }
+
+    /// <summary>
+    /// The timesheets of the payroll's period, one for the named employee or for each employee with
+    /// approved timecards in it: the approved timecards clocked in (in their workplace's time zone)
+    /// from the period's start, moved back to the work week's first day of the timekeeping settings
+    /// when adjustPeriodStart, to its end. 004's EmployeeTimesheetModel works out their hours
+    /// (unpaid breaks off, regular and overtime by the settings), as the client reads them.
+    /// </summary>
+    private static IResult Timesheets(HttpContext context, PortalStore store, Guid? payrollPId, bool adjustPeriodStart, Guid? employeePId, Func<List<EmployeeTimesheetModel>, IResult> answer) =>
+        PayrollRoutes.WithPayrolls(context, store, (me, payrolls) =>
+        {
+            if (payrolls.Values.FirstOrDefault(p => p.Dto.PublicId == payrollPId)?.Dto is not { } payroll) return Answers.NotFound("The payroll");
+            var business = payroll.BusinessPId;
+            var settings = PayrollRoutes.Records<TimekeepingSettingsDto>(store, business, "TimekeepingSettings").FirstOrDefault() ?? new TimekeepingSettingsDto(business);
+            var start = payroll.PeriodStart.ToDateTime(TimeOnly.MinValue);
+            var end = payroll.PeriodEnd.ToDateTime(TimeOnly.MinValue);
+            DateTime? adjusted = adjustPeriodStart ? start.AddDays(-(((int)start.DayOfWeek - (int)settings.DefaultWeekStart + 7) % 7)) : null;
+            foreach (var timecard in store.Collection($"{business}/EmployeeTimecard").Values)
+                Joined(store, business, timecard);
+            var timecards = PayrollRoutes.Records<EmployeeTimecardDto>(store, business, "EmployeeTimecard")
+                .Where(t => t.Status == TimecardStatus.Approved && t.ClockIn is not null && t.ClockOut is not null && t.Workplace is not null)
+                .Where(t => Instant.FromDateTimeOffset(t.ClockIn!.Value).InZone(t.Workplace!.Settings.DateTimeZone).Date is var day
+                    && day >= LocalDate.FromDateTime(adjusted ?? start) && day <= LocalDate.FromDateTime(end))
+                .ToList();
+            return answer(PayrollRoutes.Records<EmployeeDto>(store, business, "Employee")
+                .Where(e => employeePId is null ? timecards.Any(t => t.EmployeePId == e.PublicId) : e.PublicId == employeePId)
+                .Select(e =>
+                {
+                    var sheet = new EmployeeTimesheetModel(e, timecards.Where(t => t.EmployeePId == e.PublicId).ToList(), settings)
+                        { PeriodStart = start, PeriodEnd = end, AdjustedPeriodStart = adjusted };
+                    sheet.CalculateEarningsHours();
+                    return sheet;
+                })
+                .ToList());
+        });
 
     /// <summary>Runs the change on the signed-in business's timecard and answers the timecard.</summary>
     private static IResult WithTimecard(HttpContext context, PortalStore store, string? timecardId, Action<JsonObject> change)
