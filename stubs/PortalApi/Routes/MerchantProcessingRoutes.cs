@@ -21,6 +21,7 @@ using PRIVETEC.Shared.Merchant.Customers.Contact.Phone;
 using PRIVETEC.Shared.Merchant.Installment;
 using PRIVETEC.Shared.Merchant.Invoices;
 using PRIVETEC.Shared.Merchant.Lightbox;
+using PRIVETEC.Shared.Merchant.Preauth;
 using PRIVETEC.Shared.Merchant.Recurring;
 using PRIVETEC.Shared.Merchant.StoredCards;
 using PRIVETEC.Shared.Merchant.Transactions;
@@ -57,6 +58,8 @@ public class MerchantBook
         public Guid? TerminalPId { get; set; }
         public Guid? CustomerPId { get; set; }
         public string? Mid { get; set; }
+        /// <summary>What a sale charged before returns took from it; what it settles at.</summary>
+        public decimal? Charged { get; set; }
     }
 
     public Dictionary<string, Session> Sessions { get; } = new();
@@ -75,6 +78,7 @@ public static class MerchantProcessingRoutes
         MapContacts(api);
         MapGateway(app, api);
         MapStoredCards(api);
+        MapCardTransactions(app, api);
         MapInvoices(api);
         MapPlans(api);
         MapReports(api);
@@ -321,6 +325,7 @@ public static class MerchantProcessingRoutes
             {
                 var errors = Checks.Fluent(request.ValidationResult);
                 if (errors.Count > 0) return Answers.BadRequest("The search has errors", errors);
+                CloseBatches(Book(context), business, DateTime.UtcNow.Date);
                 return Answers.Ok(Filter(Book(context).Transactions.Where(t => t.BusinessPId == business), request)
                     .OrderByDescending(t => t.TransactionTimeUtc).ToList());
             }));
@@ -478,6 +483,174 @@ public static class MerchantProcessingRoutes
                 book.StoredCards.Remove(card.PublicId!.Value);
                 return Answers.Ok();
             }));
+    }
+
+    // ---------- card sales, returns, voids and preauthorizations ----------
+    // CreditCard/Sale and Preauth/Preauthorize charge or hold a card the gateway knows (a Lightbox card
+    // token or a stored card) and record it as a transaction. A void cancels a sale that is not settled
+    // yet (or a held preauthorization), so it leaves the batch; a return credits a settled sale with at
+    // most what is left of it, listed as a transaction of its own, while the sale shows what is left.
+    // Increment raises the held amount; Complete charges part or all of it as a sale (a complete
+    // shipment, or the whole amount, turns the preauthorization itself into that sale); Delete drops it.
+    // The processor closes each day's batch at its end, which settles its sales and returns;
+    // POST /stand-in/settle?businessPId=... closes the open batch now.
+
+    /// <summary>Settles the open sales and returns of the business recorded before the given time.</summary>
+    private static void CloseBatches(MerchantBook book, Guid? business, DateTime before)
+    {
+        foreach (var t in book.Transactions.Where(t => (business is null || t.BusinessPId == business) && t.TransactionStatus == TransactionStatus.Open
+                     && t.TransactionTimeUtc < before && t.TransactionType is TransactionType.Sale or TransactionType.Return))
+        {
+            t.TransactionStatus = TransactionStatus.Settled;
+            t.IsVoidable = false;
+        }
+    }
+
+    /// <summary>The card a sale or preauthorization names: the token the Lightbox gave, or a stored card (with its customer).</summary>
+    private static (MerchantBook.Card Card, Guid? CustomerPId)? ChargedCard(PortalStore store, MerchantBook book, Guid business, string? token, Guid? storedCardPId,
+        LightboxTokenRequest holder) =>
+        token is not null && book.Cards.TryGetValue(token, out var card) && card.BusinessPId == business ? (card, null)
+        : CardsOf(store, book, business).FirstOrDefault(c => c.PublicId == storedCardPId) is { } stored
+            ? (new MerchantBook.Card(business, stored.MaskedCard!, stored.ExpirationDate ?? default, stored.CardBrand ?? default, stored.CardType ?? CardType.CreditCard, holder), stored.CustomerPId)
+            : null;
+
+    /// <summary>A new transaction on the card of another, at the given amount.</summary>
+    private static MerchantBook.Recorded Follow(MerchantBook book, MerchantBook.Recorded of, TransactionType type, decimal total, decimal salesTax)
+    {
+        var now = DateTime.UtcNow;
+        var next = JsonSerializer.Deserialize<MerchantBook.Recorded>(JsonSerializer.Serialize(of))!;
+        next.TransactionId = Guid.NewGuid().ToString();
+        next.TransactionType = type;
+        next.TransactionStatus = TransactionStatus.Open;
+        next.IsVoidable = type == TransactionType.Sale;
+        next.TotalAmount = total;
+        next.SalesTax = salesTax;
+        next.Charged = null;
+        next.TransactionTime = now;
+        next.TransactionTimeUtc = now;
+        book.Transactions.Add(next);
+        return next;
+    }
+
+    private static void MapCardTransactions(WebApplication app, RouteGroupBuilder api)
+    {
+        IResult Charge(HttpContext context, PortalStore store, TransactionType type, Guid? terminalPId, string? token, Guid? storedCardPId,
+            decimal? amount, decimal? salesTax, string? invoiceNumber, string? description, LightboxTokenRequest holder) =>
+            Signed(context, store, business =>
+            {
+                var book = Book(context);
+                var terminal = Terminal(store, business, terminalPId);
+                if (terminal is null) return Answers.NotFound("The terminal");
+                if (ChargedCard(store, book, business, token, storedCardPId, holder) is not { } charged) return Answers.BadRequest("The card is not known");
+                if (charged.Card.Expiration.AddMonths(1) <= DateTime.UtcNow.Date) return Answers.BadRequest("EXPIRED CARD");
+                var card = charged.Card;
+                return Answers.Ok(Record(book, business, type, terminalPId, terminal["mid"]?.ToString(), charged.CustomerPId, (amount ?? 0) + (salesTax ?? 0), salesTax ?? 0,
+                    invoiceNumber, description, holder, card.Masked, card.Expiration, card.Brand, card.Type));
+            });
+
+        LightboxTokenRequest Holder(string? email, string? firstName, string? lastName, string? street1, string? street2, string? city, string? zipcode, USState? state, Country? country) =>
+            new() { Email = email!, FirstName = firstName!, LastName = lastName!, Street1 = street1, Street2 = street2, City = city, Zipcode = zipcode, State = state, Country = country };
+
+        IResult WithTransaction(HttpContext context, PortalStore store, string? transactionId, Func<MerchantBook, MerchantBook.Recorded, IResult> answer) =>
+            Signed(context, store, business =>
+            {
+                var book = Book(context);
+                CloseBatches(book, business, DateTime.UtcNow.Date);
+                return book.Transactions.FirstOrDefault(t => t.BusinessPId == business && t.TransactionId == transactionId) is { } transaction
+                    ? answer(book, transaction) : Answers.NotFound("The transaction");
+            });
+
+        api.MapPost("CreditCard/Sale", (CreditCardSaleRequest r, HttpContext context, PortalStore store) =>
+        {
+            var errors = Checks.Fluent(r.ValidationResult);
+            if (errors.Count > 0) return Answers.BadRequest("The sale has errors", errors);
+            return Charge(context, store, TransactionType.CCSale, r.TerminalPId, r.Token, r.StoredCardPId, r.Amount, r.SalesTax, r.InvoiceNumber, r.Description,
+                Holder(r.Email, r.FirstName, r.LastName, r.Street1, r.Street2, r.City, r.Zipcode, r.State, r.Country));
+        });
+
+        api.MapPost("Preauth/Preauthorize", (PreauthorizeRequest r, HttpContext context, PortalStore store) =>
+        {
+            var errors = Checks.Fluent(r.ValidationResult);
+            if (errors.Count > 0) return Answers.BadRequest("The preauthorization has errors", errors);
+            return Charge(context, store, TransactionType.CCAuthOnly, r.TerminalPId, r.Token, r.StoredCardPId, r.Amount, r.SalesTax, r.InvoiceNumber, r.Description,
+                Holder(r.Email, r.FirstName, r.LastName, r.Street1, r.Street2, r.City, r.Zipcode, r.State, r.Country));
+        });
+
+        api.MapPost("CreditCard/Void", (CreditCardVoidRequest request, HttpContext context, PortalStore store) =>
+            WithTransaction(context, store, request.TransactionId, (_, transaction) =>
+            {
+                if (!transaction.IsVoidable && transaction.TransactionType != TransactionType.Preauth)
+                    return Answers.BadRequest("Only a sale that is not settled yet, or a held preauthorization, can be voided");
+                transaction.TransactionType = TransactionType.Void;
+                transaction.IsVoidable = false;
+                return Answers.Ok(transaction);
+            }));
+
+        api.MapPost("CreditCard/Return", (CreditCardReturnRequest request, HttpContext context, PortalStore store) =>
+            WithTransaction(context, store, request.TransactionId, (book, sale) =>
+            {
+                if (sale.TransactionType != TransactionType.Sale || sale.TransactionStatus != TransactionStatus.Settled)
+                    return Answers.BadRequest("Only a settled sale can be refunded; void a sale that is not settled yet");
+                if (request.RefundAmount is not > 0 || request.RefundAmount > sale.Amount)
+                    return Answers.BadRequest($"The refund must be more than 0 and at most {sale.Amount:0.00}");
+                var refund = request.RefundAmount.Value;
+                sale.Charged ??= sale.TotalAmount;
+                sale.TotalAmount -= refund;
+                return Answers.Ok(Follow(book, sale, TransactionType.Return, refund, 0));
+            }));
+
+        api.MapPost("Preauth/Increment", (PreauthIncrementRequest request, HttpContext context, PortalStore store) =>
+            WithTransaction(context, store, request.TransactionId, (_, held) =>
+            {
+                if (held.TransactionType != TransactionType.Preauth) return Answers.BadRequest("The transaction is not a held preauthorization");
+                var errors = Checks.Fluent(request.ValidationResult);
+                if (errors.Count > 0) return Answers.BadRequest("The increment has errors", errors);
+                held.TotalAmount += request.Amount;
+                return Answers.Ok(new PreauthIncrementResponse
+                {
+                    TransactionId = held.TransactionId!, Amount = held.TotalAmount, RequestedAmount = request.Amount, CardNumber = held.MaskedCardNumber!,
+                    AvsResponse = held.AvsResponse!, CvvResponse = held.CvvResponse!, InvoiceNumber = held.InvoiceNumber!, CardBrand = held.CardBrand, CardType = held.CardType,
+                });
+            }));
+
+        api.MapPost("Preauth/Complete", (PreauthCompleteRequest request, HttpContext context, PortalStore store) =>
+            WithTransaction(context, store, request.TransactionId, (book, held) =>
+            {
+                if (held.TransactionType != TransactionType.Preauth) return Answers.BadRequest("The transaction is not a held preauthorization");
+                request.PreauthAmount = held.TotalAmount;
+                var errors = Checks.Fluent(request.ValidationResult);
+                if (errors.Count > 0) return Answers.BadRequest("The completion has errors", errors);
+                if (request.ShipmentOption == ShipmentOption.PartialShipment && request.Amount < held.TotalAmount)
+                {
+                    held.TotalAmount -= request.Amount;
+                    held.SalesTax = Math.Min(held.SalesTax, held.TotalAmount);
+                    return Answers.Ok(new PreauthCompleteResponse(Follow(book, held, TransactionType.Sale, request.Amount, 0).TransactionId!));
+                }
+                var now = DateTime.UtcNow;
+                held.TransactionType = TransactionType.Sale;
+                held.TransactionStatus = TransactionStatus.Open;
+                held.IsVoidable = true;
+                held.TotalAmount = request.Amount;
+                held.SalesTax = Math.Min(held.SalesTax, request.Amount);
+                held.TransactionTime = now;
+                held.TransactionTimeUtc = now;
+                return Answers.Ok(new PreauthCompleteResponse(held.TransactionId!));
+            }));
+
+        api.MapPost("Preauth/Delete", (PreauthDeleteRequest request, HttpContext context, PortalStore store) =>
+            WithTransaction(context, store, request.TransactionId, (book, held) =>
+            {
+                if (held.TransactionType != TransactionType.Preauth) return Answers.BadRequest("The transaction is not a held preauthorization");
+                book.Transactions.Remove(held);
+                return Answers.Ok(new PreauthDeleteResponse(held.TransactionId!));
+            }));
+
+        // The processor's batch close, which would come at the end of the day.
+        app.MapPost("/stand-in/settle", (Guid businessPId, HttpContext context, PortalStore store) =>
+        {
+            lock (store.Gate) CloseBatches(Book(context), businessPId, DateTime.UtcNow);
+            return Answers.Ok();
+        });
     }
 
     // ---------- invoices and their payment ----------
@@ -730,7 +903,7 @@ public static class MerchantProcessingRoutes
             .Select(t => new BatchTransactionModel
             {
                 PublicId = Guid.Parse(t.TransactionId!), Merchant = name, MerchantId = t.Mid, TransactionDate = t.TransactionTimeUtc,
-                PaymentDate = t.TransactionTimeUtc!.Value.Date, Amount = t.TransactionType == TransactionType.Return ? -t.TotalAmount : t.TotalAmount,
+                PaymentDate = t.TransactionTimeUtc!.Value.Date, Amount = t.TransactionType == TransactionType.Return ? -t.TotalAmount : t.Charged ?? t.TotalAmount,
                 CardPlan = t.CardBrand?.ToString(), CardType = t.CardType?.ToString(), CardNumber = t.MaskedCardNumber, ChargeType = t.TransactionType?.ToString(),
                 ReferenceNumber = t.TransactionId, MerchantReference = t.InvoiceNumber, TerminalId = t.TerminalPId?.ToString(), CurrencyCode = "USD",
             });
