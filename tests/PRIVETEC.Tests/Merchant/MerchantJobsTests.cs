@@ -52,7 +52,7 @@ public class MerchantJobsTests
     }
 
     /// <summary>A signed-in owner whose business the processor has boarded with one terminal.</summary>
-    private static async Task<(HttpClient Http, Guid Terminal)> Boarded(string email)
+    internal static async Task<(HttpClient Http, Guid Terminal)> Boarded(string email)
     {
         var http = await Api.SignedIn(email);
         var business = (await http.GetFromJsonAsync<JsonObject>("Business/Get"))!["data"]!["publicId"]!.ToString();
@@ -64,7 +64,7 @@ public class MerchantJobsTests
     }
 
     /// <summary>What the Lightbox window does with the session token: posts the card and hands back the gateway's answer.</summary>
-    private static async Task<GenerateConvergeTokenResponse> Card(string token, string number = "4111111111111111") =>
+    internal static async Task<GenerateConvergeTokenResponse> Card(string token, string number = "4111111111111111") =>
         (await (await Api.CreateClient().PostAsJsonAsync("/converge/process", new Dictionary<string, string>
         {
             ["ssl_txn_auth_token"] = token, ["ssl_card_number"] = number, ["ssl_exp_date"] = "1230", ["ssl_cvv2cvc2"] = "123",

@@ -1,0 +1,106 @@
+using System.Net.Http.Json;
+using PRIVETEC.Shared.Client.Merchant.ElavonBatch;
+using PRIVETEC.Shared.Client.Merchant.Lightbox;
+using PRIVETEC.Shared.Client.Merchant.Preauth;
+using PRIVETEC.Shared.Client.Merchant.StoredCards;
+using PRIVETEC.Shared.Client.Merchant.Transactions;
+using PRIVETEC.Shared.Enums;
+using PRIVETEC.Shared.Enums.Converge;
+using PRIVETEC.Shared.Merchant.Batch;
+using PRIVETEC.Shared.Merchant.Lightbox;
+using PRIVETEC.Shared.Merchant.Preauth;
+using PRIVETEC.Shared.Merchant.StoredCards;
+using PRIVETEC.Shared.Merchant.Transactions;
+using Xunit;
+
+namespace PRIVETEC.Tests.Merchant;
+
+/// <summary>
+/// Sales, returns, voids and preauthorizations on a stored card, as the transaction drawer, the refund
+/// dialog and the stored card's drawer send them through the project's services to the API stand-in.
+/// </summary>
+public class CardTransactionTests
+{
+    /// <summary>A boarded business with one card stored through the Lightbox.</summary>
+    private static async Task<(HttpClient Http, StoredCard Card)> WithStoredCard(string email)
+    {
+        var (http, terminal) = await MerchantJobsTests.Boarded(email);
+        var token = (await new LightboxService(http).Token(new LightboxTokenRequest
+        {
+            TransactionType = TransactionType.CCGetToken, TerminalPId = terminal, InvoiceNumber = "CARD-1",
+            FirstName = "Grace", LastName = "Hopper", Email = "grace@example.com", Street1 = "2 Navy Way", City = "Arlington", Zipcode = "22201", State = USState.TX,
+        })).Data!;
+        var cardToken = (await MerchantJobsTests.Card(token)).Token;
+        return (http, (await new StoredCardService(http).Add(new CreateStoredCardRequest(terminal, null, cardToken, CardType.CreditCard))).Data!);
+    }
+
+    private static async Task<ConvergeTransaction> Listed(HttpClient http, string? id) =>
+        Assert.Single((await new TransactionService(http).Query(new QueryTransactionsRequest { TransactionId = id })).Data!);
+
+    // /merchant/cards and /merchant: a sale on the stored card; a second sale voided before the batch
+    // closes; after it closes, part of the first refunded.
+    [Fact]
+    public async Task Sales_on_a_stored_card_are_voided_before_settling_and_refunded_after()
+    {
+        var (http, card) = await WithStoredCard("sale-return-void@example.com");
+        var cards = new CreditCardService(http);
+        async Task<ConvergeTransaction> Sale(decimal amount)
+        {
+            var request = card.CreditCardSaleRequest();
+            request.Amount = amount; request.InvoiceNumber = "INV-7";
+            return (await cards.Sale(request)).Data!;
+        }
+
+        var kept = await Sale(100m);
+        var voided = await Sale(30m);
+        await cards.Void(new CreditCardVoidRequest { TerminalPId = card.TerminalPId, TransactionId = voided.TransactionId });
+        // The processor closes the day's batch.
+        var business = (await http.GetFromJsonAsync<System.Text.Json.Nodes.JsonObject>("Business/Get"))!["data"]!["publicId"];
+        await http.PostAsync($"/stand-in/settle?businessPId={business}", null);
+        var tooMuch = await cards.Return(new CreditCardReturnRequest { TerminalPId = card.TerminalPId, TransactionId = kept.TransactionId, RefundAmount = 100.01m });
+        var refund = (await cards.Return(new CreditCardReturnRequest { TerminalPId = card.TerminalPId, TransactionId = kept.TransactionId, RefundAmount = 40m })).Data!;
+
+        Assert.Equal(TransactionType.Void, (await Listed(http, voided.TransactionId)).TransactionType);
+        Assert.False(tooMuch.Succeeded);
+        var returned = await Listed(http, refund.TransactionId);
+        Assert.Equal((TransactionType.Return, 40m), (returned.TransactionType, returned.TotalAmount));
+        var sale = await Listed(http, kept.TransactionId);
+        Assert.Equal((TransactionStatus.Settled, 60m), (sale.TransactionStatus, sale.TotalAmount));
+        var batch = Assert.Single((await new ElavonBatchService(http).GetAll(new BatchesRequest())).Data!);
+        Assert.Equal(new[] { 100m, -40m }, batch.Transactions.Select(t => t.Amount!.Value).OrderDescending());
+    }
+
+    // The stored card's drawer and the transaction drawer: a preauthorization is held, raised, part
+    // of it charged and then the rest; another one is deleted.
+    [Fact]
+    public async Task A_preauthorization_is_held_raised_and_completed_and_another_deleted()
+    {
+        var (http, card) = await WithStoredCard("preauth@example.com");
+        var preauths = new PreauthService(http);
+        async Task<ConvergeTransaction> Hold(decimal amount)
+        {
+            var request = card.PreauthorizeRequest();
+            request.Amount = amount; request.InvoiceNumber = "INV-8";
+            return (await preauths.Preauthorize(request)).Data!;
+        }
+
+        var held = await Hold(50m);
+        var listedHeld = await Listed(http, held.TransactionId);
+        await preauths.Increment(new PreauthIncrementRequest { TerminalPId = card.TerminalPId, TransactionId = held.TransactionId!, Amount = 25m });
+        var part = (await preauths.Complete(new PreauthCompleteRequest
+            { TerminalPId = card.TerminalPId, TransactionId = held.TransactionId, Amount = 30m, PreauthAmount = 75m, ShipmentOption = ShipmentOption.PartialShipment })).Data!;
+        var left = await Listed(http, held.TransactionId);
+        var rest = (await preauths.Complete(new PreauthCompleteRequest
+            { TerminalPId = card.TerminalPId, TransactionId = held.TransactionId, Amount = 45m, PreauthAmount = 45m, ShipmentOption = ShipmentOption.CompleteShipment })).Data!;
+        var other = await Hold(20m);
+        await preauths.Delete(new PreauthDeleteRequest { TerminalPId = card.TerminalPId, TransactionId = other.TransactionId! });
+
+        Assert.Equal((TransactionType.Preauth, TransactionStatus.PreAuth, 50m), (listedHeld.TransactionType, listedHeld.TransactionStatus, listedHeld.TotalAmount));
+        Assert.Equal((TransactionType.Preauth, 45m), (left.TransactionType, left.TotalAmount));
+        var partSale = await Listed(http, part.TransactionId);
+        Assert.Equal((TransactionType.Sale, 30m), (partSale.TransactionType, partSale.TotalAmount));
+        var completed = await Listed(http, rest.TransactionId);
+        Assert.Equal((held.TransactionId, TransactionType.Sale, 45m), (completed.TransactionId, completed.TransactionType, completed.TotalAmount));
+        Assert.Empty((await new TransactionService(http).Query(new QueryTransactionsRequest { TransactionId = other.TransactionId })).Data!);
+    }
+}
