@@ -407,7 +407,7 @@ public static class MerchantProcessingRoutes
             TransactionId = Guid.NewGuid().ToString(), ResultMessage = TransactionExtensions.APPROVAL,
             // Recorded as the gateway's transaction query lists it (SALE, AUTHONLY), which is what the pages read.
             TransactionType = type == TransactionType.CCAuthOnly ? TransactionType.Preauth : TransactionType.Sale,
-            TransactionStatus = type == TransactionType.CCAuthOnly ? TransactionStatus.PreAuth : TransactionStatus.Open, IsVoidable = type == TransactionType.CCSale,
+            TransactionStatus = TransactionStatus.Open, IsVoidable = type == TransactionType.CCSale,
             TotalAmount = total, SalesTax = salesTax, InvoiceNumber = invoiceNumber, Description = description,
             Email = holder.Email, FirstName = holder.FirstName, LastName = holder.LastName, Street1 = holder.Street1, Street2 = holder.Street2,
             City = holder.City, Zipcode = holder.Zipcode, State = holder.State, Country = holder.Country,

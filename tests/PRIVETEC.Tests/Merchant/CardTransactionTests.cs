@@ -95,7 +95,7 @@ public class CardTransactionTests
         var other = await Hold(20m);
         await preauths.Delete(new PreauthDeleteRequest { TerminalPId = card.TerminalPId, TransactionId = other.TransactionId! });
 
-        Assert.Equal((TransactionType.Preauth, TransactionStatus.PreAuth, 50m), (listedHeld.TransactionType, listedHeld.TransactionStatus, listedHeld.TotalAmount));
+        Assert.Equal((TransactionType.Preauth, TransactionStatus.Open, 50m), (listedHeld.TransactionType, listedHeld.TransactionStatus, listedHeld.TotalAmount));
         Assert.Equal((TransactionType.Preauth, 45m), (left.TransactionType, left.TotalAmount));
         var partSale = await Listed(http, part.TransactionId);
         Assert.Equal((TransactionType.Sale, 30m), (partSale.TransactionType, partSale.TotalAmount));
