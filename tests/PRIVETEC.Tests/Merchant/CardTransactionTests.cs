@@ -19,6 +19,8 @@ namespace PRIVETEC.Tests.Merchant;
 /// Sales, returns, voids and preauthorizations on a stored card, as the transaction drawer, the refund
 /// dialog and the stored card's drawer send them through the project's services to the API stand-in.
 /// </summary>
+// Runs after MerchantJobsTests, not beside it: both use its API stand-in, whose first start is not thread-safe.
+[Collection(nameof(MerchantJobsTests))]
 public class CardTransactionTests
 {
     /// <summary>A boarded business with one card stored through the Lightbox.</summary>

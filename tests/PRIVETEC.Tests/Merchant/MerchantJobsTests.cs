@@ -39,6 +39,7 @@ namespace PRIVETEC.Tests.Merchant;
 /// The merchant screens' jobs through the project's own services, store and Lightbox interop classes
 /// against the in-process API stand-in; the card window's post is made as the Lightbox stand-in makes it.
 /// </summary>
+[Collection(nameof(MerchantJobsTests))]
 public class MerchantJobsTests
 {
     private static readonly PortalApiFactory Api = new();
