@@ -496,9 +496,9 @@ public static class MerchantProcessingRoutes
     // POST /stand-in/settle?businessPId=... closes the open batch now.
 
     /// <summary>Settles the open sales and returns of the business recorded before the given time.</summary>
-    private static void CloseBatches(MerchantBook book, Guid? business, DateTime before)
+    private static void CloseBatches(MerchantBook book, Guid business, DateTime before)
     {
-        foreach (var t in book.Transactions.Where(t => (business is null || t.BusinessPId == business) && t.TransactionStatus == TransactionStatus.Open
+        foreach (var t in book.Transactions.Where(t => t.BusinessPId == business && t.TransactionStatus == TransactionStatus.Open
                      && t.TransactionTimeUtc < before && t.TransactionType is TransactionType.Sale or TransactionType.Return))
         {
             t.TransactionStatus = TransactionStatus.Settled;
