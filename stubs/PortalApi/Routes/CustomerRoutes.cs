@@ -54,6 +54,9 @@ public static class CustomerRoutes
                 customer.Name = request.Name;
                 customer.IsBusiness = request.IsBusiness;
                 customer.Status = request.Status;
+                customer.Emails = request.Emails ?? customer.Emails;
+                customer.Phones = request.Phones ?? customer.Phones;
+                customer.Addresses = request.Addresses ?? customer.Addresses;
                 return Answers.Ok(customer);
             }));
 

@@ -1,4 +1,5 @@
 // Part of the stand-in for the portal's API (see Program.cs), not the real API.
+using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
@@ -8,6 +9,7 @@ using PRIVETEC.Shared.DTOs;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Converge;
 using PRIVETEC.Shared.Enums.Garridex;
+using PRIVETEC.Shared.Extensions;
 using PRIVETEC.Shared.Merchant;
 using PRIVETEC.Shared.Merchant.Analytics.CardBrandBreakdown;
 using PRIVETEC.Shared.Merchant.Analytics.ChargebackResolutionBreakdown;
@@ -39,10 +41,12 @@ namespace PortalApi.Routes;
 //   expiry (MMYY) has not passed; no card network is asked. An approved card gets a card token; a sale or
 //   pre-authorisation is recorded as a transaction of the request's terminal and customer.
 // - Stored cards, invoices (paid with a card token), instalment and recurring plans (kept with their
-//   schedule; no scheduler charges them later) and customer contacts are kept per business.
+//   schedule; Submit charges the plan's card as a sale and moves it to its next payment date by its
+//   billing cycle; no scheduler charges them later) and customer contacts are kept per business.
 // - Batches are the approved sales and returns of one merchant id (MID) on one UTC day; chargebacks are
 //   what the card network would report: POST /stand-in/records/Chargeback?businessPId=... with
-//   {transactionId, reasonCode, reasonDescription, reversed}. Reports and analytics are computed from these.
+//   {transactionId, reasonCode, reasonDescription, reversed}, listed among the transactions and in
+//   chargeback batches. Reports and analytics are computed from these.
 public class MerchantBook
 {
     public record Session(Guid BusinessPId, TransactionType Type, LightboxTokenRequest Request);
@@ -66,6 +70,8 @@ public class MerchantBook
     public Dictionary<Guid, (Guid BusinessPId, Invoice Invoice)> Invoices { get; } = new();
     public Dictionary<Guid, InstallmentPayment> Installments { get; } = new();
     public Dictionary<Guid, RecurringPayment> Recurrings { get; } = new();
+    /// <summary>The highest invoice number each business has had (deleted invoices included).</summary>
+    public Dictionary<Guid, int> LastInvoiceNumbers { get; } = new();
 }
 
 public static class MerchantProcessingRoutes
@@ -155,6 +161,9 @@ public static class MerchantProcessingRoutes
                 if (errors.Count > 0) return Answers.BadRequest("The contact has errors", errors);
                 contact.FirstName = request.FirstName;
                 contact.LastName = request.LastName;
+                contact.Emails = request.Emails;
+                contact.Phones = request.Phones;
+                contact.Addresses = request.Addresses;
                 return Answers.Ok(contact);
             }));
 
@@ -276,7 +285,8 @@ public static class MerchantProcessingRoutes
             var book = Book(context);
             lock (store.Gate)
             {
-                if (form.GetValueOrDefault("ssl_txn_auth_token") is not { } token || !book.Sessions.Remove(token, out var session))
+                // A session stays open through declines, so the cardholder can try another card; an approval closes it.
+                if (form.GetValueOrDefault("ssl_txn_auth_token") is not { } token || !book.Sessions.TryGetValue(token, out var session))
                     return Results.Json(new GenerateConvergeTokenResponse { ResultMessage = "The payment session is not valid" }, Json.Options);
                 var request = session.Request;
                 var answer = new GenerateConvergeTokenResponse
@@ -291,6 +301,7 @@ public static class MerchantProcessingRoutes
                     answer.Response = card.Error;
                     return Results.Json(answer, Json.Options);
                 }
+                book.Sessions.Remove(token);
                 answer.ResultMessage = TransactionExtensions.APPROVAL;
                 answer.MaskedCardNumber = card.Masked;
                 answer.ExpirationDate = card.Expiration;
@@ -311,6 +322,7 @@ public static class MerchantProcessingRoutes
                         (request.Amount ?? 0) + (request.SalesTax ?? 0), request.SalesTax ?? 0, request.InvoiceNumber, request.Description, request,
                         card.Masked!, card.Expiration, card.Brand, CardType.CreditCard);
                     answer.TransactionId = recorded.TransactionId;
+                    if (!string.IsNullOrWhiteSpace(request.Email)) SendReceipt(context.RequestServices.GetRequiredService<Outbox>(), request.Email, recorded);
                 }
                 return Results.Json(answer, Json.Options);
             }
@@ -325,19 +337,24 @@ public static class MerchantProcessingRoutes
                     .OrderByDescending(t => t.TransactionTimeUtc).ToList());
             }));
 
-        api.MapPost("Transaction/SendEmailReceipt", (JsonObject request, HttpContext context, PortalStore store, Outbox outbox) =>
+        api.MapPost("Transaction/SendEmailReceipt", (SendEmailReceiptRequest request, HttpContext context, PortalStore store, Outbox outbox) =>
             Signed(context, store, business =>
             {
-                var id = request["transactionId"]?.ToString();
-                var transaction = Book(context).Transactions.FirstOrDefault(t => t.BusinessPId == business && t.TransactionId == id);
+                var transaction = Book(context).Transactions.FirstOrDefault(t => t.BusinessPId == business && t.TransactionId == request.TransactionId);
                 if (transaction is null) return Answers.NotFound("The transaction");
-                var email = request["email"]?.ToString() ?? transaction.Email;
+                var email = string.IsNullOrWhiteSpace(request.CustomerEmail) ? transaction.Email : request.CustomerEmail;
                 if (string.IsNullOrWhiteSpace(email)) return Answers.BadRequest("There is no email to send the receipt to");
-                outbox.Send(email, "Your receipt",
-                    $"{transaction.TransactionType} {transaction.TotalAmount:C} on card {transaction.MaskedCardNumber} at {transaction.TransactionTimeUtc:u}, transaction {transaction.TransactionId}: {transaction.ResultMessage}");
+                SendReceipt(outbox, email, transaction);
                 return Answers.Ok();
             }));
     }
+
+    private static void SendReceipt(Outbox outbox, string email, MerchantBook.Recorded transaction) =>
+        outbox.Send(email, "Your receipt",
+            $"{transaction.TransactionType} {Money(transaction.TotalAmount)} on card {transaction.MaskedCardNumber} at {transaction.TransactionTimeUtc:u}, transaction {transaction.TransactionId}: {transaction.ResultMessage}");
+
+    /// <summary>An amount as the client shows it ("C" in en-US), e.g. $1,114.36.</summary>
+    private static string Money(decimal? amount) => (amount ?? 0).ToString("$#,##0.00;-$#,##0.00", CultureInfo.InvariantCulture);
 
     /// <summary>The transactions a QueryTransactionsRequest names: each filter that is set must match.</summary>
     public static IEnumerable<MerchantBook.Recorded> Filter(IEnumerable<MerchantBook.Recorded> transactions, QueryTransactionsRequest request) =>
@@ -499,7 +516,7 @@ public static class MerchantProcessingRoutes
                 var invoice = new Invoice
                 {
                     PublicId = Guid.NewGuid(), TerminalPId = request.TerminalPId, CustomerPId = customer.PublicId, Customer = customer,
-                    InvoiceNumber = 1001 + book.Invoices.Values.Count(i => i.BusinessPId == business), Status = InvoiceStatus.Draft,
+                    InvoiceNumber = book.LastInvoiceNumbers[business] = book.LastInvoiceNumbers.GetValueOrDefault(business, 1000) + 1, Status = InvoiceStatus.Draft,
                     DateCreatedUtc = DateTimeOffset.UtcNow,
                 };
                 book.Invoices[invoice.PublicId.Value] = (business, invoice);
@@ -569,7 +586,7 @@ public static class MerchantProcessingRoutes
                 var email = invoice.Customer?.PrimaryEmail?.Email;
                 if (string.IsNullOrWhiteSpace(email)) return Answers.BadRequest("The customer has no primary email");
                 outbox.Send(email, $"Invoice {invoice.InvoiceNumber}",
-                    $"Invoice {invoice.InvoiceNumber} for {invoice.Total:C} is due. Pay it at {AccountRoutes.ClientOrigin(context)}/pay-invoice/{invoice.PublicId}");
+                    $"Invoice {invoice.InvoiceNumber} for {Money(invoice.Total)} is due. Pay it at {AccountRoutes.ClientOrigin(context)}/pay-invoice/{invoice.PublicId}");
                 if (invoice.Status == InvoiceStatus.Draft) invoice.Status = InvoiceStatus.Pending;
                 return Answers.Ok(invoice);
             }));
@@ -625,7 +642,7 @@ public static class MerchantProcessingRoutes
                 if (request.SaveCardToken) StoreCard(book, card, invoice.TerminalPId, invoice.CustomerPId);
                 if (!string.IsNullOrWhiteSpace(card.Holder.Email))
                     context.RequestServices.GetRequiredService<Outbox>().Send(card.Holder.Email, $"Invoice {invoice.InvoiceNumber} paid",
-                        $"{invoice.Total:C} was paid with card {card.Masked}, transaction {recorded.TransactionId}.");
+                        $"{Money(invoice.Total)} was paid with card {card.Masked}, transaction {recorded.TransactionId}.");
                 return Answers.Ok(new InvoicePaymentResponse(recorded.ResultMessage!.TransactionStatus()));
             }
         });
@@ -640,6 +657,49 @@ public static class MerchantProcessingRoutes
             token is not null && book.Cards.TryGetValue(token, out var card) && card.BusinessPId == business ? (card.Masked, card.Expiration)
             : storedCardPId is { } id && book.StoredCards.TryGetValue(id, out var stored) ? (stored.MaskedCard, stored.ExpirationDate)
             : null;
+
+        // A plan's payment: its card charged as a sale of its terminal and customer, approved while the card has not expired.
+        MerchantBook.Recorded? ChargePlan(PortalStore store, MerchantBook book, Guid business, Guid terminalPId, Guid? customerPId, decimal amount, decimal? salesTax,
+            string? description, string? masked, DateTime? expiration, string? email, string firstName, string lastName, Address? address)
+        {
+            if (masked is null || expiration is not { } expires || expires.AddMonths(1) <= DateTime.UtcNow.Date) return null;
+            var brand = book.Cards.Values.FirstOrDefault(c => c.BusinessPId == business && c.Masked == masked)?.Brand
+                ?? book.StoredCards.Values.FirstOrDefault(c => c.MaskedCard == masked)?.CardBrand ?? CardBrand.Visa;
+            var holder = new LightboxTokenRequest
+            {
+                Email = email, FirstName = firstName, LastName = lastName, Street1 = address?.Street1, Street2 = address?.Street2, City = address?.City,
+                Zipcode = address?.Zipcode, State = address?.State, Country = address?.Country,
+            };
+            return Record(book, business, TransactionType.CCSale, terminalPId, Terminal(store, business, terminalPId)?["mid"]?.ToString(), customerPId,
+                amount + (salesTax ?? 0), salesTax ?? 0, null, description, holder, masked, expires, brand, CardType.CreditCard);
+        }
+
+        // The payment date after one, by the billing cycle; month-based cycles keep to the month's end when IsEndOfMonth.
+        DateTime NextDate(DateTime from, BillingCyclePeriod cycle, SemiMonthlyBillingType? semiMonthly, bool endOfMonth)
+        {
+            DateTime Months(int months)
+            {
+                var next = from.AddMonths(months);
+                return endOfMonth ? new DateTime(next.Year, next.Month, DateTime.DaysInMonth(next.Year, next.Month)) : next;
+            }
+            var monthEnd = new DateTime(from.Year, from.Month, DateTime.DaysInMonth(from.Year, from.Month));
+            return cycle switch
+            {
+                BillingCyclePeriod.Daily => from.AddDays(1),
+                BillingCyclePeriod.Weekly => from.AddDays(7),
+                BillingCyclePeriod.Biweekly => from.AddDays(14),
+                BillingCyclePeriod.Semimonthly when from.Day < 15 => new DateTime(from.Year, from.Month, 15),
+                BillingCyclePeriod.Semimonthly when semiMonthly == SemiMonthlyBillingType.FifteenthAndEndOfMonth && from.Date < monthEnd => monthEnd,
+                BillingCyclePeriod.Semimonthly when semiMonthly == SemiMonthlyBillingType.FifteenthAndEndOfMonth => new DateTime(from.Year, from.Month, 15).AddMonths(1),
+                BillingCyclePeriod.Semimonthly => new DateTime(from.Year, from.Month, 1).AddMonths(1),
+                BillingCyclePeriod.Monthly => Months(1),
+                BillingCyclePeriod.Bimonthly => Months(2),
+                BillingCyclePeriod.Quarterly => Months(3),
+                BillingCyclePeriod.Semiannually => Months(6),
+                BillingCyclePeriod.Annually => Months(12),
+                _ => from,
+            };
+        }
 
         api.MapPost("Installment/Add", (CreateInstallmentPaymentRequest request, HttpContext context, PortalStore store) =>
             Signed(context, store, business =>
@@ -679,6 +739,38 @@ public static class MerchantProcessingRoutes
             Signed(context, store, business => Book(context).Installments.GetValueOrDefault(request.InstallmentPId ?? Guid.Empty) is { } plan && plan.BusinessPId == business
                 && Book(context).Installments.Remove(plan.PublicId!.Value) ? Answers.Ok() : Answers.NotFound("The installment payment")));
 
+        api.MapPost("Installment/Update", (UpdateInstallmentPaymentRequest request, HttpContext context, PortalStore store) =>
+            Signed(context, store, business =>
+            {
+                if (Book(context).Installments.GetValueOrDefault(request.InstallmentPId ?? Guid.Empty) is not { } plan || plan.BusinessPId != business)
+                    return Answers.NotFound("The installment payment");
+                var errors = Checks.Fluent(request.ValidationResult);
+                if (errors.Count > 0) return Answers.BadRequest("The installment payment has errors", errors);
+                plan.Amount = request.Amount ?? plan.Amount; plan.SalesTax = request.SalesTax; plan.Description = request.Description; plan.TotalInstallments = request.TotalInstallments!.Value;
+                plan.Email = request.Email; plan.FirstName = request.FirstName!; plan.LastName = request.LastName!;
+                plan.Address = new Address(request.Street1, request.Street2, request.City!, request.Zipcode, request.State, request.Country);
+                plan.BillingCycle = request.BillingCycle!.Value; plan.SemiMonthlyBilling = request.SemiMonthlyBilling; plan.IsEndOfMonth = request.IsEndOfMonth;
+                plan.NextPaymentDate = request.NextPaymentDate; plan.NextSkippedDate = request.SkipPayment ? request.NextPaymentDate : null;
+                return Answers.Ok(plan);
+            }));
+
+        api.MapPost("Installment/Submit", (SubmitInstallmentPaymentRequest request, HttpContext context, PortalStore store) =>
+            Signed(context, store, business =>
+            {
+                var book = Book(context);
+                if (book.Installments.GetValueOrDefault(request.InstallmentPId ?? Guid.Empty) is not { } plan || plan.BusinessPId != business)
+                    return Answers.NotFound("The installment payment");
+                if (plan.Completed) return Answers.BadRequest("The installment payment is completed");
+                if (plan.BillingCycle == BillingCyclePeriod.Suspended) return Answers.BadRequest("The installment payment is suspended");
+                if (ChargePlan(store, book, business, plan.TerminalPId, plan.CustomerPId, plan.Amount, plan.SalesTax, plan.Description, plan.MaskedCard, plan.CardExpiration,
+                        plan.Email, plan.FirstName, plan.LastName, plan.Address) is null)
+                    return Answers.BadRequest("The card was declined: EXPIRED CARD");
+                plan.NextInstallment++;
+                plan.LastPaymentDate = DateTime.UtcNow;
+                plan.NextPaymentDate = plan.Completed ? null : NextDate(plan.NextPaymentDate ?? DateTime.UtcNow.Date, plan.BillingCycle, plan.SemiMonthlyBilling, plan.IsEndOfMonth);
+                return Answers.Ok(plan);
+            }));
+
         api.MapPost("Recurring/Add", (CreateRecurringPaymentRequest request, HttpContext context, PortalStore store) =>
             Signed(context, store, business =>
             {
@@ -716,6 +808,37 @@ public static class MerchantProcessingRoutes
         api.MapPost("Recurring/Delete", (DeleteRecurringPaymentRequest request, HttpContext context, PortalStore store) =>
             Signed(context, store, business => Book(context).Recurrings.GetValueOrDefault(request.RecurringPId ?? Guid.Empty) is { } plan && plan.BusinessPId == business
                 && Book(context).Recurrings.Remove(plan.PublicId!.Value) ? Answers.Ok() : Answers.NotFound("The subscription")));
+
+        api.MapPost("Recurring/Update", (UpdateRecurringPaymentRequest request, HttpContext context, PortalStore store) =>
+            Signed(context, store, business =>
+            {
+                if (Book(context).Recurrings.GetValueOrDefault(request.RecurringPId ?? Guid.Empty) is not { } plan || plan.BusinessPId != business)
+                    return Answers.NotFound("The subscription");
+                var errors = Checks.Fluent(request.ValidationResult);
+                if (errors.Count > 0) return Answers.BadRequest("The subscription has errors", errors);
+                plan.Amount = request.Amount ?? plan.Amount; plan.SalesTax = request.SalesTax; plan.Description = request.Description;
+                plan.Email = request.Email; plan.FirstName = request.FirstName!; plan.LastName = request.LastName!;
+                plan.Address = new Address(request.Street1, request.Street2, request.City!, request.Zipcode, request.State, request.Country);
+                plan.BillingCycle = request.BillingCycle!.Value; plan.SemiMonthlyBilling = request.SemiMonthlyBilling; plan.IsEndOfMonth = request.IsEndOfMonth;
+                plan.NextPaymentDate = request.NextPaymentDate; plan.NextSkippedDate = request.SkipPayment ? request.NextPaymentDate : null;
+                return Answers.Ok(plan);
+            }));
+
+        api.MapPost("Recurring/Submit", (SubmitRecurringPaymentRequest request, HttpContext context, PortalStore store) =>
+            Signed(context, store, business =>
+            {
+                var book = Book(context);
+                if (book.Recurrings.GetValueOrDefault(request.RecurringPId ?? Guid.Empty) is not { } plan || plan.BusinessPId != business)
+                    return Answers.NotFound("The subscription");
+                if (plan.BillingCycle == BillingCyclePeriod.Suspended) return Answers.BadRequest("The subscription is suspended");
+                if (ChargePlan(store, book, business, plan.TerminalPId, plan.CustomerPId, plan.Amount, plan.SalesTax, plan.Description, plan.MaskedCard, plan.CardExpiration,
+                        plan.Email, plan.FirstName, plan.LastName, plan.Address) is null)
+                    return Answers.BadRequest("The card was declined: EXPIRED CARD");
+                plan.NumberOfPayments++;
+                plan.LastPaymentDate = DateTime.UtcNow;
+                plan.NextPaymentDate = NextDate(plan.NextPaymentDate ?? DateTime.UtcNow.Date, plan.BillingCycle, plan.SemiMonthlyBilling, plan.IsEndOfMonth);
+                return Answers.Ok(plan);
+            }));
     }
 
     // ---------- settlement reports and analytics ----------
@@ -731,7 +854,7 @@ public static class MerchantProcessingRoutes
             {
                 PublicId = Guid.Parse(t.TransactionId!), Merchant = name, MerchantId = t.Mid, TransactionDate = t.TransactionTimeUtc,
                 PaymentDate = t.TransactionTimeUtc!.Value.Date, Amount = t.TransactionType == TransactionType.Return ? -t.TotalAmount : t.TotalAmount,
-                CardPlan = t.CardBrand?.ToString(), CardType = t.CardType?.ToString(), CardNumber = t.MaskedCardNumber, ChargeType = t.TransactionType?.ToString(),
+                CardPlan = t.CardBrand?.Description(), CardType = t.CardType?.ToString(), CardNumber = t.MaskedCardNumber, ChargeType = t.TransactionType?.ToString(),
                 ReferenceNumber = t.TransactionId, MerchantReference = t.InvoiceNumber, TerminalId = t.TerminalPId?.ToString(), CurrencyCode = "USD",
             });
     }
@@ -754,12 +877,15 @@ public static class MerchantProcessingRoutes
         }
     }
 
+    /// <summary>Deposit batches of the settled sales and returns, and chargeback batches of the chargebacks, per MID and day.</summary>
     private static IEnumerable<BatchModel> Batches(PortalStore store, MerchantBook book, Guid business) =>
-        Settled(store, book, business)
-            .GroupBy(t => (t.MerchantId, Day: t.PaymentDate!.Value))
+        Settled(store, book, business).Select(t => (Type: BatchType.D, Transaction: t))
+            .Concat(Chargebacks(store, book, business).Select(c => (Type: BatchType.C, c.Transaction)))
+            .GroupBy(x => (x.Type, x.Transaction.MerchantId, Day: x.Transaction.PaymentDate!.Value), x => x.Transaction)
             .Select(g => new BatchModel
             {
-                PublicId = BatchId(g.Key.MerchantId, g.Key.Day), BusinessId = business, BatchType = BatchType.D, MID = g.Key.MerchantId, ElavonMID = g.Key.MerchantId,
+                PublicId = BatchId(g.Key.Type == BatchType.C ? $"C|{g.Key.MerchantId}" : g.Key.MerchantId, g.Key.Day), BusinessId = business, BatchType = g.Key.Type,
+                MID = g.Key.MerchantId, ElavonMID = g.Key.MerchantId,
                 CustomerName = g.First().Merchant, PaymentDate = g.Key.Day, SettlementDate = g.Key.Day, SettlementMethod = "ACH",
                 BatchReference = $"{g.Key.MerchantId}-{g.Key.Day:yyyyMMdd}", PaymentReference = $"{g.Key.Day:yyyyMMdd}{g.Key.MerchantId}",
                 BatchAmount = g.Sum(t => t.Amount), FundingAmount = g.Sum(t => t.Amount), Transactions = g.ToList(),
@@ -803,7 +929,9 @@ public static class MerchantProcessingRoutes
             {
                 var errors = Checks.Fluent(request.ValidationResult);
                 if (errors.Count > 0) return Answers.BadRequest("The filter has errors", errors);
-                return Answers.Ok(InRange(Settled(store, Book(context), business), request).OrderByDescending(t => t.TransactionDate).ToList());
+                var book = Book(context);
+                return Answers.Ok(InRange(Settled(store, book, business).Concat(Chargebacks(store, book, business).Select(c => c.Transaction)), request)
+                    .OrderByDescending(t => t.TransactionDate).ToList());
             }));
 
         api.MapPost("ElavonBatchTransaction/Chargebacks", (TransactionsRequest request, HttpContext context, PortalStore store) =>

@@ -72,8 +72,6 @@ public static class RecordRoutes
         R("GET", "Batch/Get", Kind.Get), R("POST", "Batch/GetAll", Kind.GetAll),
         R("POST", "CreditCard/Sale", Kind.NotHere), R("POST", "CreditCard/Return", Kind.NotHere), R("POST", "CreditCard/Void", Kind.NotHere),
         R("POST", "Preauth/Preauthorize", Kind.NotHere), R("POST", "Preauth/Complete", Kind.NotHere), R("POST", "Preauth/Increment", Kind.NotHere), R("POST", "Preauth/Delete", Kind.NotHere),
-        R("POST", "Installment/Submit", Kind.NotHere), R("POST", "Recurring/Submit", Kind.NotHere),
-        R("POST", "Installment/Update", Kind.NotHere), R("POST", "Recurring/Update", Kind.NotHere),
         R("POST", "Contact/UpdatePrimaryEmail", Kind.NotHere), R("POST", "Contact/UpdatePrimaryPhone", Kind.NotHere), R("POST", "Contact/UpdatePrimaryAddress", Kind.NotHere),
 
         // Employee portal accounts live in another portal
