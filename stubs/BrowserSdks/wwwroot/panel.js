@@ -1,6 +1,7 @@
 // Shared by the browser SDK stand-ins in this folder (Plaid Link, Calendly, Converge Lightbox, Check
 // onboarding): a plain modal panel with a title, some input fields and buttons. These SDKs can't be had
-// here; each stand-in shows such a panel and calls back the way the real SDK would.
+// here; each stand-in shows such a panel and calls back the way the real SDK would. A button with keepOpen
+// leaves the panel open, and show(text) puts a message in it.
 window.StandInPanel = {
     open: function (title, fields, buttons) {
         const overlay = document.createElement("div");
@@ -24,6 +25,10 @@ window.StandInPanel = {
             panel.appendChild(label);
             inputs[field.name] = input;
         });
+        const message = document.createElement("p");
+        message.className = "standin-sdk-message";
+        message.style.cssText = "color:#b00020;margin:8px 0";
+        panel.appendChild(message);
         const close = function () { overlay.remove(); };
         (buttons || []).forEach(function (button) {
             const element = document.createElement("button");
@@ -32,13 +37,13 @@ window.StandInPanel = {
             element.onclick = function () {
                 const values = {};
                 Object.keys(inputs).forEach(function (name) { values[name] = inputs[name].value; });
-                close();
+                if (!button.keepOpen) close();
                 button.onClick(values);
             };
             panel.appendChild(element);
         });
         overlay.appendChild(panel);
         document.body.appendChild(overlay);
-        return { close: close };
+        return { close: close, show: function (text) { message.textContent = text; } };
     }
 };
