@@ -17,6 +17,7 @@ using PRIVETEC.Shared.Client.Store;
 using PRIVETEC.Shared.Contracts;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Converge;
+using PRIVETEC.Shared.Enums.Garridex;
 using PRIVETEC.Shared.Merchant;
 using PRIVETEC.Shared.Merchant.Batch;
 using PRIVETEC.Shared.Merchant.Customers;
@@ -246,5 +247,78 @@ public class MerchantJobsTests
         Assert.Equal(165m, batch.BatchAmount);
         Assert.Equal("8012345678", opened.MID);
         Assert.Equal(165m, Assert.Single(opened.Transactions).Amount);
+    }
+
+    // 7. /merchant/installments: SUBMIT PAYMENT charges the plan's card as a sale and moves the plan on a
+    // month; UPDATE with the Billing Cycle "Suspended" keeps it.
+    [Fact]
+    public async Task A_plans_payment_is_a_sale_that_moves_it_on_and_an_update_suspends_it()
+    {
+        var (http, terminal) = await Boarded("plan-submit@example.com");
+        await using var ctx = await Screen(http);
+        var interop = ctx.Services.GetRequiredService<LightboxInstallmentPaymentInterop>();
+        var first = DateTime.Today.AddDays(7);
+        var token = await interop.Initiate(Holder(new CreateInstallmentPaymentRequest
+        {
+            TerminalPId = terminal, InvoiceNumber = "INV-2", Amount = 100m, SalesTax = 8m, TotalInstallments = 3,
+            BillingCycle = BillingCyclePeriod.Monthly, NextPaymentDate = first,
+        }), _ => { }, _ => { });
+        await interop.OnApproved(await Card(token.Data!));
+        var plans = new InstallmentService(http);
+        var plan = Assert.Single((await plans.Query(new QueryInstallmentPaymentsRequest())).Data!);
+
+        var submitted = (await plans.Submit(new SubmitInstallmentPaymentRequest(plan.PublicId))).Data!;
+        var update = submitted.UpdateRequest();
+        update.BillingCycle = BillingCyclePeriod.Suspended;
+        update.InvoiceNumber = "INV-3";
+        await plans.Update(update);
+
+        var sale = Assert.Single((await new PRIVETEC.Shared.Client.Merchant.Transactions.TransactionService(http).Query(new QueryTransactionsRequest())).Data!);
+        Assert.Equal(108m, sale.TotalAmount);
+        Assert.Equal(1, submitted.CompletedInstallments);
+        Assert.Equal(first.AddMonths(1), submitted.NextPaymentDate);
+        Assert.Equal(BillingCyclePeriod.Suspended, (await plans.Get(new QueryInstallmentPaymentRequest(plan.PublicId))).Data!.BillingCycle);
+    }
+
+    // 8. /merchant/reports/transactions and batches: a chargeback on the paid invoice's sale is listed
+    // among the transactions and in a chargeback batch.
+    [Fact]
+    public async Task A_chargeback_is_listed_in_the_transactions_report_and_a_chargeback_batch()
+    {
+        var (http, invoice, _) = await PaidInvoice("chargeback-report@example.com");
+        var business = (await http.GetFromJsonAsync<JsonObject>("Business/Get"))!["data"]!["publicId"]!.ToString();
+        await Api.CreateClient().PostAsJsonAsync($"/stand-in/records/Chargeback?businessPId={business}",
+            new { transactionId = invoice.TransactionId, reasonCode = "10.4", reasonDescription = "Fraud", reversed = false });
+
+        var transactions = (await new ElavonBatchTransactionService(http).GetAll(new TransactionsRequest())).Data!;
+        var batches = (await new ElavonBatchService(http).GetAll(new BatchesRequest())).Data!;
+
+        Assert.Equal(-165m, Assert.Single(transactions, t => t.IsChargeback).Amount);
+        Assert.Equal(-165m, Assert.Single(batches, b => b.BatchType == BatchType.C).Transactions.Single(t => t.IsChargeback).Amount);
+    }
+
+    // 9. /merchant/customers/{id}: a phone changed in Edit Mode stands, on a contact and on the customer.
+    [Fact]
+    public async Task A_phone_edited_on_a_contact_and_on_the_customer_stands()
+    {
+        var (http, _) = await Boarded("contact-edit@example.com");
+        var customer = await NewCustomer(http, isBusiness: true);
+        var contacts = new CustomerContactService(http);
+        var add = new CreateCustomerContactRequest { CustomerPId = customer.PublicId, FirstName = "Ada", LastName = "Byron" };
+        add.PrimaryEmail!.Email = "ada@example.com";
+        add.PrimaryPhone!.Phone = "512 555 0100";
+        add.PrimaryAddress!.Street1 = "1 Main St"; add.PrimaryAddress.City = "Austin"; add.PrimaryAddress.Zipcode = "78701"; add.PrimaryAddress.State = USState.TX;
+        var contact = (await contacts.Add(add)).Data!;
+
+        var editContact = contact.UpdateRequest();
+        editContact.Phones[0].Phone = "512 555 0199";
+        await contacts.Update(editContact);
+        var editCustomer = customer.UpdateRequest();
+        editCustomer.Phones![0].Phone = "512 555 0142";
+        await new CustomerService(http).Update(editCustomer);
+
+        var read = (await new CustomerService(http).Get(new QueryCustomerRequest(customer.PublicId))).Data!;
+        Assert.Equal("512 555 0142", read.PrimaryPhone!.Phone);
+        Assert.Equal("512 555 0199", Assert.Single(read.Contacts).PrimaryPhone!.Phone);
     }
 }
