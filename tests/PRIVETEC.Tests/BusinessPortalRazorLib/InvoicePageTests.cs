@@ -1,5 +1,3 @@
-using System.Net.Http.Json;
-using System.Text.Json.Nodes;
 using Bunit;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
@@ -17,8 +15,8 @@ using PRIVETEC.Shared.Merchant.Customers;
 using PRIVETEC.Shared.Merchant.Invoices;
 using PRIVETEC.Shared.Merchant.Merchants;
 using PRIVETEC.Shared.RazorLib.Shared.Dialogs;
-using PRIVETEC.Tests.Api;
 using PRIVETEC.Tests.Integrations;
+using PRIVETEC.Tests.Merchant;
 using Xunit;
 
 namespace PRIVETEC.Tests.BusinessPortalRazorLib;
@@ -27,22 +25,9 @@ namespace PRIVETEC.Tests.BusinessPortalRazorLib;
 /// The invoice page has two routes: /merchant/invoices/{id} and, from a customer's invoice list,
 /// /merchant/customers/{customer}/invoices/{id}. A deleted invoice leads back to the list it came from.
 /// </summary>
+[Collection(nameof(MerchantJobsTests))]
 public class InvoicePageTests
 {
-    private static readonly PortalApiFactory Api = new();
-
-    // A signed-in user's business boarded for merchant services, with one terminal.
-    private static async Task<(HttpClient Http, Guid TerminalPId)> Merchant(string email)
-    {
-        var http = await Api.SignedIn(email);
-        var business = (await http.GetFromJsonAsync<JsonObject>("Business/Get"))!["data"]!["publicId"]!.ToString();
-        var root = Api.CreateClient();
-        await root.PostAsJsonAsync($"/stand-in/records/Merchant?businessPId={business}", new { mid = "8012345678" });
-        var terminal = await (await root.PostAsJsonAsync($"/stand-in/records/MerchantTerminal?businessPId={business}", new { mid = "8012345678", terminalName = "Front Desk" }))
-            .Content.ReadFromJsonAsync<JsonObject>();
-        return (http, Guid.Parse(terminal!["data"]![0]!["publicId"]!.ToString()));
-    }
-
     private static async Task<Customer> Customer(HttpClient http, string name, string email)
     {
         var request = new CreateCustomerRequest { Name = name };
@@ -67,7 +52,7 @@ public class InvoicePageTests
     [Fact]
     public async Task Deleting_an_invoice_returns_to_the_list_of_the_route_it_was_opened_by()
     {
-        var (http, terminalPId) = await Merchant("invoice-page@example.com");
+        var (http, terminalPId) = await MerchantJobsTests.Boarded("invoice-page@example.com");
         var customer = await Customer(http, "Grace Hopper", "grace@example.com");
 
         await using var ctx = ClientScreens.Context(http);
@@ -90,7 +75,7 @@ public class InvoicePageTests
     [Fact]
     public async Task A_sent_invoice_can_be_sent_again()
     {
-        var (http, terminalPId) = await Merchant("invoice-send@example.com");
+        var (http, terminalPId) = await MerchantJobsTests.Boarded("invoice-send@example.com");
         var customer = await Customer(http, "Grace Hopper", "grace@example.com");
         var invoices = new InvoiceService(http);
         var invoice = (await invoices.Add(new CreateInvoiceRequest(terminalPId, customer.PublicId))).Data!;
@@ -115,7 +100,7 @@ public class InvoicePageTests
     [Fact]
     public async Task Deleting_an_invoice_keeps_every_other_invoice_in_each_list()
     {
-        var (http, terminalPId) = await Merchant("invoice-lists@example.com");
+        var (http, terminalPId) = await MerchantJobsTests.Boarded("invoice-lists@example.com");
         var grace = await Customer(http, "Grace Hopper", "grace@example.com");
         var alan = await Customer(http, "Alan Turing", "alan@example.com");
         var invoices = new InvoiceService(http);
