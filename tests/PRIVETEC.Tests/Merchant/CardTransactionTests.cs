@@ -1,4 +1,8 @@
 using System.Net.Http.Json;
+using Bunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.DependencyInjection;
 using PRIVETEC.Shared.Client.Merchant.ElavonBatch;
 using PRIVETEC.Shared.Client.Merchant.Lightbox;
 using PRIVETEC.Shared.Client.Merchant.Preauth;
@@ -11,6 +15,8 @@ using PRIVETEC.Shared.Merchant.Lightbox;
 using PRIVETEC.Shared.Merchant.Preauth;
 using PRIVETEC.Shared.Merchant.StoredCards;
 using PRIVETEC.Shared.Merchant.Transactions;
+using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Components;
+using PRIVETEC.Tests.Integrations;
 using Xunit;
 
 namespace PRIVETEC.Tests.Merchant;
@@ -70,6 +76,34 @@ public class CardTransactionTests
         Assert.Equal((TransactionStatus.Settled, 60m), (sale.TransactionStatus, sale.TotalAmount));
         var batch = Assert.Single((await new ElavonBatchService(http).GetAll(new BatchesRequest())).Data!);
         Assert.Equal(new[] { 100m, -40m }, batch.Transactions.Select(t => t.Amount!.Value).OrderDescending());
+    }
+
+    // The transaction drawer of /merchant: Void is enabled on a sale until its batch closes, and
+    // Return after.
+    [Fact]
+    public async Task The_drawer_offers_void_before_a_sale_settles_and_return_after()
+    {
+        var (http, card) = await WithStoredCard("drawer-void@example.com");
+        var request = card.CreditCardSaleRequest();
+        request.Amount = 25m; request.InvoiceNumber = "INV-9";
+        var sale = (await new CreditCardService(http).Sale(request)).Data!;
+
+        await using var ctx = ClientScreens.Context(http);
+        var auth = await ctx.Services.GetRequiredService<AuthenticationStateProvider>().GetAuthenticationStateAsync();
+        var screen = ctx.Render<CascadingValue<AuthenticationState>>(p => p.Add(x => x.Value, auth).AddChildContent<ViewTransactionDrawer>());
+        async Task<(bool Void, bool Return)> Enabled()
+        {
+            await screen.InvokeAsync(() => screen.FindComponent<ViewTransactionDrawer>().Instance.OpenDrawer(sale));
+            bool On(string label) => !screen.Find($"button[aria-label={label}]").HasAttribute("disabled");
+            return (On("Void"), On("Return"));
+        }
+
+        var open = await Enabled();
+        var business = (await http.GetFromJsonAsync<System.Text.Json.Nodes.JsonObject>("Business/Get"))!["data"]!["publicId"];
+        await http.PostAsync($"/stand-in/settle?businessPId={business}", null);
+
+        Assert.Equal((true, false), open);
+        Assert.Equal((false, true), await Enabled());
     }
 
     // The stored card's drawer and the transaction drawer: a preauthorization is held, raised, part

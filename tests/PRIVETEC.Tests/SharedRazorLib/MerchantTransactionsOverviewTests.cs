@@ -7,9 +7,11 @@ using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.StoredCardCase.Actions;
 using PRIVETEC.Shared.Enums.Converge;
 using PRIVETEC.Shared.Merchant.Merchants;
+using PRIVETEC.Shared.Merchant.Preauth;
 using PRIVETEC.Shared.Merchant.Transactions;
 using PRIVETEC.Shared.RazorLib.Merchant.StoredCards.Components;
 using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Components;
+using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Forms;
 using Xunit;
 using UpdateTransactionsAction = PRIVETEC.Shared.Client.Store.Store.Merchant.TransactionCase.Actions.UpdateTransactionsAction;
 
@@ -51,6 +53,44 @@ public class MerchantTransactionsOverviewTests
         Assert.DoesNotContain("Terminal Not Selected", cards.Markup);
         Assert.Contains("$100.00", cards.Markup);
         Assert.Contains("$5.00", cards.Markup);
+    }
+
+    // Net Settled takes settled returns off settled sales: a return's Amount is positive, as Gross
+    // Returned sums it.
+    [Fact]
+    public async Task Net_settled_takes_settled_returns_off_settled_sales()
+    {
+        await using var ctx = await Context();
+        var dispatcher = ctx.Services.GetRequiredService<IDispatcher>();
+        dispatcher.Dispatch(new SelectMerchantTerminalAction(new MerchantTerminal()));
+        dispatcher.Dispatch(new UpdateTransactionsAction(new List<ConvergeTransaction>
+        {
+            new() { TransactionType = TransactionType.Sale, TransactionStatus = TransactionStatus.Settled, TotalAmount = 100m },
+            new() { TransactionType = TransactionType.Return, TransactionStatus = TransactionStatus.Settled, TotalAmount = 20m },
+        }));
+
+        var tiles = ctx.Render<OverviewDataCards>().FindAll(".mud-paper").Select(c => c.TextContent.Trim()).ToList();
+
+        Assert.Matches(@"^Net Settled\s*\$80\.00$", tiles[0]);
+    }
+
+    // A preauth's Complete form shows its cardholder in the disabled fields, not the field names.
+    [Fact]
+    public async Task The_complete_form_shows_the_preauths_cardholder()
+    {
+        await using var ctx = await Context();
+        ctx.Render<MudBlazor.MudPopoverProvider>();
+        var preauth = new ConvergeTransaction
+        {
+            FirstName = "Grace", LastName = "Hopper", Email = "grace@example.com", Street1 = "2 Navy Way", Street2 = "Suite 5",
+            City = "Arlington", Zipcode = "22201", Description = "Ten widgets",
+        };
+
+        var form = ctx.Render<CompleteRequestForm>(p => p.Add(x => x.Transaction, preauth).Add(x => x.Request, new PreauthCompleteRequest())
+            .Add(x => x.OnSubmitAsync, () => Task.CompletedTask).Add(x => x.ButtonText, "Charge"));
+
+        var shown = form.FindAll("input, textarea").Select(e => e.GetAttribute("value")).ToList();
+        Assert.Subset(shown.ToHashSet(), new HashSet<string?> { "Grace", "Hopper", "grace@example.com", "2 Navy Way", "Suite 5", "Arlington", "22201", "Ten widgets" });
     }
 
     // /merchant/cards: the Valid tile counts valid and expiring cards out of all; the Expiring tile

@@ -127,10 +127,9 @@ public partial class ViewTransactionDrawer : ComponentBase
     {
         get
         {
-            // A void is allowed only for a preauth still in Preauthorized status while nothing is
-            // loading.
-            return Transaction?.TransactionType is TransactionType.Preauth
-                   && Transaction.TransactionStatus is TransactionStatus.PreAuth
+            // A void is allowed only for a transaction the gateway marks voidable (not yet settled)
+            // while nothing is loading.
+            return Transaction?.IsVoidable is true
                    && !LoadingData
                    && !LoadOverlay;
         }
