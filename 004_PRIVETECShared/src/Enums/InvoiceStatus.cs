@@ -10,4 +10,5 @@ public enum InvoiceStatus
     Paid,
     Overdue,
     Sent,
+    InProgress,
 }

@@ -95,6 +95,29 @@ public class InvoicePageTests
         page.WaitForAssertion(() => Assert.Equal(4, page.FindAll("button.mud-fab:not([disabled])").Count));
     }
 
+    // A sent (Pending) invoice edited and saved stays Pending as the editor closes, so its mailed link still pays.
+    [Fact]
+    public async Task A_sent_invoice_stays_pending_through_an_edit()
+    {
+        var (http, terminalPId) = await MerchantJobsTests.Boarded("invoice-edit@example.com");
+        var customer = await Customer(http, "Grace Hopper", "grace@example.com");
+        var invoices = new InvoiceService(http);
+        var invoice = (await invoices.Add(new CreateInvoiceRequest(terminalPId, customer.PublicId))).Data!;
+        invoice.DueDate = DateTime.Today.AddDays(30);
+        invoice.LineItems = [new() { UnitDescription = "Consulting", Units = 2, UnitPrice = 50m }];
+        await invoices.Update(invoice);
+        await invoices.SendPaymentLink(new InvoicePaymentLinkRequest(invoice.PublicId));
+
+        await using var ctx = ClientScreens.Context(http);
+        var page = ctx.Render<_Invoice>(p => p.Add(x => x.InvoicePId, invoice.PublicId));
+        page.WaitForAssertion(() => page.Find("button.mud-fab-info:not([disabled])"));
+        await page.Find("button.mud-fab-info").ClickAsync(new MouseEventArgs());
+        page.WaitForAssertion(() => Assert.Contains("Save Invoice", page.Markup));
+        await page.FindAll("button").First(b => b.TextContent.Contains("Save Invoice")).ClickAsync(new MouseEventArgs());
+
+        Assert.Equal(InvoiceStatus.Pending, (await invoices.Get(new QueryInvoiceRequest(invoice.PublicId))).Data!.Status);
+    }
+
     // Deleting from /merchant/invoices/{id} after a customer's invoice list was opened: Manage
     // Invoices keeps every invoice but the deleted one, and so does the customer's list.
     [Fact]

@@ -291,7 +291,7 @@ public partial class InvoiceDisplay : FluxorComponent
 
         // An invoice left InProgress while editing is put back to Initialized as the editor
         // closes. This runs on the way out and before the copy is dropped.
-        if (EditMode && Invoice.Status == InvoiceStatus.Pending)
+        if (EditMode && Invoice.Status == InvoiceStatus.InProgress)
         {
             // The overlay is shown and rendered before the await, so the user sees it during the
             // update.
