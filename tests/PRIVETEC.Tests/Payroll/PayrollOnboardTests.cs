@@ -1,12 +1,20 @@
+using Bunit;
+using Fluxor;
 using PRIVETEC.BusinessPortal.Shared.Api.PRIVETEC;
 using PRIVETEC.BusinessPortal.Shared.Payroll.Company;
 using PRIVETEC.BusinessPortal.Shared.Payroll.Onboard;
 using PRIVETEC.Shared.Business;
+using PRIVETEC.Shared.Client.Store.Queries.Users;
+using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
 using PRIVETEC.Shared.Company;
 using PRIVETEC.Shared.DTOs.Check.Company;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Check;
+using PRIVETEC.Shared.RazorLib.OnboardPayroll.Components;
+using PRIVETEC.Shared.RazorLib.OnboardPayroll.Steps;
+using PRIVETEC.Shared.RazorLib.Shared.TabSteps;
 using PRIVETEC.Tests.Api;
+using PRIVETEC.Tests.BusinessPortalClient;
 using Xunit;
 
 namespace PRIVETEC.Tests.Payroll;
@@ -14,7 +22,8 @@ namespace PRIVETEC.Tests.Payroll;
 /// <summary>
 /// Payroll onboarding through 003's services against the API stand-in: the company needs attention
 /// until the provider's onboarding component is done and the business has completed its steps, and
-/// is live after that (what PayrollLayout waits for before it shows the /payroll pages).
+/// is live after that (what PayrollLayout waits for before it shows the /payroll pages). The onboarding
+/// wizard opens on the step the business has reached.
 /// </summary>
 public class PayrollOnboardTests : IDisposable
 {
@@ -58,5 +67,28 @@ public class PayrollOnboardTests : IDisposable
 
         Assert.Equal(("Difference Engines Inc", "Engines", "office@engines.example", "London"), (company.LegalName, company.TradeName, company.Email, company.Address.City));
         Assert.StartsWith("com_", company.Id);
+    }
+
+    [Fact]
+    public async Task At_the_pricing_agreement_step_the_wizard_opens_on_the_implementation_panel()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var businesses = new BusinessService(http);
+        await businesses.UpdatePayrollStep(new UpdatePayrollStepRequest((await businesses.Get(null)).Data.PublicId, CheckOnboardingStep.PricingAgreement));
+        await using var screens = new ClientScreens(http);
+        await screens.Service<LoggedInUserQueries>().Get(); // as sign-in does
+        // A wizard that re-renders without end would overflow the test host's stack: the stub of its sixth step
+        // (Contractors) steps the business back after 50 renders, which ends that and fails the test instead.
+        var renders = 0;
+        screens.Context.ComponentFactories.AddStub<ContractorsStep>(b =>
+        {
+            b.OpenComponent<TabStepsPanel>(0);
+            b.CloseComponent();
+            if (++renders > 50) screens.Service<IState<BusinessState>>().Value.SelectedBusiness!.CheckOnboardingStep = CheckOnboardingStep.Questionnaire;
+        });
+
+        var wizard = screens.Render<OnboardOverview>();
+
+        wizard.WaitForAssertion(() => Assert.Equal("Implementation", wizard.FindComponent<TabSteps>().Instance.ActiveTab?.Title));
     }
 }

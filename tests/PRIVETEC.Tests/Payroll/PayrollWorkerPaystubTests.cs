@@ -12,6 +12,7 @@ using PRIVETEC.Shared.DTOs.Garridex.Payroll.Workplace;
 using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Payroll.Payroll;
 using PRIVETEC.Shared.Payroll.Wage;
+using PRIVETEC.Shared.RazorLib.Employee.Components;
 using PRIVETEC.Shared.RazorLib.Employee.DataGrids;
 using PRIVETEC.Shared.Requests.Payroll;
 using PRIVETEC.Tests.Api;
@@ -23,7 +24,7 @@ namespace PRIVETEC.Tests.Payroll;
 /// <summary>
 /// The Paystubs tab of /payroll/employees/{id}: once a payroll with the employee is approved, the
 /// selected employee's paystubs grid loads it through the store's query and shows its pay; the paystub
-/// (its drawer) names the payroll company.
+/// (its drawer) names the payroll company; the page's Reimbursements card totals the paystubs' reimbursements.
 /// </summary>
 public class PayrollWorkerPaystubTests : IDisposable
 {
@@ -60,5 +61,17 @@ public class PayrollWorkerPaystubTests : IDisposable
         grid.WaitForAssertion(() => Assert.Contains("Mar 18, 2030", grid.Markup));
         Assert.Contains(240m.ToString("C"), grid.Markup);
         Assert.Equal("Difference Engines Inc", Assert.Single((await new EmployeeService(http).Paystubs(employee.PublicId)).Data).Company.LegalName);
+    }
+
+    [Fact]
+    public async Task The_reimbursements_card_shows_the_reimbursements_not_the_net_pay()
+    {
+        await using var ctx = PayrollScreens.Context(await _api.SignedIn("ada@example.com"));
+        var employee = new EmployeeDto { Paystubs = [new() { Summary = new() { Reimbursements = 35.75m, NetPay = 1179m } }] };
+
+        var cards = ctx.Render<EmployeeDataCards>(p => p.Add(c => c.Employee, employee));
+
+        var card = cards.FindAll(".mud-paper.pa-6").Single(c => c.Children[0].TextContent == "Reimbursements");
+        Assert.Equal(35.75m.ToString("C"), card.Children[1].TextContent);
     }
 }

@@ -29,7 +29,7 @@ public partial class EmployeeDataCards
     /// paystubs arrive.
     /// </summary>
     public decimal GrossPay => Employee.Paystubs?.Sum(x => x.Summary.Earnings) ?? 0;
-    public decimal NetPay => Employee.Paystubs?.Sum(x => x.Summary.NetPay) ?? 0;
+    public decimal Reimbursements => Employee.Paystubs?.Sum(x => x.Summary.Reimbursements) ?? 0;
     public decimal Benefits => Employee.Paystubs?.Sum(x => x.Summary.CompanyBenefit) ?? 0;
     public decimal Taxes => Employee.Paystubs?.Sum(x => x.Summary.CompanyTaxes) ?? 0;
 }

@@ -90,8 +90,8 @@ public class OnboardOverview : ComponentBase
         
         var panels = _tabSteps.TabStepPanels;
         // Indexes follow the panel order built in RenderPanels; the implementation panel (index 6)
-        // serves the company onboarding step and a completed one still in review. Unmapped steps
-        // such as NotStarted fall back to the first panel.
+        // serves the company onboarding and pricing agreement steps and a completed one still in
+        // review. Unmapped steps such as NotStarted fall back to the first panel.
         _tabSteps.ActivateTab(Business.CheckOnboardingStep switch
         {
             CheckOnboardingStep.Questionnaire => panels[0],
@@ -100,7 +100,7 @@ public class OnboardOverview : ComponentBase
             CheckOnboardingStep.PaySchedules => panels[3],
             CheckOnboardingStep.Employees => panels[4],
             CheckOnboardingStep.Contractors => panels[5],
-            CheckOnboardingStep.CompanyOnboard or CheckOnboardingStep.Completed => panels[6],
+            CheckOnboardingStep.CompanyOnboard or CheckOnboardingStep.PricingAgreement or CheckOnboardingStep.Completed => panels[6],
             _ => panels.FirstOrDefault()!
         });
         StateHasChanged();
