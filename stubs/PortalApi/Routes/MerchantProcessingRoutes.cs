@@ -598,6 +598,8 @@ public static class MerchantProcessingRoutes
             {
                 if (!transaction.IsVoidable && transaction.TransactionType != TransactionType.Preauth)
                     return Answers.BadRequest("Only a sale that is not settled yet, or a held preauthorization, can be voided");
+                // The void answers under an id of its own, which the transaction drawer lists in place of the voided one.
+                transaction.TransactionId = Guid.NewGuid().ToString();
                 transaction.TransactionType = TransactionType.Void;
                 transaction.IsVoidable = false;
                 return Answers.Ok(transaction);

@@ -61,14 +61,15 @@ public class CardTransactionTests
 
         var kept = await Sale(100m);
         var voided = await Sale(30m);
-        await cards.Void(new CreditCardVoidRequest { TerminalPId = card.TerminalPId, TransactionId = voided.TransactionId });
+        var voiding = (await cards.Void(new CreditCardVoidRequest { TerminalPId = card.TerminalPId, TransactionId = voided.TransactionId })).Data!;
         // The processor closes the day's batch.
         var business = (await http.GetFromJsonAsync<System.Text.Json.Nodes.JsonObject>("Business/Get"))!["data"]!["publicId"];
         await http.PostAsync($"/stand-in/settle?businessPId={business}", null);
         var tooMuch = await cards.Return(new CreditCardReturnRequest { TerminalPId = card.TerminalPId, TransactionId = kept.TransactionId, RefundAmount = 100.01m });
         var refund = (await cards.Return(new CreditCardReturnRequest { TerminalPId = card.TerminalPId, TransactionId = kept.TransactionId, RefundAmount = 40m })).Data!;
 
-        Assert.Equal(TransactionType.Void, (await Listed(http, voided.TransactionId)).TransactionType);
+        Assert.Equal(TransactionType.Void, (await Listed(http, voiding.TransactionId)).TransactionType);
+        Assert.Empty((await new TransactionService(http).Query(new QueryTransactionsRequest { TransactionId = voided.TransactionId })).Data!);
         Assert.False(tooMuch.Succeeded);
         var returned = await Listed(http, refund.TransactionId);
         Assert.Equal((TransactionType.Return, 40m), (returned.TransactionType, returned.TotalAmount));
