@@ -38,6 +38,19 @@ public class InvoicePageTests
         return (await new CustomerService(http).Add(request)).Data!;
     }
 
+    // A boarded business's invoice for a customer, saved with what Send Invoice needs (a due date and a line).
+    private static async Task<(HttpClient Http, InvoiceService Invoices, Invoice Invoice)> SavedInvoice(string email)
+    {
+        var (http, terminalPId) = await MerchantJobsTests.Boarded(email);
+        var customer = await Customer(http, "Grace Hopper", "grace@example.com");
+        var invoices = new InvoiceService(http);
+        var invoice = (await invoices.Add(new CreateInvoiceRequest(terminalPId, customer.PublicId))).Data!;
+        invoice.DueDate = DateTime.Today.AddDays(30);
+        invoice.LineItems = [new() { UnitDescription = "Consulting", Units = 2, UnitPrice = 50m }];
+        await invoices.Update(invoice);
+        return (http, invoices, invoice);
+    }
+
     // Opens the invoice's page by the route it names and deletes it through the action bar.
     private static async Task OpenAndDelete(BunitContext ctx, IRenderedComponent<MudDialogProvider> dialogs, Invoice invoice, Guid? customerPId)
     {
@@ -75,13 +88,7 @@ public class InvoicePageTests
     [Fact]
     public async Task A_sent_invoice_can_be_sent_again()
     {
-        var (http, terminalPId) = await MerchantJobsTests.Boarded("invoice-send@example.com");
-        var customer = await Customer(http, "Grace Hopper", "grace@example.com");
-        var invoices = new InvoiceService(http);
-        var invoice = (await invoices.Add(new CreateInvoiceRequest(terminalPId, customer.PublicId))).Data!;
-        invoice.DueDate = DateTime.Today.AddDays(30);
-        invoice.LineItems = [new() { UnitDescription = "Consulting", Units = 2, UnitPrice = 50m }];
-        await invoices.Update(invoice);
+        var (http, invoices, invoice) = await SavedInvoice("invoice-send@example.com");
 
         await using var ctx = ClientScreens.Context(http);
         var dialogs = ctx.Render<MudDialogProvider>();
@@ -99,13 +106,7 @@ public class InvoicePageTests
     [Fact]
     public async Task A_sent_invoice_stays_pending_through_an_edit()
     {
-        var (http, terminalPId) = await MerchantJobsTests.Boarded("invoice-edit@example.com");
-        var customer = await Customer(http, "Grace Hopper", "grace@example.com");
-        var invoices = new InvoiceService(http);
-        var invoice = (await invoices.Add(new CreateInvoiceRequest(terminalPId, customer.PublicId))).Data!;
-        invoice.DueDate = DateTime.Today.AddDays(30);
-        invoice.LineItems = [new() { UnitDescription = "Consulting", Units = 2, UnitPrice = 50m }];
-        await invoices.Update(invoice);
+        var (http, invoices, invoice) = await SavedInvoice("invoice-edit@example.com");
         await invoices.SendPaymentLink(new InvoicePaymentLinkRequest(invoice.PublicId));
 
         await using var ctx = ClientScreens.Context(http);

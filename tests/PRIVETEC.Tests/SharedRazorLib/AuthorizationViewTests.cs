@@ -1,4 +1,5 @@
 using Bunit;
+using Bunit.TestDoubles;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor.Services;
@@ -17,15 +18,21 @@ public class AuthorizationViewTests
             .Add(x => x.RequiresAll, requiresAll)
             .Add(x => x.AuthorizedContent, (RenderFragment)(b => b.AddContent(0, "statements"))));
 
+    // Ann, signed in; each test gives her its roles.
+    private static BunitAuthorizationContext SignedIn(BunitContext ctx)
+    {
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddMudServices();
+        var auth = ctx.AddAuthorization();
+        auth.SetAuthorized("ann");
+        return auth;
+    }
+
     [Fact]
     public void A_user_holding_one_of_the_roles_sees_the_content_and_one_without_sees_the_notice()
     {
         using var ctx = new BunitContext();
-        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        ctx.Services.AddMudServices();
-        var auth = ctx.AddAuthorization();
-
-        auth.SetAuthorized("ann");
+        var auth = SignedIn(ctx);
         auth.SetRoles(nameof(AuthRole.ManageBilling));
         Assert.Contains("statements", Render(ctx).Markup);
 
@@ -40,11 +47,7 @@ public class AuthorizationViewTests
     public void With_RequiresAll_a_user_holding_one_of_the_roles_sees_the_notice_and_one_holding_all_sees_the_content()
     {
         using var ctx = new BunitContext();
-        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        ctx.Services.AddMudServices();
-        var auth = ctx.AddAuthorization();
-
-        auth.SetAuthorized("ann");
+        var auth = SignedIn(ctx);
         auth.SetRoles(nameof(AuthRole.ManageBilling));
         var denied = Render(ctx, requiresAll: true).Markup;
         Assert.DoesNotContain("statements", denied);
