@@ -62,8 +62,8 @@ public class MerchantBook
         public Guid? TerminalPId { get; set; }
         public Guid? CustomerPId { get; set; }
         public string? Mid { get; set; }
-        /// <summary>What a sale charged before returns took from it; what it settles at.</summary>
-        public decimal? Charged { get; set; }
+        /// <summary>The sale a return credits.</summary>
+        public string? ReturnOf { get; set; }
     }
 
     public Dictionary<string, Session> Sessions { get; } = new();
@@ -506,7 +506,7 @@ public static class MerchantProcessingRoutes
     // CreditCard/Sale and Preauth/Preauthorize charge or hold a card the gateway knows (a Lightbox card
     // token or a stored card) and record it as a transaction. A void cancels a sale that is not settled
     // yet (or a held preauthorization), so it leaves the batch; a return credits a settled sale with at
-    // most what is left of it, listed as a transaction of its own, while the sale shows what is left.
+    // most what its earlier returns left, listed as a transaction of its own; the sale keeps its amount.
     // Increment raises the held amount; Complete charges part or all of it as a sale (a complete
     // shipment, or the whole amount, turns the preauthorization itself into that sale); Delete drops it.
     // The processor closes each day's batch at its end, which settles its sales and returns;
@@ -542,7 +542,7 @@ public static class MerchantProcessingRoutes
         next.IsVoidable = type == TransactionType.Sale;
         next.TotalAmount = total;
         next.SalesTax = salesTax;
-        next.Charged = null;
+        next.ReturnOf = type == TransactionType.Return ? of.TransactionId : null;
         next.TransactionTime = now;
         next.TransactionTimeUtc = now;
         book.Transactions.Add(next);
@@ -610,12 +610,10 @@ public static class MerchantProcessingRoutes
             {
                 if (sale.TransactionType != TransactionType.Sale || sale.TransactionStatus != TransactionStatus.Settled)
                     return Answers.BadRequest("Only a settled sale can be refunded; void a sale that is not settled yet");
-                if (request.RefundAmount is not > 0 || request.RefundAmount > sale.Amount)
-                    return Answers.BadRequest($"The refund must be more than 0 and at most {sale.Amount:0.00}");
-                var refund = request.RefundAmount.Value;
-                sale.Charged ??= sale.TotalAmount;
-                sale.TotalAmount -= refund;
-                return Answers.Ok(Follow(book, sale, TransactionType.Return, refund, 0));
+                var left = sale.Amount - book.Transactions.Where(t => t.ReturnOf == sale.TransactionId).Sum(t => t.TotalAmount);
+                if (request.RefundAmount is not > 0 || request.RefundAmount > left)
+                    return Answers.BadRequest($"The refund must be more than 0 and at most {left:0.00}");
+                return Answers.Ok(Follow(book, sale, TransactionType.Return, request.RefundAmount.Value, 0));
             }));
 
         api.MapPost("Preauth/Increment", (PreauthIncrementRequest request, HttpContext context, PortalStore store) =>
@@ -1028,7 +1026,7 @@ public static class MerchantProcessingRoutes
             .Select(t => new BatchTransactionModel
             {
                 PublicId = Guid.Parse(t.TransactionId!), Merchant = name, MerchantId = t.Mid, TransactionDate = t.TransactionTimeUtc,
-                PaymentDate = t.TransactionTimeUtc!.Value.Date, Amount = t.TransactionType == TransactionType.Return ? -t.TotalAmount : t.Charged ?? t.TotalAmount,
+                PaymentDate = t.TransactionTimeUtc!.Value.Date, Amount = t.TransactionType == TransactionType.Return ? -t.TotalAmount : t.TotalAmount,
                 CardPlan = t.CardBrand?.Description(), CardType = t.CardType?.ToString(), CardNumber = t.MaskedCardNumber, ChargeType = t.TransactionType?.ToString(),
                 ReferenceNumber = t.TransactionId, MerchantReference = t.InvoiceNumber, TerminalId = t.TerminalPId?.ToString(), CurrencyCode = "USD",
             });

@@ -46,7 +46,7 @@ public class CardTransactionTests
         Assert.Single((await new TransactionService(http).Query(new QueryTransactionsRequest { TransactionId = id })).Data!);
 
     // /merchant/cards and /merchant: a sale on the stored card; a second sale voided before the batch
-    // closes; after it closes, part of the first refunded.
+    // closes; after it closes, part of the first refunded, and no more than what is left of it.
     [Fact]
     public async Task Sales_on_a_stored_card_are_voided_before_settling_and_refunded_after()
     {
@@ -67,14 +67,15 @@ public class CardTransactionTests
         await http.PostAsync($"/stand-in/settle?businessPId={business}", null);
         var tooMuch = await cards.Return(new CreditCardReturnRequest { TerminalPId = card.TerminalPId, TransactionId = kept.TransactionId, RefundAmount = 100.01m });
         var refund = (await cards.Return(new CreditCardReturnRequest { TerminalPId = card.TerminalPId, TransactionId = kept.TransactionId, RefundAmount = 40m })).Data!;
+        var aboveLeft = await cards.Return(new CreditCardReturnRequest { TerminalPId = card.TerminalPId, TransactionId = kept.TransactionId, RefundAmount = 60.01m });
 
         Assert.Equal(TransactionType.Void, (await Listed(http, voiding.TransactionId)).TransactionType);
         Assert.Empty((await new TransactionService(http).Query(new QueryTransactionsRequest { TransactionId = voided.TransactionId })).Data!);
-        Assert.False(tooMuch.Succeeded);
+        Assert.Equal((false, false), (tooMuch.Succeeded, aboveLeft.Succeeded));
         var returned = await Listed(http, refund.TransactionId);
         Assert.Equal((TransactionType.Return, 40m), (returned.TransactionType, returned.TotalAmount));
         var sale = await Listed(http, kept.TransactionId);
-        Assert.Equal((TransactionStatus.Settled, 60m), (sale.TransactionStatus, sale.TotalAmount));
+        Assert.Equal((TransactionStatus.Settled, 100m), (sale.TransactionStatus, sale.TotalAmount));
         var batch = Assert.Single((await new ElavonBatchService(http).GetAll(new BatchesRequest())).Data!);
         Assert.Equal(new[] { 100m, -40m }, batch.Transactions.Select(t => t.Amount!.Value).OrderDescending());
     }
