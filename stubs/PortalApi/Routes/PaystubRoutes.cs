@@ -15,7 +15,8 @@ namespace PortalApi.Routes;
 /// Contractor/Paystubs, Contractor/PaystubPdf as 006's EmployeeService and 003's ContractorService call
 /// them). A paystub is read from the business's approved payrolls (any that is no longer a draft): the
 /// worker's item or contractor payment as PayrollEngineRoutes computed it at approval, with year-to-date
-/// sums over the same worker's paystubs of that calendar year up to its payday; each names the payroll
+/// sums over the same worker's paystubs of that calendar year up to its payday, on the summary and on each
+/// line (an employee's earnings, reimbursements, benefits and deductions); each names the payroll
 /// company the stand-in holds. No tax is computed (as in PayrollEngineRoutes), so the tax lists are empty
 /// and count as 0. The PDF is a one-page text PDF of the paystub's lines.
 /// </summary>
@@ -112,6 +113,16 @@ public static class PaystubRoutes
             s.CompanyBenefitYTD = s.CompanyBenefit + earlier.Sum(p => p.Summary.CompanyBenefit ?? 0);
             s.DeductionYTD = s.Deduction + earlier.Sum(p => p.Summary.Deduction ?? 0);
             s.NetPayYTD = (s.NetPay ?? 0) + earlier.Sum(p => p.Summary.NetPay ?? 0);
+            // A line's YTD adds the same line (same type, or a reimbursement's code, and description) on the year's earlier paystubs.
+            foreach (var e in earnings)
+            {
+                var same = earlier.SelectMany(p => p.Earnings).Where(x => x.Type == e.Type && x.Description == e.Description).ToList();
+                (e.AmountYTD, e.HoursYTD) = ((e.Amount ?? 0) + same.Sum(x => x.Amount ?? 0), (e.Hours ?? 0) + same.Sum(x => x.Hours ?? 0));
+            }
+            foreach (var r in stub.Reimbursements) r.AmountYTD = (r.Amount ?? 0) + earlier.SelectMany(p => p.Reimbursements).Where(x => x.Code == r.Code && x.Description == r.Description).Sum(x => x.Amount ?? 0);
+            foreach (var b in benefits) b.AmountYTD = (b.Amount ?? 0) + earlier.SelectMany(p => p.EmployeeBenefits).Where(x => x.Type == b.Type && x.Description == b.Description).Sum(x => x.Amount ?? 0);
+            foreach (var b in stub.CompanyBenefits) b.AmountYTD = (b.Amount ?? 0) + earlier.SelectMany(p => p.CompanyBenefits).Where(x => x.Type == b.Type && x.Description == b.Description).Sum(x => x.Amount ?? 0);
+            foreach (var d in stub.Deductions) d.AmountYTD = (d.Amount ?? 0) + earlier.SelectMany(p => p.Deductions).Where(x => x.Type == d.Type && x.Description == d.Description).Sum(x => x.Amount ?? 0);
             stubs.Add(stub);
         }
         stubs.Reverse();
