@@ -111,6 +111,16 @@ public class MerchantJobsTests
         return (await new CustomerService(http).Add(request)).Data!;
     }
 
+    /// <summary>A contact of the customer, with a primary email, phone and address.</summary>
+    private static async Task<CustomerContact> NewContact(HttpClient http, Customer customer)
+    {
+        var add = new CreateCustomerContactRequest { CustomerPId = customer.PublicId, FirstName = "Ada", LastName = "Byron" };
+        add.PrimaryEmail!.Email = "ada@example.com";
+        add.PrimaryPhone!.Phone = "512 555 0100";
+        add.PrimaryAddress!.Street1 = "1 Main St"; add.PrimaryAddress.City = "Austin"; add.PrimaryAddress.Zipcode = "78701"; add.PrimaryAddress.State = USState.TX;
+        return (await new CustomerContactService(http).Add(add)).Data!;
+    }
+
     // 1. /merchant/onboard: the merchant application is saved and read back.
     [Fact]
     public async Task A_merchant_application_is_saved_and_shown_again()
@@ -135,11 +145,7 @@ public class MerchantJobsTests
         var customer = await NewCustomer(http, isBusiness: true);
         var contacts = new CustomerContactService(http);
         var emails = new CustomerContactEmailService(http);
-        var add = new CreateCustomerContactRequest { CustomerPId = customer.PublicId, FirstName = "Ada", LastName = "Byron" };
-        add.PrimaryEmail!.Email = "ada@example.com";
-        add.PrimaryPhone!.Phone = "512 555 0100";
-        add.PrimaryAddress!.Street1 = "1 Main St"; add.PrimaryAddress.City = "Austin"; add.PrimaryAddress.Zipcode = "78701"; add.PrimaryAddress.State = USState.TX;
-        var contact = (await contacts.Add(add)).Data!;
+        var contact = await NewContact(http, customer);
 
         var second = (await emails.Add(new CreateCustomerContactEmailRequest { ContactPId = contact.PublicId, Email = "lovelace@example.com" })).Data!;
         var refused = await emails.Delete(new DeleteCustomerContactEmailRequest(contact.PublicId, contact.PrimaryEmail!.PublicId));
@@ -305,11 +311,7 @@ public class MerchantJobsTests
         var (http, _) = await Boarded("contact-edit@example.com");
         var customer = await NewCustomer(http, isBusiness: true);
         var contacts = new CustomerContactService(http);
-        var add = new CreateCustomerContactRequest { CustomerPId = customer.PublicId, FirstName = "Ada", LastName = "Byron" };
-        add.PrimaryEmail!.Email = "ada@example.com";
-        add.PrimaryPhone!.Phone = "512 555 0100";
-        add.PrimaryAddress!.Street1 = "1 Main St"; add.PrimaryAddress.City = "Austin"; add.PrimaryAddress.Zipcode = "78701"; add.PrimaryAddress.State = USState.TX;
-        var contact = (await contacts.Add(add)).Data!;
+        var contact = await NewContact(http, customer);
 
         var editContact = contact.UpdateRequest();
         editContact.Phones[0].Phone = "512 555 0199";
