@@ -119,10 +119,9 @@ public class LightboxCreditCardSaleInterop
         // Update transactions state
         if (_transactionState.Value.Transactions is not null)
         {
-            // The loaded list is changed in place and dispatched again so subscribers see the
-            // update.
-            _transactionState.Value.Transactions?.Upsert(isCandidate, transaction);
-            _dispatcher.Dispatch(new UpdateTransactionsAction(_transactionState.Value.Transactions));
+            // The list Upsert returns is dispatched (a new one when the loaded list is empty) so
+            // subscribers see the update.
+            _dispatcher.Dispatch(new UpdateTransactionsAction(_transactionState.Value.Transactions.Upsert(isCandidate, transaction)));
         }
 
 
@@ -131,8 +130,7 @@ public class LightboxCreditCardSaleInterop
         if (_customerState.Value.SelectedCustomer?.PublicId == LightboxTokenRequest.CustomerPId &&
             _customerState.Value.Transactions is not null)
         {
-            _customerState.Value.Transactions?.Upsert(isCandidate, transaction);
-            _dispatcher.Dispatch(new UpdateCustomerTransactionsAction(_customerState.Value.Transactions));
+            _dispatcher.Dispatch(new UpdateCustomerTransactionsAction(_customerState.Value.Transactions.Upsert(isCandidate, transaction)));
         }
 
         OnRequestCompeted.Invoke(true);

@@ -123,9 +123,8 @@ public class LightboxPreauthorizationInterop
         if (_transactionState.Value.Transactions is not null)
         {
             // Update transaction state
-            var transactions = _transactionState.Value.Transactions;
-            transactions?.Upsert(comparison, transaction);
-            _dispatcher.Dispatch(new UpdateTransactionsAction(_transactionState.Value.Transactions!));
+            var transactions = _transactionState.Value.Transactions.Upsert(comparison, transaction);
+            _dispatcher.Dispatch(new UpdateTransactionsAction(transactions));
         }
         
         // The customer list is touched only when the popup was opened for the customer currently
@@ -133,9 +132,8 @@ public class LightboxPreauthorizationInterop
         if (_customerState.Value.SelectedCustomer?.PublicId == LightboxTokenRequest.CustomerPId && _customerState.Value.Transactions is not null)
         {
             // Update customer transactions state
-            var customerTransactions = _customerState.Value.Transactions;
-            customerTransactions?.Upsert(comparison, transaction);
-            _dispatcher.Dispatch(new UpdateCustomerTransactionsAction(_customerState.Value.Transactions));
+            var customerTransactions = _customerState.Value.Transactions.Upsert(comparison, transaction);
+            _dispatcher.Dispatch(new UpdateCustomerTransactionsAction(customerTransactions));
         }
         
         // Called only on the success path; every early return skips it.

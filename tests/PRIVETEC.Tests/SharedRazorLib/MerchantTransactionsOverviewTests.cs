@@ -5,18 +5,26 @@ using MudBlazor.Services;
 using PRIVETEC.Shared.Client.Store;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.StoredCardCase.Actions;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.TransactionCase;
+using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Converge;
+using PRIVETEC.Shared.Merchant.Lightbox;
 using PRIVETEC.Shared.Merchant.Merchants;
 using PRIVETEC.Shared.Merchant.Preauth;
 using PRIVETEC.Shared.Merchant.Transactions;
+using PRIVETEC.Shared.RazorLib.JsInterop;
 using PRIVETEC.Shared.RazorLib.Merchant.StoredCards.Components;
 using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Components;
 using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Forms;
+using PRIVETEC.Tests.Integrations;
+using PRIVETEC.Tests.Merchant;
 using Xunit;
 using UpdateTransactionsAction = PRIVETEC.Shared.Client.Store.Store.Merchant.TransactionCase.Actions.UpdateTransactionsAction;
 
 namespace PRIVETEC.Tests.SharedRazorLib;
 
+// Runs after MerchantJobsTests, not beside it: the Lightbox sale uses its API stand-in, whose first start is not thread-safe.
+[Collection(nameof(MerchantJobsTests))]
 public class MerchantTransactionsOverviewTests
 {
     private static async Task<BunitContext> Context()
@@ -113,5 +121,26 @@ public class MerchantTransactionsOverviewTests
         Assert.Equal(3, tiles.Count);
         Assert.Matches(@"^Valid\s*2 / 4$", tiles[1]);
         Assert.Matches(@"^Expiring\s*1$", tiles[2]);
+    }
+
+    // /merchant: the first sale approved in the Lightbox on a terminal with no transactions is
+    // listed at once, without a refresh.
+    [Fact]
+    public async Task The_first_sale_on_a_terminal_with_no_transactions_is_listed()
+    {
+        var (http, terminal) = await MerchantJobsTests.Boarded("first-sale@example.com");
+        await using var ctx = ClientScreens.Context(http);
+        ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new UpdateTransactionsAction([]));
+        var sale = ctx.Services.GetRequiredService<LightboxCreditCardSaleInterop>();
+        var token = await sale.Initiate(new LightboxTokenRequest
+        {
+            TransactionType = TransactionType.Sale, TerminalPId = terminal, InvoiceNumber = "INV-1", Amount = 100m,
+            FirstName = "Grace", LastName = "Hopper", Email = "grace@example.com", Street1 = "2 Navy Way", City = "Arlington", Zipcode = "22201", State = USState.TX,
+        }, _ => { }, _ => { });
+
+        await sale.OnApproved(await MerchantJobsTests.Card(token.Data!));
+
+        var listed = Assert.Single(ctx.Services.GetRequiredService<IState<TransactionState>>().Value.Transactions!);
+        Assert.Equal(100m, listed.TotalAmount);
     }
 }
