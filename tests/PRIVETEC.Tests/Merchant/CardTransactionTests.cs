@@ -33,13 +33,19 @@ public class CardTransactionTests
     private static async Task<(HttpClient Http, StoredCard Card)> WithStoredCard(string email)
     {
         var (http, terminal) = await MerchantJobsTests.Boarded(email);
-        var token = (await new LightboxService(http).Token(new LightboxTokenRequest
+        var token = (await new LightboxService(http).Token(MerchantJobsTests.Holder(new LightboxTokenRequest
         {
             TransactionType = TransactionType.CCGetToken, TerminalPId = terminal, InvoiceNumber = "CARD-1",
-            FirstName = "Grace", LastName = "Hopper", Email = "grace@example.com", Street1 = "2 Navy Way", City = "Arlington", Zipcode = "22201", State = USState.TX,
-        })).Data!;
+        }))).Data!;
         var cardToken = (await MerchantJobsTests.Card(token)).Token;
         return (http, (await new StoredCardService(http).Add(new CreateStoredCardRequest(terminal, null, cardToken, CardType.CreditCard))).Data!);
+    }
+
+    /// <summary>The processor closes the day's batch.</summary>
+    private static async Task Settle(HttpClient http)
+    {
+        var business = (await http.GetFromJsonAsync<System.Text.Json.Nodes.JsonObject>("Business/Get"))!["data"]!["publicId"];
+        await http.PostAsync($"/stand-in/settle?businessPId={business}", null);
     }
 
     private static async Task<ConvergeTransaction> Listed(HttpClient http, string? id) =>
@@ -62,9 +68,7 @@ public class CardTransactionTests
         var kept = await Sale(100m);
         var voided = await Sale(30m);
         var voiding = (await cards.Void(new CreditCardVoidRequest { TerminalPId = card.TerminalPId, TransactionId = voided.TransactionId })).Data!;
-        // The processor closes the day's batch.
-        var business = (await http.GetFromJsonAsync<System.Text.Json.Nodes.JsonObject>("Business/Get"))!["data"]!["publicId"];
-        await http.PostAsync($"/stand-in/settle?businessPId={business}", null);
+        await Settle(http);
         var tooMuch = await cards.Return(new CreditCardReturnRequest { TerminalPId = card.TerminalPId, TransactionId = kept.TransactionId, RefundAmount = 100.01m });
         var refund = (await cards.Return(new CreditCardReturnRequest { TerminalPId = card.TerminalPId, TransactionId = kept.TransactionId, RefundAmount = 40m })).Data!;
         var aboveLeft = await cards.Return(new CreditCardReturnRequest { TerminalPId = card.TerminalPId, TransactionId = kept.TransactionId, RefundAmount = 60.01m });
@@ -101,8 +105,7 @@ public class CardTransactionTests
         }
 
         var open = await Enabled();
-        var business = (await http.GetFromJsonAsync<System.Text.Json.Nodes.JsonObject>("Business/Get"))!["data"]!["publicId"];
-        await http.PostAsync($"/stand-in/settle?businessPId={business}", null);
+        await Settle(http);
 
         Assert.Equal((true, false), open);
         Assert.Equal((false, true), await Enabled());

@@ -93,7 +93,8 @@ public class MerchantJobsTests
         return ctx;
     }
 
-    private static T Holder<T>(T request) where T : class
+    /// <summary>Fills the request's cardholder: Grace Hopper, 2 Navy Way, Arlington, Texas 22201.</summary>
+    internal static T Holder<T>(T request) where T : class
     {
         dynamic r = request;
         r.FirstName = "Grace"; r.LastName = "Hopper"; r.Email = "grace@example.com";

@@ -6,7 +6,6 @@ using PRIVETEC.Shared.Client.Store;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.StoredCardCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.TransactionCase;
-using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Converge;
 using PRIVETEC.Shared.Merchant.Lightbox;
 using PRIVETEC.Shared.Merchant.Merchants;
@@ -132,11 +131,10 @@ public class MerchantTransactionsOverviewTests
         await using var ctx = ClientScreens.Context(http);
         ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new UpdateTransactionsAction([]));
         var sale = ctx.Services.GetRequiredService<LightboxCreditCardSaleInterop>();
-        var token = await sale.Initiate(new LightboxTokenRequest
+        var token = await sale.Initiate(MerchantJobsTests.Holder(new LightboxTokenRequest
         {
             TransactionType = TransactionType.Sale, TerminalPId = terminal, InvoiceNumber = "INV-1", Amount = 100m,
-            FirstName = "Grace", LastName = "Hopper", Email = "grace@example.com", Street1 = "2 Navy Way", City = "Arlington", Zipcode = "22201", State = USState.TX,
-        }, _ => { }, _ => { });
+        }), _ => { }, _ => { });
 
         await sale.OnApproved(await MerchantJobsTests.Card(token.Data!));
 
