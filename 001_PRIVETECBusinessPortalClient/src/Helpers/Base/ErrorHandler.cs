@@ -1,3 +1,4 @@
+using System.Net;
 using PRIVETEC.Shared.Contracts;
 using MudBlazor;
 
@@ -67,19 +68,19 @@ namespace PRIVETEC.BusinessPortal.Client.Helpers.Base
 
             string formattedMessage;
 
-            // Message and field texts are put into HTML without escaping.
+            // Message and field texts are HTML-encoded before being put into HTML.
             if (httpError.InputErrors?.Count > 0)
             {
-                formattedMessage = $"<div class=\"mb-4\" style=\"font-size: 1.1rem;\"><b>{httpError.Message}</b></div>";
+                formattedMessage = $"<div class=\"mb-4\" style=\"font-size: 1.1rem;\"><b>{WebUtility.HtmlEncode(httpError.Message)}</b></div>";
 
                 foreach (var inputError in httpError.InputErrors)
                 {
-                    formattedMessage += $"<div class=\"mb-1\"><b>{inputError.Field}</b>: {inputError.Message}</div>";
+                    formattedMessage += $"<div class=\"mb-1\"><b>{WebUtility.HtmlEncode(inputError.Field)}</b>: {WebUtility.HtmlEncode(inputError.Message)}</div>";
                 }
             }
             else
             {
-                formattedMessage = $"<div>{httpError.Message}</div>";
+                formattedMessage = $"<div>{WebUtility.HtmlEncode(httpError.Message)}</div>";
             }
 
             _snackbar.Add(new MarkupString(formattedMessage), Severity.Error, config =>
