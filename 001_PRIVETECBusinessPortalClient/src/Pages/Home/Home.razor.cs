@@ -37,13 +37,12 @@ public partial class _Home : SessionStateComponent
     public bool LoadingData { get; set; }
 
     /// <summary>
-    /// Reads SelectedBusiness without a null check, so it must only be evaluated once the business
-    /// is loaded.
+    /// False while no business is selected, as when the business fetch fails.
     /// </summary>
-    public bool ShowPayroll => BusinessState.Value.SelectedBusiness.PayrollActivated
+    public bool ShowPayroll => BusinessState.Value.SelectedBusiness?.PayrollActivated == true
                                && BusinessState.Value.SelectedBusiness.CheckOnboardingStep != CheckOnboardingStep.NotStarted;
 
-    public bool ShowMerchant => BusinessState.Value.SelectedBusiness.MerchantActivated
+    public bool ShowMerchant => BusinessState.Value.SelectedBusiness?.MerchantActivated == true
                                 && (BusinessState.Value.SelectedBusiness.MerchantOnboardingStatus == MerchantOnboardingStatus.Completed);
 
     protected override async Task OnInitializedAsync()
@@ -70,8 +69,6 @@ public partial class _Home : SessionStateComponent
 
     public async Task LoadPayrollData()
     {
-        // ShowPayroll is evaluated before the null-conditional check, so SelectedBusiness must
-        // already be set here.
         if (!this.ShowPayroll || string.IsNullOrWhiteSpace(this.BusinessState.Value.SelectedBusiness?.CheckCompanyId))
             return;
 
