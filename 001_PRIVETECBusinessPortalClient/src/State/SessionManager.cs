@@ -22,6 +22,8 @@ public class SessionManager
     // ------------------------------------------
     private readonly IDispatcher _dispatcher;
 
+    private readonly IState<SessionState> _sessionState;
+
     /// <summary>
     ///     Constructor to Session Manager
     /// </summary>
@@ -32,10 +34,9 @@ public class SessionManager
         Actions.BusinessActions businessActions)
     {
         _dispatcher = dispatcher;
-        // Captures the state model once at construction. This manager is registered as transient,
-        // so each resolution reads the state as it stood at that moment, and later reducer output
-        // is not reflected in this property.
-        StateModel = sessionState.Value.StateModel;
+        // Keeps the state so the state model property reads the current reducer output on each
+        // access.
+        _sessionState = sessionState;
         // Business user actions are exposed through this manager so one injection gives components
         // both session and business user dispatching.
         BusinessActions = businessActions;
@@ -45,7 +46,7 @@ public class SessionManager
     ///     State Model Variable
     /// </summary>
     // ------------------------------------------
-    public SessionStateModel StateModel { get; }
+    public SessionStateModel StateModel => _sessionState.Value.StateModel;
 
     /// <summary>
     ///     Business Action Variable
