@@ -42,12 +42,14 @@ public class CompanyCommands
         _snackbarErrorHandler.ShowResult(result, "Company Added", showSuccess);
         if (result.Succeeded && updateState)
         {
-            // Assumes a business was selected. If SelectedBusiness was null, this throws after the
-            // company was already created on the server.
-            businessModel.CheckCompanyId = result.Data.Id;
-            // The business update is dispatched before the company update so that the business
-            // already holds the new CheckCompanyId.
-            _dispatcher.Dispatch(new UpdateBusinessAction(businessModel));
+            // The business is only linked when one was selected; the company state is updated either way.
+            if (businessModel != null)
+            {
+                businessModel.CheckCompanyId = result.Data.Id;
+                // The business update is dispatched before the company update so that the business
+                // already holds the new CheckCompanyId.
+                _dispatcher.Dispatch(new UpdateBusinessAction(businessModel));
+            }
             _dispatcher.Dispatch(new UpdateCompanyAction(result.Data));
         }
 
