@@ -80,9 +80,9 @@ public class EmployeeBenefitQueries
             var existingEmployee = _employeeState.Value.SelectedEmployee;
             var existingEmployees = _employeeState.Value.Employees;
         
-            // A selected employee takes priority; the employee list is only touched when nothing
-            // is selected.
-            if (existingEmployee is not null)
+            // A matching selected employee takes priority; the employee list is only touched when
+            // no selected employee matches employeePId.
+            if (existingEmployee is not null && existingEmployee.PublicId == employeePId)
             {
                 // This mutates the object held in state before the action is dispatched, so the
                 // old state instance also sees the new benefits.
