@@ -98,10 +98,9 @@ public class DeductionQueries
             var miscellaneousDeductions = response.Data.Where(x => x.Type == CheckDeductionType.Miscellaneous).ToList();
             var childSupportDeductions = response.Data.Where(x => x.Type == CheckDeductionType.ChildSupport).ToList();
 
-            // When an employee is selected, the deductions go onto that employee even if its
-            // PublicId differs from employeePId; the list is only touched when nothing is
-            // selected.
-            if (employee is not null)
+            // When the selected employee's PublicId equals employeePId, the deductions go onto
+            // that employee; otherwise the list is updated.
+            if (employee is not null && employee.PublicId == employeePId)
             {
                 // The selected employee object is changed in place before being dispatched again.
                 employee.MiscellaneousDeductions = miscellaneousDeductions;
