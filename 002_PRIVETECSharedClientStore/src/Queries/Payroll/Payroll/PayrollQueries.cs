@@ -89,9 +89,13 @@ public class PayrollQueries
     /// </summary>
     public async Task<HttpResult<List<CheckPayroll>>> GetAll(GetAllPayrollRequest request = null, bool showSuccess = false, bool updateState = true)
     {
+        var fromState = request == null;
         request ??= _payrollState.Value.GetAllPayrollsRequest;
-        // Fills CompanyId only if unset, so an explicit company in the request is kept.
-        request.CompanyId ??= _businessState.Value.SelectedBusiness?.CheckCompanyId;
+        // Fills CompanyId only if unset, so an explicit company in the request is kept; the state
+        // request always takes the currently selected business.
+        request.CompanyId = fromState
+            ? _businessState.Value.SelectedBusiness?.CheckCompanyId
+            : request.CompanyId ?? _businessState.Value.SelectedBusiness?.CheckCompanyId;
         
         // Api Request
         var result = await _payrollService.GetAllCheckPayrolls(request);
