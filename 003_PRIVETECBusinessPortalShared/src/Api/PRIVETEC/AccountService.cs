@@ -30,7 +30,7 @@ public class AccountService : ApiService, IAccountService, IAccountEmailService,
         await PostAsync<User, User>("Account/Update", user);
 
     public async Task<HttpResult> Delete(string userId) =>
-        await DeleteAsync("Account/Get", $"userId={userId}");
+        await DeleteAsync("Account/Delete", $"userId={userId}");
 
     public async Task<HttpResult> SendConfirmEmailLink() =>
         await GetAsync("Account/SendConfirmEmailLink");
