@@ -58,7 +58,7 @@ public static class DateTimeFormats
     /// "hr" and "m" are literal text around the hours and minutes, e.g. 02hr 30m. The "hh" is
     /// 12-hour, so totals past 12 hours do not show as elapsed hours.
     /// </summary>
-    public const string HOUR_MINUTE_TOTAL = "hhr mmm";
+    public const string HOUR_MINUTE_TOTAL = "hh'hr' mm'm'";
 }
 
 /// <summary>
