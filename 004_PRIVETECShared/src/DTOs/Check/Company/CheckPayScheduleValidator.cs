@@ -57,12 +57,12 @@ public class CheckPayScheduleValidator : AbstractValidator<CheckPaySchedule>
             .NotNull().WithMessage(FIRST_PAYDAY_REQUIRED);
         
         // Only semimonthly schedules need a second payday, and only when the first payday is not
-        // on the 15th; a first payday on the 15th always fails this rule for semimonthly.
+        // on the 15th; a first payday on the 15th passes this rule with or without a second payday.
         RuleFor(x => x)
             .NotNull()
             .Must(x => (x.PayFrequency == CheckPayFrequency.Semimonthly && 
-                       x.SecondPayday != null && 
-                       x.FirstPayday?.Day != 15) || 
+                       (x.SecondPayday != null || 
+                       x.FirstPayday?.Day == 15)) || 
                       x.PayFrequency != CheckPayFrequency.Semimonthly)
             .WithMessage($"{SECOND_PAYDAY_REQUIRED}");
         
