@@ -47,6 +47,7 @@ public class CheckMiscellaneous
 
     public CheckMiscellaneous Copy() => new()
     {
+        ShowAmount = ShowAmount,
         Amount = Amount,
         Percent = Percent,
         TotalAmount = TotalAmount,
