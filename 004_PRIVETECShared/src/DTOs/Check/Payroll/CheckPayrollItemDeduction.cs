@@ -1,4 +1,5 @@
 using PRIVETEC.Shared.Enums.Check;
+using System.Globalization;
 using System.Text.Json.Serialization;
 
 namespace PRIVETEC.Shared.DTOs.Check.Payroll;
@@ -20,12 +21,12 @@ public class CheckPayrollItemDeduction
     public decimal? Amount { get; set; }
     /// <summary>
     /// Text such as "12.50" parses to 12.50m; text that fails to parse, or null, sets Amount to
-    /// null instead of throwing. Parsing and formatting follow the current culture.
+    /// null instead of throwing. Parsing and formatting use the invariant culture.
     /// </summary>
     [JsonPropertyName("amount")]
     public string? AmountJson
     {
-        get { return Amount?.ToString(); }
-        set { Amount = decimal.TryParse(value, out decimal result) ? result : null; }
+        get { return Amount?.ToString(CultureInfo.InvariantCulture); }
+        set { Amount = decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal result) ? result : null; }
     }
 }
