@@ -98,8 +98,8 @@ namespace PRIVETEC.Shared.DTOs.Garridex.Payroll.Contractor
         /// </summary>
         private bool IsPrimaryWorkplaceValid(ContractorDto contractor)
         {
-            // Matches by PublicId. If Workplaces is null this throws instead of returning false.
-            if (contractor.PrimaryWorkplacePId != null && !contractor.Workplaces.Any(x => x.PublicId == contractor.PrimaryWorkplacePId))
+            // Matches by PublicId. If Workplaces is null this returns false.
+            if (contractor.PrimaryWorkplacePId != null && contractor.Workplaces?.Any(x => x.PublicId == contractor.PrimaryWorkplacePId) != true)
             {
                 return false;
             }
