@@ -145,7 +145,7 @@ public class EmployeeDto : IDbObject, IValidatableObject
             PublicId = PublicId,
             BusinessPId = BusinessPId,
             Department = Department?.Copy(),
-            Workplaces = Workplaces.Select(x => x.Copy()).ToList(),
+            Workplaces = Workplaces?.Select(x => x.Copy()).ToList(),
             CheckEmployeeId = CheckEmployeeId,
             Code = Code,
             PrimaryWorkplacePId = PrimaryWorkplacePId,
