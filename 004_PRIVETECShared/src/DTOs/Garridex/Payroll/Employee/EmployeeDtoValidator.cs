@@ -99,9 +99,9 @@ namespace PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee
 
         private bool IsPrimaryWorkplaceValid(EmployeeDto employee)
         {
-            // A null primary workplace passes here because NotNull already reports it; Workplaces
-            // must not be null once a primary id is set.
-            if (employee.PrimaryWorkplacePId.HasValue && !employee.Workplaces.Any(x => x.PublicId == employee.PrimaryWorkplacePId))
+            // A null primary workplace passes here because NotNull already reports it; a null
+            // Workplaces list counts as the primary workplace not being assigned.
+            if (employee.PrimaryWorkplacePId.HasValue && employee.Workplaces?.Any(x => x.PublicId == employee.PrimaryWorkplacePId) != true)
                 return false;
             return true;
         }
