@@ -79,11 +79,10 @@ public static class ListExtensions
         if (collection is null || collection.Count == 0)
             return new List<T> { item };
 
-        var searchItem = collection.FirstOrDefault(predicate);
+        var index = collection.FindIndex(x => predicate(x));
         // A match that is a default value type (e.g. 0) counts as found and is replaced.
-        if (searchItem is not null)
+        if (index >= 0)
         {
-            var index = collection.IndexOf(searchItem);
             collection[index] = item;
         }
         else
@@ -102,10 +101,9 @@ public static class ListExtensions
         if (collection is null || collection?.Count == 0)
             return collection;
 
-        var searchItem = collection.FirstOrDefault(predicate);
-        if (searchItem is not null)
+        var index = collection.FindIndex(x => predicate(x));
+        if (index >= 0)
         {
-            var index = collection.IndexOf(searchItem);
             collection[index] = item;
         }
 
