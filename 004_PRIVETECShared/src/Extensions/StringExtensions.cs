@@ -92,7 +92,7 @@ public static class StringExtensions
         }
     }
 
-    public static T? ToXmlEnumNullable<T>(this string? str) where T : Enum
+    public static T? ToXmlEnumNullable<T>(this string? str) where T : struct, Enum
     {
         // Blank input gives default without scanning the fields.
         if (string.IsNullOrWhiteSpace(str))
