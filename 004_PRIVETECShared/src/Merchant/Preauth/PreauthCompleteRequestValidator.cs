@@ -9,12 +9,12 @@ public class PreauthCompleteRequestValidator : AbstractValidator<PreauthComplete
 {
     public PreauthCompleteRequestValidator()
     {
-        // Both amount checks sit on the whole object, so the second can compare against
-        // PreauthAmount.
-        RuleFor(x => x)
-            .Must(x => x.Amount > 0)
+        // Both amount checks sit on the Amount property; the second reads the whole object
+        // to compare against PreauthAmount.
+        RuleFor(x => x.Amount)
+            .Must(amount => amount > 0)
             .WithMessage("Amount must be greater than 0")
-            .Must(x => x.Amount <= x.PreauthAmount)
+            .Must((x, amount) => amount <= x.PreauthAmount)
             .WithMessage("Amount cannot be greater than the preauthorized amount");
 
         RuleFor(x => x.ShipmentOption)
