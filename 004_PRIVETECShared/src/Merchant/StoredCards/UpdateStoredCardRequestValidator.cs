@@ -36,15 +36,15 @@ public class UpdateStoredCardRequestValidator : AbstractValidator<UpdateStoredCa
 
         // A date earlier today still passes because DateTime.Today is midnight, so the current day
         // counts as not expired.
-        RuleFor(x => x)
-            .Must(x => x.ExpirationDate >= DateTime.Today)
+        RuleFor(x => x.ExpirationDate)
+            .Must(d => d >= DateTime.Today)
             .WithMessage(EXPIRATION_DATE_INVALID);
 
         // These three validators run on the whole request, so their rules apply to the same
         // object.
-        RuleFor(x => x).SetValidator(new CardholderNameValidator());
-        RuleFor(x => x).SetValidator(new CardholderEmailValidator());
-        RuleFor(x => x).SetValidator(new PRIVETEC.Shared.Addresses.ConvergeAddressValidator());
+        Include(new CardholderNameValidator());
+        Include(new CardholderEmailValidator());
+        Include(new PRIVETEC.Shared.Addresses.ConvergeAddressValidator());
     }
     
     /// <summary>
@@ -60,8 +60,8 @@ public class UpdateStoredCardRequestValidator : AbstractValidator<UpdateStoredCa
     /// </example>
     public Func<UpdateStoredCardRequest, string, Task<IEnumerable<string>>> ValidateValue => async (model, propertyName) =>
     {
-        // Field-level checks may miss the rules set on the whole object, including the expiration
-        // and child validators.
+        // Field-level checks run the expiration rule and the included validators' rules for the
+        // named property.
         var result = await ValidateAsync(
             ValidationContext<UpdateStoredCardRequest>.CreateWithOptions(model, x =>
                 x.IncludeProperties(propertyName)));
