@@ -121,11 +121,11 @@ public class CreditCardSaleRequestValidator : AbstractValidator<CreditCardSaleRe
     
     public Func<CreditCardSaleRequest, string, Task<IEnumerable<string>>> ValidateValue => async (model, propertyName) =>
     {
-        // Used as a per-field form check; the filter picks rules by property name, so rules on the
-        // whole object may not run for a single field.
-        ValidationResult result = await ValidateAsync(ValidationContext<CreditCardSaleRequest>.CreateWithOptions((CreditCardSaleRequest)model, x => x.IncludeProperties(propertyName)));
+        // Used as a per-field form check; the whole request is validated, so rules on the whole
+        // object run, and only errors for the named field are returned.
+        ValidationResult result = await ValidateAsync((CreditCardSaleRequest)model);
         return result.IsValid
             ? Array.Empty<string>()
-            : result.Errors.Select(e => e.ErrorMessage);
+            : result.Errors.Where(e => e.PropertyName == propertyName).Select(e => e.ErrorMessage);
     };
 }
