@@ -99,6 +99,8 @@ namespace PRIVETEC.Shared.Models.Check
 
         public void ChangeWorkplace(CheckAggregatedEarnings aggregatedEarning, CheckWorkplace workplace)
         {
+            var previousWorkplace = aggregatedEarning.Workplace;
+            var hadNonHourly = aggregatedEarning.CanSet_NonHourly;
             IEnumerable<CheckAggregatedEarnings> others = AggregatedEarnings.Where(x => x.Workplace == workplace && x != aggregatedEarning);
             // Only one row per workplace may hold non-hourly earnings, and only the first row may
             // hold the reimbursement.
@@ -115,6 +117,14 @@ namespace PRIVETEC.Shared.Models.Check
                 aggregatedEarning.ZeroReimbursement();
             }
             aggregatedEarning.Workplace = workplace;
+            if (hadNonHourly && previousWorkplace != workplace)
+            {
+                var sameWorkplace = AggregatedEarnings.FirstOrDefault(x => x.Workplace == previousWorkplace && x != aggregatedEarning);
+                if (sameWorkplace is not null)
+                {
+                    sameWorkplace.CanSet_NonHourly = true;
+                }
+            }
         }
         /// <summary>
         /// Rebuilds rows from the stored earnings: hourly groups first, then non-hourly groups
@@ -155,7 +165,7 @@ namespace PRIVETEC.Shared.Models.Check
                 );
                 // Merging non-hourly amounts into an existing hourly row keeps one row per
                 // workplace where possible.
-                var actualAggrToCombineIn = this.AggregatedEarnings.FirstOrDefault(x => x.Workplace.Id == group.Key.Workplace);
+                var actualAggrToCombineIn = this.AggregatedEarnings.FirstOrDefault(x => x.Workplace?.Id == group.Key.Workplace);
                 if (actualAggrToCombineIn != null)
                 {
                     actualAggrToCombineIn.CombineEarnings(nonHourlyAggr);
@@ -181,7 +191,7 @@ namespace PRIVETEC.Shared.Models.Check
             // that ChangeWorkplace enforces.
             foreach (var workplace in workplaceIds)
             {
-                var first = this.AggregatedEarnings.First(x => x.Workplace.Id == workplace.Id);
+                var first = this.AggregatedEarnings.First(x => x.Workplace?.Id == workplace?.Id);
                 first.CanSet_NonHourly = true;
             }
 
