@@ -201,7 +201,7 @@ public class AggregatedEarning
             amount += x.EarningCode.Type switch
             {
                 CheckEarningType.Hourly => WageCalculator.HourlyGross(effectiveRate, x.Hours),
-                CheckEarningType.Salaried => WageCalculator.HourlyGross(effectiveRate, x.Hours, 1.5M),
+                CheckEarningType.Salaried => WageCalculator.HourlyGross(effectiveRate, x.Hours),
                 CheckEarningType.Overtime => WageCalculator.HourlyGross(effectiveRate, x.Hours, 1.5M),
                 CheckEarningType.DoubleOvertime => WageCalculator.HourlyGross(effectiveRate, x.Hours, 2M),
                 CheckEarningType.PaidHoliday => WageCalculator.HourlyGross(effectiveRate, x.Hours, 1.5M),
@@ -357,11 +357,10 @@ public class AggregatedEarning
         ShareholderHsa = (ShareholderHsa ?? 0) + (aggregatedEarnings.ShareholderHsa ?? 0);
         Reimbursements = (Reimbursements ?? 0) + (aggregatedEarnings.Reimbursements ?? 0);
         
-        // Only codes with no hours of their own take the other record's total; codes that already
-        // have hours keep them and are not added to. A code missing from the other record sums to
-        // 0, which EmptyZeroValues then turns back to null.
-        foreach (var pair in HourlyEarningCodes.Where(pair => pair.Hours is null)) pair.Hours = aggregatedEarnings.HourlyEarningCodes.Where(x => x.CodeId == pair.CodeId).Sum(x => x.Hours) ?? 0;
-        foreach (var pair in NonHourlyEarningCodes.Where(pair => pair.Amount is null)) pair.Amount = aggregatedEarnings.NonHourlyEarningCodes.Where(x => x.CodeId == pair.CodeId).Sum(x => x.Amount) ?? 0;
+        // Each code adds the other record's total to its own value. A code missing from both
+        // records sums to 0, which EmptyZeroValues then turns back to null.
+        foreach (var pair in HourlyEarningCodes) pair.Hours = (pair.Hours ?? 0) + (aggregatedEarnings.HourlyEarningCodes.Where(x => x.CodeId == pair.CodeId).Sum(x => x.Hours) ?? 0);
+        foreach (var pair in NonHourlyEarningCodes) pair.Amount = (pair.Amount ?? 0) + (aggregatedEarnings.NonHourlyEarningCodes.Where(x => x.CodeId == pair.CodeId).Sum(x => x.Amount) ?? 0);
 
         // The sums above leave 0 where both sides were empty, and this returns those fields to
         // null.
@@ -499,7 +498,7 @@ public class AggregatedEarning
             {
                 if (WageDetails.FlsaOvertimeExemptionStatus == FlsaOvertimeExemptionStatus.NonExempt)
                 {
-                    earningItems.Add(BuildEarningCodeItem(pair.EarningCode, WageCalculator.SalaryGross(PayRate / hoursPerYear, PayFrequency), pair.Hours));
+                    earningItems.Add(BuildEarningCodeItem(pair.EarningCode, WageCalculator.HourlyGross(PayRate / hoursPerYear, pair.Hours), pair.Hours));
                 }
                 else if (WageDetails.FlsaOvertimeExemptionStatus == FlsaOvertimeExemptionStatus.Exempt)
                 {
