@@ -148,10 +148,10 @@ public class EmployeePayment
         // list.
         AggregatedEarnings.Remove(aggregatedEarning);
 
-        // Workplaces are compared by reference here. Only another entry holding the same workplace
-        // object inherits the non-hourly flag.
+        // Workplaces are compared by PublicId here. Only another entry at the same workplace
+        // inherits the non-hourly flag.
         var ae = AggregatedEarnings
-            .FirstOrDefault(x => x.Workplace == aggregatedEarning.Workplace);
+            .FirstOrDefault(x => x.Workplace?.PublicId == aggregatedEarning.Workplace?.PublicId);
 
         // Update the flag for the nonhourly from the removed earning.
         if (ae != null && aggregatedEarning.CanSet_NonHourly)
