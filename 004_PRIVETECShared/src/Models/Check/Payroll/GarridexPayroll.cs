@@ -106,9 +106,9 @@ public class GarridexPayroll
             }
         }
 
-        // Sorting dereferences Employee, so a non-draft item with no matching employee throws
-        // here.
-        EmployeePayments = EmployeePayments.OrderBy(x => x.Employee.FullName).ToList();
+        // Sorting tolerates a missing Employee, so a non-draft item with no matching employee
+        // sorts first.
+        EmployeePayments = EmployeePayments.OrderBy(x => x.Employee?.FullName).ToList();
     }
     
     public void AggregateContractorPayments()
@@ -144,7 +144,7 @@ public class GarridexPayroll
             }
         }
 
-        ContractorPayments = ContractorPayments.OrderBy(x => x.Contractor.FullName).ToList();
+        ContractorPayments = ContractorPayments.OrderBy(x => x.Contractor?.FullName).ToList();
     }
 
     /// <summary>
