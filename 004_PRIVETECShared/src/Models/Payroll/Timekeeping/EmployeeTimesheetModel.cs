@@ -184,6 +184,7 @@ namespace PRIVETEC.Shared.Models.Payroll.Timekeeping
                     earningsHours = new EarningsHoursRecord(0, 0, 0, 0);
                 
                 var hoursForDay = new EarningsHoursRecord(0, 0, 0, 0);
+                var weeksEarningsBeforeDay = earningsHours;
                 
                 foreach (var workplace in Timecards.Select(x => x.Workplace).DistinctBy(x => x.PublicId))
                 {
@@ -196,7 +197,7 @@ namespace PRIVETEC.Shared.Models.Payroll.Timekeeping
                     
                     // A record is added for every workplace on every date, even one with zero paid
                     // hours.
-                    var contribution = CalculateDailyEarningsHoursContribution(settings, earningsHours, hoursForDay, workplace, date, hoursByWorkplaceByDay);
+                    var contribution = CalculateDailyEarningsHoursContribution(settings, weeksEarningsBeforeDay, hoursForDay, workplace, date, hoursByWorkplaceByDay);
                     hoursForDay = hoursForDay.Combine(contribution.RegularHours, contribution.OvertimeHours, contribution.DoubleOvertimeHours, contribution.HolidayHours);
                     earningsHours = earningsHours.Combine(contribution.RegularHours, contribution.OvertimeHours, contribution.DoubleOvertimeHours, contribution.HolidayHours);
                     DailyEarningsHours.Add(contribution);
@@ -340,8 +341,8 @@ namespace PRIVETEC.Shared.Models.Payroll.Timekeeping
 
             var clockIn = timecard.ClockIn < dayStart ? dayStart : timecard.ClockIn;
             var clockOut = timecard.ClockOut >= dayEnd ? dayEnd : timecard.ClockOut;
-            // The null-forgiving .Value fails if ClockIn or ClockOut has no value.
-            var totalWorkedHours = (decimal) (clockOut - clockIn)!.Value.TotalHours;
+            // A timecard without a clock-out contributes no hours yet.
+            var totalWorkedHours = (decimal) ((clockOut - clockIn)?.TotalHours ?? 0d);
 
             var unpaidBreaksInCurrentPeriod = timecard.TimecardBreaks
                 .Where(x => x.Type.Category() == "Unpaid" && x.AcceptedStatus);
@@ -349,7 +350,7 @@ namespace PRIVETEC.Shared.Models.Payroll.Timekeeping
             {
                 var breakStart = breakInDateRange.BreakStart < dayStart ? dayStart : breakInDateRange.BreakStart;
                 var breakEnd = breakInDateRange.BreakEnd >= dayEnd ? dayEnd : breakInDateRange.BreakEnd;
-                totalWorkedHours = totalWorkedHours - (decimal) (breakEnd - breakStart)!.Value.TotalHours;
+                totalWorkedHours = totalWorkedHours - Math.Max((decimal) (breakEnd - breakStart)!.Value.TotalHours, 0m);
             }
             
             return totalWorkedHours;
