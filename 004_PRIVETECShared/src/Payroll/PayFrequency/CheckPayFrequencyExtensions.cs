@@ -18,7 +18,7 @@ public static class CheckPayFrequencyExtensions
             CheckPayFrequency.Monthly => 173.33m,
             CheckPayFrequency.Quarterly => 520m,
             CheckPayFrequency.Annually => 2080m,
-            _ => default
+            _ => (decimal?)null
         };
     }
 
