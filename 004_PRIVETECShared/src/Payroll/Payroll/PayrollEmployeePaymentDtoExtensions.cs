@@ -309,9 +309,8 @@ public static class PayrollEmployeePaymentDtoExtensions
                 WageCalculator.HourlyGross(employeePayment.PayRate, employeePayment.SickHours, decimal.One),
                 employeePayment.SickHours));
 
-        // Every hourly earning code is paid at straight time here, whatever its type. In the
-        // salaried path the multiplier depends on the type, and so it does in
-        // RegularEarningsGross.
+        // The multiplier follows the code's earning type, as in the salaried path and in
+        // RegularEarningsGross. Codes whose type is not listed are paid at straight time.
         foreach (var hourEarning in employeePayment.HourlyEarningCodeEarnings.Where(
             x => x.Value > decimal.Zero && x.EarningCode.AllowedHourlyEarningCode()))
         {
@@ -319,7 +318,13 @@ public static class PayrollEmployeePaymentDtoExtensions
                 employeePayment.Workplace,
                 hourEarning.EarningCode,
                 employeePayment.PayRate,
-                WageCalculator.HourlyGross(employeePayment.PayRate, hourEarning.Value, 1),
+                hourEarning.EarningCode.Type switch
+                {
+                    CheckEarningType.Overtime => WageCalculator.HourlyGross(employeePayment.PayRate, hourEarning.Value, 1.5M),
+                    CheckEarningType.DoubleOvertime => WageCalculator.HourlyGross(employeePayment.PayRate, hourEarning.Value, 2),
+                    CheckEarningType.PaidHoliday => WageCalculator.HourlyGross(employeePayment.PayRate, hourEarning.Value, 1.5M),
+                    _ => WageCalculator.HourlyGross(employeePayment.PayRate, hourEarning.Value, 1)
+                },
                 hourEarning.Value));
         }
 
