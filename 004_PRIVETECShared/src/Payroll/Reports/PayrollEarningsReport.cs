@@ -111,8 +111,8 @@ public static class PayrollEarningsReport
 			PeriodStart = payroll.PeriodStart?.ToString("yyyy-MM-dd"),
 			PeriodEnd = payroll.PeriodEnd?.ToString("yyyy-MM-dd"),
 			Payday = payroll.Payday?.ToString("yyyy-MM-dd"),
-			Workplace = workplace.Name,
-			WorkplaceAddress = $"\"{workplace.Address!.FullAddress}\"",
+			Workplace = workplace?.Name,
+			WorkplaceAddress = workplace?.Address!.FullAddress,
 			Rate = rate,
 			Gross = earnings.Sum(x => x.Amount)?.ToString(),
 			HourCells = ConstructHours(hourHeaders, earnings), // Ensure same ordering of columns as headers
