@@ -22,7 +22,7 @@ public static class PayrollSummaryReport
         var taxHeaders = ReportHeaderUtilities.GetTaxHeaders(payrolls);
 
         // Column order here must stay aligned with the cell order written by GetRowString. Values
-        // are not quoted, so a description containing a comma would shift later columns.
+        // containing a comma, quote or line break are quoted so later columns stay aligned.
         var csvHeader = new List<string> { "Worker Id", "Name", "Period Start", "Period End", "Net", "Gross", "Reimbursement" }
             .Concat(earningHeaders.Select(x => x.Description))
             .Concat(benefitHeaders.SelectMany(x => new[] { x.Description + " (ER)", x.Description + " (EE)" }))
@@ -31,7 +31,7 @@ public static class PayrollSummaryReport
 
         var paymentRows = GetPaymentRows(earningHeaders, benefitHeaders, deductionHeaders, taxHeaders, payrolls);
 
-        var csvHeaderString = string.Join(",", csvHeader);
+        var csvHeaderString = string.Join(",", csvHeader.Select(EscapeCsv));
         var bodyRows = paymentRows.Select(x => x.GetRowString());
         // Rows are joined with "\n"; an empty payroll list never reaches this point because
         // GetPaymentRows throws first.
@@ -246,6 +246,19 @@ public static class PayrollSummaryReport
                 .Sum(x => x.Amount).ToString());
         }
         return deductionCells;
+    }
+
+    /// <summary>
+    /// Quotes a CSV cell holding a comma, quote or line break, doubling its quotes; the other
+    /// payroll reports and their rows quote their cells with it too.
+    /// </summary>
+    internal static string? EscapeCsv(string? value)
+    {
+        if (value is null || (!value.Contains(',') && !value.Contains('"') && !value.Contains('\n') && !value.Contains('\r')))
+        {
+            return value;
+        }
+        return "\"" + value.Replace("\"", "\"\"") + "\"";
     }
 
     private static List<string?> ConstructTaxes(IEnumerable<TaxHeader> taxHeaders, IEnumerable<CheckTax> taxes)
