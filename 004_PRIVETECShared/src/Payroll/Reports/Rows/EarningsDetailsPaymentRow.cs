@@ -34,10 +34,10 @@ public class EarningsDetailsPaymentRow {
     /// </summary>
     public IEnumerable<string> Cells => InfoCells.Concat(HourCells).Concat(EarningCells);
     /// <summary>
-    /// Cells are joined with bare commas and nothing is quoted, so a value holding a comma adds an
-    /// extra column.
+    /// Cells are joined with commas; a value holding a comma, quote or line break is quoted so it
+    /// stays in one column.
     /// </summary>
     public string GetRowString() {
-        return string.Join(",", Cells);
+        return string.Join(",", Cells.Select(PayrollSummaryReport.EscapeCsv));
     }
 }
