@@ -28,9 +28,9 @@ public class LiabilitiesSummaryRow {
     ];
 
     /// <summary>
-    /// Values are joined unquoted, so a comma inside a name splits it across two columns.
+    /// Values containing commas, quotes or line breaks are quoted so each stays in its own column.
     /// </summary>
     public string GetRowString() {
-        return string.Join(",", Cells);
+        return string.Join(",", Cells.Select(PayrollSummaryReport.EscapeCsv));
     }
 }
