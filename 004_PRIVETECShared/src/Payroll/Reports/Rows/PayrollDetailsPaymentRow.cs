@@ -45,9 +45,9 @@ public class PayrollDetailsPaymentRow {
     public IEnumerable<string> Cells =>
         InfoCells.Concat(EarningCells).Concat(BenefitCells).Concat(DeductionCells).Concat(TaxCells);
     /// <summary>
-    /// Values are not quoted, so commas inside names or addresses break the column count.
+    /// Values holding a comma, quote or line break are quoted, so the column count stays fixed.
     /// </summary>
     public string GetRowString() {
-        return string.Join(",", Cells);
+        return string.Join(",", Cells.Select(PayrollSummaryReport.EscapeCsv));
     }
 }
