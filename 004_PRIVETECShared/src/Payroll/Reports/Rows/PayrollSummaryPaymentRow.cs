@@ -36,6 +36,6 @@ public class PayrollSummaryPaymentRow {
     public IEnumerable<string> Cells =>
         InfoCells.Concat(EarningCells).Concat(BenefitCells).Concat(DeductionCells).Concat(TaxCells);
     public string GetRowString() {
-        return string.Join(",", Cells);
+        return string.Join(",", Cells.Select(PayrollSummaryReport.EscapeCsv));
     }
 }
