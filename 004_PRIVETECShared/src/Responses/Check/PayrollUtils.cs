@@ -67,7 +67,7 @@ public static class PayrollUtils
             // Once the payroll leaves Unapproved, items for inactive employees are kept, so
             // approved runs still show everyone who was paid.
             if (payroll.Status != CheckPayrollStatus.Draft ||
-                employee.Active)
+                employee?.Active == true)
                 employeePayments.Add(new CheckEmployeePayment(payroll, payrollItem, employee,
                     earningCodes, workplaces));
         }
@@ -137,7 +137,7 @@ public static class PayrollUtils
 
         if (payroll.Status == CheckPayrollStatus.Draft)
             foreach (var contractor in contractors.Where(x =>
-                         paymentPairs.All(y => x.Id != y.Contractor.Id)))
+                         paymentPairs.All(y => x.Id != y.Contractor?.Id)))
             {
                 var payment = new CheckContractorPayment(payroll.Id, contractor);
                 paymentPairs.Add(new CheckContractorPaymentItemPair(contractor, payment));
