@@ -29,6 +29,7 @@ public class DateIsGreaterThanOrEqualTo : ValidationAttribute
             {
                 // If it's not required and nothing is there return
                 if (!PropisRequired && objValue == null) return ValidationResult.Success;
+                if (PropisRequired && objValue == null) return new ValidationResult(PropName + " is required");
 
                 //if both nulls return, For example StatementStarts and Expires are optional dates, there has to be a start and an end date
                 if ((objValue != null && objTargetValue == null) || (objValue == null && objTargetValue == null))
