@@ -3,6 +3,7 @@ using PRIVETEC.Shared.HttpClients;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Payroll.PaySchedule;
 using Microsoft.Extensions.DependencyInjection;
+using System.Globalization;
 using System.Net.Http.Json;
 
 namespace PRIVETEC.Shared.Client.Payroll.PaySchedule
@@ -76,7 +77,7 @@ namespace PRIVETEC.Shared.Client.Payroll.PaySchedule
             var url = $"{ControllerName.PaySchedule}/Paydays?paySchedulePId={paySchedulePId}";
 
             if (startDate.HasValue)
-                url = url + $"&startDate={startDate}";
+                url = url + $"&startDate={Uri.EscapeDataString(startDate.Value.ToString(CultureInfo.InvariantCulture))}";
 
             var response = await client.GetAsync(url);
 
