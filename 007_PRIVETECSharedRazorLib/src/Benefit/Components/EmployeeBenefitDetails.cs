@@ -107,7 +107,7 @@ public class EmployeeBenefitDetails : ComponentBase
         // that benefit type.
         if (Benefit.BenefitType == CheckBenefitType.HSA)
         {
-            AddField(builder, 80, "Type", RenderHsaContributionLimit);
+            AddField(builder, 80, "Contribution Limit", RenderHsaContributionLimit);
         }
     }
 
