@@ -21,7 +21,7 @@ namespace PRIVETEC.Shared.RazorLib.Company.Menu;
 /// Shows company details read-only, or in edit mode a form bound to a copy, so unsaved edits never
 /// touch the Fluxor state.
 /// </summary>
-public class CompanyInformationPanel : ComponentBase
+public class CompanyInformationPanel : FluxorComponent
 {
     [Inject]
     public IState<CompanyState> CompanyState { get; set; } = null!;
