@@ -97,6 +97,9 @@ public class ContractorActiveChip : ComponentBase
 		LoadOverlay = false;
 		StateHasChanged();
 
+		if (response?.Data == null)
+			return;
+
 		// With a selected contractor, the saved record replaces the selection; otherwise it
 		// replaces the matching entry in the list by PublicId.
 		if (ContractorState.Value.SelectedContractor != null)
