@@ -124,7 +124,7 @@ public partial class ContractorForm : FluxorComponent
         DialogService.Show<AddWorkplaceDialog>();
     }
 
-    private void WorkplaceCreated(WorkplaceDto workplace) => Contractor.Workplaces.Add(workplace);
+    private void WorkplaceCreated(WorkplaceDto workplace) => AddWorkplaceToContractor(workplace);
 
     /// <summary>
     /// The first workplace added becomes primary, so a non-empty list always starts with a primary
