@@ -124,6 +124,7 @@ public class AddChildSupportDeductionDrawer : FluxorComponent
         if (Deduction is null) return;
 
         LoadOverlay = true;
+        StateHasChanged();
         var result = await ChildSupportDeductionCommands.Add(Deduction, true, true);
 
         // On failure the drawer stays open with the user's input intact, so it can be corrected
@@ -135,6 +136,7 @@ public class AddChildSupportDeductionDrawer : FluxorComponent
         }
 
         LoadOverlay = false;
+        StateHasChanged();
     }
 
     // -----------------------------------------
