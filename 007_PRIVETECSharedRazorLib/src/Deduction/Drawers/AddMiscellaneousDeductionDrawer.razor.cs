@@ -122,6 +122,7 @@ public class AddMiscellaneousDeductionDrawer : FluxorComponent
         if (Deduction is null) return;
 
         LoadOverlay = true;
+        StateHasChanged();
         var result = await MiscellaneousDeductionCommands.Add(Deduction, true, true);
 
         // On failure the drawer stays open with the user's input intact, so it can be corrected
@@ -133,6 +134,7 @@ public class AddMiscellaneousDeductionDrawer : FluxorComponent
         }
 
         LoadOverlay = false;
+        StateHasChanged();
     }
 
     // -----------------------------------------
