@@ -39,12 +39,14 @@ public class EmployeeDisplay : FluxorComponent
     /// </summary>
     private bool LoadingData { get; set; } = false;
 
+    private bool EmployeeNotInBusiness { get; set; } = false;
+
     /// <summary>
     /// Read from the Fluxor store rather than from the query result, so the view shows only what
     /// was dispatched.
     /// </summary>
     private EmployeeDto? Employee =>
-        EmployeeState.Value.SelectedEmployee;
+        EmployeeNotInBusiness ? null : EmployeeState.Value.SelectedEmployee;
 
     /// <summary>
     /// Runs on every parameter change, so a new EmployeePId reloads the employee.
@@ -72,6 +74,7 @@ public class EmployeeDisplay : FluxorComponent
         // With no selected business the right side is null, so an employee with a BusinessPId is
         // not selected. A mismatch dispatches nothing and leaves the previous selection in the
         // store.
+        EmployeeNotInBusiness = employee.Data.BusinessPId != BusinessState.Value.SelectedBusiness?.PublicId;
         if(employee.Data.BusinessPId == BusinessState.Value.SelectedBusiness?.PublicId)
             Dispatcher.Dispatch(new SelectEmployeeAction(employee.Data));
 
@@ -94,8 +97,7 @@ public class EmployeeDisplay : FluxorComponent
             return;
         }
 
-        // Also reached when the fetched employee belongs to another business and nothing was
-        // selected before.
+        // Also reached when the fetched employee belongs to another business.
         if (Employee is null)
         {
             builder.OpenComponent<ObjectNotFound>(63);
