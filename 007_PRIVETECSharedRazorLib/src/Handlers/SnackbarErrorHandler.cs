@@ -54,16 +54,16 @@ public class SnackbarErrorHandler : ISnackbarErrorHandler
         // it.
         if (httpError.InputErrors?.Count > 0)
         {
-            message = $@"<div class=""mb-4"" style=""font-size: 1.1rem;""><b>{httpError.Message}</b></div>";
+            message = $@"<div class=""mb-4"" style=""font-size: 1.1rem;""><b>{System.Net.WebUtility.HtmlEncode(httpError.Message)}</b></div>";
 
             foreach (var inputError in httpError.InputErrors)
             {
-                message = $"{message}<div class=\"mb-1\"><b>{inputError.Field}</b>: {inputError.Message}</div>";
+                message = $"{message}<div class=\"mb-1\"><b>{System.Net.WebUtility.HtmlEncode(inputError.Field)}</b>: {System.Net.WebUtility.HtmlEncode(inputError.Message)}</div>";
             }
         }
         else
         {
-            message = $"<div>{httpError.Message}</div>";
+            message = $"<div>{System.Net.WebUtility.HtmlEncode(httpError.Message)}</div>";
         }
         
         // Display time grows with the error count: 3 field errors give 2500 + 3 × 1000 = 5500 ms.
