@@ -273,8 +273,9 @@ public class CompanyOnboardJsInterop
             false,
             false);
 
-        // Data is dispatched without checking Succeeded, so a failed fetch sends its Data value,
-        // which can be null, to the reducer.
-        _dispatcher.Dispatch(new UpdateCompanyAction(fetchCompanyResponse.Data!));
+        // Data is dispatched only when the fetch succeeds, so a failed fetch leaves the store's
+        // company state as it was.
+        if (fetchCompanyResponse.Succeeded)
+            _dispatcher.Dispatch(new UpdateCompanyAction(fetchCompanyResponse.Data!));
     }
 }
