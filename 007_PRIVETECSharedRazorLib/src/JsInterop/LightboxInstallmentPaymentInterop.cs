@@ -91,10 +91,9 @@ public class LightboxInstallmentPaymentInterop
         // Called before the store update, whether the add succeeded or not.
         OnRequestCompleted.Invoke(response);
 
-        if (_installmentPaymentState.Value.InstallmentPayments is not null)
+        if (response.Succeeded && _installmentPaymentState.Value.InstallmentPayments is not null)
         {
-            // The result data is added without a success check, so a failed add may append a null
-            // or empty entry.
+            // The result data is added only when the add succeeded.
             _installmentPaymentState.Value.InstallmentPayments?.Add(response.Data);
             _dispatcher.Dispatch(
                 new UpdateInstallmentPaymentsAction(_installmentPaymentState.Value.InstallmentPayments));
@@ -103,7 +102,7 @@ public class LightboxInstallmentPaymentInterop
 
         // The customer's list is updated only when that customer is selected and their instalments
         // are loaded.
-        if (_customerState.Value.SelectedCustomer?.PublicId == Request.CustomerPId &&
+        if (response.Succeeded && _customerState.Value.SelectedCustomer?.PublicId == Request.CustomerPId &&
             _customerState.Value.InstallmentPayments is not null)
         {
             _customerState.Value.InstallmentPayments?.Add(response.Data);
