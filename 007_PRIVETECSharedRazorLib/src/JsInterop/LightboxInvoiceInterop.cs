@@ -79,8 +79,9 @@ public class LightboxInvoiceInterop
         SetLoadOverlay.Invoke(true);
         var response = await _invoicePaymentService.Pay(request);
         _snackbarErrorHandler.ShowResult(response);
-        // Reads the status from response data even when the payment failed.
-        _transactionResponseHandler.ShowResponse(response.Data.Status);
+        // Reads the status from response data whenever data is returned, even when the payment failed.
+        if (response.Data != null)
+            _transactionResponseHandler.ShowResponse(response.Data.Status);
         SetLoadOverlay.Invoke(false);
         // The caller gets the full result to decide what to do next.
         OnRequestCompeted.Invoke(response);
