@@ -93,6 +93,8 @@ public class LightboxRecurringPaymentInterop
         // The caller is notified before state updates and gets the response whether it succeeded
         // or failed.
         OnRequestCompleted.Invoke(response);
+        if (!response.Succeeded)
+            return;
         
         if (_recurringPaymentState.Value.RecurringPayments is not null)
         {
