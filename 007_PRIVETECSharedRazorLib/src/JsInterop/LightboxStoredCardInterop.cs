@@ -88,6 +88,8 @@ public class LightboxStoredCardInterop
         SetLoadOverlay.Invoke(false);
         // The caller is notified before state updates, whatever the result.
         OnRequestCompleted.Invoke(response);
+        if (response.Data is null)
+            return;
         
         // Only updates lists that are already loaded.
         if (_storedCardState.Value.StoredCards is not null)
