@@ -34,6 +34,8 @@ public class ContactAddresses : FluxorComponent
     private List<IDbAddress> NewAddresses { get; set; } = new();
     
     private IDbAddress? AddressToEdit { get; set; } = null;
+
+    private IDbAddress? AddressToEditCopy { get; set; } = null;
     
     private bool LoadOverlay { get; set; }
 
@@ -75,7 +77,7 @@ public class ContactAddresses : FluxorComponent
                 builder.OpenComponent<AddressForm>(15);
                 // The form gets a copy so unsaved edits never touch the listed address; cancelling
                 // just drops the copy.
-                builder.AddComponentParameter(16, "Address", (IDbAddress)address.Copy());
+                builder.AddComponentParameter(16, "Address", AddressToEditCopy ??= (IDbAddress)address.Copy());
                 builder.AddComponentParameter(17, "OnSubmitAsync", new Func<IDbAddress, Task>(Update));
                 builder.AddComponentParameter(18, "OnCancel", new Action<IDbAddress>(ToggleEditMode));
                 builder.CloseComponent();
@@ -119,6 +121,7 @@ public class ContactAddresses : FluxorComponent
         // Clicking the row being edited clears it; clicking any other row switches editing to that
         // one.
         AddressToEdit = AddressToEdit?.PublicId != address.PublicId ? address : null;
+        AddressToEditCopy = null;
         StateHasChanged();
     }
     private void RemoveNewAddress(IDbAddress address)
