@@ -256,6 +256,8 @@ public partial class InvoiceDisplay : FluxorComponent
         var invoiceResponse = await InvoiceService.Get(invoiceRequest);
         SnackbarErrorHandler.ShowResult(invoiceResponse);
 
+        Transaction = null;
+
         // If the invoice has a transaction.
         if (!string.IsNullOrWhiteSpace(invoiceResponse.Data?.TransactionId))
         {
