@@ -228,6 +228,15 @@ public class InvoicesTable : FluxorComponent
 
         var response = await InvoiceService.Query(request);
 
+        // A failed query is shown to the user and the loaded list is kept as it was.
+        if (!response.Succeeded)
+        {
+            SnackbarErrorHandler.ShowResult(response);
+            LoadingData = false;
+            StateHasChanged();
+            return;
+        }
+
         // The result goes back to the same slice that StateInvoices reads for this mode.
         if (CustomerRequest)
             Dispatcher.Dispatch(new UpdateCustomerInvoicesAction(response.Data));
