@@ -130,7 +130,7 @@ public class MerchantsTable : ComponentBase
 		// without paging controls.
 		if (Merchants.Count > 10)
 		{
-			builder.OpenComponent<MudTablePager>(0);
+			builder.OpenComponent<MudDataGridPager<MerchantDto>>(0);
 			builder.CloseComponent();
 		}
 	}
