@@ -54,7 +54,7 @@ public partial class BatchesDataGrid : FluxorComponent
             // Dates are matched against the same "dddd, MMM dd, yyyy" text the grid shows, so a
             // search for "Mon" finds Monday batches. A null date never matches.
             return batch.SettlementDate?.ToString("dddd, MMM dd, yyyy").StartsWith(_searchString, StringComparison.InvariantCultureIgnoreCase) == true ||
-                batch.CustomerName.StartsWith(_searchString, StringComparison.InvariantCultureIgnoreCase) ||
+                batch.CustomerName?.StartsWith(_searchString, StringComparison.InvariantCultureIgnoreCase) == true ||
                 batch.ElavonMID.StartsWith(_searchString, StringComparison.InvariantCultureIgnoreCase);
         }
     }
