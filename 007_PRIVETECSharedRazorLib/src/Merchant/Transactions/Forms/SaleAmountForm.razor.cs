@@ -31,13 +31,17 @@ public class SaleAmountForm : ComponentBase
             if (_amount == value)
                 return;
 
+            var percentage = Percentage;
             _amount = value;
             AmountChanged.InvokeAsync(value);
 
             // In percent mode the tax follows the amount. In currency mode the typed tax is left
             // alone.
             if (UseCurrency is false)
+            {
+                _percentage ??= percentage;
                 SalesTax = CalculateSalesTax();
+            }
         }
     }
 
@@ -65,7 +69,7 @@ public class SaleAmountForm : ComponentBase
             _percentage = value;
             // Every rate edit, including clearing it, rewrites the tax. A cleared rate gives a tax
             // of 0.
-            SalesTax = CalculateSalesTax();
+            SalesTax = value is null ? 0 : CalculateSalesTax();
         }
     }
 
