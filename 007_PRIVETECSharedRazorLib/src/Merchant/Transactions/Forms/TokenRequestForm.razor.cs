@@ -300,6 +300,9 @@ public class TokenRequestForm : ComponentBase
     /// </summary>
     private void UseCustomerInformation(bool forceReplace)
     {
+        if (Customer == null)
+            return;
+
         // An empty string is not null, so with forceReplace false a field the user cleared to ""
         // is not refilled.
         Request.Email = forceReplace ? Customer?.PrimaryEmail?.Email : Request.Email ?? Customer?.PrimaryEmail?.Email;
