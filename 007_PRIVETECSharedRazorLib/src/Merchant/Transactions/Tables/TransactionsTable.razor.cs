@@ -144,41 +144,46 @@ public partial class TransactionsTable : FluxorComponent
             return;
 
         LoadingData = true;
-        // Renders the loading state before the await so the grid shows progress while the query
-        // runs.
-        StateHasChanged();
+        try
+        {
+            // Renders the loading state before the await so the grid shows progress while the query
+            // runs.
+            StateHasChanged();
 
-        var request = CustomerRequest
-            ? CustomerState.Value.QueryTransactionsRequest
-            : TransactionState.Value.QueryTransactionsRequest;
+            var request = CustomerRequest
+                ? CustomerState.Value.QueryTransactionsRequest
+                : TransactionState.Value.QueryTransactionsRequest;
 
-        var customer = CustomerState.Value.SelectedCustomer;
-        var terminal = MerchantTerminalState.Value.SelectedMerchantTerminal;
+            var customer = CustomerState.Value.SelectedCustomer;
+            var terminal = MerchantTerminalState.Value.SelectedMerchantTerminal;
 
-        // The request object from state is modified in place, so the advanced-filter criteria
-        // stored there are kept and only the customer and terminal ids are overwritten. A customer
-        // id is sent only for customer requests and cleared otherwise.
-        request.CustomerPId = CustomerRequest
-            ? customer?.PublicId
-            : null;
-        request.TerminalPId = terminal?.PublicId;
+            // The request object from state is modified in place, so the advanced-filter criteria
+            // stored there are kept and only the customer and terminal ids are overwritten. A customer
+            // id is sent only for customer requests and cleared otherwise.
+            request.CustomerPId = CustomerRequest
+                ? customer?.PublicId
+                : null;
+            request.TerminalPId = terminal?.PublicId;
 
-        var transactionsResult = await TransactionService.Query(request);
+            var transactionsResult = await TransactionService.Query(request);
 
-        // The result is dispatched even when it failed, so the store receives whatever Data the
-        // result carries. A null there leaves StateTransactions null and the next parameter set
-        // will query again.
-        SnackbarErrorHandler.ShowResult(transactionsResult);
+            // The result is dispatched even when it failed, so the store receives whatever Data the
+            // result carries. A null there leaves StateTransactions null and the next parameter set
+            // will query again.
+            SnackbarErrorHandler.ShowResult(transactionsResult);
 
-        if (CustomerRequest)
-            Dispatcher.Dispatch(new UpdateCustomerTransactionsAction(transactionsResult.Data));
-        else
-            Dispatcher.Dispatch(new UpdateTransactionsAction(transactionsResult.Data));
-
-        // Reset only after dispatching. If Query throws, LoadingData stays true and later LoadData
-        // calls return early.
-        LoadingData = false;
-        StateHasChanged();
+            if (CustomerRequest)
+                Dispatcher.Dispatch(new UpdateCustomerTransactionsAction(transactionsResult.Data));
+            else
+                Dispatcher.Dispatch(new UpdateTransactionsAction(transactionsResult.Data));
+        }
+        finally
+        {
+            // Reset after dispatching, and also when Query throws, so later LoadData calls are
+            // not blocked.
+            LoadingData = false;
+            StateHasChanged();
+        }
     }
 
     /// <summary>
