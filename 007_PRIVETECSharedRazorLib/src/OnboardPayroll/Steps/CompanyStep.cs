@@ -52,10 +52,9 @@ public class CompanyStep : FluxorComponent
 		builder.OpenComponent<TabStepsPanel>(0);
 		builder.AddComponentParameter(1, "Title", "Company");
 		builder.AddComponentParameter(2, "Header", "Company Information");
-		// Status and IsDisabled are taken from the Questionnaire step of the selected business,
-		// not from this step.
-		builder.AddComponentParameter(3, "Status", PayrollQuestionnaireUtilities.GetStepStatus(Business, CheckOnboardingStep.Questionnaire));
-		builder.AddComponentParameter(4, "IsDisabled", PayrollQuestionnaireUtilities.GetDisabledStatus(Business, CheckOnboardingStep.Questionnaire));
+		// Status and IsDisabled are taken from the Company step of the selected business.
+		builder.AddComponentParameter(3, "Status", PayrollQuestionnaireUtilities.GetStepStatus(Business, CheckOnboardingStep.CompanyInfo));
+		builder.AddComponentParameter(4, "IsDisabled", PayrollQuestionnaireUtilities.GetDisabledStatus(Business, CheckOnboardingStep.CompanyInfo));
 		builder.AddAttribute(5, "SubheaderContent", (RenderFragment)(subheader =>
 			subheader.AddMarkupContent(0, "Tell us about this company. We'll use this information to generate federal and state documents.")));
 		builder.AddAttribute(6, "PanelContent", (RenderFragment)BuildPanelContent);
