@@ -67,6 +67,7 @@ public class ViewPayScheduleDrawer : FluxorComponent
     /// </summary>
     public void OpenDrawer(PayScheduleDto paySchedule)
     {
+        EditMode = false;
         Dispatcher.Dispatch(new SelectPayScheduleAction(paySchedule));
         
         StateHasChanged();
