@@ -43,7 +43,12 @@ public class WorkplaceColumn : ComponentBase
             cell.AddComponentParameter(11, "ToStringFunc", new Func<PayrollWorkplace, string>(w => w?.Name));
             cell.AddComponentParameter(12, "Value", TableEmployeeItemPayment.EmployeePayment.Workplace);
             cell.AddComponentParameter(13, "ValueChanged", EventCallback.Factory.Create<PayrollWorkplace>(this,
-                value => TableEmployeeItemPayment.EmployeePayment.Workplace = value));
+                value =>
+                {
+                    TableEmployeeItemPayment.EmployeePayment.Workplace = value;
+                    OnWorkplaceChanged?.Invoke();
+                    RefreshAllEarnings?.Invoke();
+                }));
             // Each suggestion shows the name, then both address lines; the markup strings between
             // them are the whitespace text nodes kept from the template.
             cell.AddAttribute(14, "ItemTemplate", (RenderFragment<PayrollWorkplace>)(workplace => item =>
