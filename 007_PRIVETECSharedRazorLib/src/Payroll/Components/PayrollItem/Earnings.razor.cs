@@ -123,10 +123,9 @@ public class Earnings : ComponentBase
 						{
 							// Effective rate is amount over hours, for example 600.00 / 40 =
 							// 15.00, shown as currency. If either value is null the result is null
-							// and the div is empty. Hours of exactly zero with a non-null Amount
-							// throws DivideByZeroException, because decimal division does not
-							// produce infinity.
-							global::System.Nullable<decimal> __temp2 = context.Amount / context.Hours;
+							// and the div is empty. Hours of exactly zero also leaves the div
+							// empty, because decimal division does not produce infinity.
+							global::System.Nullable<decimal> __temp2 = context.Hours == 0 ? null : context.Amount / context.Hours;
 							__builder3.OpenElement(49, "div");
 							global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder6 = __builder3;
 							int __seq6 = 50;
