@@ -126,13 +126,12 @@ public class EditPayrollDrawer : ComponentBase
         LoadOverlay = true;
         StateHasChanged();
         var response = await PayrollCommands.Update(UpdatePayrollRequest);
+        // The drawer closes only when the update succeeded.
         if (response.Succeeded)
         {
             IsOpen = false;
         }
         LoadOverlay = false;
-        // The drawer closes whether or not the update succeeded.
-        IsOpen = false;
     }
 
     private async Task<HttpResult<List<PayScheduleDto>>> LoadPaySchedules()
