@@ -49,13 +49,17 @@ public class ViewAggregateEarningDrawer : ComponentBase
 
         EmployeeItem = employeeItem;
         EmployeePayment = employeePayment;
+        EmployeeTimesheet = null;
         StateHasChanged();
 
         var response = await EmployeeTimesheetQueries.Get(
             employeeItem.Employee.EmployeePId, true);
 
-        // On a failed query the timesheet stays as it was, which is null after a close, and the
-        // details render without it.
+        if (!ReferenceEquals(EmployeeItem, employeeItem))
+            return;
+
+        // On a failed query the timesheet stays as it was, which is null since it is cleared on
+        // open, and the details render without it.
         if (response.Succeeded)
             EmployeeTimesheet = response.Data;
 
