@@ -67,11 +67,11 @@ public partial class ManagePayrollDisplay : FluxorComponent, IDisposable
         if (isPayPageCOmpleted)
             NavigationManager.NavigateTo(PayrollRoutes.PayrollReview(CheckPayrollId).Url);
 
-        // The Data! assumes the payroll is found. If it belongs to a business other than the
+        // If the payroll is not found or belongs to a business other than the
         // selected one, the stored payroll is cleared, so Payroll becomes null and the not-found
         // view shows.
-        Guid selectedBusId = (await PayrollQueries.Get(CheckPayrollId)).Data!.BusinessPId;
-        if (selectedBusId != BusinessState.Value.SelectedBusiness?.PublicId)
+        Guid? selectedBusId = (await PayrollQueries.Get(CheckPayrollId)).Data?.BusinessPId;
+        if (selectedBusId is null || selectedBusId != BusinessState.Value.SelectedBusiness?.PublicId)
             Dispatcher.Dispatch(new UpdatePayrollAction(null));
 
         // TimesheetsLoaded is set only after a successful fetch. That keeps a later parameter set
@@ -188,9 +188,8 @@ public partial class ManagePayrollDisplay : FluxorComponent, IDisposable
         LoadOverlay = false;
         StateHasChanged();
 
-        // Timesheets are applied even when the fetch failed, using whatever the state already
-        // holds.
-        if (EmployeeTimesheets is not null)
+        // Timesheets are applied only when the fetch succeeded.
+        if (response.Succeeded && EmployeeTimesheets is not null)
             Payroll.LoadTimesheets(EmployeeTimesheets);
     }
 
