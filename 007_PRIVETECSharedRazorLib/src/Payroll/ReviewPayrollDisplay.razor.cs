@@ -60,8 +60,8 @@ public partial class ReviewPayrollDisplay : FluxorComponent, IDisposable
         LoadingData = true;
         var response = await PayrollQueries.GetCheckPayroll(CheckPayrollId, false, true);
 
-        // Only accepts the payroll if its company matches the selected business; otherwise nothing
-        // is dispatched, Payroll stays null and the page shows the not-found view.
+        // Only accepts the payroll if its company matches the selected business; otherwise the
+        // selection is cleared, Payroll becomes null and the page shows the not-found view.
         if (response.Data?.CheckPayroll?.Company == BusinessState.Value.SelectedBusiness?.CheckCompanyId)
         {
             PayrollPId = response.Data?.PayrollPId;
@@ -70,6 +70,10 @@ public partial class ReviewPayrollDisplay : FluxorComponent, IDisposable
             Contractors = response.Data?.Contractors;
             EarningCodes = response.Data?.EarningCodes;
             Dispatcher.Dispatch(new SelectCheckPayrollAction(response.Data?.CheckPayroll));
+        }
+        else
+        {
+            Dispatcher.Dispatch(new SelectCheckPayrollAction(null));
         }
 
         LoadingData = false;
