@@ -34,8 +34,11 @@ public class EmployeePaymentsTableBase : ComponentBase
             if (!ShowAllEmployees)
             {
                 // With ShowAllEmployees off, a null SelectedDepartment matches employees with no
-                // department, because null equals null. NoDepartment relies on this.
-                return SelectedDepartment?.DepartmentPId == x.Employee.Department?.DepartmentPId;
+                // department; NoDepartment relies on this. A chosen department matches by name,
+                // since Departments keeps one entry per name.
+                return SelectedDepartment is null
+                    ? x.Employee.Department?.DepartmentPId == null
+                    : x.Employee.Department is not null && SelectedDepartment.Name == x.Employee.Department.Name;
             }
 
             return true;
