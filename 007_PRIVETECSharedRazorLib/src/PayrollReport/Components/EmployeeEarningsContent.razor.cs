@@ -215,10 +215,10 @@ public class EmployeeEarningsContent : ComponentBase
         RenderDetailRow(builder, 4, "Address: ", address =>
         {
             address.OpenElement(0, "div");
-            // Both address lines are read from Residence without a null check, so an employee
-            // without a residence cannot be rendered.
-            RenderText(address, 1, Typo.body1, null, TextContent(Employee.Residence.AddressLine1));
-            RenderText(address, 2, Typo.body1, null, TextContent(Employee.Residence.AddressLine2));
+            // Both address lines are read from Residence; an employee without a residence shows
+            // them blank.
+            RenderText(address, 1, Typo.body1, null, TextContent(Employee.Residence?.AddressLine1));
+            RenderText(address, 2, Typo.body1, null, TextContent(Employee.Residence?.AddressLine2));
             address.CloseElement();
         }, "align-start");
     }
