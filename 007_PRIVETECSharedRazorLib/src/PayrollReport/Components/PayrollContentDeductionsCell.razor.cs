@@ -57,9 +57,9 @@ public class PayrollContentDeductionsCell : ComponentBase
         {
             // Spans 9 columns so that, with the 3-column item after it, the row fills all 12
             // columns.
-            RenderAmountItem(grid, 58, 9, null, "fw-bold", Deductions.Sum(x => x.Amount.GetValueOrDefault()));
+            RenderAmountItem(grid, 58, 9, null, "fw-bold", Benefits.Sum(x => x.CompanyContribution.GetValueOrDefault()));
             grid.AddMarkupContent(68, "\n        ");
-            RenderAmountItem(grid, 69, 3, null, "fw-bold", Deductions.Sum(x => x.Amount.GetValueOrDefault()));
+            RenderAmountItem(grid, 69, 3, null, "fw-bold", Deductions.Sum(x => x.Amount.GetValueOrDefault()) + Benefits.Sum(x => x.EmployeeContribution.GetValueOrDefault()));
         }));
         builder.CloseComponent();
         builder.CloseElement();
