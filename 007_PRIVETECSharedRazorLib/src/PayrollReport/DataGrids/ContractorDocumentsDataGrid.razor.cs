@@ -62,6 +62,11 @@ public class ContractorDocumentsDataGrid : FluxorComponent
 		{
 			await RefreshData();
 		}
+		else if (DocumentState.Value.ContractorTaxDocuments.Count > 0)
+		{
+			// The picker shows the year of the reused list so the year and the rows agree.
+			SelectedYear = new DateTime(DocumentState.Value.ContractorTaxDocuments[0].Year, 1, 1);
+		}
 	}
 	
 	public async Task RefreshData()
