@@ -133,7 +133,7 @@ public class WorkplaceLiabilitiesDisplay : ComponentBase
         HttpResult<List<WorkplaceDto>> workplaceResponse = await WorkplaceService.GetAll(businessPublicId);
 
         // Sorting by name fixes the order the workplaces are listed in.
-        List<WorkplaceDto> workplaces = workplaceResponse.Data.OrderBy(x => x.Name).ToList();
+        List<WorkplaceDto>? workplaces = workplaceResponse.Data?.OrderBy(x => x.Name).ToList();
 
         WorkplaceLiabilitiesState.Value.Workplaces = workplaces;
 
