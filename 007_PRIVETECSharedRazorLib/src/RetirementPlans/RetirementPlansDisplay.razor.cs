@@ -20,16 +20,23 @@ public class RetirementPlansDisplay : ComponentBase
 
     private bool LoadOverlay { get; set; }
 
-    protected override async Task OnInitializedAsync()
+    protected override Task OnInitializedAsync()
     {
         // The widget is only started when a payroll company id exists; without one the render
         // shows the onboarding prompt instead and no script call is made.
         if (!string.IsNullOrWhiteSpace(BusinessState.Value.SelectedBusiness?.CheckCompanyId))
         {
-            // The overlay is raised and a render forced before awaiting, so the spinner shows
+            // The overlay is raised before the first render, so the spinner shows
             // while the widget loads rather than after.
             LoadOverlay = true;
-            StateHasChanged();
+        }
+        return Task.CompletedTask;
+    }
+
+    protected override async Task OnAfterRenderAsync(bool firstRender)
+    {
+        if (firstRender && !string.IsNullOrWhiteSpace(BusinessState.Value.SelectedBusiness?.CheckCompanyId))
+        {
             // The script mounts into the "onboardComponent" div, which the render emits only when
             // a company id exists; that render has to happen before this call for the target to be
             // in the page.
