@@ -66,8 +66,8 @@ namespace PRIVETEC.Shared.RazorLib.Shared.ManagementMenu
 
         public void DeactivatePanel(ManagementMenuPanel panel)
         {
-            if (panel.Active) return;
-            Panels.ForEach(x => x.Active = x.Id == panel.Id);
+            if (!panel.Active) return;
+            panel.DeactivatePanel();
             StateHasChanged();
         }
 
