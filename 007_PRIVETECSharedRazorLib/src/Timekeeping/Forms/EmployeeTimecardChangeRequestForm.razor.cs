@@ -52,8 +52,9 @@ public class EmployeeTimecardChangeRequestForm : ComponentBase
         // previous day.
         get => ChangeRequest.NewClockIn?.ToOffset(Timecard.WorkplaceOffset).Date;
         // A null date leaves the clock-in unchanged rather than clearing it. A new date keeps the
-        // current time of day, or midnight if none is set. It keeps the stored offset, so changing
-        // the day never shifts the time by an offset difference. The workplace offset is used only
+        // current time of day, or midnight if none is set. The day and time are read in the
+        // workplace offset and the result is converted back to the stored offset, so changing the
+        // day never shifts the time by an offset difference. The workplace offset is kept only
         // when no clock-in exists yet.
         set => ChangeRequest.NewClockIn = value is null
             ? ChangeRequest.NewClockIn
@@ -64,7 +65,7 @@ public class EmployeeTimecardChangeRequestForm : ComponentBase
                 ClockInTime?.Hours ?? 0, 
                 ClockInTime?.Minutes ?? 0, 
                 ClockInTime?.Seconds ?? 0, 
-                ChangeRequest.NewClockIn?.Offset ?? Timecard.WorkplaceOffset);
+                Timecard.WorkplaceOffset).ToOffset(ChangeRequest.NewClockIn?.Offset ?? Timecard.WorkplaceOffset);
     }
 
     private DateTime? ClockOutDate
@@ -82,7 +83,7 @@ public class EmployeeTimecardChangeRequestForm : ComponentBase
                 ClockOutTime?.Hours ?? 0, 
                 ClockOutTime?.Minutes ?? 0, 
                 ClockOutTime?.Seconds ?? 0, 
-                ChangeRequest.NewClockOut?.Offset ?? Timecard.WorkplaceOffset);
+                Timecard.WorkplaceOffset).ToOffset(ChangeRequest.NewClockOut?.Offset ?? Timecard.WorkplaceOffset);
     }
 
     private TimeSpan? ClockInTime
@@ -92,8 +93,8 @@ public class EmployeeTimecardChangeRequestForm : ComponentBase
         get => ChangeRequest.NewClockIn?.ToOffset(Timecard.WorkplaceOffset).TimeOfDay;
         // A time can be applied only once a date exists. Otherwise, and also when the time is
         // null, the clock-in keeps its current value. The date comes from ClockInDate, which is in
-        // the workplace offset, while the offset is the stored one. These agree when the stored
-        // offset already equals the workplace offset.
+        // the workplace offset, so the value is built in the workplace offset and then converted
+        // to the stored offset.
         set => ChangeRequest.NewClockIn = 
             value is not null && ClockInDate is not null 
                 ? new DateTimeOffset(
@@ -103,7 +104,7 @@ public class EmployeeTimecardChangeRequestForm : ComponentBase
                     value.Value.Hours, 
                     value.Value.Minutes,
                     value.Value.Seconds, 
-                    ChangeRequest.NewClockIn?.Offset ?? Timecard.WorkplaceOffset)
+                    Timecard.WorkplaceOffset).ToOffset(ChangeRequest.NewClockIn?.Offset ?? Timecard.WorkplaceOffset)
                 : ChangeRequest.NewClockIn;
     }
 
@@ -121,7 +122,7 @@ public class EmployeeTimecardChangeRequestForm : ComponentBase
                     value.Value.Hours,
                     value.Value.Minutes,
                     value.Value.Seconds, 
-                    ChangeRequest.NewClockOut?.Offset ?? Timecard.WorkplaceOffset)
+                    Timecard.WorkplaceOffset).ToOffset(ChangeRequest.NewClockOut?.Offset ?? Timecard.WorkplaceOffset)
                 : null;
     }
 
@@ -224,8 +225,8 @@ public class EmployeeTimecardChangeRequestForm : ComponentBase
                     itemBuilder.AddComponentParameter(52, "Margin", Margin.Dense);
                     itemBuilder.AddComponentParameter(53, "Required", true);
                     // The date is read through the workplace-offset getter, so the picker's
-                    // DateTime has no offset of its own. The setter reapplies the stored or
-                    // workplace offset.
+                    // DateTime has no offset of its own. The setter reads it in the workplace
+                    // offset and converts the result to the stored offset.
                     itemBuilder.AddComponentParameter(54, "Date", ClockInDate);
                     itemBuilder.AddComponentParameter(55, "DateChanged",
                         EventCallback.Factory.Create<DateTime?>(this, value => ClockInDate = value));
