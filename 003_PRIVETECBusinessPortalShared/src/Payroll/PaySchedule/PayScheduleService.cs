@@ -3,6 +3,7 @@ using PRIVETEC.Shared.Client.Services;
 using PRIVETEC.Shared.DTOs.Check.Company;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Payroll.PaySchedule;
+using System.Globalization;
 using System.Net.Http;
 
 namespace PRIVETEC.BusinessPortal.Shared.Payroll.PaySchedule;
@@ -31,7 +32,7 @@ public class PayScheduleService : ApiService, IPayScheduleService
 		await base.GetAsync<PayScheduleDto>(Endpoints.UPDATE_ACTIVE_STATUS, $"paySchedulePId={paySchedulePId}");
 
 	public async Task<HttpResult<List<CheckPayday>>> Paydays(Guid paySchedulePId, DateTime? startDate = null) =>
-		await base.GetAsync<List<CheckPayday>>(Endpoints.PAYDAYS, $"paySchedulePId={paySchedulePId}&startDate={startDate}");
+		await base.GetAsync<List<CheckPayday>>(Endpoints.PAYDAYS, $"paySchedulePId={paySchedulePId}&startDate={startDate?.ToString(CultureInfo.InvariantCulture)}");
 
 	public static class Endpoints
 	{
