@@ -1,5 +1,8 @@
 using System.Net.Http.Json;
 using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using PortalApi;
+using PRIVETEC.BusinessPortal.Client.Pages.Home;
 using PRIVETEC.BusinessPortal.Client.Pages.Home.Components.General;
 using PRIVETEC.BusinessPortal.Client.Pages.Home.Components.Payroll;
 using PRIVETEC.BusinessPortal.Shared.Api.Plaid;
@@ -75,6 +78,24 @@ public class HomeTests : IDisposable
         Assert.Contains("mud-error-text", rows[0].QuerySelector("svg")!.ClassName);
         Assert.Contains("Payroll", rows[1].TextContent);
         Assert.Contains("mud-warning-text", rows[1].QuerySelector("svg")!.ClassName);
+    }
+
+    /// <summary>
+    /// A business the API cannot find leaves none selected: the page still finishes loading and
+    /// offers to start payroll.
+    /// </summary>
+    [Fact]
+    public async Task Home_without_a_business_finishes_loading_and_offers_to_start_payroll()
+    {
+        var http = await _api.SignedIn("no-business@example.com");
+        var store = _api.Services.GetRequiredService<PortalStore>();
+        lock (store.Gate)
+            store.Businesses.Clear();
+        await using var screens = new ClientScreens(http, AuthRole.Admin);
+
+        var home = screens.Render<_Home>();
+
+        home.WaitForAssertion(() => Assert.Contains("Start Onboarding", home.Markup));
     }
 
     /// <summary>
