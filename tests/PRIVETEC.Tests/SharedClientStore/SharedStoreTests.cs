@@ -1,22 +1,39 @@
 using Fluxor;
 using Microsoft.Extensions.DependencyInjection;
+using PRIVETEC.BusinessPortal.Shared.Payroll.Benefit;
+using PRIVETEC.BusinessPortal.Shared.Payroll.Deduction;
 using PRIVETEC.Shared.Billing;
 using PRIVETEC.Shared.Client.Billing;
 using PRIVETEC.Shared.Client.Handlers;
+using PRIVETEC.Shared.Client.Payroll.Employee;
 using PRIVETEC.Shared.Client.Store;
 using PRIVETEC.Shared.Client.Store.Queries.Billing;
+using PRIVETEC.Shared.Client.Store.Queries.Payroll.Benefit;
+using PRIVETEC.Shared.Client.Store.Queries.Payroll.Deduction;
+using PRIVETEC.Shared.Client.Store.Queries.Payroll.Employee;
+using PRIVETEC.Shared.Client.Store.Queries.Payroll.Payroll;
 using PRIVETEC.Shared.Client.Store.Queries.Users;
 using PRIVETEC.Shared.Client.Store.Store.Billing.BillingStatementCase;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase.Actions;
+using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase;
+using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase.Actions;
+using PRIVETEC.Shared.Client.Store.Store.Payroll.PayrollCase;
 using PRIVETEC.Shared.Client.Store.Store.Users.BusinessUserCase;
 using PRIVETEC.Shared.Client.Store.Store.Users.BusinessUserCase.Actions;
 using PRIVETEC.Shared.Client.Users;
 using PRIVETEC.Shared.Contracts;
+using PRIVETEC.Shared.DTOs.Check.Benefit;
+using PRIVETEC.Shared.DTOs.Check.Deduction;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+using PRIVETEC.Shared.Enums;
+using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Models.Account;
 using PRIVETEC.Shared.Models.Billing;
 using PRIVETEC.Shared.Models.General;
+using PRIVETEC.Tests.Api;
+using PRIVETEC.Tests.BusinessPortalClient;
 using Xunit;
 
 namespace PRIVETEC.Tests.SharedClientStore;
@@ -137,5 +154,58 @@ public class SharedStoreTests
 
         Assert.Equal(new[] { first.PublicId, second.PublicId }, statements.AskedFor);
         Assert.Single(provider.GetRequiredService<IState<BillingStatementState>>().Value.BillingStatements!);
+    }
+
+    /// <summary>
+    /// Payrolls fetched through the stored filter are asked for the company of the business selected
+    /// at that fetch, as after one user signs out and another signs in.
+    /// </summary>
+    [Fact]
+    public async Task Payrolls_are_asked_for_the_company_of_whichever_business_is_selected_at_each_fetch()
+    {
+        using var api = new PortalApiFactory();
+        await using var screens = new ClientScreens(await api.SignedIn("payrolls@example.com"), AuthRole.Admin);
+        var dispatcher = screens.Service<IDispatcher>();
+        var queries = screens.Service<PayrollQueries>();
+        var asked = new List<string>();
+
+        foreach (var company in new[] { "com_first", "com_second" })
+        {
+            dispatcher.Dispatch(new SelectBusinessAction(new BusinessModel { PublicId = Guid.NewGuid(), CheckCompanyId = company }));
+            await queries.GetAll();
+            asked.Add(screens.Service<IState<PayrollState>>().Value.GetAllPayrollsRequest.CompanyId);
+        }
+
+        Assert.Equal(new[] { "com_first", "com_second" }, asked);
+    }
+
+    /// <summary>
+    /// An employee's benefits and deductions fetched while another employee is selected go onto that
+    /// employee in the list; the selected employee keeps its own.
+    /// </summary>
+    [Fact]
+    public async Task Benefits_and_deductions_fetched_for_another_employee_leave_the_selected_employee_as_it_was()
+    {
+        using var api = new PortalApiFactory();
+        var http = await api.SignedIn("deductions@example.com");
+        var employees = new EmployeeService(http);
+        var grace = (await employees.Add(new EmployeeDto { FirstName = "Grace", LastName = "Hopper", Email = "grace@example.com" })).Data;
+        var alan = (await employees.Add(new EmployeeDto { FirstName = "Alan", LastName = "Turing", Email = "alan@example.com" })).Data;
+        await new EmployeeDeductionService(http).Add(new CheckDeduction { Employee = alan.CheckEmployeeId, Description = "Uniform", SerializedType = CheckDeductionType.Miscellaneous, Miscellaneous = new() { Amount = 20, TotalAmount = 200 } });
+        await new EmployeeBenefitService(http).Create(new CheckBenefit { Employee = alan.CheckEmployeeId, Description = "Dental", EmployeePeriodAmount = 5 });
+        await using var screens = new ClientScreens(http, AuthRole.Admin);
+        var state = screens.Service<IState<EmployeeState>>();
+        await screens.Service<EmployeeQueries>().GetAll();
+        screens.Service<IDispatcher>().Dispatch(new SelectEmployeeAction(state.Value.Employees.Single(e => e.PublicId == grace.PublicId)));
+
+        await screens.Service<DeductionQueries>().GetAllByEmployee(alan.PublicId);
+        await screens.Service<EmployeeBenefitQueries>().GetAllByEmployee(alan.PublicId);
+
+        Assert.Equal(grace.PublicId, state.Value.SelectedEmployee.PublicId);
+        Assert.Empty(state.Value.SelectedEmployee.MiscellaneousDeductions ?? []);
+        Assert.Empty(state.Value.SelectedEmployee.Benefits ?? []);
+        var listed = state.Value.Employees.Single(e => e.PublicId == alan.PublicId);
+        Assert.Equal("Uniform", Assert.Single(listed.MiscellaneousDeductions!).Description);
+        Assert.Equal("Dental", Assert.Single(listed.Benefits!).Description);
     }
 }
