@@ -151,7 +151,7 @@ namespace PRIVETEC.Shared.DTOs.Garridex.Payroll.Contractor
                 PublicId = PublicId,
                 BusinessPId = BusinessPId,
                 Department = Department?.Copy(),
-                Workplaces = Workplaces.Select(x => x.Copy()).ToList(),
+                Workplaces = Workplaces?.Select(x => x.Copy()).ToList(),
                 CheckContractorId = CheckContractorId,
                 PrimaryWorkplacePId = PrimaryWorkplacePId,
                 Active = Active,
