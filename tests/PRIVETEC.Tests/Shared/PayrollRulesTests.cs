@@ -1,9 +1,13 @@
 using PRIVETEC.Shared.DTOs.Check.Company;
 using PRIVETEC.Shared.DTOs.Check.Contractor;
 using PRIVETEC.Shared.DTOs.Check.Payroll;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Contractor;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
 using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Payroll.Payroll;
 using PRIVETEC.Shared.Responses.Check;
+using System.Globalization;
+using System.Text.Json;
 using Xunit;
 
 namespace PRIVETEC.Tests.Shared;
@@ -51,6 +55,50 @@ public class PayrollRulesTests
         var result = new CheckPayScheduleValidator().Validate(schedule);
 
         Assert.Contains(result.Errors, e => e.ErrorMessage == CheckPayScheduleValidator.SECOND_PAYDAY_REQUIRED);
+    }
+
+    // As the Second Payday picker says: only required if not paying on the 15th and last day of month.
+    [Fact]
+    public void A_semimonthly_pay_schedule_paid_on_the_15th_is_valid_with_or_without_a_second_payday()
+    {
+        var schedule = new CheckPaySchedule
+        {
+            Company = "com_1", Name = "Staff", PayFrequency = CheckPayFrequency.Semimonthly,
+            FirstPeriodEnd = new DateTime(2030, 1, 10), FirstPayday = new DateTime(2030, 1, 15),
+        };
+
+        Assert.Empty(new CheckPayScheduleValidator().Validate(schedule).Errors);
+        schedule.SecondPayday = new DateTime(2030, 1, 31);
+        Assert.Empty(new CheckPayScheduleValidator().Validate(schedule).Errors);
+    }
+
+    // The payroll provider sends a deduction's amount as dotted text, whatever the browser's culture.
+    [Fact]
+    public void A_payroll_item_deduction_keeps_its_amount_under_a_comma_decimal_culture()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
+        try
+        {
+            var deduction = JsonSerializer.Deserialize<CheckPayrollItemDeduction>("""{"amount":"12.50"}""")!;
+
+            Assert.Equal(12.50m, deduction.Amount);
+            Assert.Contains(""""amount":"12.50"""", JsonSerializer.Serialize(deduction));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
+    public void A_worker_without_a_workplace_list_is_copied_and_reported_as_such()
+    {
+        var employee = new EmployeeDto { PrimaryWorkplacePId = Guid.NewGuid(), Workplaces = null };
+        var contractor = new ContractorDto { PrimaryWorkplacePId = Guid.NewGuid(), Workplaces = null! };
+
+        Assert.Contains(EmployeeDtoValidator.PRIMARY_WORKPLACE_INVALID, employee.Copy().ValidationResult.Errors.Select(e => e.ErrorMessage));
+        Assert.Contains(ContractorDtoValidator.PRIMARY_WORKPLACE_INVALID, contractor.Copy().ValidationResult.Errors.Select(e => e.ErrorMessage));
     }
 
     [Fact]
