@@ -38,7 +38,7 @@ public static class PayrollEarningsReport
 
 		var paymentRows = GetPaymentRows(hourHeaders, earningHeaders, payrolls, workplaces);
 
-		var headerRow = string.Join(",", headers);
+		var headerRow = string.Join(",", headers.Select(PayrollSummaryReport.EscapeCsv));
 		var paymentRowsRows = paymentRows.Select(x => x.GetRowString());
 
 		// The header line and the data rows are joined with "\n", with no newline after the last
