@@ -47,11 +47,12 @@ public static class PayrollDetailsReport
 
         var rows = GetPaymentRows(earningHeaders, benefitHeaders, deductionHeaders, taxHeaders, payrolls);
 
-        string headerString = string.Join(",", headers);
+        string headerString = string.Join(",", headers.Select(PayrollSummaryReport.EscapeCsv));
         IEnumerable<string> rowStrings = rows.Select(x => x.GetRowString());
 
-        // Rows are joined with "\n" and cells with ",", with no quoting. With no payments, the
-        // output is the header line followed by one trailing newline.
+        // Rows are joined with "\n" and cells with ",", quoting a cell that holds a comma, quote or
+        // line break. With no payments, the output is the header line followed by one trailing
+        // newline.
         return headerString + "\n" + string.Join("\n", rowStrings);
     }
 
