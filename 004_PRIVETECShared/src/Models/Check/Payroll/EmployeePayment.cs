@@ -247,12 +247,12 @@ public class EmployeePayment
 	    {
 	        // Pay-rate groups are added first so the non-hourly pass below can merge into them.
 	        // Each workplace and pay rate pair becomes its own entry.
-	        var workplace = Employee.Workplaces?
+	        var workplace = Employee?.Workplaces?
 	            .FirstOrDefault(x => x.CheckWorkplaceId == group.Key.Workplace);
 
 	        AggregatedEarnings.Add(
 	            new AggregatedEarning(
-	                Employee.WageDetails,
+	                Employee?.WageDetails,
 	                group.ToList(),
 	                EarningCodes,
 	                PayFrequency,
@@ -268,10 +268,10 @@ public class EmployeePayment
 	    // This will update AggregatedEarning is one already exists for a Workplace
 	    foreach (var group in groupedEarnings.Where(x => x.Key.PayRate == null))
 	    {
-	        var workplace = Employee.Workplaces?.FirstOrDefault(x => x.CheckWorkplaceId == group.Key.Workplace);
+	        var workplace = Employee?.Workplaces?.FirstOrDefault(x => x.CheckWorkplaceId == group.Key.Workplace);
 
 	        var newAggregatedEarning = new AggregatedEarning(
-	            Employee.WageDetails,
+	            Employee?.WageDetails,
 	            group.ToList(),
 	            EarningCodes,
 	            PayFrequency,
