@@ -25,4 +25,16 @@ public class EmployeePaymentTests
         Assert.Equal(30, earning.PayRate);
         Assert.Equal(300, payment.GrossEarnings);
     }
+
+    [Fact]
+    public void A_paid_payroll_keeps_the_payment_of_an_employee_no_longer_listed()
+    {
+        var employee = new EmployeeDto { CheckEmployeeId = "emp_1", FirstName = "Grace", Workplaces = [new WorkplaceDto { CheckWorkplaceId = "wrk_1" }] };
+        CheckPayrollItem Item(string employeeId) => new() { EmployeeId = employeeId, Earnings = [new CheckEarning { Workplace = "wrk_1", Type = CheckEarningType.Hourly, Hours = 10, PayRate = 30, Amount = 300 }] };
+        var payroll = new CheckPayroll { Status = CheckPayrollStatus.Paid, PayFrequency = CheckPayFrequency.Weekly, Items = [Item("emp_1"), Item("emp_removed")] };
+
+        var payments = new GarridexPayroll(payroll, [employee], [], []).EmployeePayments;
+
+        Assert.Equal([null, employee], payments.Select(x => x.Employee));
+    }
 }
