@@ -62,6 +62,8 @@ public class ContractorOnboardJsInterop
     {
         // Reloads the contractor after onboarding so fields changed there show up in the store.
         var response = await _contractorQueries.Get(Contractor.PublicId);
+        if (!response.Succeeded)
+            return;
 
         // When a contractor is selected, only the selection is replaced and the list is left as it
         // is.
