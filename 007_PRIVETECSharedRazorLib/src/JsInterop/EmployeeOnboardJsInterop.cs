@@ -61,6 +61,8 @@ public class EmployeeOnboardJsInterop
     {
         // Reloads the employee after onboarding so fields changed there show up in the store.
         var response = await _employeeQueries.Get(Employee.PublicId);
+        if (!response.Succeeded)
+            return;
 
         // When an employee is selected, only the selection is replaced and the list is left as it
         // is.
