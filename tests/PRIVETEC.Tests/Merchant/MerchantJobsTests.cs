@@ -159,8 +159,8 @@ public class MerchantJobsTests
         Assert.True(listed.Emails[0].IsPrimary);
     }
 
-    /// <summary>A pending invoice of 3 x $50 at 10% tax, paid by its customer through the Lightbox.</summary>
-    private static async Task<(HttpClient Http, Invoice Invoice, HttpResult<InvoicePaymentResponse>? Paid)> PaidInvoice(string email)
+    /// <summary>A pending invoice of 3 x $50 at 10% tax, its payment link got.</summary>
+    private static async Task<(HttpClient Http, Invoice Invoice)> PendingInvoice(string email)
     {
         var (http, terminal) = await Boarded(email);
         var customer = await NewCustomer(http);
@@ -170,20 +170,33 @@ public class MerchantJobsTests
         invoice.DueDate = DateTime.Today.AddDays(14);
         await invoices.Update(invoice);
         await invoices.GetPaymentLink(new InvoicePaymentLinkRequest(invoice.PublicId));
+        return (http, invoice);
+    }
 
-        // The customer opens the link without signing in.
-        await using var ctx = await Screen(Api.Api());
-        HttpResult<InvoicePaymentResponse>? paid = null;
-        var pay = ctx.Services.GetRequiredService<LightboxInvoiceInterop>();
+    /// <summary>What the payment page asks the Lightbox for: the invoice's $150 and $15 tax, paid by Grace Hopper.</summary>
+    private static InvoicePaymentTokenRequest Payment(Invoice invoice)
+    {
         var request = new InvoicePaymentTokenRequest { InvoicePId = invoice.PublicId };
         Holder(request.LightboxTokenRequest);
         request.LightboxTokenRequest.InvoiceNumber = invoice.InvoiceNumber.ToString();
         request.LightboxTokenRequest.Amount = 150m;
         request.LightboxTokenRequest.SalesTax = 15m;
         request.LightboxTokenRequest.TransactionType = TransactionType.Sale;
-        var token = await pay.Initiate(request, r => paid = r, _ => { });
+        return request;
+    }
+
+    /// <summary>The pending invoice, paid by its customer through the Lightbox.</summary>
+    internal static async Task<(HttpClient Http, Invoice Invoice, HttpResult<InvoicePaymentResponse>? Paid)> PaidInvoice(string email)
+    {
+        var (http, invoice) = await PendingInvoice(email);
+
+        // The customer opens the link without signing in.
+        await using var ctx = await Screen(Api.Api());
+        HttpResult<InvoicePaymentResponse>? paid = null;
+        var pay = ctx.Services.GetRequiredService<LightboxInvoiceInterop>();
+        var token = await pay.Initiate(Payment(invoice), r => paid = r, _ => { });
         await pay.InvoiceApproved(await Card(token.Data!.Token));
-        return (http, (await invoices.Get(new QueryInvoiceRequest(invoice.PublicId))).Data!, paid);
+        return (http, (await new InvoiceService(http).Get(new QueryInvoiceRequest(invoice.PublicId))).Data!, paid);
     }
 
     // 3. /pay-invoice/{id}: the customer pays through the Lightbox; the invoice is paid with the
@@ -324,5 +337,26 @@ public class MerchantJobsTests
         var read = (await new CustomerService(http).Get(new QueryCustomerRequest(customer.PublicId))).Data!;
         Assert.Equal("512 555 0142", read.PrimaryPhone!.Phone);
         Assert.Equal("512 555 0199", Assert.Single(read.Contacts).PrimaryPhone!.Phone);
+    }
+
+    // 10. /pay-invoice/{id} open on two pages: the invoice is paid on one, so the other's payment is
+    // refused, and that page is told and its overlay cleared.
+    [Fact]
+    public async Task A_payment_of_an_invoice_paid_on_another_page_is_refused_and_the_page_told()
+    {
+        var (_, invoice) = await PendingInvoice("invoice-twice@example.com");
+        await using var ctx = await Screen(Api.Api());
+        var first = ctx.Services.GetRequiredService<LightboxInvoiceInterop>();
+        var second = ctx.Services.GetRequiredService<LightboxInvoiceInterop>();
+        HttpResult<InvoicePaymentResponse>? refused = null;
+        var overlay = new List<bool>();
+
+        var firstToken = await first.Initiate(Payment(invoice), _ => { }, _ => { });
+        var secondToken = await second.Initiate(Payment(invoice), r => refused = r, overlay.Add);
+        await first.InvoiceApproved(await Card(firstToken.Data!.Token));
+        await second.InvoiceApproved(await Card(secondToken.Data!.Token));
+
+        Assert.False(refused!.Succeeded);
+        Assert.Equal([true, false], overlay);
     }
 }
