@@ -14,6 +14,7 @@ using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Merchant.Customers;
 using PRIVETEC.Shared.Merchant.Invoices;
 using PRIVETEC.Shared.Merchant.Merchants;
+using PRIVETEC.Shared.RazorLib.Controls;
 using PRIVETEC.Shared.RazorLib.Shared.Dialogs;
 using PRIVETEC.Tests.Integrations;
 using PRIVETEC.Tests.Merchant;
@@ -117,6 +118,41 @@ public class InvoicePageTests
         await page.FindAll("button").First(b => b.TextContent.Contains("Save Invoice")).ClickAsync(new MouseEventArgs());
 
         Assert.Equal(InvoiceStatus.Pending, (await invoices.Get(new QueryInvoiceRequest(invoice.PublicId))).Data!.Status);
+    }
+
+    // Moving from a paid invoice's page to an unpaid one: the paid invoice's payment is not shown there.
+    [Fact]
+    public async Task An_invoice_opened_after_a_paid_one_shows_no_payment()
+    {
+        var (http, paid, _) = await MerchantJobsTests.PaidInvoice("invoice-payment@example.com");
+        var unpaid = (await new InvoiceService(http).Add(new CreateInvoiceRequest(paid.TerminalPId, paid.CustomerPId))).Data!;
+
+        await using var ctx = ClientScreens.Context(http);
+        var page = ctx.Render<_Invoice>(p => p.Add(x => x.InvoicePId, paid.PublicId));
+        page.WaitForAssertion(() => Assert.Contains("Transaction Information", page.Markup));
+        page.Render(p => p.Add(x => x.InvoicePId, unpaid.PublicId));
+
+        page.WaitForAssertion(() => Assert.Contains($"Invoice #{unpaid.InvoiceNumber}", page.Markup));
+        Assert.DoesNotContain("Transaction Information", page.Markup);
+    }
+
+    // A refresh of Manage Invoices that fails (the sign-in has lapsed) keeps the invoices listed, and
+    // the refresh can be pressed again.
+    [Fact]
+    public async Task A_failed_refresh_keeps_the_listed_invoices()
+    {
+        var (http, _, invoice) = await SavedInvoice("invoice-refresh@example.com");
+
+        await using var ctx = ClientScreens.Context(http);
+        ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new SelectMerchantTerminalAction(new MerchantTerminal { PublicId = invoice.TerminalPId }));
+        var all = ctx.Render<_Invoices>();
+        all.WaitForAssertion(() => Assert.Contains($"{invoice.InvoiceNumber}", all.Find("tbody").TextContent));
+        http.DefaultRequestHeaders.Authorization = null;
+        await all.FindComponent<TableRefreshButton>().Find("button").ClickAsync(new MouseEventArgs());
+
+        Assert.Equal([invoice.PublicId], ctx.Services.GetRequiredService<IState<InvoiceState>>().Value.Invoices?.Select(i => i.PublicId));
+        Assert.Contains($"{invoice.InvoiceNumber}", all.Find("tbody").TextContent);
+        Assert.False(all.FindComponent<TableRefreshButton>().Find("button").HasAttribute("disabled"));
     }
 
     // Deleting from /merchant/invoices/{id} after a customer's invoice list was opened: Manage
