@@ -24,6 +24,7 @@ public partial class AddressesPanel
     [Inject] private IDispatcher Dispatcher { get; set; } = null!;
 
     private IDbAddress? AddressToEdit { get; set; }
+    private IDbAddress? AddressToEditCopy { get; set; }
     private List<IDbAddress> NewAddresses { get; set; } = [];
 
     private bool LoadOverlay { get; set; } = false;
@@ -45,6 +46,7 @@ public partial class AddressesPanel
         // Toggling the address already being edited clears the edit target, so the same event both
         // opens and cancels the form.
         AddressToEdit = address.PublicId == AddressToEdit?.PublicId ? null : address;
+        AddressToEditCopy = null;
 
         StateHasChanged();
     }
