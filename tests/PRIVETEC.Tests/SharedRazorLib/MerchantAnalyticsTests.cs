@@ -43,7 +43,7 @@ public class MerchantAnalyticsTests
         public Task<HttpResult<ChargebackResolutionBreakdown>> ChargebackResolutionBreakdown(ChargebackResolutionBreakdownRequest request) => throw new NotSupportedException();
     }
 
-    private sealed class Snackbar : ISnackbarErrorHandler
+    internal sealed class Snackbar : ISnackbarErrorHandler
     {
         public void ShowResult<T>(IHttpResult<T> httpResult, string successMessage = null, bool showSuccess = true) { }
         public void ShowResult(IHttpResult httpResult, string successMessage = null, bool showSuccess = true) { }

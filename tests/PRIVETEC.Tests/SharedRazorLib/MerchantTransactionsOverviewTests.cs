@@ -1,20 +1,39 @@
+using System.Net;
+using System.Net.Http.Json;
+using System.Security.Claims;
 using Bunit;
 using Fluxor;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor.Services;
+using PRIVETEC.Shared.Client.Handlers;
+using PRIVETEC.Shared.Client.Merchant.Customers;
+using PRIVETEC.Shared.Client.Merchant.Merchants;
 using PRIVETEC.Shared.Client.Store;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.CustomerCase.Actions.Customers;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.StoredCardCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.TransactionCase;
+using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Converge;
+using PRIVETEC.Shared.Merchant.Customers;
+using PRIVETEC.Shared.Merchant.Customers.Contact.Address;
 using PRIVETEC.Shared.Merchant.Lightbox;
 using PRIVETEC.Shared.Merchant.Merchants;
 using PRIVETEC.Shared.Merchant.Preauth;
 using PRIVETEC.Shared.Merchant.Transactions;
+using PRIVETEC.Shared.Models;
+using PRIVETEC.Shared.RazorLib.Controls;
 using PRIVETEC.Shared.RazorLib.JsInterop;
+using PRIVETEC.Shared.RazorLib.Merchant.Customers.Components;
+using PRIVETEC.Shared.RazorLib.Merchant.Customers.Forms;
+using PRIVETEC.Shared.RazorLib.Merchant.Merchants;
 using PRIVETEC.Shared.RazorLib.Merchant.StoredCards.Components;
 using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Components;
 using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Forms;
+using PRIVETEC.Shared.RazorLib.Merchant.Transactions.Tables;
 using PRIVETEC.Tests.Integrations;
 using PRIVETEC.Tests.Merchant;
 using Xunit;
@@ -26,11 +45,39 @@ namespace PRIVETEC.Tests.SharedRazorLib;
 [Collection(nameof(MerchantJobsTests))]
 public class MerchantTransactionsOverviewTests
 {
-    private static async Task<BunitContext> Context()
+    // Keeps the request each address update sends, and accepts it.
+    private sealed class AddressUpdates : ICustomerContactAddressService
+    {
+        public UpdateCustomerContactAddressRequest? Updated;
+        public Task<HttpResult<CustomerContactAddress>> Update(UpdateCustomerContactAddressRequest request)
+        {
+            Updated = request;
+            return Task.FromResult(new HttpResult<CustomerContactAddress>(new CustomerContactAddress { PublicId = request.ContactAddressPId, Street1 = request.Street1 }));
+        }
+        public Task<HttpResult<CustomerContactAddress>> Add(CreateCustomerContactAddressRequest request) => throw new NotSupportedException();
+        public Task<HttpResult<List<CustomerContactAddress>>> SetPrimary(SetPrimaryCustomerContactAddressRequest request) => throw new NotSupportedException();
+        public Task<HttpResult> Delete(DeleteCustomerContactAddressRequest request) => throw new NotSupportedException();
+    }
+
+    // The API offline for the first call, as on a dropped connection; then every call lists one $100 sale.
+    private sealed class OfflineOnce : HttpMessageHandler
+    {
+        private int _calls;
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+            ++_calls == 1
+                ? Task.FromException<HttpResponseMessage>(new HttpRequestException("offline"))
+                : Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = JsonContent.Create(new { data = new[] { new { totalAmount = 100m } } }) });
+    }
+
+    // Ann, signed in with the one role.
+    private static AuthenticationState Holding(string role) => new(new ClaimsPrincipal(new ClaimsIdentity([new Claim(ClaimTypes.Name, "ann"), new Claim(ClaimTypes.Role, role)], "test")));
+
+    private static async Task<BunitContext> Context(Action<IServiceCollection>? services = null)
     {
         var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.Services.AddMudServices();
+        services?.Invoke(ctx.Services);
         ctx.Services.AddFluxor(o => o.ScanAssemblies(typeof(ISharedClientStoreMarker).Assembly));
         await ctx.Services.GetRequiredService<IStore>().InitializeAsync();
         return ctx;
@@ -140,5 +187,78 @@ public class MerchantTransactionsOverviewTests
 
         var listed = Assert.Single(ctx.Services.GetRequiredService<IState<TransactionState>>().Value.Transactions!);
         Assert.Equal(100m, listed.TotalAmount);
+    }
+
+    // The sale form in percent mode, opened with a $200 amount and $15 tax (7.5%): a new amount
+    // keeps the rate, so $300 carries $22.50 tax, and clearing the rate leaves no tax.
+    [Fact]
+    public async Task The_sale_forms_percent_tax_follows_the_amount_and_a_cleared_rate_leaves_no_tax()
+    {
+        await using var ctx = await Context();
+        ctx.Render<MudBlazor.MudPopoverProvider>();
+        decimal? tax = 15m;
+        var form = ctx.Render<SaleAmountForm>(p => p.Add(x => x.Amount, 200m).Add(x => x.SalesTax, tax).Add(x => x.SalesTaxChanged, v => tax = v));
+
+        form.FindAll("input")[0].Input("300");
+        Assert.Equal(22.50m, tax);
+
+        form.FindAll("input")[1].Input("");
+        Assert.Equal(0m, tax);
+    }
+
+    // /merchant: a transactions query that fails (the connection drops) does not leave the table
+    // loading; the refresh button queries again and lists what comes back.
+    [Fact]
+    public async Task After_a_failed_transactions_query_the_refresh_button_lists_the_transactions()
+    {
+        await using var ctx = ClientScreens.Context(new HttpClient(new OfflineOnce()) { BaseAddress = new Uri("https://localhost:5001/api/") });
+        var dispatcher = ctx.Services.GetRequiredService<IDispatcher>();
+        dispatcher.Dispatch(new SelectMerchantTerminalAction(new MerchantTerminal()));
+        dispatcher.Dispatch(new UpdateTransactionsAction([]));
+        var page = ctx.Render<CascadingValue<AuthenticationState>>(p => p.Add(x => x.Value, Holding(nameof(AuthRole.ViewTransaction)))
+            .AddChildContent<TransactionsTable>());
+        var refresh = page.FindComponent<TableRefreshButton>();
+
+        await Assert.ThrowsAsync<HttpRequestException>(() => refresh.Find("button").ClickAsync(new()));
+        await refresh.Find("button").ClickAsync(new());
+
+        Assert.Contains("$100.00", page.Markup);
+    }
+
+    // /merchant/customers: a contact's address being edited keeps what was typed when the list is
+    // drawn again (here by adding a new address), so saving it sends the typed street.
+    [Fact]
+    public async Task An_address_being_edited_keeps_its_typed_street_when_a_new_address_is_added()
+    {
+        var service = new AddressUpdates();
+        await using var ctx = await Context(s => s.AddSingleton<ISnackbarErrorHandler, MerchantAnalyticsTests.Snackbar>().AddSingleton<ICustomerContactAddressService>(service));
+        ctx.Render<MudBlazor.MudPopoverProvider>();
+        var address = new CustomerContactAddress { PublicId = Guid.NewGuid(), Street1 = "2 Navy Way", City = "Arlington", State = USState.TX, Zipcode = "22201" };
+        var contact = new CustomerContact { PublicId = Guid.NewGuid(), Addresses = [address] };
+        ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new SelectCustomerAction(new Customer { Contacts = [contact] }));
+        var page = ctx.Render<CascadingValue<AuthenticationState>>(p => p.Add(x => x.Value, Holding(nameof(AuthRole.UpdateCustomer)))
+            .AddChildContent<ContactAddresses>(c => c.Add(x => x.Contact, contact)));
+
+        await page.InvokeAsync(() => page.FindComponent<AddressDetails>().Instance.OnToggleEditMode(address));
+        page.Find("input").Input("9 Fleet St");
+        page.FindAll("button").Single(b => b.TextContent.Contains("Add New Address")).Click();
+        var form = page.FindComponents<AddressForm>()[0];
+        await form.FindComponents<MudBlazor.MudIconButton>().First(b => b.Instance.Icon == MudBlazor.Icons.Material.Filled.Check).Find("button").ClickAsync(new());
+
+        Assert.Equal("9 Fleet St", service.Updated?.Street1);
+    }
+
+    // Home: past ten merchant accounts the table pages them, ten at a time.
+    [Fact]
+    public async Task More_than_ten_merchant_accounts_are_paged()
+    {
+        await using var ctx = await Context(s => s.AddSingleton<IMerchantService>(new MerchantService(new HttpClient())));
+        ctx.Render<MudBlazor.MudPopoverProvider>();
+        ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new UpdateMerchantsAction(
+            Enumerable.Range(1, 25).Select(i => new MerchantDto { Mid = $"80100000{i:00}", Address = new() { Street1 = $"{i} Main St" } }).ToList()));
+
+        var table = ctx.Render<MerchantsTable>();
+
+        Assert.Contains("1-10 of 25", table.Markup);
     }
 }
