@@ -34,12 +34,12 @@ public class ContractorPaymentsSimpleTable : ComponentBase
 
                     if (showAllContractors)
                     {
-                        // The null-conditional on both sides means a null SelectedDepartment
-                        // matches items whose contractor has no department. This is how the "No
-                        // Department" mode works. For example, with SelectedDepartment null, a
-                        // contractor with Department null gives null == null, so it is kept, while
-                        // one in a department with a DepartmentPId is dropped.
-                        var foundDepartment = SelectedDepartment?.DepartmentPId == x.Contractor.Department?.DepartmentPId;
+                        // A null SelectedDepartment matches items whose contractor has no
+                        // department. This is how the "No Department" mode works. A chosen
+                        // department matches by name, since Departments keeps one entry per name.
+                        var foundDepartment = SelectedDepartment is null
+                            ? x.Contractor.Department is null
+                            : SelectedDepartment.Name == x.Contractor.Department?.Name;
                         if (foundDepartment == false)
                             return false;
                     }
