@@ -62,13 +62,13 @@ public class LoadTimesheetsDrawer : ComponentBase
         StateHasChanged();
         // The query receives the flag and is expected to refill the cascaded timesheet list before
         // it is read below.
-        await EmployeeTimesheetQueries.GetAll(AdjustPeriodStart);
+        var response = await EmployeeTimesheetQueries.GetAll(AdjustPeriodStart);
         LoadOverlay = false;
         StateHasChanged();
 
-        // With no timesheet list the payroll is left unchanged and the page is not notified, but
-        // the drawer still closes.
-        if (EmployeeTimesheets is not null)
+        // When the fetch failed, or with no timesheet list, the payroll is left unchanged and the
+        // page is not notified, but the drawer still closes.
+        if (response.Succeeded && EmployeeTimesheets is not null)
         {
             // Timesheets are merged into the payroll object in place; the page only re-renders
             // through the callback below.
