@@ -57,7 +57,7 @@ namespace PRIVETEC.Shared.RazorLib.Payroll.Components
                 RenderField(grid, 1, 6, "Email", Text(employee?.Email));
                 // Each extra fragment renders as its own text line under the label, so the second
                 // address line appears beneath the first.
-                RenderField(grid, 2, 6, "Residence", Text(employee?.Residence.AddressLine1), Text(employee?.Residence.AddressLine2));
+                RenderField(grid, 2, 6, "Residence", Text(employee?.Residence?.AddressLine1), Text(employee?.Residence?.AddressLine2));
                 RenderField(grid, 3, 6, "Wage", Text(employee?.DefaultPayRate?.ToString("C")), Text(employee?.DefaultWagePeriod.Description()));
             });
 
@@ -189,11 +189,11 @@ namespace PRIVETEC.Shared.RazorLib.Payroll.Components
             builder.OpenElement(0, "div");
             // An explicitly hourly earning shows its stored PayRate. Otherwise the rate is derived
             // from amount over hours, for example 300.00 over 20 hours shows $15.00. If either
-            // value is null the result is null and nothing is shown.
+            // value is null, or the hours are zero, nothing is shown.
             if (earning.Type == CheckEarningType.Hourly)
                 builder.AddContent(1, earning.PayRate?.ToString("C"));
             else
-                builder.AddContent(2, (earning.Amount / earning.Hours)?.ToString("C"));
+                builder.AddContent(2, (earning.Hours == 0 ? null : earning.Amount / earning.Hours)?.ToString("C"));
             builder.CloseElement();
         }
 
