@@ -80,8 +80,8 @@ public class PreviewPayrollDisplay<TRole> : ComponentBase, IDisposable where TRo
         }
 
         // The data is kept only when the run's company matches the selected business. On a
-        // mismatch, or when Data is null while no business is selected, nothing is stored and the
-        // page shows ObjectNotFound.
+        // mismatch, or when Data is null while no business is selected, the selection is cleared
+        // and the page shows ObjectNotFound.
         if (response.Data?.CheckPayroll?.Company == BusinessState.Value.SelectedBusiness?.CheckCompanyId)
         {
             PayrollPId = response.Data?.PayrollPId;
@@ -92,6 +92,10 @@ public class PreviewPayrollDisplay<TRole> : ComponentBase, IDisposable where TRo
             // The run lives in the Fluxor store, not in a field, so Payroll reads it back through
             // PayrollState. Dispose clears the same slot.
             Dispatcher.Dispatch(new SelectCheckPayrollAction(response.Data?.CheckPayroll));
+        }
+        else
+        {
+            Dispatcher.Dispatch(new SelectCheckPayrollAction(null));
         }
 
         LoadingData = false;
