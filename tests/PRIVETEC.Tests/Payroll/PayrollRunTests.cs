@@ -1,21 +1,34 @@
+using Bunit;
+using PRIVETEC.BusinessPortal.Shared.Payroll.Company;
 using PRIVETEC.Shared.Client.Payroll.Employee;
 using PRIVETEC.Shared.Client.Payroll.Payroll;
 using PRIVETEC.Shared.Client.Payroll.PayrollReport;
+using PRIVETEC.Shared.Company;
+using PRIVETEC.Shared.DTOs.Check.Company;
 using PRIVETEC.Shared.DTOs.Check.Deduction;
+using PRIVETEC.Shared.DTOs.Check.Payroll;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Workplace;
 using PRIVETEC.Shared.Enums.Check;
+using PRIVETEC.Shared.Payroll.Earnings;
 using PRIVETEC.Shared.Payroll.Payroll;
 using PRIVETEC.Shared.Payroll.Wage;
+using PRIVETEC.Shared.RazorLib.Payroll;
+using PRIVETEC.Shared.RazorLib.Payroll.Components.PayrollItem;
+using PRIVETEC.Shared.RazorLib.PayrollReport.Components;
 using PRIVETEC.Shared.Requests.Payroll;
 using PRIVETEC.Tests.Api;
+using PRIVETEC.Tests.BusinessPortalClient;
+using PRIVETEC.Tests.SharedRazorLib;
 using Xunit;
 
 namespace PRIVETEC.Tests.Payroll;
 
 /// <summary>
 /// A payroll run as the /payroll pages make it, through 006's services against the API stand-in:
-/// started, given an employee and hours, previewed, approved, and then reported.
+/// started, given an employee and hours, previewed, approved, and then reported; then the pages and
+/// parts that show a run: the manage and review pages for an unknown payroll, a payroll item's
+/// earnings and the report's deductions and benefits cell.
 /// </summary>
 public class PayrollRunTests : IDisposable
 {
@@ -39,11 +52,7 @@ public class PayrollRunTests : IDisposable
             Employee = employee.CheckEmployeeId, Description = "Uniform", SerializedType = CheckDeductionType.Miscellaneous,
             Miscellaneous = new CheckMiscellaneous { Amount = 20 },
         });
-        var payroll = (await payrolls.Add(new AddPayrollRequest
-        {
-            PeriodStart = new DateOnly(2030, 1, 1), PeriodEnd = new DateOnly(2030, 1, 14), Payday = new DateOnly(2030, 1, 18),
-            Deadline = new DateTimeOffset(2030, 1, 16, 0, 0, 0, TimeSpan.Zero), Type = CheckPayrollType.Regular, Frequency = CheckPayFrequency.Biweekly,
-        })).Data;
+        var payroll = await RegularPayroll(payrolls);
 
         var item = (await new EmployeeItemService(http).Add(new AddEmployeeItemRequest(payroll.Payroll.PublicId, employee.PublicId!.Value))).Data;
         var payment = (await new EmployeePaymentService(http).Add(new AddEmployeePaymentRequest(item.PublicId))).Data;
@@ -80,4 +89,64 @@ public class PayrollRunTests : IDisposable
         Assert.Equal(today, DateOnly.FromDateTime(payroll.CheckPayroll.ApprovalDeadline!.Value));
         Assert.Equal(CheckPayrollStatus.Paid, Assert.Single(reported.Data).Status);
     }
+
+    [Fact]
+    public async Task The_manage_page_of_a_payroll_that_is_not_found_shows_not_found()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        await using var screens = new ClientScreens(http);
+
+        var page = screens.Render<ManagePayrollDisplay>(p => p.Add(x => x.CheckPayrollId, "pay_unknown"));
+
+        page.WaitForAssertion(() => Assert.Contains("Payroll Not Found", page.Markup));
+    }
+
+    [Fact]
+    public async Task The_review_page_moved_to_a_payroll_that_is_not_found_no_longer_shows_the_earlier_one()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        await new CompanyService(http).Add(new CreateCompanyRequest(null, new CheckCompany { LegalName = "Analytical Engines LLC" }));
+        var payrolls = new PayrollService(http);
+        var payroll = await RegularPayroll(payrolls);
+        await payrolls.Preview(payroll.CheckPayroll.Id);
+        await using var screens = new ClientScreens(http);
+        var page = screens.Render<ReviewPayrollDisplay>(p => p.Add(x => x.CheckPayrollId, payroll.CheckPayroll.Id));
+        page.WaitForAssertion(() => Assert.Contains("Download Report", page.Markup));
+
+        page.Render(p => p.Add(x => x.CheckPayrollId, "pay_unknown"));
+
+        page.WaitForAssertion(() => Assert.Contains("Payroll Not Found", page.Markup));
+        Assert.DoesNotContain("Download Report", page.Markup);
+    }
+
+    [Fact]
+    public async Task A_salaried_earning_of_zero_hours_is_listed_on_the_payroll_item_without_a_rate()
+    {
+        await using var ctx = PayrollScreens.Context(_api.Api());
+        var item = new CheckPayrollItem { Earnings = [new CheckEarning { Type = CheckEarningType.Salaried, Description = "Main Office - Salaried", Amount = 2000, Hours = 0 }] };
+
+        var earnings = ctx.Render<Earnings>(p => p.Add(x => x.PayrollItem, item).Add(x => x.EarningCodes, []));
+
+        Assert.Contains("Main Office - Salaried", earnings.Markup);
+    }
+
+    [Fact]
+    public async Task The_report_totals_benefits_under_the_company_and_the_deductions_with_benefits_under_the_employee()
+    {
+        await using var ctx = PayrollScreens.Context(_api.Api());
+
+        var cell = ctx.Render<PayrollContentDeductionsCell>(p => p
+            .Add(x => x.Deductions, [new CheckPayrollItemDeduction { Description = "Uniform", Amount = 20.00m }])
+            .Add(x => x.Benefits, [new CheckPayrollItemBenefit { Type = CheckBenefitType.Dental_125, CompanyContribution = 15.00m, EmployeeContribution = 5.00m }]));
+
+        // The ER total, then the EE total.
+        Assert.Equal(["15.00", "25.00"], cell.FindAll(".pt-2 .fw-bold").Select(t => t.TextContent.Trim()));
+    }
+
+    /// <summary>A biweekly regular payroll for the first half of January 2030, paid on the 18th.</summary>
+    private static async Task<AddPayrollResponse> RegularPayroll(PayrollService payrolls) => (await payrolls.Add(new AddPayrollRequest
+    {
+        PeriodStart = new DateOnly(2030, 1, 1), PeriodEnd = new DateOnly(2030, 1, 14), Payday = new DateOnly(2030, 1, 18),
+        Deadline = new DateTimeOffset(2030, 1, 16, 0, 0, 0, TimeSpan.Zero), Type = CheckPayrollType.Regular, Frequency = CheckPayFrequency.Biweekly,
+    })).Data;
 }
