@@ -34,7 +34,8 @@ public partial class EmployeeTimecardBreakChangeRequestForm : ComponentBase
     {
         get => ChangeRequest.NewBreakStart?.ToOffset(Timecard.WorkplaceOffset).Date;
         // Setting a date rebuilds the instant from the chosen day plus the current time, or
-        // midnight if no time is set yet. It keeps the stored offset, or the workplace offset when
+        // midnight if no time is set yet. The day and time are read in the workplace offset and the
+        // result is converted back to the stored offset, or kept in the workplace offset when
         // nothing is stored. A null date leaves the existing start unchanged.
         set => ChangeRequest.NewBreakStart = value is null
             ? ChangeRequest.NewBreakStart
@@ -45,8 +46,8 @@ public partial class EmployeeTimecardBreakChangeRequestForm : ComponentBase
 				BreakStartTime?.Hours ?? 0, 
 				BreakStartTime?.Minutes ?? 0, 
 				BreakStartTime?.Seconds ?? 0, 
-				ChangeRequest.NewBreakStart?.Offset ?? Timecard.WorkplaceOffset
-			);
+				Timecard.WorkplaceOffset
+			).ToOffset(ChangeRequest.NewBreakStart?.Offset ?? Timecard.WorkplaceOffset);
     }
     
     private DateTime? BreakEndDate
@@ -62,8 +63,8 @@ public partial class EmployeeTimecardBreakChangeRequestForm : ComponentBase
 				BreakEndTime?.Hours ?? 0, 
 				BreakEndTime?.Minutes ?? 0, 
 				BreakEndTime?.Seconds ?? 0, 
-				ChangeRequest.NewBreakEnd?.Offset ?? Timecard.WorkplaceOffset
-			);
+				Timecard.WorkplaceOffset
+			).ToOffset(ChangeRequest.NewBreakEnd?.Offset ?? Timecard.WorkplaceOffset);
     }
    
     private TimeSpan? BreakStartTime 
@@ -80,8 +81,8 @@ public partial class EmployeeTimecardBreakChangeRequestForm : ComponentBase
 				value.Value.Hours,
 				value.Value.Minutes,
 				value.Value.Seconds,
-				ChangeRequest.NewBreakStart?.Offset ?? Timecard.WorkplaceOffset
-			);
+				Timecard.WorkplaceOffset
+			).ToOffset(ChangeRequest.NewBreakStart?.Offset ?? Timecard.WorkplaceOffset);
     }
     
     private TimeSpan? BreakEndTime 
@@ -97,7 +98,7 @@ public partial class EmployeeTimecardBreakChangeRequestForm : ComponentBase
 				value.Value.Hours,
 				value.Value.Minutes,
 				value.Value.Seconds,
-				ChangeRequest.NewBreakEnd?.Offset ?? Timecard.WorkplaceOffset
-			);
+				Timecard.WorkplaceOffset
+			).ToOffset(ChangeRequest.NewBreakEnd?.Offset ?? Timecard.WorkplaceOffset);
     }
 }
