@@ -1,10 +1,14 @@
 using Bunit;
+using Bunit.TestDoubles;
 using Fluxor;
 using Microsoft.Extensions.DependencyInjection;
+using MudBlazor;
 using PRIVETEC.Shared.Client.Store.Store.Timekeeping.EmployeeTimecardCase.Actions;
 using PRIVETEC.Shared.Client.Timekeeping;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping.Employee;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Workplace;
 using PRIVETEC.Shared.Enums.Garridex.Payroll.Timekeeping;
+using PRIVETEC.Shared.Requests.Garridex.Timekeeping;
 using PRIVETEC.Shared.RazorLib.Timekeeping.DataGrids;
 using PRIVETEC.Shared.RazorLib.Timekeeping.Forms;
 using PRIVETEC.Tests.Api;
@@ -15,7 +19,8 @@ namespace PRIVETEC.Tests.SharedRazorLib;
 /// <summary>
 /// The timecards grid of /payroll/timekeeping: rows follow clock-in, a timecard still in progress
 /// can be neither approved nor denied, an approved one not approved again, a denied one not denied again;
-/// a timecard added from the grid with clock-in and clock-out awaits approval.
+/// a timecard added from the grid with clock-in and clock-out awaits approval. A change asked for a
+/// timecard or break stored in UTC takes the date and time picked as the workplace's own.
 /// </summary>
 public class EmployeeTimecardsDataGridTests : IDisposable
 {
@@ -65,5 +70,43 @@ public class EmployeeTimecardsDataGridTests : IDisposable
         grid.WaitForAssertion(() => Assert.Single(grid.FindAll("tbody tr.mud-table-row")));
         var approve = grid.Find("tbody tr.mud-table-row").QuerySelectorAll("button.mud-fab")[1];
         Assert.False(approve.HasAttribute("disabled"));
+    }
+
+    [Fact]
+    public async Task A_change_request_reads_the_picked_date_and_time_at_the_workplace()
+    {
+        await using var ctx = PayrollScreens.Context(await _api.SignedIn("ada@example.com"));
+        // Stand-ins for the pickers, whose callbacks the test calls as a pick would.
+        ctx.ComponentFactories.AddStub<MudDatePicker>();
+        ctx.ComponentFactories.AddStub<MudTimePicker>();
+        var workplace = new WorkplaceDto { Settings = new() { DefaultTimeZoneId = "Etc/GMT+5" } }; // UTC-05:00
+        // Stored in UTC: 9:00 at the workplace.
+        var timecard = new EmployeeTimecardDto(TimecardStatus.Pending) { Workplace = workplace, ClockIn = new DateTimeOffset(2026, 1, 5, 14, 0, 0, TimeSpan.Zero) };
+        var request = new AddEmployeeTimecardChangeRequest(timecard);
+        var form = ctx.Render<EmployeeTimecardChangeRequestForm>(p => p.Add(f => f.Timecard, timecard).Add(f => f.ChangeRequest, request)
+            .Add(f => f.Workplaces, [workplace]).Add(f => f.OnSubmitAsync, () => Task.CompletedTask).Add(f => f.OnCancel, () => { })
+            .Add(f => f.SubmitText, "Submit").Add(f => f.CancelText, "Cancel"));
+
+        await form.InvokeAsync(() => form.FindComponents<Stub<MudDatePicker>>()[0].Instance.Parameters.Get(x => x.DateChanged).InvokeAsync(new DateTime(2026, 1, 6)));
+        Assert.Equal(new DateTimeOffset(2026, 1, 6, 9, 0, 0, TimeSpan.FromHours(-5)), request.NewClockIn);
+        await form.InvokeAsync(() => form.FindComponents<Stub<MudTimePicker>>()[0].Instance.Parameters.Get(x => x.TimeChanged).InvokeAsync(new TimeSpan(10, 30, 0)));
+        Assert.Equal(new DateTimeOffset(2026, 1, 6, 10, 30, 0, TimeSpan.FromHours(-5)), request.NewClockIn);
+    }
+
+    [Fact]
+    public async Task A_break_change_request_reads_the_picked_time_at_the_workplace()
+    {
+        await using var ctx = PayrollScreens.Context(await _api.SignedIn("ada@example.com"));
+        ctx.ComponentFactories.AddStub<MudTimePicker>();
+        var timecard = new EmployeeTimecardDto(TimecardStatus.Pending) { Workplace = new() { Settings = new() { DefaultTimeZoneId = "Etc/GMT+5" } } };
+        // Stored in UTC: noon at the workplace.
+        var request = new AddEmployeeTimecardBreakChangeRequest(timecard, new EmployeeTimecardBreakDto { BreakStart = new DateTimeOffset(2026, 1, 5, 17, 0, 0, TimeSpan.Zero) });
+        var form = ctx.Render<EmployeeTimecardBreakChangeRequestForm>(p => p.Add(f => f.Timecard, timecard).Add(f => f.ChangeRequest, request)
+            .Add(f => f.OnSubmitAsync, () => Task.CompletedTask).Add(f => f.OnCancel, () => { })
+            .Add(f => f.SubmitText, "Submit").Add(f => f.CancelText, "Cancel"));
+
+        await form.InvokeAsync(() => form.FindComponents<Stub<MudTimePicker>>()[0].Instance.Parameters.Get(x => x.TimeChanged).InvokeAsync(new TimeSpan(12, 30, 0)));
+
+        Assert.Equal(new DateTimeOffset(2026, 1, 5, 12, 30, 0, TimeSpan.FromHours(-5)), request.NewBreakStart);
     }
 }
