@@ -23,7 +23,7 @@ namespace PRIVETEC.Tests.Payroll;
 /// Payroll onboarding through 003's services against the API stand-in: the company needs attention
 /// until the provider's onboarding component is done and the business has completed its steps, and
 /// is live after that (what PayrollLayout waits for before it shows the /payroll pages). The onboarding
-/// wizard opens on the step the business has reached.
+/// wizard opens on the step the business has reached, and shows that step in progress.
 /// </summary>
 public class PayrollOnboardTests : IDisposable
 {
@@ -90,5 +90,21 @@ public class PayrollOnboardTests : IDisposable
         var wizard = screens.Render<OnboardOverview>();
 
         wizard.WaitForAssertion(() => Assert.Equal("Implementation", wizard.FindComponent<TabSteps>().Instance.ActiveTab?.Title));
+    }
+
+    [Fact]
+    public async Task At_the_company_step_the_company_panel_shows_in_progress()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var businesses = new BusinessService(http);
+        await businesses.UpdatePayrollStep(new UpdatePayrollStepRequest((await businesses.Get(null)).Data.PublicId, CheckOnboardingStep.CompanyInfo));
+        await using var screens = new ClientScreens(http);
+        await screens.Service<LoggedInUserQueries>().Get(); // as sign-in does
+
+        var wizard = screens.Render<OnboardOverview>();
+
+        wizard.WaitForAssertion(() => Assert.Equal("Company", wizard.FindComponent<TabSteps>().Instance.ActiveTab?.Title));
+        var company = wizard.FindComponents<TabStepsPanel>().Single(p => p.Instance.Title == "Company").Instance;
+        Assert.Equal((StepStatus.InProgress, false), (company.Status, company.IsDisabled));
     }
 }
