@@ -12,8 +12,10 @@ using PRIVETEC.Shared.DTOs.Garridex.Payroll.Workplace;
 using PRIVETEC.Shared.Enums.Check;
 using PRIVETEC.Shared.Payroll.Payroll;
 using PRIVETEC.Shared.Payroll.Wage;
+using PRIVETEC.Shared.RazorLib.Employee;
 using PRIVETEC.Shared.RazorLib.Employee.Components;
 using PRIVETEC.Shared.RazorLib.Employee.DataGrids;
+using PRIVETEC.Shared.RazorLib.Shared.Components;
 using PRIVETEC.Shared.Requests.Payroll;
 using PRIVETEC.Tests.Api;
 using PRIVETEC.Tests.SharedRazorLib;
@@ -25,7 +27,8 @@ namespace PRIVETEC.Tests.Payroll;
 /// The Paystubs tab of /payroll/employees/{id}: once a payroll with the employee is approved, the
 /// selected employee's paystubs grid loads it through the store's query and shows its pay; the paystub
 /// (its drawer) names the payroll company, and each of its lines carries its year to date; the page's Reimbursements card
-/// totals the paystubs' reimbursements.
+/// totals the paystubs' reimbursements. An employee outside the selected business shows as not found, not as
+/// the employee selected before.
 /// </summary>
 public class PayrollWorkerPaystubTests : IDisposable
 {
@@ -71,6 +74,20 @@ public class PayrollWorkerPaystubTests : IDisposable
 
         var card = cards.FindAll(".mud-paper.pa-6").Single(c => c.Children[0].TextContent == "Reimbursements");
         Assert.Equal(35.75m.ToString("C"), card.Children[1].TextContent);
+    }
+
+    [Fact]
+    public async Task An_employee_outside_the_selected_business_shows_as_not_found()
+    {
+        var (http, grace) = await HourlyEmployee();
+        var alan = (await new EmployeeService(http).Add(new EmployeeDto { FirstName = "Alan", LastName = "Turing", Email = "alan@example.com" })).Data;
+        await using var ctx = PayrollScreens.Context(http); // no business is selected, so neither employee is in it
+        ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new SelectEmployeeAction(grace));
+
+        var page = ctx.Render<EmployeeDisplay>(p => p.Add(d => d.EmployeePId, alan.PublicId));
+
+        page.WaitForAssertion(() => Assert.Single(page.FindComponents<ObjectNotFound>()));
+        Assert.DoesNotContain("Grace", page.Markup);
     }
 
     /// <summary>Signs in, adds the payroll company and an hourly employee at $30 an hour.</summary>
