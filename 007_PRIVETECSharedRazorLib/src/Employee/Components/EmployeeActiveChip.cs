@@ -99,6 +99,9 @@ public class EmployeeActiveChip : ComponentBase
         LoadOverlay = false;
         StateHasChanged();
         
+        if (response?.Data == null)
+            return;
+
         // When an employee is selected the selection is refreshed with the response; otherwise the
         // matching entry in the list is replaced by PublicId. A null Employees list passes null to
         // the action.
