@@ -63,11 +63,11 @@ public class ElavonBatchSummaryTable : FluxorComponent
     private bool FilterFunc(BatchModel batch)
     {
         // A blank or whitespace-only search shows every row. Otherwise a row matches when the
-        // merchant name or merchant id contains the text, ignoring case. A null name or id would
-        // throw here.
+        // merchant name or merchant id contains the text, ignoring case. A null name never matches;
+        // a null id would throw here.
         if (string.IsNullOrWhiteSpace(_searchString))
             return true;
-        if (batch.CustomerName.Contains(_searchString, StringComparison.OrdinalIgnoreCase))
+        if (batch.CustomerName?.Contains(_searchString, StringComparison.OrdinalIgnoreCase) == true)
             return true;
         if (batch.MID.Contains(_searchString, StringComparison.OrdinalIgnoreCase))
             return true;
