@@ -50,8 +50,8 @@ public static class AccountRoutes
                 return Answers.Ok(store.Users.Values.Where(u => u.Profile.BusinessPId == me.Profile.BusinessPId).Select(ToUser).ToList());
         });
 
-        // AccountService.Delete sends DELETE to Account/Get.
-        api.MapDelete("Account/Get", (string? userId, HttpContext context, PortalStore store) =>
+        // AccountService.Delete sends DELETE to Account/Delete.
+        api.MapDelete("Account/Delete", (string? userId, HttpContext context, PortalStore store) =>
         {
             var me = SignedInUser.Of(context);
             if (me is null) return Answers.Unauthorized();

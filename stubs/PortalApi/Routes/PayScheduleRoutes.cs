@@ -32,7 +32,7 @@ public static class PayScheduleRoutes
                     : null;
             }
             if (schedule is null) return Answers.NotFound("The pay schedule");
-            return Answers.Ok(Paydays(schedule, DateOnly.FromDateTime(DateTime.TryParse(startDate, out var start) ? start : DateTime.UtcNow)));
+            return Answers.Ok(Paydays(schedule, DateOnly.FromDateTime(DateTime.TryParse(startDate, System.Globalization.CultureInfo.InvariantCulture, out var start) ? start : DateTime.UtcNow)));
         });
     }
 
