@@ -2,10 +2,11 @@ using PRIVETEC.Shared.DTOs.Check.Company;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.CompanyCase;
 using Microsoft.AspNetCore.Components;
 using Fluxor;
+using Fluxor.Blazor.Web.Components;
 
 namespace PRIVETEC.Shared.RazorLib.Company.Components;
 
-public partial class CompanyOverview : ComponentBase
+public partial class CompanyOverview : FluxorComponent
 {
     [Inject]
     public IState<CompanyState> CompanyState { get; set; }
