@@ -97,12 +97,9 @@ public class Deductions : ComponentBase
 			__builder2.OpenComponent<global::MudBlazor.MudTd>(48);
 			__builder2.AddComponentParameter(49, "Class", "pl-0");
 			__builder2.AddAttribute(50, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3) => {
-				global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder5 = __builder3;
-				int __seq5 = 51;
 				// A null Amount leaves the cell empty. Otherwise "C" formats it as currency in the
 				// current culture, so symbol and separators follow the thread's culture.
-				global::System.Nullable<decimal> __temp1 = context.Amount;
-				__builder5.AddContent(__seq5, __temp1 == null ? null : (object)__temp1.GetValueOrDefault().ToString("C"));
+				__builder3.AddContent(51, context.Amount?.ToString("C"));
 			}
 			));
 			__builder2.CloseComponent();

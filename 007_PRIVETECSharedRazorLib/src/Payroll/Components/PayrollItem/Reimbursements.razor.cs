@@ -69,12 +69,9 @@ public class Reimbursements : ComponentBase
 			__builder2.OpenComponent<global::MudBlazor.MudTd>(33);
 			__builder2.AddComponentParameter(34, "Class", "pl-0");
 			__builder2.AddAttribute(35, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3) => {
-				global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder5 = __builder3;
-				int __seq5 = 36;
 				// A null Amount leaves the cell empty. Otherwise "C" gives current-culture
 				// currency.
-				global::System.Nullable<decimal> __temp1 = context.Amount;
-				__builder5.AddContent(__seq5, __temp1 == null ? null : (object)__temp1.GetValueOrDefault().ToString("C"));
+				__builder3.AddContent(36, context.Amount?.ToString("C"));
 			}
 			));
 			__builder2.CloseComponent();
