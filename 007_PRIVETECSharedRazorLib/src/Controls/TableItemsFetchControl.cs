@@ -22,8 +22,8 @@ public class TableItemsFetchControl<TItem> : ComponentBase
             if (this.Items != null)
             {
                 __builder.OpenComponent<global::MudBlazor.MudText>(2);
-                __builder.AddComponentParameter(3, "Class", (object)"mx-auto");
-                __builder.AddComponentParameter(4, "Typo", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.h6));
+                __builder.AddComponentParameter(3, "Class", "mx-auto");
+                __builder.AddComponentParameter(4, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.h6));
                 __builder.AddAttribute(5, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
                 {
                     __builder2.AddMarkupContent(6, "\n                No ");
@@ -35,8 +35,8 @@ public class TableItemsFetchControl<TItem> : ComponentBase
             else
             {
                 __builder.OpenComponent<global::MudBlazor.MudText>(9);
-                __builder.AddComponentParameter(10, "Class", (object)"mb-3 mx-auto");
-                __builder.AddComponentParameter(11, "Typo", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.h6));
+                __builder.AddComponentParameter(10, "Class", "mb-3 mx-auto");
+                __builder.AddComponentParameter(11, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.h6));
                 __builder.AddAttribute(12, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
                 {
                     __builder2.AddContent(13, this.ItemsName);
@@ -44,10 +44,10 @@ public class TableItemsFetchControl<TItem> : ComponentBase
                 }));
                 __builder.CloseComponent();
                 __builder.OpenComponent<global::MudBlazor.MudButton>(15);
-                __builder.AddComponentParameter(16, "Class", (object)"mx-auto");
-                __builder.AddComponentParameter(17, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Color>(global::MudBlazor.Color.Primary));
-                __builder.AddComponentParameter(18, "Variant", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Variant>(global::MudBlazor.Variant.Outlined));
-                __builder.AddComponentParameter(19, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object) this, this.RefreshData)));
+                __builder.AddComponentParameter(16, "Class", "mx-auto");
+                __builder.AddComponentParameter(17, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Color>(global::MudBlazor.Color.Primary));
+                __builder.AddComponentParameter(18, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Variant>(global::MudBlazor.Variant.Outlined));
+                __builder.AddComponentParameter(19, "OnClick", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object) this, this.RefreshData)));
                 __builder.AddAttribute(20, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
                 {
                     __builder2.AddMarkupContent(21, "\n                Fetch ");

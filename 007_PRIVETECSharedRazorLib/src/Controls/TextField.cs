@@ -14,27 +14,27 @@ public class TextField : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<global::MudBlazor.MudTextField<string>>(0);
-        __builder.AddComponentParameter(1, "Label", (object)this.Label);
-        __builder.AddComponentParameter(2, "For", (object)(global::System.Linq.Expressions.Expression<global::System.Func<string>>)(() => this.Value!));
-        __builder.AddComponentParameter(3, "Variant", (object)global::MudBlazor.Variant.Outlined);
-        __builder.AddComponentParameter(4, "Margin", (object)global::MudBlazor.Margin.Dense);
-        __builder.AddComponentParameter(5, "Required", (object)IsRequired);
-        __builder.AddComponentParameter(6, "Clearable", (object)Clearable);
+        __builder.AddComponentParameter(1, "Label", this.Label);
+        __builder.AddComponentParameter(2, "For", (global::System.Linq.Expressions.Expression<global::System.Func<string>>)(() => this.Value!));
+        __builder.AddComponentParameter(3, "Variant", global::MudBlazor.Variant.Outlined);
+        __builder.AddComponentParameter(4, "Margin", global::MudBlazor.Margin.Dense);
+        __builder.AddComponentParameter(5, "Required", IsRequired);
+        __builder.AddComponentParameter(6, "Clearable", Clearable);
         // Clearing sets null, which still goes through the setter, so CorrectionFunc sees null and
         // must handle it.
-        __builder.AddComponentParameter(7, "OnClearButtonClick", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => Value = null));
-        __builder.AddComponentParameter(8, "InputType", (object)FieldType.GetValueOrDefault());
+        __builder.AddComponentParameter(7, "OnClearButtonClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => Value = null));
+        __builder.AddComponentParameter(8, "InputType", FieldType.GetValueOrDefault());
         // The trimmed result is discarded. Trimming actually happens in the Value setter.
-        __builder.AddComponentParameter(9, "OnBlur", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.FocusEventArgs>(this, () => Value?.Trim(' ')));
-        __builder.AddComponentParameter(10, "Disabled", (object)Disabled);
+        __builder.AddComponentParameter(9, "OnBlur", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.FocusEventArgs>(this, () => Value?.Trim(' ')));
+        __builder.AddComponentParameter(10, "Disabled", Disabled);
         __builder.AddComponentParameter(11, "Mask", (object?)Mask);
-        __builder.AddComponentParameter(12, "Lines", (object)Lines);
+        __builder.AddComponentParameter(12, "Lines", Lines);
         // Without MaxLength the limit is int.MaxValue, effectively unlimited.
-        __builder.AddComponentParameter(13, "MaxLength", (object)MaxLength.GetValueOrDefault(int.MaxValue));
-        __builder.AddComponentParameter(14, "Immediate", (object)true);
-        __builder.AddComponentParameter(15, "AutoFocus", (object)AutoFocus);
+        __builder.AddComponentParameter(13, "MaxLength", MaxLength.GetValueOrDefault(int.MaxValue));
+        __builder.AddComponentParameter(14, "Immediate", true);
+        __builder.AddComponentParameter(15, "AutoFocus", AutoFocus);
         __builder.AddComponentParameter(16, "Value", (object?)Value);
-        __builder.AddComponentParameter(17, "ValueChanged", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.String>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>(this, __value => Value = __value, Value!)));
+        __builder.AddComponentParameter(17, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.String>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>(this, __value => Value = __value, Value!)));
         __builder.CloseComponent();
     }
 

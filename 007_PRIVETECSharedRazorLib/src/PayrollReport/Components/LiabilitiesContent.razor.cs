@@ -258,7 +258,7 @@ public class LiabilitiesContent : ComponentBase
                 paper.OpenComponent<ApexChart<TItem>>(9);
                 paper.AddComponentParameter(10, "Options", options);
                 // Fixed height keeps the three chart cards the same size in the row.
-                paper.AddComponentParameter(11, "Height", (object)350);
+                paper.AddComponentParameter(11, "Height", 350);
                 paper.AddComponentParameter(12, "ChildContent", (RenderFragment)(chart =>
                 {
                     chart.OpenComponent<ApexPointSeries<TItem>>(13);

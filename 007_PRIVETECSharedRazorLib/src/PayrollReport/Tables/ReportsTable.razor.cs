@@ -33,8 +33,8 @@ public class ReportsTable : ComponentBase
     {
         // Hover is on and Dense is off; neither affects the links.
         __builder.OpenComponent<MudBlazor.MudSimpleTable>(0);
-        __builder.AddComponentParameter(1, "Dense", (object)RuntimeHelpers.TypeCheck<bool>(false));
-        __builder.AddComponentParameter(2, "Hover", (object)RuntimeHelpers.TypeCheck<bool>(true));
+        __builder.AddComponentParameter(1, "Dense", RuntimeHelpers.TypeCheck<bool>(false));
+        __builder.AddComponentParameter(2, "Hover", RuntimeHelpers.TypeCheck<bool>(true));
         // This fragment runs when MudSimpleTable renders its content, not when this method runs,
         // so the route lookups inside it happen at that later point.
         __builder.AddAttribute(3, "ChildContent", (RenderFragment)((__builder2) => {
@@ -48,7 +48,7 @@ public class ReportsTable : ComponentBase
             // This route and the next two are reached through a call taking one argument, passed
             // null here. The other four are properties. Each route is looked up twice per render,
             // once for Href and once for the link text, so Url and Title come from separate calls.
-            __builder2.AddComponentParameter(9, "Href", (object)RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportPayrollSummary(null).Url));
+            __builder2.AddComponentParameter(9, "Href", RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportPayrollSummary(null).Url));
             __builder2.AddAttribute(10, "ChildContent", (RenderFragment)((__builder3) => {
                 // The title is added with AddContent, so it is rendered as text and encoded,
                 // unlike the description cells.
@@ -69,7 +69,7 @@ public class ReportsTable : ComponentBase
             __builder2.OpenElement(15, "tr");
             __builder2.OpenElement(16, "td");
             __builder2.OpenComponent<MudBlazor.MudLink>(17);
-            __builder2.AddComponentParameter(18, "Href", (object)RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportPayrollDetails(null).Url));
+            __builder2.AddComponentParameter(18, "Href", RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportPayrollDetails(null).Url));
             __builder2.AddAttribute(19, "ChildContent", (RenderFragment)((__builder3) => {
                 __builder3.AddContent(20, (object?)PayrollRoutes.ReportPayrollDetails(null).Title);
             }));
@@ -82,7 +82,7 @@ public class ReportsTable : ComponentBase
             __builder2.OpenElement(24, "tr");
             __builder2.OpenElement(25, "td");
             __builder2.OpenComponent<MudBlazor.MudLink>(26);
-            __builder2.AddComponentParameter(27, "Href", (object)RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportEarningsDetails(null).Url));
+            __builder2.AddComponentParameter(27, "Href", RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportEarningsDetails(null).Url));
             __builder2.AddAttribute(28, "ChildContent", (RenderFragment)((__builder3) => {
                 __builder3.AddContent(29, (object?)PayrollRoutes.ReportEarningsDetails(null).Title);
             }));
@@ -97,7 +97,7 @@ public class ReportsTable : ComponentBase
             __builder2.OpenComponent<MudBlazor.MudLink>(35);
             // Liabilities, monthly, workplace and employee earnings routes are properties, not
             // calls; their descriptions sit in the same row pattern as above.
-            __builder2.AddComponentParameter(36, "Href", (object)RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportLiabilities.Url));
+            __builder2.AddComponentParameter(36, "Href", RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportLiabilities.Url));
             __builder2.AddAttribute(37, "ChildContent", (RenderFragment)((__builder3) => {
                 __builder3.AddContent(38, (object?)PayrollRoutes.ReportLiabilities.Title);
             }));
@@ -110,7 +110,7 @@ public class ReportsTable : ComponentBase
             __builder2.OpenElement(42, "tr");
             __builder2.OpenElement(43, "td");
             __builder2.OpenComponent<MudBlazor.MudLink>(44);
-            __builder2.AddComponentParameter(45, "Href", (object)RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportMonthlyPayroll.Url));
+            __builder2.AddComponentParameter(45, "Href", RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportMonthlyPayroll.Url));
             __builder2.AddAttribute(46, "ChildContent", (RenderFragment)((__builder3) => {
                 __builder3.AddContent(47, (object?)PayrollRoutes.ReportMonthlyPayroll.Title);
             }));
@@ -123,7 +123,7 @@ public class ReportsTable : ComponentBase
             __builder2.OpenElement(51, "tr");
             __builder2.OpenElement(52, "td");
             __builder2.OpenComponent<MudBlazor.MudLink>(53);
-            __builder2.AddComponentParameter(54, "Href", (object)RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportWorkplaceLiabilities.Url));
+            __builder2.AddComponentParameter(54, "Href", RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportWorkplaceLiabilities.Url));
             __builder2.AddAttribute(55, "ChildContent", (RenderFragment)((__builder3) => {
                 __builder3.AddContent(56, (object?)PayrollRoutes.ReportWorkplaceLiabilities.Title);
             }));
@@ -136,7 +136,7 @@ public class ReportsTable : ComponentBase
             __builder2.OpenElement(60, "tr");
             __builder2.OpenElement(61, "td");
             __builder2.OpenComponent<MudBlazor.MudLink>(62);
-            __builder2.AddComponentParameter(63, "Href", (object)RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportEmployeeEarnings.Url));
+            __builder2.AddComponentParameter(63, "Href", RuntimeHelpers.TypeCheck<string>(PayrollRoutes.ReportEmployeeEarnings.Url));
             __builder2.AddAttribute(64, "ChildContent", (RenderFragment)((__builder3) => {
                 __builder3.AddContent(65, (object?)PayrollRoutes.ReportEmployeeEarnings.Title);
             }));

@@ -9,10 +9,10 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
         protected override void BuildRenderTree(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
             __builder.OpenComponent<global::MudBlazor.MudTooltip>(0);
-            __builder.AddComponentParameter(1, "Arrow", (object)(true));
+            __builder.AddComponentParameter(1, "Arrow", true);
             // Falls back to the right side when no Placement is given; the nullable type lets
             // "unset" differ from any real placement.
-            __builder.AddComponentParameter(2, "Placement", (object)(Placement.GetValueOrDefault(global::MudBlazor.Placement.Right)));
+            __builder.AddComponentParameter(2, "Placement", (Placement.GetValueOrDefault(global::MudBlazor.Placement.Right)));
             __builder.AddAttribute(3, "TooltipContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
                 __builder2.OpenElement(4, "div");
                 __builder2.AddAttribute(5, "class", "pa-1");
@@ -20,9 +20,9 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                 // of stretching it.
                 __builder2.AddAttribute(6, "style", "max-width: 300px;");
                 __builder2.OpenComponent<global::MudBlazor.MudText>(7);
-                __builder2.AddComponentParameter(8, "Typo", (object)(global::MudBlazor.Typo.body1));
-                __builder2.AddComponentParameter(9, "Class", (object)("mb-3 pt-1"));
-                __builder2.AddComponentParameter(10, "Align", (object)(global::MudBlazor.Align.Left));
+                __builder2.AddComponentParameter(8, "Typo", global::MudBlazor.Typo.body1);
+                __builder2.AddComponentParameter(9, "Class", "mb-3 pt-1");
+                __builder2.AddComponentParameter(10, "Align", global::MudBlazor.Align.Left);
                 __builder2.AddAttribute(11, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                     __builder3.AddMarkupContent(12, "\n                Requires ");
                     // The text only reflects the RequiresAll flag; this component does not check
@@ -38,11 +38,11 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                     foreach (var role in Roles)
                     {
                         __builder2.OpenComponent<global::MudBlazor.MudText>(15);
-                        __builder2.AddComponentParameter(16, "Class", (object)("pr-12"));
-                        __builder2.AddComponentParameter(17, "Typo", (object)(global::MudBlazor.Typo.body2));
-                        __builder2.AddComponentParameter(18, "Color", (object)(global::MudBlazor.Color.Error));
-                        __builder2.AddComponentParameter(19, "Align", (object)(global::MudBlazor.Align.Left));
-                        __builder2.AddComponentParameter(20, "GutterBottom", (object)(true));
+                        __builder2.AddComponentParameter(16, "Class", "pr-12");
+                        __builder2.AddComponentParameter(17, "Typo", global::MudBlazor.Typo.body2);
+                        __builder2.AddComponentParameter(18, "Color", global::MudBlazor.Color.Error);
+                        __builder2.AddComponentParameter(19, "Align", global::MudBlazor.Align.Left);
+                        __builder2.AddComponentParameter(20, "GutterBottom", true);
                         __builder2.AddAttribute(21, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                             __builder3.AddMarkupContent(22, "\n                        - ");
                             __builder3.AddContent(23, global::PRIVETEC.Shared.Extensions.EnumExtensions.Description(role));
@@ -54,11 +54,11 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                 else
                 {
                     __builder2.OpenComponent<global::MudBlazor.MudText>(24);
-                    __builder2.AddComponentParameter(25, "Class", (object)("pr-12"));
-                    __builder2.AddComponentParameter(26, "Typo", (object)(global::MudBlazor.Typo.body2));
-                    __builder2.AddComponentParameter(27, "Color", (object)(global::MudBlazor.Color.Error));
-                    __builder2.AddComponentParameter(28, "Align", (object)(global::MudBlazor.Align.Left));
-                    __builder2.AddComponentParameter(29, "GutterBottom", (object)(true));
+                    __builder2.AddComponentParameter(25, "Class", "pr-12");
+                    __builder2.AddComponentParameter(26, "Typo", global::MudBlazor.Typo.body2);
+                    __builder2.AddComponentParameter(27, "Color", global::MudBlazor.Color.Error);
+                    __builder2.AddComponentParameter(28, "Align", global::MudBlazor.Align.Left);
+                    __builder2.AddComponentParameter(29, "GutterBottom", true);
                     __builder2.AddAttribute(30, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                         __builder3.AddMarkupContent(31, "\n                    - ");
                         // Unlike RequiresRole, Role is passed to Description without a null check.

@@ -30,12 +30,12 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                         __builder3.OpenComponent<global::Microsoft.AspNetCore.Components.Authorization.AuthorizeView>(6);
                         // AuthorizeView matches these names against the user's role claims, so the
                         // enum member names must equal the role claim values.
-                        __builder3.AddComponentParameter(7, "Roles", (object)(_rolesAsString));
+                        __builder3.AddComponentParameter(7, "Roles", _rolesAsString);
                         __builder3.AddAttribute(8, "Authorized", (global::Microsoft.AspNetCore.Components.RenderFragment<global::Microsoft.AspNetCore.Components.Authorization.AuthenticationState>)((context) => (__builder4) => {
                             // Each branch re-cascades its AuthenticationState so nested content
                             // can take it as a cascading parameter.
                             __builder4.OpenComponent<global::Microsoft.AspNetCore.Components.CascadingValue<global::Microsoft.AspNetCore.Components.Authorization.AuthenticationState>>(9);
-                            __builder4.AddComponentParameter(10, "Value", (object)(context));
+                            __builder4.AddComponentParameter(10, "Value", context);
                             __builder4.AddAttribute(11, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
                                 // A user lacking any listed role gets the not-authorized content.
                                 if ((Roles ?? new TRole[] { Role }).All(role => context.User.IsInRole(role.ToString())))
@@ -49,7 +49,7 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                                 else
                                 {
                                     __builder5.OpenComponent<global::PRIVETEC.Shared.RazorLib.Shared.Auth.RequiresRole<TRole>>(39);
-                                    __builder5.AddComponentParameter(40, "RequiresAll", (object)(RequiresAll));
+                                    __builder5.AddComponentParameter(40, "RequiresAll", RequiresAll);
                                     __builder5.CloseComponent();
                                 }
                             }
@@ -59,7 +59,7 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                         ));
                         __builder3.AddAttribute(13, "NotAuthorized", (global::Microsoft.AspNetCore.Components.RenderFragment<global::Microsoft.AspNetCore.Components.Authorization.AuthenticationState>)((context) => (__builder4) => {
                             __builder4.OpenComponent<global::Microsoft.AspNetCore.Components.CascadingValue<global::Microsoft.AspNetCore.Components.Authorization.AuthenticationState>>(14);
-                            __builder4.AddComponentParameter(15, "Value", (object)(context));
+                            __builder4.AddComponentParameter(15, "Value", context);
                             __builder4.AddAttribute(16, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
                                 if (NotAuthorizedContent != null)
                                 {
@@ -70,7 +70,7 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                                     // RequiresRole is built without MessageLayout, so it takes its
                                     // default Full layout.
                                     __builder5.OpenComponent<global::PRIVETEC.Shared.RazorLib.Shared.Auth.RequiresRole<TRole>>(18);
-                                    __builder5.AddComponentParameter(19, "RequiresAll", (object)(RequiresAll));
+                                    __builder5.AddComponentParameter(19, "RequiresAll", RequiresAll);
                                     __builder5.CloseComponent();
                                 }
                             }
@@ -89,10 +89,10 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                     else
                     {
                         __builder3.OpenComponent<global::Microsoft.AspNetCore.Components.Authorization.AuthorizeView>(22);
-                        __builder3.AddComponentParameter(23, "Roles", (object)(_rolesAsString));
+                        __builder3.AddComponentParameter(23, "Roles", _rolesAsString);
                         __builder3.AddAttribute(24, "Authorized", (global::Microsoft.AspNetCore.Components.RenderFragment<global::Microsoft.AspNetCore.Components.Authorization.AuthenticationState>)((context) => (__builder4) => {
                             __builder4.OpenComponent<global::Microsoft.AspNetCore.Components.CascadingValue<global::Microsoft.AspNetCore.Components.Authorization.AuthenticationState>>(25);
-                            __builder4.AddComponentParameter(26, "Value", (object)(context));
+                            __builder4.AddComponentParameter(26, "Value", context);
                             __builder4.AddAttribute(27, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
                                 __builder5.AddContent(28, AuthorizedContent ?? ChildContent);
                             }
@@ -102,7 +102,7 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                         ));
                         __builder3.AddAttribute(29, "NotAuthorized", (global::Microsoft.AspNetCore.Components.RenderFragment<global::Microsoft.AspNetCore.Components.Authorization.AuthenticationState>)((context) => (__builder4) => {
                             __builder4.OpenComponent<global::Microsoft.AspNetCore.Components.CascadingValue<global::Microsoft.AspNetCore.Components.Authorization.AuthenticationState>>(30);
-                            __builder4.AddComponentParameter(31, "Value", (object)(context));
+                            __builder4.AddComponentParameter(31, "Value", context);
                             __builder4.AddAttribute(32, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder5) => {
                                 if (NotAuthorizedContent != null)
                                 {
@@ -111,7 +111,7 @@ namespace PRIVETEC.Shared.RazorLib.Shared.Auth
                                 else
                                 {
                                     __builder5.OpenComponent<global::PRIVETEC.Shared.RazorLib.Shared.Auth.RequiresRole<TRole>>(34);
-                                    __builder5.AddComponentParameter(35, "RequiresAll", (object)(RequiresAll));
+                                    __builder5.AddComponentParameter(35, "RequiresAll", RequiresAll);
                                     __builder5.CloseComponent();
                                 }
                             }

@@ -24,40 +24,40 @@ public class BusinessSelect<TSelector> : FluxorComponent where TSelector : Busin
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<global::MudBlazor.MudAutocomplete<global::PRIVETEC.Shared.Models.General.BusinessModel>>(0);
-        __builder.AddComponentParameter(1, "Class", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.Css));
-        __builder.AddComponentParameter(2, "Value", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::PRIVETEC.Shared.Models.General.BusinessModel>(this.Business));
-        __builder.AddComponentParameter(3, "ValueChanged", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::PRIVETEC.Shared.Models.General.BusinessModel>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::PRIVETEC.Shared.Models.General.BusinessModel>((object)this, new global::System.Func<global::PRIVETEC.Shared.Models.General.BusinessModel, global::System.Threading.Tasks.Task>(async (global::PRIVETEC.Shared.Models.General.BusinessModel b) => await this.SelectBusiness(b)))));
-        __builder.AddComponentParameter(4, "SearchFunc", (object)new Func<string, CancellationToken, global::System.Threading.Tasks.Task<global::System.Collections.Generic.IEnumerable<global::PRIVETEC.Shared.Models.General.BusinessModel>>>((value, token) => this.SearchBusiness(value)));
-        __builder.AddComponentParameter(5, "ToStringFunc", (object)new global::System.Func<global::PRIVETEC.Shared.Models.General.BusinessModel, string>((global::PRIVETEC.Shared.Models.General.BusinessModel s) => s.LegalName));
+        __builder.AddComponentParameter(1, "Class", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.Css));
+        __builder.AddComponentParameter(2, "Value", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::PRIVETEC.Shared.Models.General.BusinessModel>(this.Business));
+        __builder.AddComponentParameter(3, "ValueChanged", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::PRIVETEC.Shared.Models.General.BusinessModel>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::PRIVETEC.Shared.Models.General.BusinessModel>((object)this, new global::System.Func<global::PRIVETEC.Shared.Models.General.BusinessModel, global::System.Threading.Tasks.Task>(async (global::PRIVETEC.Shared.Models.General.BusinessModel b) => await this.SelectBusiness(b)))));
+        __builder.AddComponentParameter(4, "SearchFunc", new Func<string, CancellationToken, global::System.Threading.Tasks.Task<global::System.Collections.Generic.IEnumerable<global::PRIVETEC.Shared.Models.General.BusinessModel>>>((value, token) => this.SearchBusiness(value)));
+        __builder.AddComponentParameter(5, "ToStringFunc", new global::System.Func<global::PRIVETEC.Shared.Models.General.BusinessModel, string>((global::PRIVETEC.Shared.Models.General.BusinessModel s) => s.LegalName));
         // At most 25 matches are listed, whatever the size of the filtered set.
-        __builder.AddComponentParameter(6, "MaxItems", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>(new int?(25)));
-        __builder.AddComponentParameter(7, "Required", (object)true);
-        __builder.AddComponentParameter(8, "Immediate", (object)true);
-        __builder.AddComponentParameter(9, "Margin", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Margin>(this.Margin.GetValueOrDefault(global::MudBlazor.Margin.Dense)));
-        __builder.AddComponentParameter(10, "Variant", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Variant>(global::MudBlazor.Variant.Outlined));
-        __builder.AddComponentParameter(11, "SelectValueOnTab", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-        __builder.AddComponentParameter(12, "Placeholder", (object)"Search by legal name or DBA");
+        __builder.AddComponentParameter(6, "MaxItems", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>(new int?(25)));
+        __builder.AddComponentParameter(7, "Required", true);
+        __builder.AddComponentParameter(8, "Immediate", true);
+        __builder.AddComponentParameter(9, "Margin", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Margin>(this.Margin.GetValueOrDefault(global::MudBlazor.Margin.Dense)));
+        __builder.AddComponentParameter(10, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Variant>(global::MudBlazor.Variant.Outlined));
+        __builder.AddComponentParameter(11, "SelectValueOnTab", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+        __builder.AddComponentParameter(12, "Placeholder", "Search by legal name or DBA");
         // The input is disabled while loading, so a selection cannot be made against a list that
         // is being replaced.
-        __builder.AddComponentParameter(13, "Disabled", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this.LoadingData));
+        __builder.AddComponentParameter(13, "Disabled", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this.LoadingData));
         // The refresh adornment reloads the list on demand, even when it is already loaded.
-        __builder.AddComponentParameter(14, "OnAdornmentClick", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new global::System.Func<Task>(this.LoadData))));
-        __builder.AddComponentParameter(15, "AdornmentIcon", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(global::MudBlazor.Icons.Material.Filled.Refresh));
-        __builder.AddComponentParameter(16, "Adornment", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Adornment>(global::MudBlazor.Adornment.End));
-        __builder.AddComponentParameter(17, "Clearable", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+        __builder.AddComponentParameter(14, "OnAdornmentClick", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new global::System.Func<Task>(this.LoadData))));
+        __builder.AddComponentParameter(15, "AdornmentIcon", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(global::MudBlazor.Icons.Material.Filled.Refresh));
+        __builder.AddComponentParameter(16, "Adornment", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Adornment>(global::MudBlazor.Adornment.End));
+        __builder.AddComponentParameter(17, "Clearable", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
         // Clearing routes a null selection through SelectBusiness, so deselecting goes through the
         // same selector as selecting.
-        __builder.AddComponentParameter(18, "OnClearButtonClick", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new global::System.Func<Task>((() => this.SelectBusiness((global::PRIVETEC.Shared.Models.General.BusinessModel) null))))));
-        __builder.AddComponentParameter(19, "AutoFocus", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this.AutoFocus));
+        __builder.AddComponentParameter(18, "OnClearButtonClick", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object)this, new global::System.Func<Task>((() => this.SelectBusiness((global::PRIVETEC.Shared.Models.General.BusinessModel) null))))));
+        __builder.AddComponentParameter(19, "AutoFocus", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this.AutoFocus));
         __builder.AddAttribute(20, "ItemTemplate", (object)(global::Microsoft.AspNetCore.Components.RenderFragment<global::PRIVETEC.Shared.Models.General.BusinessModel>)(context => (global::Microsoft.AspNetCore.Components.RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<global::MudBlazor.MudText>(21);
-            __builder2.AddComponentParameter(22, "Typo", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body1));
+            __builder2.AddComponentParameter(22, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body1));
             __builder2.AddAttribute(23, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)(__builder3 => __builder3.AddContent(24, context.LegalName)));
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(25, "\n        ");
             __builder2.OpenComponent<global::MudBlazor.MudText>(26);
-            __builder2.AddComponentParameter(27, "Typo", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
+            __builder2.AddComponentParameter(27, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.body2));
             __builder2.AddAttribute(28, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)(__builder3 => __builder3.AddContent(29, context.DBAName)));
             __builder2.CloseComponent();
         })));
@@ -65,8 +65,8 @@ public class BusinessSelect<TSelector> : FluxorComponent where TSelector : Busin
         if (LoadingData)
         {
             __builder.OpenComponent<global::MudBlazor.MudProgressLinear>(30);
-            __builder.AddComponentParameter(31, "Indeterminate", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-            __builder.AddComponentParameter(32, "Color", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Color>(global::MudBlazor.Color.Primary));
+            __builder.AddComponentParameter(31, "Indeterminate", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+            __builder.AddComponentParameter(32, "Color", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Color>(global::MudBlazor.Color.Primary));
             __builder.CloseComponent();
         }
         // The style block applies only when LightText adds the app-bar-input class, making text

@@ -14,23 +14,23 @@ public class Drawer : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<global::MudBlazor.MudDrawer>(0);
-        __builder.AddComponentParameter(1, "Open", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this._open));
-        __builder.AddComponentParameter(2, "Fixed", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-        __builder.AddComponentParameter(3, "Anchor", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Anchor>(global::MudBlazor.Anchor.End));
-        __builder.AddComponentParameter(4, "Elevation", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(8));
-        __builder.AddComponentParameter(5, "Variant", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.DrawerVariant>(global::MudBlazor.DrawerVariant.Temporary));
-        __builder.AddComponentParameter(6, "Width", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.DrawerWidth));
-        __builder.AddComponentParameter(7, "Style", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.DrawerStyle));
+        __builder.AddComponentParameter(1, "Open", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(this._open));
+        __builder.AddComponentParameter(2, "Fixed", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+        __builder.AddComponentParameter(3, "Anchor", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Anchor>(global::MudBlazor.Anchor.End));
+        __builder.AddComponentParameter(4, "Elevation", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(8));
+        __builder.AddComponentParameter(5, "Variant", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.DrawerVariant>(global::MudBlazor.DrawerVariant.Temporary));
+        __builder.AddComponentParameter(6, "Width", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.DrawerWidth));
+        __builder.AddComponentParameter(7, "Style", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.DrawerStyle));
         // MudDrawer reports closes such as a backdrop click here; routing them through the Open
         // setter keeps the parent informed.
-        __builder.AddComponentParameter(8, "OpenChanged", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<bool>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>((object)this, new global::System.Action<bool>((bool open) =>
+        __builder.AddComponentParameter(8, "OpenChanged", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<bool>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>((object)this, new global::System.Action<bool>((bool open) =>
         {
             this.Open = open;
         }))));
         __builder.AddAttribute(9, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)(__builder2 =>
         {
             __builder2.OpenComponent<global::MudBlazor.MudDrawerHeader>(10);
-            __builder2.AddComponentParameter(11, "Class", (object)"mb-3 pl-4");
+            __builder2.AddComponentParameter(11, "Class", "mb-3 pl-4");
             __builder2.AddAttribute(12, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)(__builder3 => __builder3.AddContent(13, this.HeaderContent)));
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(14, "\n    ");

@@ -235,8 +235,8 @@ public class ContactPhoneNumbers : FluxorComponent
         __builder.OpenElement(0, "div");
         __builder.AddAttribute(1, "class", "mb-12");
         __builder.OpenComponent<global::MudBlazor.MudText>(2);
-        __builder.AddComponentParameter(3, "Class", (object)("mb-3"));
-     __builder.AddComponentParameter(4, "Typo", (object)(global::MudBlazor.Typo.body1));
+        __builder.AddComponentParameter(3, "Class", "mb-3");
+     __builder.AddComponentParameter(4, "Typo", global::MudBlazor.Typo.body1);
      __builder.AddAttribute(5, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
       __builder2.AddMarkupContent(6, "\n        Phone Numbers\n    ");
      }
@@ -244,7 +244,7 @@ public class ContactPhoneNumbers : FluxorComponent
      __builder.CloseComponent();
      __builder.AddMarkupContent(7, "\n\n    ");
      __builder.OpenComponent<global::MudBlazor.MudDivider>(8);
-     __builder.AddComponentParameter(9, "Class", (object)("mt-1 mb-2"));
+     __builder.AddComponentParameter(9, "Class", "mt-1 mb-2");
      __builder.CloseComponent();
      foreach (var c in Contact.Phones)
     {
@@ -253,10 +253,10 @@ public class ContactPhoneNumbers : FluxorComponent
         if (c.PublicId != PhoneToEdit?.PublicId)
         {
             __builder.OpenComponent<global::PRIVETEC.Shared.RazorLib.Merchant.Customers.Components.PhoneDetails>(10);
-            __builder.AddComponentParameter(11, "Phone", (object)(global::PRIVETEC.Shared.Phone.IDbPhoneNumber)(c));
-            __builder.AddComponentParameter(12, "OnSetPrimaryAsync", (object)(new Func<IDbPhoneNumber, Task>(SetPrimary)));
-            __builder.AddComponentParameter(13, "OnToggleEditMode", (object)(new Action<IDbPhoneNumber>(ToggleEditMode)));
-            __builder.AddComponentParameter(14, "OnRemoveAsync", (object)(new Func<IDbPhoneNumber, Task>(Remove)));
+            __builder.AddComponentParameter(11, "Phone", (global::PRIVETEC.Shared.Phone.IDbPhoneNumber)(c));
+            __builder.AddComponentParameter(12, "OnSetPrimaryAsync", (new Func<IDbPhoneNumber, Task>(SetPrimary)));
+            __builder.AddComponentParameter(13, "OnToggleEditMode", (new Action<IDbPhoneNumber>(ToggleEditMode)));
+            __builder.AddComponentParameter(14, "OnRemoveAsync", (new Func<IDbPhoneNumber, Task>(Remove)));
             __builder.CloseComponent();
         }      
         else
@@ -264,9 +264,9 @@ public class ContactPhoneNumbers : FluxorComponent
             __builder.OpenComponent<global::PRIVETEC.Shared.RazorLib.Merchant.Customers.Forms.PhoneForm>(15);
             // The form gets a copy so unsaved edits do not change the listed phone; Cancel drops
             // them by leaving edit mode.
-            __builder.AddComponentParameter(16, "Phone", (object)(global::PRIVETEC.Shared.Phone.IDbPhoneNumber)(c.Copy()));
-            __builder.AddComponentParameter(17, "OnSubmitAsync", (object)(new Func<IDbPhoneNumber, Task>(Update)));
-            __builder.AddComponentParameter(18, "OnCancel", (object)(new Action<IDbPhoneNumber>(ToggleEditMode)));
+            __builder.AddComponentParameter(16, "Phone", (global::PRIVETEC.Shared.Phone.IDbPhoneNumber)(c.Copy()));
+            __builder.AddComponentParameter(17, "OnSubmitAsync", (new Func<IDbPhoneNumber, Task>(Update)));
+            __builder.AddComponentParameter(18, "OnCancel", (new Action<IDbPhoneNumber>(ToggleEditMode)));
             __builder.CloseComponent();
         }
     }
@@ -281,13 +281,13 @@ public class ContactPhoneNumbers : FluxorComponent
         __builder.CloseComponent();
     }
      __builder.OpenComponent<global::PRIVETEC.Shared.RazorLib.Merchant.Customers.Components.PanelButton>(23);
-     __builder.AddComponentParameter(24, "ButtonAction", (object)(new Action(AddPhone)));
-     __builder.AddComponentParameter(25, "ButtonText", (object)("Add New Phone"));
+     __builder.AddComponentParameter(24, "ButtonAction", (new Action(AddPhone)));
+     __builder.AddComponentParameter(25, "ButtonText", "Add New Phone");
      __builder.CloseComponent();
      __builder.CloseElement();
      __builder.AddMarkupContent(26, "\n\n");
      __builder.OpenComponent<global::PRIVETEC.Shared.RazorLib.Shared.Components.LoadingOverlay>(27);
-     __builder.AddComponentParameter(28, "Loading", (object)(LoadOverlay));
+     __builder.AddComponentParameter(28, "Loading", LoadOverlay);
      __builder.CloseComponent();
     }
 }

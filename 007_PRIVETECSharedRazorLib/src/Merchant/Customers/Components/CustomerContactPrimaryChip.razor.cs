@@ -66,10 +66,10 @@ public class CustomerContactPrimaryChip : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<MudChip<string>>(0);
-        __builder.AddComponentParameter(1, "Label", (object)true);
-        __builder.AddComponentParameter(2, "Size", (object)Size.Small);
-        __builder.AddComponentParameter(3, "OnClick", (object)EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(SetPrimary)));
-        __builder.AddComponentParameter(4, "Color", (object)ChipColor);
+        __builder.AddComponentParameter(1, "Label", true);
+        __builder.AddComponentParameter(2, "Size", Size.Small);
+        __builder.AddComponentParameter(3, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(SetPrimary)));
+        __builder.AddComponentParameter(4, "Color", ChipColor);
         __builder.AddAttribute(5, "ChildContent", (RenderFragment)((__builder2) =>
         {
             __builder2.AddContent(6, ChipText);
@@ -77,7 +77,7 @@ public class CustomerContactPrimaryChip : ComponentBase
         __builder.CloseComponent();
         __builder.AddMarkupContent(7, "\n\n");
         __builder.OpenComponent<global::PRIVETEC.Shared.RazorLib.Shared.Components.LoadingOverlay>(8);
-        __builder.AddComponentParameter(9, "Loading", (object)LoadOverlay);
+        __builder.AddComponentParameter(9, "Loading", LoadOverlay);
         __builder.CloseComponent();
     }
 }

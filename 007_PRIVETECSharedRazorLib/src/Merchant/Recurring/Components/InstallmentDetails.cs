@@ -37,7 +37,7 @@ public class InstallmentDetails : ComponentBase
         __builder.OpenElement(0, "div");
         __builder.OpenComponent<MudText>(1);
         __builder.AddComponentParameter(2, "Class", (object?)"fw-bold");
-        __builder.AddComponentParameter(3, "Typo", (object)Typo.subtitle1);
+        __builder.AddComponentParameter(3, "Typo", Typo.subtitle1);
         __builder.AddAttribute(4, "ChildContent", (RenderFragment)((__builder2)
             => __builder2.AddContent(5, "Payments Information")
         ));
@@ -56,20 +56,20 @@ public class InstallmentDetails : ComponentBase
                 __builder2.OpenComponent<MudItem>(13);
                 // MudGrid uses 12 columns, so sm 4 puts three items per row from the small
                 // breakpoint up, and xs 12 stacks them one per row on the narrowest screens.
-                __builder2.AddComponentParameter(14, "sm", (object)4);
-                __builder2.AddComponentParameter(15, "xs", (object)12);
+                __builder2.AddComponentParameter(14, "sm", 4);
+                __builder2.AddComponentParameter(15, "xs", 12);
                 __builder2.AddAttribute(16, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(17);
                         __builder3.AddComponentParameter(18, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(19, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(19, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(20, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(21, "Last Payment")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(22, "\n            ");
                         __builder3.OpenComponent<MudText>(23);
-                        __builder3.AddComponentParameter(24, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(24, "Typo", Typo.body1);
                         __builder3.AddAttribute(25, "ChildContent", (RenderFragment)((__builder4)
                             => {
                                 var __builder5 = __builder4;
@@ -87,20 +87,20 @@ public class InstallmentDetails : ComponentBase
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(27, "\n        ");
                 __builder2.OpenComponent<MudItem>(28);
-                __builder2.AddComponentParameter(29, "sm", (object)4);
-                __builder2.AddComponentParameter(30, "xs", (object)12);
+                __builder2.AddComponentParameter(29, "sm", 4);
+                __builder2.AddComponentParameter(30, "xs", 12);
                 __builder2.AddAttribute(31, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(32);
                         __builder3.AddComponentParameter(33, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(34, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(34, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(35, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(36, "Next Payment")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(37, "\n            ");
                         __builder3.OpenComponent<MudText>(38);
-                        __builder3.AddComponentParameter(39, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(39, "Typo", Typo.body1);
                         __builder3.AddAttribute(40, "ChildContent", (RenderFragment)((__builder4)
                             => {
                                 var __builder5 = __builder4;
@@ -130,20 +130,20 @@ public class InstallmentDetails : ComponentBase
                 )
                 {
                     __builder2.OpenComponent<MudItem>(42);
-                    __builder2.AddComponentParameter(43, "sm", (object)4);
-                    __builder2.AddComponentParameter(44, "xs", (object)12);
+                    __builder2.AddComponentParameter(43, "sm", 4);
+                    __builder2.AddComponentParameter(44, "xs", 12);
                     __builder2.AddAttribute(45, "ChildContent", (RenderFragment)((__builder3)
                         => {
                             __builder3.OpenComponent<MudText>(46);
                             __builder3.AddComponentParameter(47, "Class", (object?)"fw-bold");
-                            __builder3.AddComponentParameter(48, "Typo", (object)Typo.subtitle1);
+                            __builder3.AddComponentParameter(48, "Typo", Typo.subtitle1);
                             __builder3.AddAttribute(49, "ChildContent", (RenderFragment)((__builder4)
                                 => __builder4.AddContent(50, "Skip Payment")
                             ));
                             __builder3.CloseComponent();
                             __builder3.AddMarkupContent(51, "\n                ");
                             __builder3.OpenComponent<MudText>(52);
-                            __builder3.AddComponentParameter(53, "Typo", (object)Typo.body1);
+                            __builder3.AddComponentParameter(53, "Typo", Typo.body1);
                             __builder3.AddAttribute(54, "ChildContent", (RenderFragment)((__builder4)
                                 => {
                                     var __builder5 = __builder4;
@@ -160,20 +160,20 @@ public class InstallmentDetails : ComponentBase
                 }
 
                 __builder2.OpenComponent<MudItem>(56);
-                __builder2.AddComponentParameter(57, "sm", (object)4);
-                __builder2.AddComponentParameter(58, "xs", (object)12);
+                __builder2.AddComponentParameter(57, "sm", 4);
+                __builder2.AddComponentParameter(58, "xs", 12);
                 __builder2.AddAttribute(59, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(60);
                         __builder3.AddComponentParameter(61, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(62, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(62, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(63, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(64, "Payments")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(65, "\n            ");
                         __builder3.OpenComponent<MudText>(66);
-                        __builder3.AddComponentParameter(67, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(67, "Typo", Typo.body1);
                         __builder3.AddAttribute(68, "ChildContent", (RenderFragment)((__builder4)
                             => {
                                 var __builder5 = __builder4;
@@ -195,7 +195,7 @@ public class InstallmentDetails : ComponentBase
         __builder.AddMarkupContent(72, "\n    \n    ");
         __builder.OpenComponent<MudText>(73);
         __builder.AddComponentParameter(74, "Class", (object?)"fw-bold");
-        __builder.AddComponentParameter(75, "Typo", (object)Typo.subtitle1);
+        __builder.AddComponentParameter(75, "Typo", Typo.subtitle1);
         __builder.AddAttribute(76, "ChildContent", (RenderFragment)((__builder2)
             => __builder2.AddContent(77, "Billing Information")
         ));
@@ -210,20 +210,20 @@ public class InstallmentDetails : ComponentBase
         __builder.AddAttribute(84, "ChildContent", (RenderFragment)((__builder2)
             => {
                 __builder2.OpenComponent<MudItem>(85);
-                __builder2.AddComponentParameter(86, "sm", (object)4);
-                __builder2.AddComponentParameter(87, "xs", (object)12);
+                __builder2.AddComponentParameter(86, "sm", 4);
+                __builder2.AddComponentParameter(87, "xs", 12);
                 __builder2.AddAttribute(88, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(89);
                         __builder3.AddComponentParameter(90, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(91, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(91, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(92, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(93, "Total")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(94, "\n            ");
                         __builder3.OpenComponent<MudText>(95);
-                        __builder3.AddComponentParameter(96, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(96, "Typo", Typo.body1);
                         __builder3.AddAttribute(97, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(98, Payment.TotalAmount.ToCurrency()))
                         );
@@ -233,20 +233,20 @@ public class InstallmentDetails : ComponentBase
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(99, "\n        ");
                 __builder2.OpenComponent<MudItem>(100);
-                __builder2.AddComponentParameter(101, "sm", (object)4);
-                __builder2.AddComponentParameter(102, "xs", (object)12);
+                __builder2.AddComponentParameter(101, "sm", 4);
+                __builder2.AddComponentParameter(102, "xs", 12);
                 __builder2.AddAttribute(103, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(104);
                         __builder3.AddComponentParameter(105, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(106, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(106, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(107, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(108, "Amount")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(109, "\n            ");
                         __builder3.OpenComponent<MudText>(110);
-                        __builder3.AddComponentParameter(111, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(111, "Typo", Typo.body1);
                         __builder3.AddAttribute(112, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(113, Payment.Amount.ToCurrency()))
                         );
@@ -256,20 +256,20 @@ public class InstallmentDetails : ComponentBase
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(114, "\n        ");
                 __builder2.OpenComponent<MudItem>(115);
-                __builder2.AddComponentParameter(116, "sm", (object)4);
-                __builder2.AddComponentParameter(117, "xs", (object)12);
+                __builder2.AddComponentParameter(116, "sm", 4);
+                __builder2.AddComponentParameter(117, "xs", 12);
                 __builder2.AddAttribute(118, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(119);
                         __builder3.AddComponentParameter(120, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(121, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(121, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(122, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(123, "Sales Tax")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(124, "\n            ");
                         __builder3.OpenComponent<MudText>(125);
-                        __builder3.AddComponentParameter(126, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(126, "Typo", Typo.body1);
                         __builder3.AddAttribute(127, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(128, Payment.SalesTax.GetValueOrDefault().ToCurrency()))
                         );
@@ -279,20 +279,20 @@ public class InstallmentDetails : ComponentBase
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(129, "\n        ");
                 __builder2.OpenComponent<MudItem>(130);
-                __builder2.AddComponentParameter(131, "sm", (object)4);
-                __builder2.AddComponentParameter(132, "xs", (object)12);
+                __builder2.AddComponentParameter(131, "sm", 4);
+                __builder2.AddComponentParameter(132, "xs", 12);
                 __builder2.AddAttribute(133, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(134);
                         __builder3.AddComponentParameter(135, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(136, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(136, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(137, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(138, "Card Number")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(139, "\n            ");
                         __builder3.OpenComponent<MudText>(140);
-                        __builder3.AddComponentParameter(141, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(141, "Typo", Typo.body1);
                         __builder3.AddAttribute(142, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(143, Payment.MaskedCard))
                         );
@@ -302,20 +302,20 @@ public class InstallmentDetails : ComponentBase
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(144, "\n        ");
                 __builder2.OpenComponent<MudItem>(145);
-                __builder2.AddComponentParameter(146, "sm", (object)4);
-                __builder2.AddComponentParameter(147, "xs", (object)12);
+                __builder2.AddComponentParameter(146, "sm", 4);
+                __builder2.AddComponentParameter(147, "xs", 12);
                 __builder2.AddAttribute(148, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(149);
                         __builder3.AddComponentParameter(150, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(151, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(151, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(152, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(153, "Expiration")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(154, "\n            ");
                         __builder3.OpenComponent<MudText>(155);
-                        __builder3.AddComponentParameter(156, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(156, "Typo", Typo.body1);
                         __builder3.AddAttribute(157, "ChildContent", (RenderFragment)((__builder4)
                             => {
                                 var __builder5 = __builder4;
@@ -330,20 +330,20 @@ public class InstallmentDetails : ComponentBase
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(159, "\n        ");
                 __builder2.OpenComponent<MudItem>(160);
-                __builder2.AddComponentParameter(161, "sm", (object)4);
-                __builder2.AddComponentParameter(162, "xs", (object)12);
+                __builder2.AddComponentParameter(161, "sm", 4);
+                __builder2.AddComponentParameter(162, "xs", 12);
                 __builder2.AddAttribute(163, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(164);
                         __builder3.AddComponentParameter(165, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(166, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(166, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(167, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(168, "Billing Cycle")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(169, "\n            ");
                         __builder3.OpenComponent<MudText>(170);
-                        __builder3.AddComponentParameter(171, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(171, "Typo", Typo.body1);
                         __builder3.AddAttribute(172, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(173, Payment.BillingCycle.Description()))
                         );
@@ -357,20 +357,20 @@ public class InstallmentDetails : ComponentBase
                 if (Payment.BillingCycle == BillingCyclePeriod.Semimonthly)
                 {
                     __builder2.OpenComponent<MudItem>(174);
-                    __builder2.AddComponentParameter(175, "sm", (object)4);
-                    __builder2.AddComponentParameter(176, "xs", (object)12);
+                    __builder2.AddComponentParameter(175, "sm", 4);
+                    __builder2.AddComponentParameter(176, "xs", 12);
                     __builder2.AddAttribute(177, "ChildContent", (RenderFragment)((__builder3)
                         => {
                             __builder3.OpenComponent<MudText>(178);
                             __builder3.AddComponentParameter(179, "Class", (object?)"fw-bold");
-                            __builder3.AddComponentParameter(180, "Typo", (object)Typo.subtitle1);
+                            __builder3.AddComponentParameter(180, "Typo", Typo.subtitle1);
                             __builder3.AddAttribute(181, "ChildContent", (RenderFragment)((__builder4)
                                 => __builder4.AddContent(182, "Semimonthly Cycle")
                             ));
                             __builder3.CloseComponent();
                             __builder3.AddMarkupContent(183, "\n                ");
                             __builder3.OpenComponent<MudText>(184);
-                            __builder3.AddComponentParameter(185, "Typo", (object)Typo.body1);
+                            __builder3.AddComponentParameter(185, "Typo", Typo.body1);
                             __builder3.AddAttribute(186, "ChildContent", (RenderFragment)((__builder4)
                                 => __builder4.AddContent(187, Payment.SemiMonthlyBilling.Description()))
                             );
@@ -380,20 +380,20 @@ public class InstallmentDetails : ComponentBase
                     __builder2.CloseComponent();
                 }
                 __builder2.OpenComponent<MudItem>(188);
-                __builder2.AddComponentParameter(189, "sm", (object)4);
-                __builder2.AddComponentParameter(190, "xs", (object)12);
+                __builder2.AddComponentParameter(189, "sm", 4);
+                __builder2.AddComponentParameter(190, "xs", 12);
                 __builder2.AddAttribute(191, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(192);
                         __builder3.AddComponentParameter(193, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(194, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(194, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(195, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(196, "Start Date")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(197, "\n            ");
                         __builder3.OpenComponent<MudText>(198);
-                        __builder3.AddComponentParameter(199, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(199, "Typo", Typo.body1);
                         __builder3.AddAttribute(200, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(201, Payment.StartDate.ToString("dddd, MMM dd, yyyy")))
                         );
@@ -407,7 +407,7 @@ public class InstallmentDetails : ComponentBase
         __builder.AddMarkupContent(202, "\n\n    ");
         __builder.OpenComponent<MudText>(203);
         __builder.AddComponentParameter(204, "Class", (object?)"fw-bold");
-        __builder.AddComponentParameter(205, "Typo", (object)Typo.subtitle1);
+        __builder.AddComponentParameter(205, "Typo", Typo.subtitle1);
         __builder.AddAttribute(206, "ChildContent", (RenderFragment)((__builder2)
             => __builder2.AddContent(207, "Cardholder Information")
         ));
@@ -424,20 +424,20 @@ public class InstallmentDetails : ComponentBase
                 __builder2.OpenComponent<MudItem>(215);
                 // The cardholder grid uses sm 6, giving two items per row. Address below has only
                 // xs 12, so it always takes a full row.
-                __builder2.AddComponentParameter(216, "sm", (object)6);
-                __builder2.AddComponentParameter(217, "xs", (object)12);
+                __builder2.AddComponentParameter(216, "sm", 6);
+                __builder2.AddComponentParameter(217, "xs", 12);
                 __builder2.AddAttribute(218, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(219);
                         __builder3.AddComponentParameter(220, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(221, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(221, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(222, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(223, "Name")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(224, "\n            ");
                         __builder3.OpenComponent<MudText>(225);
-                        __builder3.AddComponentParameter(226, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(226, "Typo", Typo.body1);
                         __builder3.AddAttribute(227, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(228, Payment.FullName))
                         );
@@ -447,20 +447,20 @@ public class InstallmentDetails : ComponentBase
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(229, "\n        ");
                 __builder2.OpenComponent<MudItem>(230);
-                __builder2.AddComponentParameter(231, "sm", (object)6);
-                __builder2.AddComponentParameter(232, "xs", (object)12);
+                __builder2.AddComponentParameter(231, "sm", 6);
+                __builder2.AddComponentParameter(232, "xs", 12);
                 __builder2.AddAttribute(233, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(234);
                         __builder3.AddComponentParameter(235, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(236, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(236, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(237, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(238, "Email")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(239, "\n            ");
                         __builder3.OpenComponent<MudText>(240);
-                        __builder3.AddComponentParameter(241, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(241, "Typo", Typo.body1);
                         __builder3.AddAttribute(242, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(243, Payment.Email))
                         );
@@ -470,26 +470,26 @@ public class InstallmentDetails : ComponentBase
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(244, "\n        ");
                 __builder2.OpenComponent<MudItem>(245);
-                __builder2.AddComponentParameter(246, "xs", (object)12);
+                __builder2.AddComponentParameter(246, "xs", 12);
                 __builder2.AddAttribute(247, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(248);
                         __builder3.AddComponentParameter(249, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(250, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(250, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(251, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(252, "Address")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(253, "\n            ");
                         __builder3.OpenComponent<MudText>(254);
-                        __builder3.AddComponentParameter(255, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(255, "Typo", Typo.body1);
                         __builder3.AddAttribute(256, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(257, Payment.Address.AddressLine1))
                         );
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(258, "\n            ");
                         __builder3.OpenComponent<MudText>(259);
-                        __builder3.AddComponentParameter(260, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(260, "Typo", Typo.body1);
                         __builder3.AddAttribute(261, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(262, Payment.Address.AddressLine2))
                         );
@@ -503,7 +503,7 @@ public class InstallmentDetails : ComponentBase
         __builder.AddMarkupContent(263, "\n\n    ");
         __builder.OpenComponent<MudText>(264);
         __builder.AddComponentParameter(265, "Class", (object?)"fw-bold");
-        __builder.AddComponentParameter(266, "Typo", (object)Typo.subtitle1);
+        __builder.AddComponentParameter(266, "Typo", Typo.subtitle1);
         __builder.AddAttribute(267, "ChildContent", (RenderFragment)((__builder2)
             => __builder2.AddContent(268, "Other Details")
         ));
@@ -518,19 +518,19 @@ public class InstallmentDetails : ComponentBase
         __builder.AddAttribute(275, "ChildContent", (RenderFragment)((__builder2)
             => {
                 __builder2.OpenComponent<MudItem>(276);
-                __builder2.AddComponentParameter(277, "xs", (object)12);
+                __builder2.AddComponentParameter(277, "xs", 12);
                 __builder2.AddAttribute(278, "ChildContent", (RenderFragment)((__builder3)
                     => {
                         __builder3.OpenComponent<MudText>(279);
                         __builder3.AddComponentParameter(280, "Class", (object?)"fw-bold");
-                        __builder3.AddComponentParameter(281, "Typo", (object)Typo.subtitle1);
+                        __builder3.AddComponentParameter(281, "Typo", Typo.subtitle1);
                         __builder3.AddAttribute(282, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(283, "Description")
                         ));
                         __builder3.CloseComponent();
                         __builder3.AddMarkupContent(284, "\n            ");
                         __builder3.OpenComponent<MudText>(285);
-                        __builder3.AddComponentParameter(286, "Typo", (object)Typo.body1);
+                        __builder3.AddComponentParameter(286, "Typo", Typo.body1);
                         __builder3.AddAttribute(287, "ChildContent", (RenderFragment)((__builder4)
                             => __builder4.AddContent(288, Payment.Description))
                         );

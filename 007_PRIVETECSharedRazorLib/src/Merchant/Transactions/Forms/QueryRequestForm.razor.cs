@@ -60,12 +60,11 @@ public class QueryRequestForm : ComponentBase
     }
 
     /// <summary>
-    /// The cast goes through object because a nullable enum cannot convert to Enum directly. The
-    /// items offered are all non-null enum values.
+    /// The items offered are all non-null enum values.
     /// </summary>
-    private static string CardTypeDisplay(CardType? cardType) => ((Enum)(object)cardType!).Description();
+    private static string CardTypeDisplay(CardType? cardType) => ((Enum)cardType!).Description();
 
-    private static string CardBrandDisplay(CardBrand? cardBrand) => ((Enum)(object)cardBrand!).Description();
+    private static string CardBrandDisplay(CardBrand? cardBrand) => ((Enum)cardBrand!).Description();
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
