@@ -13,7 +13,7 @@ using Xunit;
 namespace PRIVETEC.Tests.Api;
 
 /// <summary>
-/// Issue 10's jobs through the client's own services (003) against the API stand-in.
+/// Registration, sign-in and the account's jobs through the client's own services (003) against the API stand-in.
 /// </summary>
 public class SignInTests : IDisposable
 {

@@ -17,7 +17,7 @@ using Xunit;
 namespace PRIVETEC.Tests.Api;
 
 /// <summary>
-/// Issue 10's job 5: a request made while the access token is about to expire goes through
+/// A request made while the access token is about to expire goes through
 /// HttpInterceptorService, which refreshes the token against the stand-in and sends the request with
 /// the new one.
 /// </summary>

@@ -122,7 +122,7 @@ public class MerchantJobsTests
         return (await new CustomerContactService(http).Add(add)).Data!;
     }
 
-    // 1. /merchant/onboard: the merchant application is saved and read back.
+    // /merchant/onboard: the merchant application is saved and read back.
     [Fact]
     public async Task A_merchant_application_is_saved_and_shown_again()
     {
@@ -137,7 +137,7 @@ public class MerchantJobsTests
         Assert.Equal("Austin", Assert.Single(listed).Address.City);
     }
 
-    // 2. /merchant/customers/{id}: a business customer's contact with a second email made primary;
+    // /merchant/customers/{id}: a business customer's contact with a second email made primary;
     // the first, no longer primary, can then be deleted.
     [Fact]
     public async Task A_contacts_email_is_made_primary_and_the_other_deleted()
@@ -199,7 +199,7 @@ public class MerchantJobsTests
         return (http, (await new InvoiceService(http).Get(new QueryInvoiceRequest(invoice.PublicId))).Data!, paid);
     }
 
-    // 3. /pay-invoice/{id}: the customer pays through the Lightbox; the invoice is paid with the
+    // /pay-invoice/{id}: the customer pays through the Lightbox; the invoice is paid with the
     // transaction the gateway recorded.
     [Fact]
     public async Task An_invoice_paid_through_the_lightbox_is_paid_with_its_transaction()
@@ -213,7 +213,7 @@ public class MerchantJobsTests
         Assert.Equal(165m, recorded.TotalAmount);
     }
 
-    // 4. /merchant/installments: the card the Lightbox tokenised carries a new installment plan.
+    // /merchant/installments: the card the Lightbox tokenised carries a new installment plan.
     [Fact]
     public async Task An_installment_plan_is_created_on_the_lightboxs_card_token()
     {
@@ -234,7 +234,7 @@ public class MerchantJobsTests
         Assert.EndsWith("1111", plan.MaskedCard);
     }
 
-    // 5. /merchant/cards: a card stored through the Lightbox is listed, then deleted.
+    // /merchant/cards: a card stored through the Lightbox is listed, then deleted.
     [Fact]
     public async Task A_card_stored_through_the_lightbox_is_listed_and_deleted()
     {
@@ -254,7 +254,7 @@ public class MerchantJobsTests
         Assert.Empty((await cards.Query(new QueryStoredCardsRequest())).Data!);
     }
 
-    // 6. /merchant/reports: the paid invoice settles in that day's batch of the terminal's MID, which
+    // /merchant/reports: the paid invoice settles in that day's batch of the terminal's MID, which
     // opens by its id.
     [Fact]
     public async Task The_paid_invoice_settles_in_the_days_batch()
@@ -270,7 +270,7 @@ public class MerchantJobsTests
         Assert.Equal(165m, Assert.Single(opened.Transactions).Amount);
     }
 
-    // 7. /merchant/installments: SUBMIT PAYMENT charges the plan's card as a sale and moves the plan on a
+    // /merchant/installments: SUBMIT PAYMENT charges the plan's card as a sale and moves the plan on a
     // month; UPDATE with the Billing Cycle "Suspended" keeps it.
     [Fact]
     public async Task A_plans_payment_is_a_sale_that_moves_it_on_and_an_update_suspends_it()
@@ -301,7 +301,7 @@ public class MerchantJobsTests
         Assert.Equal(BillingCyclePeriod.Suspended, (await plans.Get(new QueryInstallmentPaymentRequest(plan.PublicId))).Data!.BillingCycle);
     }
 
-    // 8. /merchant/reports/transactions and batches: a chargeback on the paid invoice's sale is listed
+    // /merchant/reports/transactions and batches: a chargeback on the paid invoice's sale is listed
     // among the transactions and in a chargeback batch.
     [Fact]
     public async Task A_chargeback_is_listed_in_the_transactions_report_and_a_chargeback_batch()
@@ -318,7 +318,7 @@ public class MerchantJobsTests
         Assert.Equal(-165m, Assert.Single(batches, b => b.BatchType == BatchType.C).Transactions.Single(t => t.IsChargeback).Amount);
     }
 
-    // 9. /merchant/customers/{id}: a phone changed in Edit Mode stands, on a contact and on the customer.
+    // /merchant/customers/{id}: a phone changed in Edit Mode stands, on a contact and on the customer.
     [Fact]
     public async Task A_phone_edited_on_a_contact_and_on_the_customer_stands()
     {
