@@ -2,6 +2,7 @@ global using System;
 global using System.Net.Http;
 global using System.Net.Http.Json;
 global using System.Net.Http.Headers;
+global using System.Net;
 global using System.Collections.Generic;
 global using System.Linq;
 global using System.Threading.Tasks;
@@ -15,6 +16,7 @@ global using Microsoft.Extensions.DependencyInjection;
 global using Microsoft.JSInterop;
 global using Microsoft.AspNetCore.Components;
 global using Microsoft.AspNetCore.Components.Forms;
+global using Microsoft.AspNetCore.Components.Routing;
 global using Microsoft.AspNetCore.Components.Web.Virtualization;
 
 
@@ -28,8 +30,14 @@ global using Severity = MudBlazor.Severity;
 global using Fluxor;
 global using Fluxor.Blazor.Web.Components;
 
+global using FluentValidation;
+global using Newtonsoft.Json;
+
 global using PRIVETEC.Shared;
 global using PRIVETEC.Shared.Models.General;
+global using PRIVETEC.Shared.Models;
+global using PRIVETEC.Shared.Contracts;
+global using PRIVETEC.Shared.Utilities;
 
 global using PRIVETEC.Shared.Client.Handlers;
 global using PRIVETEC.Shared.Client.Interop;
@@ -48,3 +56,7 @@ global using PRIVETEC.Shared.Enums;
 
 
 global using PRIVETEC.Shared.RazorLib.Shared;
+global using PRIVETEC.Shared.RazorLib.Benefit.Components;
+global using PRIVETEC.Shared.RazorLib.Benefit.DataGrids;
+global using PRIVETEC.Shared.RazorLib.Controls;
+global using PRIVETEC.Shared.RazorLib.Deduction.DataGrids;

@@ -1,2 +1,0 @@
-global using Microsoft.AspNetCore.Components.Routing;
-global using PRIVETEC.Shared.RazorLib.Deduction.DataGrids;

@@ -1,2 +1,0 @@
-global using PRIVETEC.Shared.RazorLib.Benefit.DataGrids;
-global using PRIVETEC.Shared.RazorLib.Benefit.Components;

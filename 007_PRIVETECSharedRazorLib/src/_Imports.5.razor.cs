@@ -1,2 +1,0 @@
-global using PRIVETEC.Shared.RazorLib.Controls;
-global using Microsoft.AspNetCore.Components;
