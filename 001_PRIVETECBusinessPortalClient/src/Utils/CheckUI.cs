@@ -75,7 +75,7 @@ public static class CheckUI
     /// Same order as the employee side: a positive amount first, then a percent, then "No
     /// contribution".
     /// </summary>
-    public static string GetBenefitCommpanyContribution(CheckBenefit benefit)
+    public static string GetBenefitCompanyContribution(CheckBenefit benefit)
     {
         if (benefit is null)
             return null;

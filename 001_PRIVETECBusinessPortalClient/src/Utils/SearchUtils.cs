@@ -166,8 +166,8 @@ public static class SearchUtils
             // Matches the enum member name as well as its description, so a short code and a full
             // state name both work.
             var state = workplace.Address.State.ToString().Contains(searchString, StringComparison.InvariantCultureIgnoreCase);
-            var desciption = workplace.Address.State.GetEnumDescription().Contains(searchString, StringComparison.InvariantCultureIgnoreCase);
-            if (name || street || city || state || desciption)
+            var description = workplace.Address.State.GetEnumDescription().Contains(searchString, StringComparison.InvariantCultureIgnoreCase);
+            if (name || street || city || state || description)
             {
                 results.Add(workplace);
             }

@@ -42,7 +42,7 @@ public class LightboxCreditCardSaleInterop
     }
 
     private LightboxTokenRequest? LightboxTokenRequest { get; set; }
-    private Action<bool>? OnRequestCompeted { get; set; }
+    private Action<bool>? OnRequestCompleted { get; set; }
     private Action<bool>? SetLoadOverlay { get; set; }
 
     private readonly IJSRuntime _jsRuntime;
@@ -63,7 +63,7 @@ public class LightboxCreditCardSaleInterop
         // Stored for OnApproved, which receives only the gateway response from script and needs
         // the terminal, customer and callbacks.
         LightboxTokenRequest = request;
-        OnRequestCompeted = onRequestCompleted;
+        OnRequestCompleted = onRequestCompleted;
         SetLoadOverlay = setLoadOverlay;
 
         var response = await _lightboxService.Sale(request);
@@ -133,6 +133,6 @@ public class LightboxCreditCardSaleInterop
             _dispatcher.Dispatch(new UpdateCustomerTransactionsAction(_customerState.Value.Transactions.Upsert(isCandidate, transaction)));
         }
 
-        OnRequestCompeted.Invoke(true);
+        OnRequestCompleted.Invoke(true);
     }
 }

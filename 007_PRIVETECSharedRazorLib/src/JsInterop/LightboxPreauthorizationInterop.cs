@@ -57,7 +57,7 @@ public class LightboxPreauthorizationInterop
     /// Initiate has stored these.
     /// </summary>
     private LightboxTokenRequest LightboxTokenRequest { get; set; } = null!;
-    private Action<bool> OnRequestCompeted { get; set; } = null!;
+    private Action<bool> OnRequestCompleted { get; set; } = null!;
     private Action<bool> SetLoadOverlay { get; set; } = null!;
 
     private DotNetObjectReference<LightboxPreauthorizationInterop>? _componentRef;
@@ -72,7 +72,7 @@ public class LightboxPreauthorizationInterop
         Action<bool> setLoadOverlay)
     {
         LightboxTokenRequest = request;
-        OnRequestCompeted = onRequestCompleted;
+        OnRequestCompleted = onRequestCompleted;
         SetLoadOverlay = setLoadOverlay;
         
         var response = await _lightboxService.Preauthorize(request);
@@ -137,6 +137,6 @@ public class LightboxPreauthorizationInterop
         }
         
         // Called only on the success path; every early return skips it.
-        OnRequestCompeted.Invoke(true);
+        OnRequestCompleted.Invoke(true);
     }
 }

@@ -12,10 +12,10 @@ namespace PRIVETEC.Shared.Models.Check
         {
         }
 
-        public CheckEmployeePayrollItemPair(CheckEmployee employee, CheckPayrollItem employeePaymment)
+        public CheckEmployeePayrollItemPair(CheckEmployee employee, CheckPayrollItem employeePayment)
         {
             this.Employee = employee;
-            this.EmployeePayment = employeePaymment;
+            this.EmployeePayment = employeePayment;
         }
 
         public CheckEmployee Employee { get; set; }

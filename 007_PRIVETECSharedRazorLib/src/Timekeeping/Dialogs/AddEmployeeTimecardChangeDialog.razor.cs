@@ -73,13 +73,13 @@ public partial class AddEmployeeTimecardChangeDialog : ComponentBase
     {
         LoadOverlay = true;
         
-        HttpResult<EmployeeTimecardDto?> timecardReponse =
+        HttpResult<EmployeeTimecardDto?> timecardResponse =
             await EmployeeTimecardCommands.AddChange(ChangeRequest, true, true);
 
         LoadOverlay = false;
         
         // On failure the dialog stays open with the entered change so the user can retry.
-        if (timecardReponse.Succeeded)
+        if (timecardResponse.Succeeded)
         {
             MudDialog.Close();
         }

@@ -107,7 +107,7 @@ public class InvoicePaymentDrawer : ComponentBase
         SetLoadOverlay(true);
         // The interop is handed SetLoadOverlay so it can toggle the overlay itself while the
         // hosted payment runs; the overlay is cleared afterwards whatever it left behind.
-        await LightboxInvoiceInterop.Initiate(InvoicePaymentTokenRequest, OnRequestCompeted, SetLoadOverlay);
+        await LightboxInvoiceInterop.Initiate(InvoicePaymentTokenRequest, OnRequestCompleted, SetLoadOverlay);
         SetLoadOverlay(false);
     }
 
@@ -115,7 +115,7 @@ public class InvoicePaymentDrawer : ComponentBase
     /// Declined, failed or non-approved results leave the drawer open with its request so the user
     /// can retry.
     /// </summary>
-    private void OnRequestCompeted(HttpResult<InvoicePaymentResponse> response)
+    private void OnRequestCompleted(HttpResult<InvoicePaymentResponse> response)
     {
         if (!response.Succeeded || response.Data.Status != TransactionResponseStatus.Approved)
         {

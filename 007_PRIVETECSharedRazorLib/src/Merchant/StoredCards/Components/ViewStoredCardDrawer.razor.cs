@@ -265,21 +265,21 @@ public partial class ViewStoredCardDrawer : ComponentBase
         if(StoredCard is null)
             return;
 
-        var paramaters = new DialogParameters();
+        var parameters = new DialogParameters();
         // The dialog runs Delete itself, and only after the typed text matches the Verification
         // value.
-        paramaters.Add("SubmitActionAsync", new Func<Task>(Delete));
-        paramaters.Add("SubmitColor", Color.Error);
+        parameters.Add("SubmitActionAsync", new Func<Task>(Delete));
+        parameters.Add("SubmitColor", Color.Error);
         // The user must type the card's PublicId exactly as shown in Message3 to enable the
         // confirm button.
-        paramaters.Add("Verification", StoredCard.PublicId.ToString()!);
-        paramaters.Add("ConfirmButtonText", "Delete Card");
-        paramaters.Add("Title", $"Delete Card");
-        paramaters.Add("Message1", "Confirm deletion");
-        paramaters.Add("Message2", $"Enter the card id below and confirm if you are sure you want to delete card {StoredCard.MaskedCard}. This action cannot be reversed.");
-        paramaters.Add("Message3", $"CardToken Id: {StoredCard.PublicId}");
+        parameters.Add("Verification", StoredCard.PublicId.ToString()!);
+        parameters.Add("ConfirmButtonText", "Delete Card");
+        parameters.Add("Title", $"Delete Card");
+        parameters.Add("Message1", "Confirm deletion");
+        parameters.Add("Message2", $"Enter the card id below and confirm if you are sure you want to delete card {StoredCard.MaskedCard}. This action cannot be reversed.");
+        parameters.Add("Message3", $"CardToken Id: {StoredCard.PublicId}");
         
-        DialogService.Show<ConfirmDialog>("", paramaters);
+        DialogService.Show<ConfirmDialog>("", parameters);
     }
     
     private async Task Delete()

@@ -105,16 +105,16 @@ public class SaleRequestDrawer : ComponentBase
         LightboxTokenRequest.TerminalPId = MerchantTerminalState.Value.SelectedMerchantTerminal?.PublicId;
         SetLoadOverlay(true);
         if (LightboxTokenRequest.TransactionType == TransactionType.Sale)
-            await LightboxCreditCardSaleInterop.Initiate(LightboxTokenRequest, OnRequestCompeted, SetLoadOverlay);
+            await LightboxCreditCardSaleInterop.Initiate(LightboxTokenRequest, OnRequestCompleted, SetLoadOverlay);
         else if (LightboxTokenRequest.TransactionType == TransactionType.Preauth)
-            await LightboxPreauthorizationInterop.Initiate(LightboxTokenRequest, OnRequestCompeted, SetLoadOverlay);
+            await LightboxPreauthorizationInterop.Initiate(LightboxTokenRequest, OnRequestCompleted, SetLoadOverlay);
         // Clears the overlay after the interop call returns, even if the callback already cleared
         // it; a transaction type other than sale or preauthorization skips both calls and only
         // flashes the overlay.
         SetLoadOverlay(false);
     }
 
-    private void OnRequestCompeted(bool successful)
+    private void OnRequestCompleted(bool successful)
     {
         // A failed payment leaves the panel open with the entered values, so staff can retry.
         if (!successful) return;
