@@ -112,11 +112,8 @@ public class Earnings : ComponentBase
 						if (context.Type == CheckEarningType.Hourly)
 						{
 							// A null PayRate renders an empty div.
-							global::System.Nullable<decimal> __temp1 = context.PayRate;
 							__builder3.OpenElement(47, "div");
-							global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder5 = __builder3;
-							int __seq5 = 48;
-							__builder5.AddContent(__seq5, __temp1 == null ? null : (object)__temp1.GetValueOrDefault().ToString("C"));
+							__builder3.AddContent(48, context.PayRate?.ToString("C"));
 							__builder3.CloseElement();
 						}
 						else
@@ -125,11 +122,8 @@ public class Earnings : ComponentBase
 							// 15.00, shown as currency. If either value is null the result is null
 							// and the div is empty. Hours of exactly zero also leaves the div
 							// empty, because decimal division does not produce infinity.
-							global::System.Nullable<decimal> __temp2 = context.Hours == 0 ? null : context.Amount / context.Hours;
 							__builder3.OpenElement(49, "div");
-							global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder6 = __builder3;
-							int __seq6 = 50;
-							__builder6.AddContent(__seq6, __temp2 == null ? null : (object)__temp2.GetValueOrDefault().ToString("C"));
+							__builder3.AddContent(50, (context.Hours == 0 ? null : context.Amount / context.Hours)?.ToString("C"));
 							__builder3.CloseElement();
 						}
 					}
@@ -150,12 +144,9 @@ public class Earnings : ComponentBase
 			__builder2.OpenComponent<global::MudBlazor.MudTd>(57);
 			__builder2.AddComponentParameter(58, "Class", "pl-0");
 			__builder2.AddAttribute(59, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3) => {
-				global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder5 = __builder3;
-				int __seq5 = 60;
 				// A null Amount leaves the cell empty. Otherwise it is formatted as currency in
 				// the current culture.
-				global::System.Nullable<decimal> __temp1 = context.Amount;
-				__builder5.AddContent(__seq5, __temp1 == null ? null : (object)__temp1.GetValueOrDefault().ToString("C"));
+				__builder3.AddContent(60, context.Amount?.ToString("C"));
 			}
 			));
 			__builder2.CloseComponent();
