@@ -30,7 +30,7 @@ public class LightboxInvoiceInterop
 
     private Guid? InvoicePId { get; set; }
     private InvoicePaymentTokenRequest? LightboxTokenRequest { get; set; }
-    private Action<HttpResult<InvoicePaymentResponse>>? OnRequestCompeted { get; set; }
+    private Action<HttpResult<InvoicePaymentResponse>>? OnRequestCompleted { get; set; }
     private Action<bool>? SetLoadOverlay { get; set; }
 
     private readonly IJSRuntime _jsRuntime;
@@ -49,7 +49,7 @@ public class LightboxInvoiceInterop
         // invoice id.
         InvoicePId = request.InvoicePId;
         LightboxTokenRequest = request;
-        OnRequestCompeted = onRequestCompleted;
+        OnRequestCompleted = onRequestCompleted;
         SetLoadOverlay = setLoadOverlay;
 
         var response = await _invoicePaymentService.Token(request);
@@ -84,6 +84,6 @@ public class LightboxInvoiceInterop
             _transactionResponseHandler.ShowResponse(response.Data.Status);
         SetLoadOverlay.Invoke(false);
         // The caller gets the full result to decide what to do next.
-        OnRequestCompeted.Invoke(response);
+        OnRequestCompleted.Invoke(response);
     }
 }
