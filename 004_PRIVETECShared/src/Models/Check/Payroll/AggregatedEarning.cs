@@ -1,4 +1,5 @@
 using System.Text.Json.Serialization;
+using PRIVETEC.Shared.Consts.Payroll.Timekeeping;
 using PRIVETEC.Shared.DTOs.Check.Payroll;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Workplace;
 using PRIVETEC.Shared.Enums.Check;
@@ -158,7 +159,7 @@ public class AggregatedEarning
 
     public decimal GetRegularEarnings()
     {
-        const int hoursPerYear = 2080;
+        const int hoursPerYear = TimeConstants.HOURS_IN_WORK_YEAR;
         decimal amount = 0;
 
         // With no pay rate nothing hour-based is paid, but GetOtherEarnings still counts toward
@@ -451,7 +452,7 @@ public class AggregatedEarning
     /// </summary>
     private List<CheckEarning> GetSalaryEarningItems()
     {
-        const decimal hoursPerYear = 2080;
+        const decimal hoursPerYear = TimeConstants.HOURS_IN_WORK_YEAR;
         var earningItems = new List<CheckEarning>();
 
         if (PayRate is not null)

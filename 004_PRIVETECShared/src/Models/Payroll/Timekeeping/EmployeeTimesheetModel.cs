@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text.Json.Serialization;
+using PRIVETEC.Shared.Consts.Payroll.Timekeeping;
 using PRIVETEC.Shared.Contracts.Payroll.Timekeeping;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping;
@@ -218,15 +219,15 @@ namespace PRIVETEC.Shared.Models.Payroll.Timekeeping
         internal static decimal CalculateRegularHours(IHoursWorkedSettings settings, decimal totalWeeksHours, decimal totalDaysHours, decimal paidHours)
         {
             // A week holds 168 hours, so once that is reached nothing more is categorised.
-            if (totalWeeksHours >= 168) return 0m;
+            if (totalWeeksHours >= TimeConstants.HOURS_IN_WEEK) return 0m;
 
             // Only the part of paidHours that fits in the 24 hours left in the day is split, so 20
             // hours already booked caps a further 10 at 4; the same cap is repeated in the
             // overtime and double-overtime methods so all three split the same amount.
-            paidHours = Math.Min(paidHours, Math.Max(24m - totalDaysHours, 0m));
+            paidHours = Math.Min(paidHours, Math.Max(TimeConstants.HOURS_IN_DAY - totalDaysHours, 0m));
             
-            var dailyDoubleOvertimeHoursStart = (decimal) (settings.DailyDoubleOvertimeHoursStart ?? 24d);
-            var weeklyDoubleOvertimeHoursStart = (decimal) (settings.WeeklyDoubleOvertimeHoursStart ?? 168d);
+            var dailyDoubleOvertimeHoursStart = (decimal) (settings.DailyDoubleOvertimeHoursStart ?? TimeConstants.HOURS_IN_DAY);
+            var weeklyDoubleOvertimeHoursStart = (decimal) (settings.WeeklyDoubleOvertimeHoursStart ?? TimeConstants.HOURS_IN_WEEK);
             // Without a daily overtime start, the daily double-overtime start is used, which
             // defaults to 24, so by default there is no daily overtime.
             var dailyOvertimeHoursStart = (decimal) (settings.DailyOvertimeHoursStart ?? (double) dailyDoubleOvertimeHoursStart);
@@ -251,9 +252,9 @@ namespace PRIVETEC.Shared.Models.Payroll.Timekeeping
 
         internal static decimal CalculateOvertimeHours(IHoursWorkedSettings settings, decimal totalWeeksHours, decimal totalDaysHours, decimal paidHours)
         {
-            if (totalWeeksHours >= 168) return 0m;
+            if (totalWeeksHours >= TimeConstants.HOURS_IN_WEEK) return 0m;
             
-            paidHours = Math.Min(paidHours, Math.Max(24m - totalDaysHours, 0m));
+            paidHours = Math.Min(paidHours, Math.Max(TimeConstants.HOURS_IN_DAY - totalDaysHours, 0m));
 
             var regularHours = CalculateRegularHours(settings, totalWeeksHours, totalDaysHours, paidHours);
             var doubleOvertimeHours = CalculateDoubleOvertimeHours(settings, totalWeeksHours, totalDaysHours, paidHours);
@@ -265,12 +266,12 @@ namespace PRIVETEC.Shared.Models.Payroll.Timekeeping
 
         internal static decimal CalculateDoubleOvertimeHours(IHoursWorkedSettings settings, decimal totalWeeksHours, decimal totalDaysHours, decimal paidHours)
         {
-            if (totalWeeksHours >= 168) return 0m;
+            if (totalWeeksHours >= TimeConstants.HOURS_IN_WEEK) return 0m;
             
-            paidHours = Math.Min(paidHours, Math.Max(24m - totalDaysHours, 0m));
+            paidHours = Math.Min(paidHours, Math.Max(TimeConstants.HOURS_IN_DAY - totalDaysHours, 0m));
 
-            var dailyDoubleOvertimeHoursStart = (decimal) (settings.DailyDoubleOvertimeHoursStart ?? 24d);
-            var weeklyDoubleOvertimeHoursStart = (decimal) (settings.WeeklyDoubleOvertimeHoursStart ?? 168d);
+            var dailyDoubleOvertimeHoursStart = (decimal) (settings.DailyDoubleOvertimeHoursStart ?? TimeConstants.HOURS_IN_DAY);
+            var weeklyDoubleOvertimeHoursStart = (decimal) (settings.WeeklyDoubleOvertimeHoursStart ?? TimeConstants.HOURS_IN_WEEK);
             
             var doubleOvertimeHours = 0m;
 
