@@ -75,7 +75,7 @@ public class EmployeeDisplay : FluxorComponent
         // not selected. A mismatch dispatches nothing and leaves the previous selection in the
         // store.
         EmployeeNotInBusiness = employee.Data.BusinessPId != BusinessState.Value.SelectedBusiness?.PublicId;
-        if(employee.Data.BusinessPId == BusinessState.Value.SelectedBusiness?.PublicId)
+        if(!EmployeeNotInBusiness)
             Dispatcher.Dispatch(new SelectEmployeeAction(employee.Data));
 
 
