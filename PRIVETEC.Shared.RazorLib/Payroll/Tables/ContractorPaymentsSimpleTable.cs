@@ -38,7 +38,7 @@ public class ContractorPaymentsSimpleTable : ComponentBase
                         // department. This is how the "No Department" mode works. A chosen
                         // department matches by name, since Departments keeps one entry per name.
                         var foundDepartment = SelectedDepartment is null
-                            ? x.Contractor.Department is null
+                            ? x.Contractor.Department?.DepartmentPId == null
                             : SelectedDepartment.Name == x.Contractor.Department?.Name;
                         if (foundDepartment == false)
                             return false;
