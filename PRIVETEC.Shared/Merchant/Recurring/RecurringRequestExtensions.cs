@@ -12,10 +12,9 @@ public static class RecurringRequestExtensions
         current.SkipPayment = updated.SkipPayment;
         current.IsEndOfMonth = updated.IsEndOfMonth;
         current.NextPaymentDate = updated.NextPaymentDate;
-        current.SemiMonthlyBilling = updated.SemiMonthlyBilling;
-        // BillingCycle is assigned last, so with UpdateRecurringPaymentRequest as target its
-        // setter sees the new SemiMonthlyBilling already set and clears it if the old cycle was
-        // Semimonthly.
+        // BillingCycle is assigned before SemiMonthlyBilling: with UpdateRecurringPaymentRequest as
+        // target its setter clears SemiMonthlyBilling if the old cycle was Semimonthly.
         current.BillingCycle = updated.BillingCycle;
+        current.SemiMonthlyBilling = updated.SemiMonthlyBilling;
     }
 }

@@ -4,6 +4,7 @@ using PRIVETEC.Shared.Merchant;
 using PRIVETEC.Shared.Merchant.Batch;
 using PRIVETEC.Shared.Merchant.Invoices;
 using PRIVETEC.Shared.Merchant.Lightbox;
+using PRIVETEC.Shared.Merchant.Recurring;
 using PRIVETEC.Shared.Merchant.StoredCards;
 using PRIVETEC.Shared.Merchant.Transactions;
 using Xunit;
@@ -127,6 +128,18 @@ public class MerchantRulesTests
         Assert.Equal(TransactionResponseStatus.Approved, "APPROBAT".TransactionStatus());
         Assert.Equal(TransactionResponseStatus.Partial, "PARTIAL APPROVAL".TransactionStatus());
         Assert.Equal(TransactionResponseStatus.Declined, "DECLINED".TransactionStatus());
+    }
+
+    // Updating a plan copies its schedule: a Semimonthly plan kept Semimonthly keeps the subtype it is sent.
+    [Fact]
+    public void Updating_a_semimonthly_plan_keeps_the_semimonthly_subtype_sent()
+    {
+        var current = new UpdateRecurringPaymentRequest { BillingCycle = BillingCyclePeriod.Semimonthly, SemiMonthlyBilling = SemiMonthlyBillingType.FirstAndFifteenth };
+
+        current.UpdateRecurring(new UpdateRecurringPaymentRequest { BillingCycle = BillingCyclePeriod.Semimonthly, SemiMonthlyBilling = SemiMonthlyBillingType.FifteenthAndEndOfMonth });
+
+        Assert.Equal(SemiMonthlyBillingType.FifteenthAndEndOfMonth, current.SemiMonthlyBilling);
+        Assert.DoesNotContain("Semi-monthly billing cycle subtype is required", Messages(current.ValidationResult));
     }
 
     // A stored card is valid until its expiry month's last day is within 31 days, expiring until that
