@@ -32,12 +32,8 @@ public enum DCCMarkUp
     [Description("2.75")]
     [EnumMember(Value = "TWO_POINT_SEVEN_FIVE")]
     TWO_POINT_SEVEN_FIVE,
-    /// <summary>
-    /// Label, JSON text and member name do not agree here: the label shows 2.85 while the wire text
-    /// is THREE_POINT_TWO_FIVE.
-    /// </summary>
     [Description("2.85")]
-    [EnumMember(Value = "THREE_POINT_TWO_FIVE")]
+    [EnumMember(Value = "TWO_POINT_EIGHT_FIVE")]
     TWO_POINT_EIGHT_FIVE,
     [Description("3.00")]
     [EnumMember(Value = "THREE_POINT_ZERO_ZERO")]

@@ -1,4 +1,6 @@
+using System.Text.Json;
 using PRIVETEC.Shared.Enums.Converge;
+using PRIVETEC.Shared.Enums.PAPI;
 using PRIVETEC.Shared.Extensions;
 using PRIVETEC.Shared.Merchant;
 using PRIVETEC.Shared.Merchant.Batch;
@@ -140,6 +142,14 @@ public class MerchantRulesTests
 
         Assert.Equal(SemiMonthlyBillingType.FifteenthAndEndOfMonth, current.SemiMonthlyBilling);
         Assert.DoesNotContain("Semi-monthly billing cycle subtype is required", Messages(current.ValidationResult));
+    }
+
+    // A DCC markup's JSON text spells out its two-decimal value, both ways.
+    [Fact]
+    public void A_dcc_markup_of_2_85_travels_as_TWO_POINT_EIGHT_FIVE()
+    {
+        Assert.Equal("\"TWO_POINT_EIGHT_FIVE\"", JsonSerializer.Serialize(DCCMarkUp.TWO_POINT_EIGHT_FIVE));
+        Assert.Equal(DCCMarkUp.TWO_POINT_EIGHT_FIVE, JsonSerializer.Deserialize<DCCMarkUp>("\"TWO_POINT_EIGHT_FIVE\""));
     }
 
     // A stored card is valid until its expiry month's last day is within 31 days, expiring until that
