@@ -45,7 +45,6 @@ public class BusinessUserModel
     
     public BusinessUserModel Copy()
     {
-        // Roles is assigned by reference, so role changes on the copy also change the source list.
         return new BusinessUserModel
         {
             Id = Id,
@@ -57,7 +56,7 @@ public class BusinessUserModel
             Phone = Phone,
             EmailConfirmed = EmailConfirmed,
             PhoneConfirmed = PhoneConfirmed,
-            Roles = Roles
+            Roles = Roles?.ToList()
         };
     }
     

@@ -58,4 +58,33 @@ public class AdminTests : IDisposable
         screens.Dialogs.WaitForAssertion(() => Assert.DoesNotContain("Manage Payroll", screens.Dialogs.Markup));
         Assert.Equal([AuthRole.ViewBilling], (await new AuthorizationService(http).Get(grace.Id)).Data);
     }
+
+    /// <summary>A role picked in Edit Mode and then dropped by turning Edit Mode off leaves the user's roles as they were; picked and saved, it shows.</summary>
+    [Fact]
+    public async Task A_role_picked_in_an_edit_is_given_to_the_user_only_when_saved()
+    {
+        var http = await _api.SignedIn("cancel@example.com");
+        var grace = (await new BusinessUserService(http).Add(new BusinessUserModel(await ClientScreens.BusinessId(http))
+            { FirstName = "Grace", LastName = "Hopper", Email = "grace@example.com", Phone = "555-987-6543", Roles = [AuthRole.ViewBilling] })).Data;
+        await using var screens = new ClientScreens(http, AuthRole.Admin);
+
+        var table = screens.Render<BusinessUsersTable>();
+        table.WaitForAssertion(() => Assert.Contains("Grace Hopper", table.Markup));
+        table.FindAll("tr").Single(row => row.TextContent.Contains("Grace Hopper")).QuerySelector("button")!.Click();
+        table.WaitForAssertion(() => Assert.Contains("View Statements", table.Markup));
+        table.Find(".mud-switch input").Change(true);
+        table.FindAll(".mud-chip").Single(chip => chip.TextContent.Trim() == "Manage Payroll").Click();
+        table.Find(".mud-switch input").Change(false);
+
+        table.WaitForAssertion(() => Assert.Contains("View Statements", table.Markup));
+        Assert.DoesNotContain("Manage Payroll", table.Markup);
+
+        table.Find(".mud-switch input").Change(true);
+        table.FindAll(".mud-chip").Single(chip => chip.TextContent.Trim() == "Manage Payroll").Click();
+        table.FindAll("button").Single(button => button.TextContent.Trim() == "Update User").Click();
+
+        table.WaitForAssertion(() => Assert.DoesNotContain("Update User", table.Markup));
+        Assert.Contains("Manage Payroll", table.Markup);
+        Assert.Equal([AuthRole.ViewBilling, AuthRole.ManagePayroll], (await new AuthorizationService(http).Get(grace.Id)).Data);
+    }
 }

@@ -73,15 +73,19 @@ public partial class ViewBusinessUserDrawer : SessionStateComponent
     }
 
     /// <summary>
-    /// Edits are made on the copy; on failure edit mode stays on so the typed changes are kept for
-    /// another try.
+    /// Edits are made on the copy; on success the saved user is shown, on failure edit mode stays on
+    /// so the typed changes are kept for another try.
     /// </summary>
     public async Task Update()
     {
         LoadOverlay = true;
         StateHasChanged();
-        if ((await BusinessUserCommands.Update(BusinessUserCopy, true, true)).Succeeded)
+        var result = await BusinessUserCommands.Update(BusinessUserCopy, true, true);
+        if (result.Succeeded)
+        {
+            SessionManager.BusinessActions.SelectBusinessUser(result.Data);
             EditMode = false;
+        }
         LoadOverlay = false;
         StateHasChanged();
     }
