@@ -3,6 +3,7 @@ using PRIVETEC.Shared.HttpClients;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Requests.Garridex.Timekeeping;
 using Microsoft.Extensions.DependencyInjection;
+using System.Globalization;
 using System.Net.Http.Json;
 
 namespace PRIVETEC.Shared.Client.Timekeeping
@@ -55,10 +56,10 @@ namespace PRIVETEC.Shared.Client.Timekeeping
             var url = $"{ControllerName.EmployeeTimecard}/GetAll?employeePId={request.EmployeePId}&businessPId={request.BusinessPId}";
 
             if (request.PeriodStart.HasValue)
-                url = url + $"&startDate={request.PeriodStart}";
+                url = url + $"&startDate={Uri.EscapeDataString(request.PeriodStart.Value.ToString(CultureInfo.InvariantCulture))}";
 
             if (request.PeriodEnd.HasValue)
-                url = url + $"&endDate={request.PeriodEnd}";
+                url = url + $"&endDate={Uri.EscapeDataString(request.PeriodEnd.Value.ToString(CultureInfo.InvariantCulture))}";
 
             var response = await client.GetAsync(url);
 

@@ -1,6 +1,10 @@
+using System.Globalization;
 using System.Net;
 using System.Text;
+using System.Web;
 using PRIVETEC.Shared.Client.Payroll.WorkersComp;
+using PRIVETEC.Shared.Client.Timekeeping;
+using PRIVETEC.Shared.Requests.Garridex.Timekeeping;
 using Xunit;
 
 namespace PRIVETEC.Tests.SharedClient;
@@ -65,5 +69,28 @@ public class ApiServiceTests
         Assert.False(result.Succeeded);
         Assert.Equal("Something went wrong", result.Error.Message);
         Assert.Equal(HttpStatusCode.BadGateway, result.StatusCode);
+    }
+
+    // EmployeeTimecardService.GetAll writes its dates as the server reads them, whatever the browser's culture.
+    [Fact]
+    public async Task Timecard_dates_are_sent_in_the_invariant_culture_and_escaped()
+    {
+        var handler = new Handler(HttpStatusCode.OK, """{"data":[]}""");
+        var service = new EmployeeTimecardService(new HttpClient(handler) { BaseAddress = new Uri("https://localhost:5001/api/") });
+        var start = new DateTimeOffset(2026, 3, 1, 0, 0, 0, TimeSpan.FromHours(-5));
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
+        try
+        {
+            await service.GetAll(new GetAllEmployeeTimecardsRequest { PeriodStart = start, PeriodEnd = start.AddDays(13) });
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+
+        var query = HttpUtility.ParseQueryString(handler.RequestUri!.Query);
+        Assert.Equal(start, DateTimeOffset.Parse(query["startDate"]!, CultureInfo.InvariantCulture));
+        Assert.Equal(start.AddDays(13), DateTimeOffset.Parse(query["endDate"]!, CultureInfo.InvariantCulture));
     }
 }
