@@ -84,15 +84,15 @@ public class AddEmployeeBenefitDrawer: FluxorComponent
 	}
 
 	/// <summary>
-	/// The draft is created before Employee is assigned, so it starts from the previous Employee's
-	/// id rather than the argument. LoadingData hides the form until the lists below are present.
+	/// Employee is assigned before the draft is created, so the draft starts from the argument's
+	/// id. LoadingData hides the form until the lists below are present.
 	/// </summary>
 	public async Task OpenDrawer(EmployeeDto? employee = null){
+		this.Employee = employee;
 		this.IsOpen = true;
 		this.LoadingData = true;
 		this.StateHasChanged();
 
-		this.Employee = employee;
 		// Employees are fetched only when no employee was given and nothing is loaded yet; company
 		// benefits load whenever they are missing.
 		if (this.Employee is null && this.EmployeeState.Value.Employees is null)

@@ -4,6 +4,9 @@ using PRIVETEC.Shared.Client.Payroll.Employee;
 using PRIVETEC.Shared.DTOs.Check.Benefit;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
 using PRIVETEC.Shared.RazorLib.Benefit;
+using PRIVETEC.Shared.RazorLib.Benefit.Drawers;
+using PRIVETEC.Shared.RazorLib.Benefit.Forms;
+using PRIVETEC.Shared.RazorLib.Employee.DataGrids;
 using PRIVETEC.Tests.Api;
 using Xunit;
 
@@ -12,7 +15,7 @@ namespace PRIVETEC.Tests.SharedRazorLib;
 /// <summary>
 /// /payroll/benefits: the assigned benefits tab pairs each benefit with its employee by the
 /// employee's Check id, and keeps a benefit whose employee is not in the list; the cards count the
-/// assigned benefits on first load.
+/// assigned benefits on first load. A benefit added in the drawer opened for an employee is that employee's.
 /// </summary>
 public class BenefitsDisplayTests : IDisposable
 {
@@ -54,5 +57,20 @@ public class BenefitsDisplayTests : IDisposable
         string Card(string title) => page.FindAll(".mud-paper.pa-6").Single(c => c.Children[0].TextContent == title).Children[1].TextContent;
         page.WaitForAssertion(() => Assert.Equal("1", Card("Employee Benefits")));
         Assert.Equal("1", Card("Employees w/Benefits"));
+    }
+
+    [Fact]
+    public async Task A_benefit_added_in_the_drawer_opened_for_an_employee_is_that_employees()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var eve = (await new EmployeeService(http).Add(new EmployeeDto { FirstName = "Eve", LastName = "Example", Email = "eve@example.com" })).Data;
+
+        await using var ctx = PayrollScreens.Context(http);
+        var grid = ctx.Render<EmployeeBenefitsDataGrid>(p => p.Add(x => x.Employee, eve));
+        await grid.InvokeAsync(() => grid.FindComponent<AddEmployeeBenefitDrawer>().Instance.OpenDrawer(eve));
+        var form = grid.WaitForComponent<EmployeeBenefitForm>();
+        await grid.InvokeAsync(form.Instance.OnSubmitAsync);
+
+        Assert.Equal(eve.CheckEmployeeId, Assert.Single((await new EmployeeBenefitService(http).GetAll(null)).Data).Employee);
     }
 }
