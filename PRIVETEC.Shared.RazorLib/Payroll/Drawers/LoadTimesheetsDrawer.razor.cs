@@ -118,9 +118,10 @@ public class LoadTimesheetsDrawer : ComponentBase
             content.CloseComponent();
             content.AddMarkupContent(20, "\n\n            ");
             content.OpenComponent<Forms.LoadTimesheetsForm>(21);
-            // Passed by value, so changes made inside the form do not flow back into this drawer's
-            // flag.
+            // The form reports the checkbox back through AdjustPeriodStartChanged, so the query
+            // gets the user's choice.
             content.AddAttribute(22, "AdjustPeriodStart", AdjustPeriodStart);
+            content.AddAttribute(28, "AdjustPeriodStartChanged", EventCallback.Factory.Create<bool>(this, value => AdjustPeriodStart = value));
             content.AddAttribute(23, "OnSubmitAsync", new Func<Task>(LoadTimesheets));
             content.AddAttribute(24, "ButtonText", "Load Timesheets");
             content.CloseComponent();

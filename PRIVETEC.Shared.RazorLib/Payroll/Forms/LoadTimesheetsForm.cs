@@ -14,6 +14,9 @@ public partial class LoadTimesheetsForm : ComponentBase
     [Parameter, EditorRequired]
     public bool AdjustPeriodStart { get; set; }
     
+    [Parameter]
+    public EventCallback<bool> AdjustPeriodStartChanged { get; set; }
+    
     [Parameter, EditorRequired]
     public Func<Task> OnSubmitAsync { get; set; }
     

@@ -1,15 +1,23 @@
 using Bunit;
+using Fluxor;
 using PRIVETEC.BusinessPortal.Shared.Payroll.Company;
+using PRIVETEC.BusinessPortal.Shared.Payroll.Workplace;
+using PRIVETEC.BusinessPortal.Shared.Timekeeping;
+using PRIVETEC.BusinessPortal.Shared.Timekeeping.Employee;
 using PRIVETEC.Shared.Client.Payroll.Employee;
 using PRIVETEC.Shared.Client.Payroll.Payroll;
 using PRIVETEC.Shared.Client.Payroll.PayrollReport;
+using PRIVETEC.Shared.Client.Store.Store.Timekeeping.EmployeeTimesheetCase;
 using PRIVETEC.Shared.Company;
 using PRIVETEC.Shared.DTOs.Check.Company;
 using PRIVETEC.Shared.DTOs.Check.Deduction;
 using PRIVETEC.Shared.DTOs.Check.Payroll;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping;
+using PRIVETEC.Shared.DTOs.Garridex.Payroll.Timekeeping.Employee;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Workplace;
 using PRIVETEC.Shared.Enums.Check;
+using PRIVETEC.Shared.Enums.Garridex.Payroll.Timekeeping;
 using PRIVETEC.Shared.Payroll.Earnings;
 using PRIVETEC.Shared.Payroll.Payroll;
 using PRIVETEC.Shared.Payroll.Wage;
@@ -27,8 +35,9 @@ namespace PRIVETEC.Tests.Payroll;
 /// <summary>
 /// A payroll run as the /payroll pages make it, through 006's services against the API stand-in:
 /// started, given an employee and hours, previewed, approved, and then reported; then the pages and
-/// parts that show a run: the manage and review pages for an unknown payroll, a payroll item's
-/// earnings and the report's deductions and benefits cell.
+/// parts that show a run: the manage and review pages for an unknown payroll, timesheets loaded
+/// without adjusting the period start, a payroll item's earnings and the report's deductions and
+/// benefits cell.
 /// </summary>
 public class PayrollRunTests : IDisposable
 {
@@ -117,6 +126,33 @@ public class PayrollRunTests : IDisposable
 
         page.WaitForAssertion(() => Assert.Contains("Payroll Not Found", page.Markup));
         Assert.DoesNotContain("Download Report", page.Markup);
+    }
+
+    [Fact]
+    public async Task Timesheets_loaded_with_the_adjust_period_start_option_unticked_keep_the_period_start()
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var settings = (await new TimekeepingSettingsService(http).Add(new TimekeepingSettingsDto { DefaultTimeZoneId = "UTC" })).Data!;
+        var workplace = (await new WorkplaceService(http).Add(new WorkplaceDto(settings) { Name = "Shop" })).Data!;
+        var employee = (await new EmployeeService(http).Add(new EmployeeDto { FirstName = "Eve", LastName = "Example", Workplaces = [workplace] })).Data!;
+        await new EmployeeTimecardService(http).Add(new EmployeeTimecardDto(TimecardStatus.Approved)
+        {
+            EmployeePId = employee.PublicId, WorkplacePId = workplace.PublicId,
+            ClockIn = new DateTimeOffset(2030, 1, 2, 9, 0, 0, TimeSpan.Zero), ClockOut = new DateTimeOffset(2030, 1, 2, 17, 0, 0, TimeSpan.Zero),
+        });
+        var payroll = (await new PayrollService(http).Add(new AddPayrollRequest
+        {
+            PeriodStart = new DateOnly(2030, 1, 1), PeriodEnd = new DateOnly(2030, 1, 15), Payday = new DateOnly(2030, 1, 18),
+            Deadline = new DateTimeOffset(2030, 1, 16, 0, 0, 0, TimeSpan.Zero), Type = CheckPayrollType.Regular, Frequency = CheckPayFrequency.Semimonthly,
+        })).Data;
+        await using var screens = new ClientScreens(http);
+        var page = screens.Render<ManagePayrollDisplay>(p => p.Add(x => x.CheckPayrollId, payroll.CheckPayroll.Id));
+
+        page.WaitForAssertion(() => page.Find("button.mud-fab.mud-fab-success").Click());
+        page.Find(".mud-drawer input[type=checkbox]").Change(false);
+        page.FindAll(".mud-drawer button").Single(b => b.TextContent.Contains("Load Timesheets")).Click();
+
+        page.WaitForAssertion(() => Assert.Null(Assert.Single(screens.Service<IState<EmployeeTimesheetState>>().Value.EmployeeTimesheets!).AdjustedPeriodStart));
     }
 
     [Fact]
