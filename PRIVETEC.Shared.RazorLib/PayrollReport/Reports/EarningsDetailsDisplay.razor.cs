@@ -112,6 +112,7 @@ public class EarningsDetailsDisplay : FluxorComponent
 		// The overlay is cleared only if DownloadFile returns. If it throws, LoadOverlay stays
 		// true.
 		LoadOverlay = true;
+		StateHasChanged();
 		string startStr = PayrollReportState.Value.Start?.ToString("yyyy-MM-dd") ?? "";
 		string endStr = PayrollReportState.Value.End?.ToString("yyyy-MM-dd") ?? "";
 
@@ -124,6 +125,7 @@ public class EarningsDetailsDisplay : FluxorComponent
 
 		await DownloaderInterop.DownloadFile(csvData, fileName, FileExtensionName.CSV);
 		LoadOverlay = false;
+		StateHasChanged();
     }
 
     public async Task DownloadPayrollReport(CheckPayroll payroll)
@@ -139,11 +141,13 @@ public class EarningsDetailsDisplay : FluxorComponent
         string csvData = PayrollEarningsReport.ToCsvString(payrolls: [payroll], workplaces: workplaces, earningCodes: earningCodes);
 
         LoadOverlay = true;
+        StateHasChanged();
         // If Payday is null the name ends with "Earnings Details - " and no date.
         string fileName = "Earnings Details - " + payroll.Payday?.ToString("yyyy-MM-dd");
 
         await DownloaderInterop.DownloadFile(csvData, fileName, FileExtensionName.CSV);
         LoadOverlay = false;
+        StateHasChanged();
     }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)

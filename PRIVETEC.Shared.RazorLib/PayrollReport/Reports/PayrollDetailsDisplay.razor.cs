@@ -96,6 +96,7 @@ public class PayrollDetailsDisplay : FluxorComponent
         var content = PayrollDetailsReport.ToCsvString(Payrolls, earningCodes);
 
         LoadOverlay = true;
+        StateHasChanged();
 
         var start = PayrollReportState.Value.Start;
         var end = PayrollReportState.Value.End;
@@ -111,6 +112,7 @@ public class PayrollDetailsDisplay : FluxorComponent
         await DownloaderInterop
             .DownloadFile(content, $"{filename}", FileExtensionName.CSV);
         LoadOverlay = false;
+        StateHasChanged();
     }
 
     private async Task DownloadPayrollReport(CheckPayroll payroll)
@@ -121,9 +123,11 @@ public class PayrollDetailsDisplay : FluxorComponent
         var content = PayrollDetailsReport.ToCsvString([payroll], earningCodes);
 
         LoadOverlay = true;
+        StateHasChanged();
         await DownloaderInterop
             .DownloadFile(content, $"Payroll Details - {payroll.Payday?.ToString("yyyy-MM-dd")}", FileExtensionName.CSV);
         LoadOverlay = false;
+        StateHasChanged();
     }
 
     #endregion

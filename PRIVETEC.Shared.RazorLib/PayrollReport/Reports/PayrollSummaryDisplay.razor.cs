@@ -108,6 +108,7 @@ public class PayrollSummaryDisplay : FluxorComponent
         var reportContents = PayrollSummaryReport.ToCsvString(Payrolls, earningCodes);
 
         LoadOverlay = true;
+        StateHasChanged();
 
         var start = PayrollReportState.Value.Start?.ToString("yyyy-MM-dd");
         var end = PayrollReportState.Value.End?.ToString("yyyy-MM-dd");
@@ -123,6 +124,7 @@ public class PayrollSummaryDisplay : FluxorComponent
         await DownloaderInterop.DownloadFile(reportContents, reportName, FileExtensionName.CSV);
 
         LoadOverlay = false;
+        StateHasChanged();
     }
 
     private async Task DownloadPayrollReport(CheckPayroll? payroll)
@@ -136,6 +138,7 @@ public class PayrollSummaryDisplay : FluxorComponent
         var reportContents = PayrollSummaryReport.ToCsvString([payroll], earningCodes);
 
         LoadOverlay = true;
+        StateHasChanged();
 
         // A payroll with no payday gives a name that ends in the dash and nothing after it.
         var date = $"Payroll Summary - {payroll.Payday?.ToString("yyyy-MM-dd")}";
@@ -143,6 +146,7 @@ public class PayrollSummaryDisplay : FluxorComponent
         await DownloaderInterop.DownloadFile(reportContents, date, FileExtensionName.CSV);
 
         LoadOverlay = false;
+        StateHasChanged();
     }
 
     #endregion

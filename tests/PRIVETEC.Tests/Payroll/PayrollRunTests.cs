@@ -24,6 +24,7 @@ using PRIVETEC.Shared.Payroll.Wage;
 using PRIVETEC.Shared.RazorLib.Payroll;
 using PRIVETEC.Shared.RazorLib.Payroll.Components.PayrollItem;
 using PRIVETEC.Shared.RazorLib.PayrollReport.Components;
+using PRIVETEC.Shared.RazorLib.PayrollReport.Reports;
 using PRIVETEC.Shared.Requests.Payroll;
 using PRIVETEC.Tests.Api;
 using PRIVETEC.Tests.BusinessPortalClient;
@@ -36,8 +37,8 @@ namespace PRIVETEC.Tests.Payroll;
 /// A payroll run as the /payroll pages make it, through 006's services against the API stand-in:
 /// started, given an employee and hours, previewed, approved, and then reported; then the pages and
 /// parts that show a run: the manage and review pages for an unknown payroll, timesheets loaded
-/// without adjusting the period start, a payroll item's earnings and the report's deductions and
-/// benefits cell.
+/// without adjusting the period start, a payroll item's earnings, the payroll reports' overlay
+/// during a download and the report's deductions and benefits cell.
 /// </summary>
 public class PayrollRunTests : IDisposable
 {
@@ -164,6 +165,31 @@ public class PayrollRunTests : IDisposable
         var earnings = ctx.Render<Earnings>(p => p.Add(x => x.PayrollItem, item).Add(x => x.EarningCodes, []));
 
         Assert.Contains("Main Office - Salaried", earnings.Markup);
+    }
+
+    [Theory]
+    [InlineData(typeof(PayrollSummaryDisplay))]
+    [InlineData(typeof(PayrollDetailsDisplay))]
+    [InlineData(typeof(EarningsDetailsDisplay))]
+    public async Task A_payroll_report_shows_its_overlay_while_the_grids_download_report_runs(Type report)
+    {
+        var http = await _api.SignedIn("ada@example.com");
+        var payrolls = new PayrollService(http);
+        var today = DateOnly.FromDateTime(DateTime.UtcNow);
+        var payroll = (await payrolls.Add(new AddPayrollRequest
+        {
+            PeriodStart = today.AddDays(-13), PeriodEnd = today, Payday = today, Type = CheckPayrollType.Regular, Frequency = CheckPayFrequency.Biweekly,
+        })).Data;
+        await payrolls.Approve(payroll.CheckPayroll.Id);
+        await using var screens = new ClientScreens(http);
+        var download = screens.Context.JSInterop.SetupVoid("Downloader.exportBytesBase64", _ => true);
+        var page = screens.Context.Render(b => { b.OpenComponent(0, report); b.CloseComponent(); });
+
+        page.WaitForAssertion(() => page.FindAll("button").Single(b => b.TextContent.Contains("Download Report")).Click());
+
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll(".mud-overlay")));
+        download.SetVoidResult();
+        page.WaitForAssertion(() => Assert.Empty(page.FindAll(".mud-overlay")));
     }
 
     [Fact]
