@@ -139,9 +139,7 @@ public class TabSteps : ComponentBase
         if (currentIndex == 0)
             return;
 
-        ActivateTab(TabStepPanels[currentIndex - 1]);
-        // ActivateTab already invoked the callback and rerendered, so OnTabActivation runs twice
-        // per step here.
+        ActiveTab = TabStepPanels[currentIndex - 1];
         OnTabActivation?.Invoke();
         StateHasChanged();
     }
@@ -156,7 +154,7 @@ public class TabSteps : ComponentBase
             return;
 
         // If ActiveTab is not in the list, IndexOf gives -1 and this activates the first panel.
-        ActivateTab(TabStepPanels[currentIndex + 1]);
+        ActiveTab = TabStepPanels[currentIndex + 1];
         OnTabActivation?.Invoke();
         StateHasChanged();
     }

@@ -15,6 +15,7 @@ using PRIVETEC.Shared.RazorLib.OnboardPayroll.Steps;
 using PRIVETEC.Shared.RazorLib.Shared.TabSteps;
 using PRIVETEC.Tests.Api;
 using PRIVETEC.Tests.BusinessPortalClient;
+using Microsoft.AspNetCore.Components;
 using Xunit;
 
 namespace PRIVETEC.Tests.Payroll;
@@ -106,5 +107,24 @@ public class PayrollOnboardTests : IDisposable
         wizard.WaitForAssertion(() => Assert.Equal("Company", wizard.FindComponent<TabSteps>().Instance.ActiveTab?.Title));
         var company = wizard.FindComponents<TabStepsPanel>().Single(p => p.Instance.Title == "Company").Instance;
         Assert.Equal((StepStatus.InProgress, false), (company.Status, company.IsDisabled));
+    }
+
+    [Fact]
+    public async Task Stepping_forward_and_back_in_the_wizard_reports_each_step_change_once()
+    {
+        await using var screens = new ClientScreens(await _api.SignedIn("ada@example.com"));
+        var changes = 0;
+        var steps = screens.Render<TabSteps>(p => p.Add(x => x.OnTabActivation, () => changes++).Add(x => x.PanelsContent, (RenderFragment)(b =>
+        {
+            b.OpenComponent<TabStepsPanel>(0);
+            b.CloseComponent();
+            b.OpenComponent<TabStepsPanel>(1);
+            b.CloseComponent();
+        })));
+
+        await steps.InvokeAsync(steps.Instance.ActivateNextTab);
+        await steps.InvokeAsync(steps.Instance.ActivatePreviousTab);
+
+        Assert.Equal(2, changes);
     }
 }
