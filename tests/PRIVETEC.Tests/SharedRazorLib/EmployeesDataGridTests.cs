@@ -1,6 +1,12 @@
 using Bunit;
+using Fluxor;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor;
+using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase;
+using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase.Actions;
 using PRIVETEC.Shared.Client.Payroll.Employee;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
+using PRIVETEC.Shared.RazorLib.Employee.Components;
 using PRIVETEC.Shared.RazorLib.Employee.DataGrids;
 using PRIVETEC.Shared.RazorLib.Employee.Forms;
 using PRIVETEC.Tests.Api;
@@ -71,5 +77,21 @@ public class EmployeesDataGridTests : IDisposable
         await grid.InvokeAsync(form.Instance.OnSubmitAsync);
 
         Assert.Equal(code, (await employees.Get(eve.PublicId)).Data.Code);
+    }
+
+    [Fact]
+    public async Task A_failed_active_toggle_keeps_the_selected_employee()
+    {
+        await using var ctx = PayrollScreens.Context(await _api.SignedIn("ada@example.com"));
+        var dialogs = ctx.Render<MudDialogProvider>();
+        // Never stored, so the stand-in answers the update with Not Found and no employee.
+        var eve = new EmployeeDto { PublicId = Guid.NewGuid(), FirstName = "Eve", Active = true };
+        ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new SelectEmployeeAction(eve));
+
+        ctx.Render<EmployeeActiveChip>(p => p.Add(c => c.Employee, eve)).Find(".mud-chip").Click();
+        await dialogs.WaitForElement("button:contains('Set to Inactive')").ClickAsync(new());
+
+        dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")));
+        Assert.Same(eve, ctx.Services.GetRequiredService<IState<EmployeeState>>().Value.SelectedEmployee);
     }
 }
