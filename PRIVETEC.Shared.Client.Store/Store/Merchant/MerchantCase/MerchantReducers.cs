@@ -11,13 +11,14 @@ public static class MerchantReducers
         state.ResetState();
 
     /// <summary>
-    /// Stores the given list reference as is; a null list clears the merchants.
+    /// Stores the given list reference as is; a null list clears the merchants. A new state object
+    /// is returned so that subscribers are told of the change.
     /// </summary>
     [ReducerMethod]
     public static MerchantState UpdateMerchantsAction(MerchantState state, UpdateMerchantsAction action)
     {
         state.Merchants = action.Merchants;
-        return state;
+        return new MerchantState { Merchants = state.Merchants, SelectedMerchant = state.SelectedMerchant, QueryMerchantsRequest = state.QueryMerchantsRequest };
     }
 
     /// <summary>
