@@ -31,6 +31,6 @@ public static class MerchantReducers
         state.Merchants.Replace(x => x.PublicId == action.Merchant.PublicId, action.Merchant);
         // The null-conditional lets this run with no merchant selected.
         state.SelectedMerchant = (state.SelectedMerchant?.PublicId == action.Merchant.PublicId) ? action.Merchant : state.SelectedMerchant;
-        return state;
+        return new MerchantState { Merchants = state.Merchants, SelectedMerchant = state.SelectedMerchant, QueryMerchantsRequest = state.QueryMerchantsRequest };
     }
 }
