@@ -16,6 +16,10 @@ using PRIVETEC.Shared.Client.Store.Queries.Users;
 using PRIVETEC.Shared.Client.Store.Store.Billing.BillingStatementCase;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase.Actions;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantCase;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantCase.Actions;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.RecentBatchesCase;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.RecentBatchesCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.PayrollCase;
@@ -23,11 +27,13 @@ using PRIVETEC.Shared.Client.Store.Store.Users.BusinessUserCase;
 using PRIVETEC.Shared.Client.Store.Store.Users.BusinessUserCase.Actions;
 using PRIVETEC.Shared.Client.Users;
 using PRIVETEC.Shared.Contracts;
+using PRIVETEC.Shared.DTOs;
 using PRIVETEC.Shared.DTOs.Check.Benefit;
 using PRIVETEC.Shared.DTOs.Check.Deduction;
 using PRIVETEC.Shared.DTOs.Garridex.Payroll.Employee;
 using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Check;
+using PRIVETEC.Shared.Merchant.Merchants;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Models.Account;
 using PRIVETEC.Shared.Models.Billing;
@@ -135,6 +141,32 @@ public class SharedStoreTests
 
         Assert.Equal(new[] { "Anna", "Robert" }, state.Value.BusinessUsers.Select(u => u.FirstName));
         Assert.Same(annRenamed, state.Value.SelectedBusinessUser);
+    }
+
+    /// <summary>
+    /// A new merchant list, an edited merchant and new recent batches each reach the store's
+    /// subscribers.
+    /// </summary>
+    [Fact]
+    public async Task Merchant_and_recent_batch_updates_are_told_to_the_states_subscribers()
+    {
+        var provider = await StartStore(new Users());
+        var dispatcher = provider.GetRequiredService<IDispatcher>();
+        var merchants = provider.GetRequiredService<IState<MerchantState>>();
+        var batches = provider.GetRequiredService<IState<RecentBatchesState>>();
+        var told = 0;
+        merchants.StateChanged += (_, _) => told++;
+        batches.StateChanged += (_, _) => told++;
+        var merchant = new MerchantDto { PublicId = Guid.NewGuid(), Mid = "8010000001" };
+        var edited = new MerchantDto { PublicId = merchant.PublicId, Mid = "8010000002" };
+
+        dispatcher.Dispatch(new UpdateMerchantsAction(new List<MerchantDto> { merchant }));
+        dispatcher.Dispatch(new UpdateMerchantAction(edited));
+        dispatcher.Dispatch(new UpdateBatchesAction(new List<BatchModel> { new() }));
+
+        Assert.Equal(3, told);
+        Assert.Same(edited, Assert.Single(merchants.Value.Merchants));
+        Assert.Single(batches.Value.Batches);
     }
 
     [Fact]

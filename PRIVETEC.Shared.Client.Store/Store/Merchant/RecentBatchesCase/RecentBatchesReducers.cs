@@ -20,8 +20,8 @@ namespace PRIVETEC.Shared.Client.Store.Store.Merchant.RecentBatchesCase
             // The state keeps a reference to the action's list, not a copy of it.
             state.Batches = action.Batches;
 
-            // Returns the same state instance it was given, with Batches reassigned.
-            return state;
+            // Returns a new state instance, so that subscribers are told of the new batches.
+            return new RecentBatchesState { Batches = state.Batches, BatchesRequest = state.BatchesRequest };
         }
     }
 }
