@@ -23,6 +23,7 @@ using PRIVETEC.Shared.Client.Store.Store.Merchant.RecentBatchesCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.PayrollCase;
+using PRIVETEC.Shared.Client.Store.Store.Payroll.PayrollCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Users.BusinessUserCase;
 using PRIVETEC.Shared.Client.Store.Store.Users.BusinessUserCase.Actions;
 using PRIVETEC.Shared.Client.Users;
@@ -38,6 +39,7 @@ using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Models.Account;
 using PRIVETEC.Shared.Models.Billing;
 using PRIVETEC.Shared.Models.General;
+using PRIVETEC.Shared.Payroll.Payroll;
 using PRIVETEC.Tests.Api;
 using PRIVETEC.Tests.BusinessPortalClient;
 using Xunit;
@@ -167,6 +169,26 @@ public class SharedStoreTests
         Assert.Equal(3, told);
         Assert.Same(edited, Assert.Single(merchants.Value.Merchants));
         Assert.Single(batches.Value.Batches);
+    }
+
+    /// <summary>
+    /// Deleting a processed payroll other than the chosen one keeps the chosen payroll; deleting the
+    /// chosen payroll's own clears it.
+    /// </summary>
+    [Fact]
+    public async Task Deleting_another_processed_payroll_keeps_the_chosen_payroll()
+    {
+        var provider = await StartStore(new Users());
+        var dispatcher = provider.GetRequiredService<IDispatcher>();
+        var state = provider.GetRequiredService<IState<PayrollState>>();
+        var chosen = new PayrollDto { CheckPayrollId = "pay_chosen" };
+        dispatcher.Dispatch(new UpdatePayrollAction(chosen));
+
+        dispatcher.Dispatch(new DeletePayrollAction("pay_other"));
+        Assert.Same(chosen, state.Value.SelectedPayroll);
+
+        dispatcher.Dispatch(new DeletePayrollAction("pay_chosen"));
+        Assert.Null(state.Value.SelectedPayroll);
     }
 
     [Fact]

@@ -72,10 +72,12 @@ public static class PayrollReducers
     public static PayrollState DeletePayrollAction(PayrollState state,
         DeletePayrollAction action)
     {
-        // SelectedPayroll is not passed, so deleting a processed payroll also clears the chosen
-        // payroll.
+        // The chosen payroll is cleared only when it is the one whose processed payroll is deleted.
         return new PayrollState
         (
+            selectedPayroll: (state.SelectedPayroll?.CheckPayrollId != action.CheckPayrollId)
+                ? state.SelectedPayroll
+                : null,
             selectedCheckPayroll: (state.SelectedCheckPayroll?.Id != action.CheckPayrollId)
                 ? state.SelectedCheckPayroll
                 : null,
