@@ -73,13 +73,16 @@ public class AdminTests : IDisposable
         table.FindAll("tr").Single(row => row.TextContent.Contains("Grace Hopper")).QuerySelector("button")!.Click();
         table.WaitForAssertion(() => Assert.Contains("View Statements", table.Markup));
         table.Find(".mud-switch input").Change(true);
+        table.WaitForAssertion(() => Assert.Contains("Update User", table.Markup));
         table.FindAll(".mud-chip").Single(chip => chip.TextContent.Trim() == "Manage Payroll").Click();
         table.Find(".mud-switch input").Change(false);
 
-        table.WaitForAssertion(() => Assert.Contains("View Statements", table.Markup));
+        table.WaitForAssertion(() => Assert.DoesNotContain("Update User", table.Markup));
+        Assert.Contains("View Statements", table.Markup);
         Assert.DoesNotContain("Manage Payroll", table.Markup);
 
         table.Find(".mud-switch input").Change(true);
+        table.WaitForAssertion(() => Assert.Contains("Update User", table.Markup));
         table.FindAll(".mud-chip").Single(chip => chip.TextContent.Trim() == "Manage Payroll").Click();
         table.FindAll("button").Single(button => button.TextContent.Trim() == "Update User").Click();
 

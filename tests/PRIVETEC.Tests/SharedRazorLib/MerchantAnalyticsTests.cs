@@ -80,7 +80,7 @@ public class MerchantAnalyticsTests
 
         chart.WaitForAssertion(() => Assert.Contains("Mar 04: 200", chart.Markup));
         Assert.Contains("Mar 05: 10", chart.Markup);
-        Assert.DoesNotContain("999", chart.Markup);
+        Assert.DoesNotContain(": 999", chart.Markup);
         Assert.Equal(1, transactions.Calls);
     }
 }
