@@ -18,6 +18,8 @@ using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase;
 using PRIVETEC.Shared.Client.Store.Store.General.BusinessCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantCase;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantCase.Actions;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.MerchantTerminalCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.RecentBatchesCase;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.RecentBatchesCase.Actions;
 using PRIVETEC.Shared.Client.Store.Store.Payroll.EmployeeCase;
@@ -169,6 +171,25 @@ public class SharedStoreTests
         Assert.Equal(3, told);
         Assert.Same(edited, Assert.Single(merchants.Value.Merchants));
         Assert.Single(batches.Value.Batches);
+    }
+
+    /// <summary>
+    /// Selecting a merchant terminal reaches the store's subscribers, so the pickers and layouts
+    /// that show the selection redraw.
+    /// </summary>
+    [Fact]
+    public async Task A_selected_merchant_terminal_is_told_to_the_states_subscribers()
+    {
+        var provider = await StartStore(new Users());
+        var terminals = provider.GetRequiredService<IState<MerchantTerminalState>>();
+        var told = 0;
+        terminals.StateChanged += (_, _) => told++;
+        var terminal = new MerchantTerminal { PublicId = Guid.NewGuid() };
+
+        provider.GetRequiredService<IDispatcher>().Dispatch(new SelectMerchantTerminalAction(terminal));
+
+        Assert.Equal(1, told);
+        Assert.Same(terminal, terminals.Value.SelectedMerchantTerminal);
     }
 
     /// <summary>

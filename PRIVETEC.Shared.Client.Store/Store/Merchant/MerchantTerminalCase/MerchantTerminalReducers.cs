@@ -14,13 +14,14 @@ public static class MerchantTerminalReducers
         => state.ResetState();
     
     /// <summary>
-    /// Mutates and returns the same instance, so the selection may be null.
+    /// The selection may be null. A new state object is returned so that subscribers are told of
+    /// the change.
     /// </summary>
     [ReducerMethod]
     public static MerchantTerminalState SelectMerchantTerminalAction(MerchantTerminalState state, SelectMerchantTerminalAction action)
     {
         state.SelectedMerchantTerminal = action.MerchantTerminal;
-        return state;
+        return new MerchantTerminalState { MerchantTerminals = state.MerchantTerminals, SelectedMerchantTerminal = state.SelectedMerchantTerminal, QueryMerchantTerminalsRequest = state.QueryMerchantTerminalsRequest };
     }
     
     /// <summary>
