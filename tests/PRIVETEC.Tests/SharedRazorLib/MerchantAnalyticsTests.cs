@@ -14,7 +14,10 @@ using PRIVETEC.Shared.Merchant.Analytics.ChargebackResolutionBreakdown;
 using PRIVETEC.Shared.Merchant.Analytics.WeeklySalesBreakdown;
 using PRIVETEC.Shared.Merchant.Batch;
 using PRIVETEC.Shared.Models;
+using PRIVETEC.Shared.Client.Store.Store.Merchant.BatchesReportCase.Actions;
+using PRIVETEC.Shared.Enums.Garridex;
 using PRIVETEC.Shared.RazorLib.Merchant.Analytics.Charts;
+using PRIVETEC.Shared.RazorLib.Merchant.Reports.Batch.Components;
 using Xunit;
 
 namespace PRIVETEC.Tests.SharedRazorLib;
@@ -82,5 +85,37 @@ public class MerchantAnalyticsTests
         Assert.Contains("Mar 05: 10", chart.Markup);
         Assert.DoesNotContain(": 999", chart.Markup);
         Assert.Equal(1, transactions.Calls);
+    }
+
+    private static async Task<BunitContext> StoreContext(Batches batches)
+    {
+        var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddMudServices();
+        ctx.Services.AddSingleton<IElavonBatchTransactionService, Transactions>();
+        ctx.Services.AddSingleton<IElavonBatchService>(batches);
+        ctx.Services.AddSingleton<IMerchantAnalyticsService, Breakdowns>();
+        ctx.Services.AddSingleton<ISnackbarErrorHandler, Snackbar>();
+        ctx.Services.InjectSharedStoreServices();
+        ctx.Services.AddFluxor(o => o.ScanAssemblies(typeof(ISharedClientStoreMarker).Assembly));
+        await ctx.Services.GetRequiredService<IStore>().InitializeAsync();
+        ctx.Render<MudBlazor.MudPopoverProvider>();
+        return ctx;
+    }
+
+    // /merchant/reports/batches: a chargeback batch whose list holds a null transaction still
+    // shows its cards, the null skipped in every figure.
+    [Fact]
+    public async Task The_batch_cards_skip_a_null_transaction_of_a_chargeback_batch()
+    {
+        await using var ctx = await StoreContext(new Batches());
+        var chargeback = new BatchTransactionModel { Amount = -25m, ChargebackReasonCode = "4837" };
+        var credit = new BatchTransactionModel { Amount = 10m };
+        ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new UpdateBatchesAction(
+            new List<BatchModel> { new() { BatchType = BatchType.C, Transactions = new() { null!, chargeback, credit } } }));
+
+        var cards = ctx.Render<BatchesAnalyticsCards>();
+
+        Assert.Contains((-15m).ToString("C"), cards.Markup);
     }
 }

@@ -66,7 +66,7 @@ public class BatchesAnalyticsCards : FluxorComponent
                                                          .Sum(x => x.Amount) ?? 0;
 
     private decimal NetChargebacks => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.C)
-                                                         .SelectMany(x => x.Transactions).Sum(x => x.Amount) ?? 0;
+                                                         .SelectMany(x => x.Transactions).Where(x => x != null).Sum(x => x.Amount) ?? 0;
 
     private decimal ChargebacksRefunded => BatchesReportState.Value.Batches?.Where(x => x.BatchType == BatchType.C)
                                                          .SelectMany(x => x.Transactions)
