@@ -6,6 +6,7 @@ using PRIVETEC.Shared.Merchant.Batch;
 using PRIVETEC.Shared.RazorLib.Controls;
 using PRIVETEC.Shared.RazorLib.Merchant.Reports.Batch.Columns;
 using Fluxor;
+using Fluxor.Blazor.Web.Components;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
@@ -16,7 +17,7 @@ namespace PRIVETEC.Shared.RazorLib.Merchant.Merchants;
 /// Table of recent settlement batches backed by the same RecentBatchesState as the chart; loading
 /// here also refreshes the chart's data.
 /// </summary>
-public class RecentBatchesTable : ComponentBase
+public class RecentBatchesTable : FluxorComponent
 {
 	private bool LoadingData { get; set; }
 

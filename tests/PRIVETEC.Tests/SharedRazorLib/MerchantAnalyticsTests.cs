@@ -17,6 +17,7 @@ using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.BatchesReportCase.Actions;
 using PRIVETEC.Shared.Enums.Garridex;
 using PRIVETEC.Shared.RazorLib.Merchant.Analytics.Charts;
+using PRIVETEC.Shared.RazorLib.Merchant.Merchants;
 using PRIVETEC.Shared.RazorLib.Merchant.Reports.Batch.Components;
 using Xunit;
 
@@ -34,9 +35,10 @@ public class MerchantAnalyticsTests
 
     private sealed class Batches : IElavonBatchService
     {
+        public List<BatchModel> Answer = new();
         public Task<HttpResult<BatchModel>> Get(Guid? batchPId) => throw new NotSupportedException();
         public Task<HttpResult<List<BatchModel>>> GetAll(MultiBusinessBatchFilter request) => throw new NotSupportedException();
-        public Task<HttpResult<List<BatchModel>>> GetAll(BatchesRequest request) => throw new NotSupportedException();
+        public Task<HttpResult<List<BatchModel>>> GetAll(BatchesRequest request) => Task.FromResult(new HttpResult<List<BatchModel>>(Answer));
     }
 
     private sealed class Breakdowns : IMerchantAnalyticsService
@@ -91,6 +93,7 @@ public class MerchantAnalyticsTests
     {
         var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.AddAuthorization();
         ctx.Services.AddMudServices();
         ctx.Services.AddSingleton<IElavonBatchTransactionService, Transactions>();
         ctx.Services.AddSingleton<IElavonBatchService>(batches);
@@ -117,5 +120,21 @@ public class MerchantAnalyticsTests
         var cards = ctx.Render<BatchesAnalyticsCards>();
 
         Assert.Contains((-15m).ToString("C"), cards.Markup);
+    }
+
+    // / (home): refreshing the recent batches chart shows the new batches in the table beside it.
+    [Fact]
+    public async Task Refreshing_the_recent_batches_chart_redraws_the_table_beside_it()
+    {
+        var batches = new Batches { Answer = new() { new() { CustomerName = "Analytical Engines", Transactions = new() } } };
+        await using var ctx = await StoreContext(batches);
+        var table = ctx.Render<RecentBatchesTable>();
+        var chart = ctx.Render<RecentBatchesChart>();
+        table.WaitForAssertion(() => Assert.Contains("Analytical Engines", table.Markup));
+
+        batches.Answer = new() { new() { CustomerName = "Difference Engines", Transactions = new() } };
+        chart.Find("button").Click();
+
+        table.WaitForAssertion(() => Assert.Contains("Difference Engines", table.Markup));
     }
 }
