@@ -8,6 +8,7 @@ using PRIVETEC.Shared.RazorLib.Controls;
 using PRIVETEC.Shared.RazorLib.Shared.Auth;
 using PRIVETEC.Shared.RazorLib.Shared.Components;
 using Fluxor;
+using Fluxor.Blazor.Web.Components;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
@@ -18,7 +19,7 @@ namespace PRIVETEC.Shared.RazorLib.Merchant.Merchants;
 /// Area chart of recent settlement batch amounts; it shares RecentBatchesState with the batches
 /// table, so a load from either updates both.
 /// </summary>
-public class RecentBatchesChart : ComponentBase
+public class RecentBatchesChart : FluxorComponent
 {
 	private bool LoadingData { get; set; }
 

@@ -15,6 +15,7 @@ using PRIVETEC.Shared.Merchant.Analytics.WeeklySalesBreakdown;
 using PRIVETEC.Shared.Merchant.Batch;
 using PRIVETEC.Shared.Models;
 using PRIVETEC.Shared.Client.Store.Store.Merchant.BatchesReportCase.Actions;
+using PRIVETEC.Shared.Enums;
 using PRIVETEC.Shared.Enums.Garridex;
 using PRIVETEC.Shared.RazorLib.Merchant.Analytics.Charts;
 using PRIVETEC.Shared.RazorLib.Merchant.Merchants;
@@ -89,11 +90,11 @@ public class MerchantAnalyticsTests
         Assert.Equal(1, transactions.Calls);
     }
 
-    private static async Task<BunitContext> StoreContext(Batches batches)
+    private static async Task<BunitContext> StoreContext(Batches batches, params string[] roles)
     {
         var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        ctx.AddAuthorization();
+        ctx.AddAuthorization().SetRoles(roles);
         ctx.Services.AddMudServices();
         ctx.Services.AddSingleton<IElavonBatchTransactionService, Transactions>();
         ctx.Services.AddSingleton<IElavonBatchService>(batches);
@@ -122,12 +123,13 @@ public class MerchantAnalyticsTests
         Assert.Contains((-15m).ToString("C"), cards.Markup);
     }
 
-    // / (home): refreshing the recent batches chart shows the new batches in the table beside it.
+    // / (home): refreshing the recent batches chart shows the new batches in the table beside it,
+    // and refreshing the table shows them in the chart.
     [Fact]
-    public async Task Refreshing_the_recent_batches_chart_redraws_the_table_beside_it()
+    public async Task Refreshing_either_recent_batches_view_redraws_the_other()
     {
         var batches = new Batches { Answer = new() { new() { CustomerName = "Analytical Engines", Transactions = new() } } };
-        await using var ctx = await StoreContext(batches);
+        await using var ctx = await StoreContext(batches, nameof(AuthRole.ViewMerchantReports));
         var table = ctx.Render<RecentBatchesTable>();
         var chart = ctx.Render<RecentBatchesChart>();
         table.WaitForAssertion(() => Assert.Contains("Analytical Engines", table.Markup));
@@ -136,5 +138,10 @@ public class MerchantAnalyticsTests
         chart.Find("button").Click();
 
         table.WaitForAssertion(() => Assert.Contains("Difference Engines", table.Markup));
+
+        batches.Answer = new() { new() { BatchAmount = 421.5m, PaymentDate = new DateTime(2030, 3, 4), Transactions = new() } };
+        table.Find("button").Click();
+
+        chart.WaitForAssertion(() => Assert.Contains("Mar 04: 421", chart.Markup));
     }
 }
