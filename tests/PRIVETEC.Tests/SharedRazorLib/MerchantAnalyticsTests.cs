@@ -60,9 +60,6 @@ public class MerchantAnalyticsTests
     [Fact]
     public async Task The_transactions_chart_fetches_once_and_plots_daily_totals()
     {
-        await using var ctx = new BunitContext();
-        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        ctx.Services.AddMudServices();
         var transactions = new Transactions
         {
             Answer = new()
@@ -73,15 +70,7 @@ public class MerchantAnalyticsTests
                 new() { TransactionDate = null, Amount = 999m },
             }
         };
-        ctx.Services.AddSingleton<IElavonBatchTransactionService>(transactions);
-        ctx.Services.AddSingleton<IElavonBatchService, Batches>();
-        ctx.Services.AddSingleton<IMerchantAnalyticsService, Breakdowns>();
-        ctx.Services.AddSingleton<ISnackbarErrorHandler, Snackbar>();
-        ctx.Services.InjectSharedStoreServices();
-        ctx.Services.AddFluxor(o => o.ScanAssemblies(typeof(ISharedClientStoreMarker).Assembly));
-        await ctx.Services.GetRequiredService<IStore>().InitializeAsync();
-
-        ctx.Render<MudBlazor.MudPopoverProvider>();
+        await using var ctx = await StoreContext(new Batches(), transactions);
         var chart = ctx.Render<TransactionsChart>();
 
         chart.WaitForAssertion(() => Assert.Contains("Mar 04: 200", chart.Markup));
@@ -90,13 +79,13 @@ public class MerchantAnalyticsTests
         Assert.Equal(1, transactions.Calls);
     }
 
-    private static async Task<BunitContext> StoreContext(Batches batches, params string[] roles)
+    private static async Task<BunitContext> StoreContext(Batches batches, Transactions transactions, params string[] roles)
     {
         var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.AddAuthorization().SetRoles(roles);
         ctx.Services.AddMudServices();
-        ctx.Services.AddSingleton<IElavonBatchTransactionService, Transactions>();
+        ctx.Services.AddSingleton<IElavonBatchTransactionService>(transactions);
         ctx.Services.AddSingleton<IElavonBatchService>(batches);
         ctx.Services.AddSingleton<IMerchantAnalyticsService, Breakdowns>();
         ctx.Services.AddSingleton<ISnackbarErrorHandler, Snackbar>();
@@ -112,7 +101,7 @@ public class MerchantAnalyticsTests
     [Fact]
     public async Task The_batch_cards_skip_a_null_transaction_of_a_chargeback_batch()
     {
-        await using var ctx = await StoreContext(new Batches());
+        await using var ctx = await StoreContext(new Batches(), new Transactions());
         var chargeback = new BatchTransactionModel { Amount = -25m, ChargebackReasonCode = "4837" };
         var credit = new BatchTransactionModel { Amount = 10m };
         ctx.Services.GetRequiredService<IDispatcher>().Dispatch(new UpdateBatchesAction(
@@ -129,7 +118,7 @@ public class MerchantAnalyticsTests
     public async Task Refreshing_either_recent_batches_view_redraws_the_other()
     {
         var batches = new Batches { Answer = new() { new() { CustomerName = "Analytical Engines", Transactions = new() } } };
-        await using var ctx = await StoreContext(batches, nameof(AuthRole.ViewMerchantReports));
+        await using var ctx = await StoreContext(batches, new Transactions(), nameof(AuthRole.ViewMerchantReports));
         var table = ctx.Render<RecentBatchesTable>();
         var chart = ctx.Render<RecentBatchesChart>();
         table.WaitForAssertion(() => Assert.Contains("Analytical Engines", table.Markup));
